@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using Data.BO;
+using Core.Contract.DataContract;
+using System.Collections.Generic;
+using System.Transactions;
+using www.Models;
+
+namespace Controllerss
+{
+    public class RageComic_MemeController
+    {
+        private readonly RageComic_MemeBO _menuBo = new RageComic_MemeBO();
+
+        /// <summary>
+        /// The query is returned unexecuted, so it runs when enumerated, after the transaction
+        /// scope has completed.
+        /// </summary>
+        public IQueryable<RelaxRagcomicMemeDataContract> GetRagcomicMemeDataContracts()
+        {
+            using (var transactionScope = new TransactionScope())
+            {
+                var menuBos = _menuBo.GetRagcomicMemeDataContracts();
+                transactionScope.Complete();
+
+                return menuBos;
+            }
+        }
+
+        /// <summary>
+        /// Returns the id of the newest meme after the insert, or 0 when none is found.
+        /// </summary>
+        public long Add(RelaxRagcomicMemeDataContract ragcomicMeme)
+        {
+            using (var transactionScope = new TransactionScope())
+            {
+                var cmId = (long)0;
+
+
+                    var image = new MEME_RAGCOMIC()
+                    {
+                        image = ragcomicMeme.Image,
+                        type = ragcomicMeme.Type,
+                        active = ragcomicMeme.Active
+                    };
+                    _menuBo.Add(image);
+                    // The new id is taken as the highest id present, which holds only while no
+                    // other insert happens between the add and this read.
+                    var meme = _menuBo.GetRagcomicMemeDataContracts().OrderByDescending(o => o.Id).FirstOrDefault();
+                    if (meme != null)
+                        cmId = meme.Id;
+
+                   
+                transactionScope.Complete();
+                return cmId;
+            }
+        }
+
+        public bool Update(RelaxRagcomicMemeDataContract ragcomicMeme)
+        {
+            using (var transactionScope = new TransactionScope())
+            {
+                var image = new MEME_RAGCOMIC()
+                {
+                    id = ragcomicMeme.Id,
+                    image = ragcomicMeme.Image,
+                    type = ragcomicMeme.Type,
+                    active = ragcomicMeme.Active
+                  };
+                _menuBo.Update(image);
+                transactionScope.Complete();
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Each id is deleted in one transaction; an empty list completes with nothing deleted and
+        /// still returns true.
+        /// </summary>
+        public bool Delete(List<long> lId)
+        {
+            using (var transactionScope = new TransactionScope())
+            {
+                foreach (var id in lId)
+                {
+                    _menuBo.Delete(id);
+                   }
+                transactionScope.Complete();
+                return true;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Controllerss
+{
+    /// <summary>
+    /// Holds no members; it is an empty class in a namespace spelled Controllerss.
+    /// </summary>
+    public class TypeController
+    {
+    }
+}

@@ -1,0 +1,39 @@
+using System.Runtime.Serialization;
+
+namespace Core.Contract.DataContract
+{
+    /// <summary>
+    /// Serialized category record. Ord is the sort position and Active is an int flag, not bool.
+    /// </summary>
+    [DataContract]
+    public class RelaxCategoryDataContract
+    {
+        [DataMember]
+        public long Id;
+
+        [DataMember]
+        public string Name;
+
+        [DataMember]
+        public string Tag;
+
+        [DataMember]
+        public string Keyword;
+
+        [DataMember]
+        public string Decription;
+
+        [DataMember]
+        public long Type;
+
+        [DataMember]
+        public long Languagecode;
+
+        [DataMember]
+        public long Ord;
+
+
+        [DataMember]
+        public int Active;
+    }
+}

@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace Core.Contract.DataContract
+{
+    /// <summary>
+    /// Serialized link between a member and a menu, with both names carried for display.
+    /// </summary>
+    [DataContract]
+    public class RelaxMenuMemberDataContract
+    {
+        [DataMember]
+        public long Id;
+     
+        [DataMember]
+        public long MemberId;
+
+        [DataMember]
+        public long MenuId;
+
+        [DataMember]
+        public int Active;
+
+        [DataMember]
+        public string MenuName;
+
+        [DataMember]
+        public string MemberName;
+    }
+}

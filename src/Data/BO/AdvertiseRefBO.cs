@@ -1,0 +1,48 @@
+using System.Linq;
+using Core.Contract.DataContract;
+using Data.DAO;
+using www.Models;
+
+namespace Data.BO
+{
+    /// <summary>
+    /// Passes advert requests to AdvertiseRefDAO; results are IQueryable, so queries run when
+    /// enumerated.
+    /// </summary>
+    public class AdvertiseRefBO
+    {
+        private readonly AdvertiseRefDAO DAO = new AdvertiseRefDAO();
+
+        //Get
+        public IQueryable<RelaxAdvertiseDataContract> GetAdvertiseDataContracts()
+        {
+            return DAO.GetData();
+        }
+
+        /// <summary>
+        /// Returns the DAO's item query without further filtering here.
+        /// </summary>
+        public IQueryable<RelaxAdvertiseDataContract> GetDataItem()
+        {
+            return DAO.GetDataItem();
+        }
+
+        //Add
+        public void Add(ADVERTISE_REF advertise)
+        {
+            DAO.Add(advertise);
+        }
+
+        //Update
+        public void Update(ADVERTISE_REF advertise)
+        {
+            DAO.Update(advertise);
+        }
+
+        //Delete
+        public void Delete(int iId)
+        {
+            DAO.Delete(iId);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Data.DAO;
+using www.Models;
+
+namespace Data.BO
+{
+    /// <summary>
+    /// Handles per-language link values, keyed by id plus language code.
+    /// </summary>
+    public class LinkValueBO
+    {
+        private readonly LinkValueDAO _linkDao = new LinkValueDAO();
+
+
+        //Add
+        public void Add(LINK_VALUE link)
+        {
+            _linkDao.Add(link);
+        }
+
+        //Update
+        public bool Update(LINK_VALUE link)
+        {
+            return _linkDao.Update(link);
+        }
+
+        //Delete
+        public void Delete(long iId, long iLanguageCode)
+        {
+            _linkDao.Delete(iId, iLanguageCode);
+        }
+    }
+}

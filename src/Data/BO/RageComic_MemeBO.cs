@@ -1,0 +1,40 @@
+using System.Linq;
+using Core.Contract.DataContract;
+using Data.DAO;
+using www.Models;
+
+namespace Data.BO
+{
+    /// <summary>
+    /// Passes meme requests to RageComic_MemeDAO.
+    /// </summary>
+    public class RageComic_MemeBO
+    {
+        private readonly RageComic_MemeDAO _memberDao = new RageComic_MemeDAO();
+
+        //Get
+        public IQueryable<RelaxRagcomicMemeDataContract> GetRagcomicMemeDataContracts()
+        {
+            return _memberDao.GetRelaxRagcomicMemeDataContracts();
+        }
+
+        //Add
+        public void Add(MEME_RAGCOMIC memeRagcomic)
+        {
+            _memberDao.Add(memeRagcomic);
+        }
+
+        //Update
+        public void Update(MEME_RAGCOMIC memeRagcomic)
+        {
+            _memberDao.Update(memeRagcomic);
+        }
+
+        //Delete
+        public void Delete(long iId)
+        {
+            _memberDao.Delete(iId);
+        }
+
+    }
+}

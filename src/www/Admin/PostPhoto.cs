@@ -1,0 +1,1011 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Data.OleDb;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Web.UI;
+using System.IO;
+using System.Runtime.Caching;
+using www.Controllerss;
+using www.Core.Contract.DataContract;
+using www;
+using www.Controllers;
+namespace www.Admin
+{
+    public class PostPhoto : System.Web.UI.Page
+    {
+        protected ScriptManager ScriptManager1;
+        protected HtmlGenericControl pnviews;
+        protected DropDownList ddlCategory1;
+        protected LinkButton lbtinsert1;
+        protected LinkButton lbtdel1;
+        protected LinkButton lbtrefresh1;
+        protected GridView grid_PostConfide;
+        protected LinkButton lbtinsert2;
+        protected LinkButton lbtdel2;
+        protected LinkButton lbtrefress2;
+        protected HtmlGenericControl pncontrols;
+        protected LinkButton lbtsave1;
+        protected LinkButton lbtdonew1;
+        protected LinkButton lbtback1;
+        protected AjaxControlToolkit.TabContainer TabContainer2;
+        protected AjaxControlToolkit.TabPanel TabBusiness;
+        protected HtmlSelect ddlCategory;
+        protected HtmlInputText txtname;
+        protected RadioButton radSingleSelect;
+        protected RadioButton radMultiSelect;
+        protected HtmlGenericControl selectSingle;
+        protected HtmlInputFile fuUpload;
+        protected HtmlGenericControl selectMulti;
+        protected FredCK.FCKeditorV2.FCKeditor txtDetail;
+        protected HtmlInputText txtord;
+        protected HtmlInputCheckBox chkactive;
+        protected AjaxControlToolkit.TabPanel TabLanguage;
+        protected UpdatePanel UpdatePanel1;
+        protected HtmlSelect ddlLanguage;
+        protected HtmlInputText txtName_Value;
+        protected RadioButton radSingleSelectValue;
+        protected RadioButton radMultiSelectValue;
+        protected HtmlGenericControl imgSingleValue;
+        protected HtmlInputFile fuUploadValue;
+        protected HtmlGenericControl imgMultiValue;
+        protected FredCK.FCKeditorV2.FCKeditor txtDetailValue;
+        protected HtmlInputButton btnThemValue;
+        protected GridView grvNgonngu;
+        protected LinkButton lbtsave2;
+        protected LinkButton lbtdonew2;
+        protected LinkButton lbtback2;
+        protected HtmlGenericControl pnDetail;
+        protected LinkButton LinkButton3;
+        protected FormView frmDetail;
+        protected LinkButton LinkButton1;
+        protected HtmlGenericControl pnLink;
+        protected HtmlGenericControl lblMessageLink;
+
+        private readonly ObjectCache _cache = MemoryCache.Default;
+        private readonly LanguageController _languageController = new LanguageController();
+        private readonly global::Controllerss.StaffController _staffController = new global::Controllerss.StaffController();
+        private readonly global::Controllerss.MenuMemberController _menuMemberController = new global::Controllerss.MenuMemberController();
+        private readonly global::Controllerss.MenuController _menuController = new global::Controllerss.MenuController();
+        private readonly global::Controllerss.CategoryController _categoryController = new global::Controllerss.CategoryController();
+        private readonly PhotoController _photoController = new PhotoController();
+        private XMLClass _xmlClass = new XMLClass();
+        private static bool _insert = false;
+        private static int _id = 0;
+        private static List<RelaxPhotoDataContract> _lAdvertiseValue;
+
+        private static bool _insertNew = false;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Cache["Language"] == null)
+            {
+                var lLanguage = _languageController.GetLanguageDataContracts();
+                if (lLanguage.Any()) Cache.Insert("Language", lLanguage.ToList(), null, DateTime.MaxValue, TimeSpan.FromDays(30));
+            }
+
+            if (_cache["Employee"] == null)
+            {
+                var lEmployees = _staffController.GetStaffDataContracts();
+                if (lEmployees.Any())
+                {
+                    var policy = new CacheItemPolicy
+                             {
+                                 AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                             };
+                    _cache.Set("Employee", lEmployees.ToList(), policy);
+                }
+            }
+
+            if (!IsPostBack)
+            {
+                var lLanguageDataContracts = (List<RelaxLanguageDataContract>)Cache["Language"];
+                if (lLanguageDataContracts != null)
+                {
+                    var lLanguageNoVi = from l in lLanguageDataContracts where l.Id != 1 && l.Type == 1 select l;
+                    Addlist(lLanguageNoVi);
+                }
+                
+                LoadCategory();
+                LoadData();
+            }
+        }
+
+        protected void ddlgroups_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            //Load content
+            LoadData();
+        }
+
+        protected void lbtinsert_Click(object sender, EventArgs e)
+        {
+            this.pnviews.Visible = false;
+            this.pncontrols.Visible = true;
+            Donew();
+            _insert = true;
+            _id = 0;
+            _lAdvertiseValue = null;
+            grvNgonngu.DataSource = null;
+            grvNgonngu.DataBind();
+        }
+
+        protected void lbtback_Click(object sender, EventArgs e)
+        {
+            try
+            {
+
+                Back();
+            }
+            catch (Exception)
+            {
+
+
+            }
+        }
+
+        protected void lbtrefresh_Click(object sender, EventArgs e)
+        {
+            try
+            {
+
+
+                LoadData();
+            }
+            catch (Exception)
+            {
+
+
+            }
+        }
+
+        protected void lbtdel_Click(object sender, EventArgs e)
+        {
+            try
+            {
+
+
+                Delete();
+            }
+            catch (Exception)
+            {
+
+
+            }
+        }
+
+        protected void grid_advertise_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            try
+            {
+
+
+                grid_PostConfide.PageIndex = e.NewPageIndex;
+                LoadData();
+            }
+            catch (Exception)
+            {
+
+
+            }
+        }
+
+        protected void grid_advertise_RowCommand(object sender, GridViewCommandEventArgs e)
+        {
+            try
+            {
+
+                _id = Convert.ToInt32(e.CommandArgument);
+                var lAdvertiseDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                if (lAdvertiseDataContracts == null) return;
+                var advertiseDataContract = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
+                if (advertiseDataContract == null) return;
+                if (e.CommandName == "cmd_edit")
+                {
+                    txtname.Value = advertiseDataContract.Name;
+                    txtord.Value = advertiseDataContract.Priority.ToString();
+                    chkactive.Checked = advertiseDataContract.Active == 1;
+                    ddlCategory.Value = advertiseDataContract.CategoryId.ToString();
+                    txtDetail.Value = HttpUtility.HtmlDecode(advertiseDataContract.Detail);
+                    radSingleSelect.Checked = !string.IsNullOrEmpty(advertiseDataContract.Image);
+                    radMultiSelect.Checked = !string.IsNullOrEmpty(txtDetailValue.Value);
+                    selectSingle.Visible = radSingleSelectValue.Checked;
+                    selectMulti.Visible = radMultiSelectValue.Checked;
+
+                    var lAdvertise = (from p in lAdvertiseDataContracts where p.Id == _id && p.Languagecode != 1 select p).ToList();
+                    _lAdvertiseValue = lAdvertise;
+                    var adsnew = from c in lAdvertise select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid };
+                    grvNgonngu.DataSource = adsnew.ToList();
+                    grvNgonngu.DataBind();
+
+                    pncontrols.Visible = true;
+                    pnviews.Visible = false;
+                    _insert = false;
+                }
+                else if (e.CommandName == "cmd_delete")
+                {
+                    //Xóa hình ảnh
+                    this.DeleteLanguage(1);
+
+                    lAdvertiseDataContracts.Remove(advertiseDataContract);
+                    _cache["Photo"] = lAdvertiseDataContracts;
+                    LoadData();
+                    Message("Xóa Thành Công");
+                    _id = 0;
+                    _lAdvertiseValue = null;
+                }
+                else if (e.CommandName == "cmd_active")
+                {
+                    advertiseDataContract.Active = (advertiseDataContract.Active == 1) ? 0 : 1;
+                    _photoController.Update(new List<RelaxPhotoDataContract> { advertiseDataContract });
+                    _cache["Photo"] = lAdvertiseDataContracts;
+                    LoadData();
+                    Message("Cập nhật Thành Công");
+                    _id = 0;
+                    _lAdvertiseValue = null;
+                }
+                else if (e.CommandName == "cmd_Detail")
+                {
+                    frmDetail.DataSource = (from c in new List<RelaxPhotoDataContract>{advertiseDataContract} 
+                                            select new { c.Active, c.CategoryId, c.CategoryName, c.Date, c.Detail, c.Id, c.Image, c.IsDefault, c.Languagecode, c.Name, c.Priority, c.Report, c.Tag, c.Type, c.UserBrower, c.UserName, c.Userid }).ToList();
+                    frmDetail.DataBind();
+                    pnDetail.Visible = true;
+                    pnviews.Visible = false;
+                    pncontrols.Visible = false;
+                }
+            }
+            catch (Exception)
+            {
+
+
+            }
+
+        }
+
+        protected void grvNgonngu_RowCommand(object sender, GridViewCommandEventArgs e)
+        {
+            try
+            {
+                var iLanguageCode = e.CommandArgument.ToString();
+                if (e.CommandName == "cmd_edit")
+                {
+                    EditLanguage(Convert.ToInt32(iLanguageCode));
+
+                    _insertNew = true;
+                }
+                else if (e.CommandName == "cmd_delete")
+                {
+                    DeleteLanguage(Convert.ToInt32(iLanguageCode));
+                }
+            }
+            catch (Exception)
+            {
+
+
+            }
+        }
+
+        protected void grid_PostConfide_RowDataBound(object sender, GridViewRowEventArgs e)
+        {
+            if (e.Row.RowType != DataControlRowType.DataRow) return;
+            var userId = ((Label)(e.Row.FindControl("lblUserId"))).Text;
+            if (!string.IsNullOrEmpty(userId))
+            {
+                var labelUserName = (Label)(e.Row.FindControl("lblUserName"));
+                var lEmployeeDataContracts = (List<global::Core.Contract.DataContract.RelaxStaffDataContract>)_cache["Employee"];
+                if (lEmployeeDataContracts != null)
+                {
+                    var employeeDataContract = lEmployeeDataContracts.FirstOrDefault(p => p.LoginId == Convert.ToInt32(userId));
+                    if (employeeDataContract != null)
+                    {
+                        labelUserName.Text = employeeDataContract.Name;
+                    }
+                }
+            }
+        }
+
+        protected void lbtsave_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Save();
+            }
+            catch (Exception)
+            {
+
+
+            }
+        }
+
+        protected void lbtdonew_Click(object sender, EventArgs e)
+        {
+            try
+            {
+
+
+                Donew();
+            }
+            catch (Exception)
+            {
+
+
+            }
+        }
+
+        protected void btnThemValue_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                var lAdvertiseDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                this.InsertLanguageCode(lAdvertiseDataContracts, _id);
+                txtName_Value.Value = txtDetailValue.Value = string.Empty;
+                _insertNew = false;
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+        protected void radSelect_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radSingleSelect.Checked)
+            {
+                selectSingle.Visible = true;
+                selectMulti.Visible = false;
+            }
+            else
+            {
+                selectSingle.Visible = false;
+                selectMulti.Visible = true;
+            }
+        }
+        protected void radSelectValue_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radSingleSelectValue.Checked)
+            {
+                imgSingleValue.Visible = true;
+                imgMultiValue.Visible = false;
+            }
+            else
+            {
+                imgSingleValue.Visible = false;
+                imgMultiValue.Visible = true;
+            }
+        }
+
+
+        private void LoadStaffMenu()
+        {
+            if (_cache["StaffMenu"] == null)
+            {
+                var lMenuMember = _menuMemberController.GetMenuMemberDataContracts();
+                if (lMenuMember.Any())
+                {
+                    var policy = new CacheItemPolicy
+                                     {
+                                         AbsoluteExpiration =
+                                             DateTimeOffset.Now.AddHours(27)
+                                     };
+                    _cache.Set("StaffMenu", lMenuMember.ToList(), policy);
+                }
+            }
+
+            if (_cache["Menu"] == null)
+            {
+                var lMenu = _menuController.GetMenuDataContracts();
+                if (lMenu.Any())
+                {
+                    var policy = new CacheItemPolicy
+                                     {
+                                         AbsoluteExpiration =
+                                             DateTimeOffset.Now.AddHours(27)
+                                     };
+                    _cache.Set("Menu", lMenu.ToList(), policy);
+                }
+            }
+
+            if (_cache["Category"] == null)
+            {
+                var lCategory = _categoryController.GetCategoryDataContracts();
+                var policy = new CacheItemPolicy
+                {
+                    AbsoluteExpiration =
+                        DateTimeOffset.Now.AddHours(27)
+                };
+                _cache.Set("Category", lCategory.ToList(), policy);
+            }
+        }
+
+        private void LoadCategory()
+        {
+            LoadStaffMenu();
+
+            var lStaffMenu = (List<global::Core.Contract.DataContract.RelaxMenuMemberDataContract>)_cache["StaffMenu"];
+            var lMenuParent = (List<global::Core.Contract.DataContract.RelaxMenuDataContract>)_cache["Menu"];
+            var lCategories = (List<global::Core.Contract.DataContract.RelaxCategoryDataContract>)_cache["Category"];
+
+            if (lMenuParent == null) return;
+            if (lStaffMenu == null) return;
+            if (lCategories == null) return;
+
+            var lCategoriesIntersect = (from c in lCategories where c.Languagecode == 1 && c.Active == 1 select c).Join(from m in lMenuParent where m.Languagecode == 1 && m.Active == 1 select m, c => c.Id, m => m.CategoryId, (c, m) => new { c, m }).Join(from s in lStaffMenu where s.MemberId == Convert.ToInt32(Session["StaffId"]) && s.Active == 1 select s, a => a.m.Id, s => s.MenuId, (a, s) => new { a.c.Id, a.c.Name, a.c.Type }).ToList();
+
+            var upLstItem = lCategoriesIntersect.ToList();
+            foreach (var item in upLstItem)
+            {
+                var lCategoryTmp = lCategoriesIntersect.Where(p => p.Id == item.Id).ToList();
+                if (lCategoryTmp.Count <= 1) continue;
+                var lItem = lCategoryTmp.FirstOrDefault();
+                foreach (var tmp in lCategoryTmp)
+                {
+                    lCategoriesIntersect.Remove(tmp);
+                }
+                lCategoriesIntersect.Add(lItem);
+            }
+
+            ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
+            ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
+
+            var lCategoriesParent = lCategoriesIntersect.Where(p => p.Type == 0).ToList();
+            if (lCategoriesParent.Any())
+            {
+                foreach (var item in lCategoriesParent)
+                {
+                    ddlCategory1.Items.Add(new ListItem(item.Name, item.Id.ToString()));
+                    ddlCategory.Items.Add(new ListItem(item.Name, item.Id.ToString()));
+
+                    var lCategoriesChild = lCategories.Where(p => p.Type == item.Id && p.Languagecode == 1).ToList();
+                    if (!lCategoriesChild.Any()) continue;
+
+                    foreach (var itemChild in lCategoriesChild)
+                    {
+                        ddlCategory1.Items.Add(new ListItem("--" + itemChild.Name, itemChild.Id.ToString()));
+                        ddlCategory.Items.Add(new ListItem("--" + itemChild.Name, itemChild.Id.ToString()));
+                    }
+                }
+            }
+            else
+            {
+                foreach (var item in lCategoriesIntersect)
+                {
+                    ddlCategory1.Items.Add(new ListItem(item.Name, item.Id.ToString()));
+                    ddlCategory.Items.Add(new ListItem(item.Name, item.Id.ToString()));
+                }
+            }
+        }
+        private void Addlist(IEnumerable<RelaxLanguageDataContract> lLanguageDataContracts)
+        {
+            ddlLanguage.Items.Clear();
+            ddlLanguage.Items.Add(new ListItem("---Chọn---", "0"));
+            foreach (var lLanguageDataContract in lLanguageDataContracts)
+            {
+                var li = new ListItem(lLanguageDataContract.Name, lLanguageDataContract.Id.ToString());
+                ddlLanguage.Items.Add(li);
+            }
+        }
+
+        private void InsertLanguageCode(IEnumerable<RelaxPhotoDataContract> lData, int iD = 0)
+        {
+            if (!string.IsNullOrEmpty(ddlLanguage.Value))
+            {
+                var file = fuUploadValue.PostedFile;
+                var path = "Images/ImgComic/";
+                if (iD > 0)
+                {
+                    //Nếu là update, nếu _lAdvertiseValue == null hoặc _lAdvertiseValue rỗng
+                    if (_lAdvertiseValue == null)
+                    {
+                        //Kiểm tra lại hiện tại trong csdl, có đa ngôn ngữ hay ko
+                        if (lData != null)
+                        {
+                            var lAdvertiseDataContract = lData.Where(p => p.Id == iD && !(p.Languagecode == 1)).ToList();
+                            if (!lAdvertiseDataContract.Any())
+                                lAdvertiseDataContract = new List<RelaxPhotoDataContract>();
+
+                            _lAdvertiseValue = lAdvertiseDataContract;
+                        }
+                        else _lAdvertiseValue = new List<RelaxPhotoDataContract>();
+                    }
+
+                    var languageCode = Convert.ToInt32(ddlLanguage.Value);
+                    var lAdvertise = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+
+                    //Nếu ngôn ngữ đã tồn tại thì hiển thị thông tin lên
+                    if (lAdvertise.Any())
+                    {
+                        if (_insertNew)
+                        {
+                            var advertise = lAdvertise.FirstOrDefault();
+                            if (advertise != null)
+                            {
+                                //Xóa hình lưu trên server.
+                                if (file != null && !string.IsNullOrEmpty(file.FileName))
+                                {
+                                    var imageDel = advertise.Image;
+                                    path += Path.GetFileName(file.FileName);
+                                    advertise.Image = path;
+                                    file.SaveAs(Server.MapPath("~/" + path));
+                                    Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
+                                }
+                                advertise.Languagecode = languageCode;
+                                advertise.Name = txtName_Value.Value.Replace("'", "");
+                                advertise.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(' ', '-');
+                                advertise.Detail = HttpUtility.HtmlEncode(txtDetailValue.Value);
+                            }
+                        }
+                        else
+                        {
+                            Message("Ngôn ngữ này đã tồn tại.");
+                            return;
+                        }
+
+                    }
+                    else
+                    {
+                        var lAdvertiseDataContractTmp = new RelaxPhotoDataContract
+                                                    {
+                                                        Id = _id,
+                                                        Languagecode = languageCode,
+                                                        Name = txtName_Value.Value.Replace("'", ""),
+                                                        Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                                                        Detail = HttpUtility.HtmlEncode(txtDetailValue.Value),
+                                                        Report = 0,
+                                                        Like = 0
+                                                    };
+
+                        if (file != null && !string.IsNullOrEmpty(file.FileName))
+                        {
+                            path += Path.GetFileName(file.FileName);
+                            lAdvertiseDataContractTmp.Image = path;
+                            file.SaveAs(Server.MapPath("~/" + path));
+                        }
+                        _lAdvertiseValue.Add(lAdvertiseDataContractTmp);
+                    }
+
+                }
+                else
+                {
+                    if (_lAdvertiseValue == null) _lAdvertiseValue = new List<RelaxPhotoDataContract>();
+                    var languageCode = Convert.ToInt32(ddlLanguage.Value);
+                    var lAdvertise = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+                    //Nếu ngôn ngữ đã tồn tại thì hiển thị thông tin lên
+                    if (lAdvertise.Any())
+                    {
+                        if (_insertNew)
+                        {
+                            var advertise = lAdvertise.FirstOrDefault();
+                            if (advertise != null)
+                            {
+                                advertise.Languagecode = languageCode;
+                                advertise.Name = txtName_Value.Value.Replace("'", "");
+                                advertise.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-');
+                                advertise.Detail = HttpUtility.HtmlEncode(txtDetailValue.Value);
+                                //Xóa hình lưu trên server.
+                                if (file != null && !string.IsNullOrEmpty(file.FileName))
+                                {
+                                    var imageDel = advertise.Image;
+                                    path += Path.GetFileName(file.FileName);
+                                    advertise.Image = path;
+                                    file.SaveAs(Server.MapPath("~/" + path));
+                                    Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
+                                }
+                            }
+                        }
+                        else
+                        {
+                            Message("Ngôn ngữ này đã tồn tại.");
+                            return;
+                        }
+
+                    }
+                    else
+                    {
+                        var lAdvertiseDataContractTmp = new RelaxPhotoDataContract
+                                                    {
+
+                                                        Languagecode = languageCode,
+                                                        Name = txtName_Value.Value.Replace("'", ""),
+                                                        Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                                                        Detail = HttpUtility.HtmlEncode(txtDetailValue.Value),
+                                                        Report = 0,
+                                                        Like = 0
+                                                    };
+
+                        if (file != null && !string.IsNullOrEmpty(file.FileName))
+                        {
+                            path += Path.GetFileName(file.FileName);
+                            lAdvertiseDataContractTmp.Image = path;
+                            file.SaveAs(Server.MapPath("~/" + path));
+                        }
+                        _lAdvertiseValue.Add(lAdvertiseDataContractTmp);
+                    }
+                }
+                grvNgonngu.DataSource = (from c in _lAdvertiseValue select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid }).ToList();
+                grvNgonngu.DataBind();
+            }
+            else
+            {
+                Message("Bạn phải chọn ngôn ngữ.");
+            }
+        }
+
+        private void EditLanguage(int iLanguageCode)
+        {
+            if (iLanguageCode > 0)
+            {
+                var lAdvertiseDataContractTmp = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                if (lAdvertiseDataContractTmp != null)
+                {
+                    txtName_Value.Value = lAdvertiseDataContractTmp.Name;
+                    txtDetailValue.Value = HttpUtility.HtmlDecode(lAdvertiseDataContractTmp.Detail);
+                    radSingleSelectValue.Checked = !string.IsNullOrEmpty(lAdvertiseDataContractTmp.Image);
+                    radMultiSelectValue.Checked = !string.IsNullOrEmpty(txtDetailValue.Value);
+                    imgSingleValue.Visible = radSingleSelectValue.Checked;
+                    imgMultiValue.Visible = radMultiSelectValue.Checked;
+                    ddlLanguage.Value = lAdvertiseDataContractTmp.Languagecode.ToString();
+                }
+            }
+        }
+
+        private void DeleteLanguage(int iLanguageCode)
+        {
+            if (iLanguageCode > 0)
+            {
+                if (_id > 0)
+                {
+                    if (_photoController.Delete(new List<long> { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"])))
+                    {
+                        if (_lAdvertiseValue != null)
+                        {
+                            var lAdvertiseDataContractTmp = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                            if (lAdvertiseDataContractTmp != null)
+                            {
+                                Utilities.DeleteFile(Server.MapPath("~/" + lAdvertiseDataContractTmp.Image));
+                                _lAdvertiseValue.Remove(lAdvertiseDataContractTmp);
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    if (_lAdvertiseValue != null)
+                    {
+                        var lAdvertiseDataContractTmp = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                        if (lAdvertiseDataContractTmp != null)
+                        {
+                            Utilities.DeleteFile(Server.MapPath("~/" + lAdvertiseDataContractTmp.Image));
+                            _lAdvertiseValue.Remove(lAdvertiseDataContractTmp);
+                        }
+                    }
+
+                }
+                grvNgonngu.DataSource = _lAdvertiseValue;
+                grvNgonngu.DataBind();
+            }
+        }
+
+        private void Save()
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(txtname.Value) || string.IsNullOrEmpty(txtord.Value) || string.IsNullOrEmpty(ddlCategory.Value))
+                {
+                    Message("Bạn phải nhập đầy đủ thông tin gợi ý trên");
+                    return;
+                }
+                if (Convert.ToInt32(ddlCategory.Value) <= 0)
+                {
+                    Message("Bạn phải chọn Danh mục.");
+                    return;
+                }
+                var lAdvertiseDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+
+                var active = chkactive.Checked ? 1 : 0;
+
+                var path = "Images/ImgComic/";
+                var file = fuUpload.PostedFile;
+
+                if (!_insert)
+                {
+                    var lAdd = new List<RelaxPhotoDataContract>();
+                    if (lAdvertiseDataContracts == null) return;
+                    var advertiseDataContract = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+
+                    if (advertiseDataContract == null) return;
+                    var image = advertiseDataContract.Image;
+
+                    if (file != null)
+                    {
+                        if (string.IsNullOrEmpty(file.FileName)) path = advertiseDataContract.Image;
+                        else
+                        {
+                            var fileName = Path.GetFileName(file.FileName);
+                            var extImg = new FileInfo(fileName).Extension;
+                            var lstr = fileName.Substring(0, fileName.IndexOf(extImg, StringComparison.Ordinal));
+                            var lstrnew = Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                            lstr = fileName.Replace(lstr, lstrnew);
+                            path += lstr;
+                        }
+                    }
+                    var advertiseDataContractNew = new RelaxPhotoDataContract
+                                               {
+                                                   Id = _id,
+                                                   Active = active,
+                                                   Priority = string.IsNullOrEmpty(txtord.Value) ? 0 : Convert.ToInt32(txtord.Value),
+                                                   Name = txtname.Value.Replace("'", ""),
+                                                   Tag = Utility.ConvertToUnSign(txtname.Value).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                                                   Languagecode = 1,
+                                                   Detail = HttpUtility.HtmlEncode(txtDetail.Value),
+                                                   IsDefault = 0,
+                                                   Image = path,
+                                                   CategoryId = Convert.ToInt32(ddlCategory.Value),
+                                                   Userid = Convert.ToInt32(Session["StaffId"]),
+                                                   Date = advertiseDataContract.Date,
+                                                   View = advertiseDataContract.View,
+                                                   Report = advertiseDataContract.Report,
+                                                   UserBrower = advertiseDataContract.UserBrower,
+                                                   Like = advertiseDataContract.Like
+                                               };
+                    lAdd.Add(advertiseDataContractNew);
+
+                    if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                    {
+                        lAdd.AddRange(_lAdvertiseValue);
+                    }
+
+                    if (_photoController.Update(lAdd))
+                    {
+                        //nếu có truyền file thì xóa đi và load lại
+                        if (file != null && !string.IsNullOrEmpty(file.FileName)) 
+                        {
+                            Utilities.DeleteFile(Server.MapPath("~/" + image));
+                            file.SaveAs(Server.MapPath("~/" + path));
+                        }
+
+                        var lSrt = string.Empty;
+                        var isInsert = false;
+                        foreach (var item in lAdd)
+                        {
+                            var adtmp = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == item.Id && p.Languagecode == item.Languagecode);
+                            isInsert = false;
+                            if (adtmp != null)
+                            {
+                                adtmp.Name = item.Name;
+                                adtmp.Tag = item.Tag;
+                                adtmp.Image = item.Image;
+                                adtmp.Priority = lAdd[0].Priority;
+                                adtmp.Active = lAdd[0].Active;
+                                adtmp.Detail = item.Detail;
+                                adtmp.Userid = lAdd[0].Userid;
+                                adtmp.IsDefault = lAdd[0].IsDefault;
+                                adtmp.CategoryId = lAdd[0].CategoryId;
+                                adtmp.Date = lAdd[0].Date;
+                                adtmp.View = lAdd[0].View;
+                                adtmp.UserBrower = lAdd[0].UserBrower;
+                                adtmp.Report = item.Report;
+                            }
+                            else
+                            {
+                                item.Priority = lAdd[0].Priority;
+                                item.Active = lAdd[0].Active;
+                                item.Userid = lAdd[0].Userid;
+                                item.IsDefault = lAdd[0].IsDefault;
+                                item.CategoryId = lAdd[0].CategoryId;
+                                item.Date = lAdd[0].Date;
+                                item.View = lAdd[0].View;
+                                item.UserBrower = lAdd[0].UserBrower;
+                                lAdvertiseDataContracts.Add(item);
+                                isInsert = true;
+                            }
+                            lSrt = "http://photos.example/Home/PhotoDetail/" + (item.Languagecode == 1 ? "vi-VN" : (item.Languagecode == 2 ? "en-US" : "zh-CN")) + "/" + item.Id + "/" + item.Tag;
+                            lblMessageLink.InnerHtml += "<div>" + lSrt + "</div>";
+                            if (isInsert)
+                            {
+                                _xmlClass.WriteUrl(lSrt, DateTime.Now.ToShortDateString(), "hourly", "1");
+                            }
+                        }
+                        _cache["Photo"] = lAdvertiseDataContracts;
+                        Message("Sửa Thành Công !");
+                        grvNgonngu.DataSource = null;
+                        grvNgonngu.DataBind();
+                        LoadData();
+                        _id = 0;
+                        _lAdvertiseValue = null;
+                        pncontrols.Visible = false;
+                        pnDetail.Visible = false;
+                        pnviews.Visible = true;
+                    }
+                }
+                else
+                {
+                    var lAdd = new List<RelaxPhotoDataContract>();
+                    var advertiseDataContractNew = new RelaxPhotoDataContract
+                                               {
+                                                   Active = active,
+                                                   Name = txtname.Value.Replace("'", ""),
+                                                   Tag = Utility.ConvertToUnSign(txtname.Value).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                                                   Priority = string.IsNullOrEmpty(txtord.Value) ? 0 : Convert.ToInt32(txtord.Value),
+
+                                                   Languagecode = 1,
+                                                   Detail = HttpUtility.HtmlEncode(txtDetail.Value),
+                                                   IsDefault = 0,
+                                                   View = 0,
+                                                   Date = DateTime.Now,
+                                                   CategoryId = Convert.ToInt32(ddlCategory.Value),
+                                                   Userid = Convert.ToInt32(Session["StaffId"]),
+                                                   Report = 0,
+                                                   UserBrower = 0,
+                                                   Like = 0,
+                                               };
+                    if (file != null && !string.IsNullOrEmpty(file.FileName))
+                    {
+                        var fileName = Path.GetFileName(file.FileName);
+                        var extImg = new FileInfo(fileName).Extension;
+                        var lstr = fileName.Substring(0, fileName.IndexOf(extImg, StringComparison.Ordinal));
+                        var lstrnew = Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                        lstr = fileName.Replace(lstr, lstrnew);
+                        path += lstr;
+                        advertiseDataContractNew.Image = path;
+                    }
+
+                    lAdd.Add(advertiseDataContractNew);
+                    if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                    {
+                        lAdd.AddRange(_lAdvertiseValue);
+                    }
+                    var lInsertId = _photoController.Add(lAdd);
+
+                    var lSrt = string.Empty;
+                    foreach (var item in lAdd)
+                    {
+                        item.Priority = lAdd[0].Priority;
+                        item.Active = lAdd[0].Active;
+                        item.Userid = lAdd[0].Userid;
+                        item.IsDefault = lAdd[0].IsDefault;
+                        item.CategoryId = lAdd[0].CategoryId;
+                        item.UserBrower = lAdd[0].UserBrower;
+                        item.Id = lInsertId;
+                        item.Date = lAdd[0].Date;
+                        item.View = lAdd[0].View;
+
+                        lSrt = "http://photos.example/Home/PhotoDetail/" + (item.Languagecode == 1 ? "vi-VN" : (item.Languagecode == 2 ? "en-US" : "zh-CN")) + "/" + item.Id + "/" + item.Tag;
+                        lblMessageLink.InnerHtml += "<div>" + lSrt + "</div>";
+                        _xmlClass.WriteUrl(lSrt, DateTime.Now.ToShortDateString(), "hourly", "1");
+                        pnLink.Visible = true;
+                    }
+                    if (lAdvertiseDataContracts == null) lAdvertiseDataContracts = new List<RelaxPhotoDataContract>();
+                    lAdvertiseDataContracts.AddRange(lAdd);
+                    _cache["Photo"] = lAdvertiseDataContracts;
+
+                    if (file != null && !string.IsNullOrEmpty(file.FileName)) {
+
+                        file.SaveAs(Server.MapPath("~/" + path));
+                    }
+
+                    grvNgonngu.DataSource = null;
+                    grvNgonngu.DataBind();
+
+                    Message("Thêm Thành Công !");
+
+                }
+            }
+            catch (Exception ex)
+            {
+                Message(ex.Message);
+            }
+        }
+
+        private void Back()
+        {
+            this.pnviews.Visible = true;
+            this.pncontrols.Visible = false;
+            this.pnDetail.Visible = false;
+            _insert = false;
+            _id = 0;
+            _lAdvertiseValue = null;
+            _insertNew = false;
+            LoadData();
+        }
+
+        private void Delete()
+        {
+            try
+            {
+                if (!(grid_PostConfide.Rows.Count > 0)) return;
+                var num = 0;
+                var lId = new List<long>();
+                for (var i = 0; i < (grid_PostConfide.Rows.Count); i++)
+                {
+                    var ck = ((CheckBox)(grid_PostConfide.Rows[i].FindControl("chkselect"))).Checked;
+                    if (ck)
+                    {
+                        var id = ((Label)grid_PostConfide.Rows[i].FindControl("lblId")).Text;
+                        lId.Add(Convert.ToInt32(id));
+                    }
+                }
+                if (_photoController.Delete(lId, 1, Convert.ToInt32(Session["StaffId"])))
+                {
+                    var lstPhoto = (List<RelaxPhotoDataContract>) _cache["Photo"];
+                    if (lstPhoto.Any())
+                    {
+                        foreach (var id in lId)
+                        {
+                            var tmp = lstPhoto.FirstOrDefault(p => p.Id == id && p.Languagecode == 1);
+                            if (tmp != null)
+                            {
+                                Utilities.DeleteFile(Server.MapPath("~/" + tmp.Image));
+                                lstPhoto.Remove(tmp);
+                            }
+                            num = num + 1;
+                        }
+                    }
+                    if (num != 0)
+                    {
+                        Message("Có " + num + "bản ghi được Xóa Thành Công");
+                    }
+                    else
+                    {
+                        Message("Không có bản ghi nào được xóa !");
+                    }
+                    _cache["Photo"] = lstPhoto;
+                    LoadData();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public void LoadData()
+        {
+            grid_PostConfide.DataSourceID = null;
+            if (_cache["Photo"] == null)
+            {
+                var lAvertiseDatacontracts = _photoController.GePhotoDataContracts();
+                if (lAvertiseDatacontracts.Any())
+                {
+                    var policy = new CacheItemPolicy
+                    {
+                        AbsoluteExpiration = DateTimeOffset.Now.AddHours(1)
+                    };
+                    _cache.Set("Photo", lAvertiseDatacontracts.ToList(), policy);
+                }
+            }
+
+            var lDatacontracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+            if (lDatacontracts != null)
+            {
+                var lAvertis = from c in lDatacontracts
+                               where
+                                   c.Languagecode == 1 && c.Userid == Convert.ToInt32(Session["StaffId"]) && c.CategoryId == Convert.ToInt32(String.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue)
+                               select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Date, c.Userid };
+
+                grid_PostConfide.DataSource = lAvertis.Distinct().ToList();
+            }
+            grid_PostConfide.DataBind();
+        }
+
+        private void Donew()
+        {
+            chkactive.Checked = false;
+            radSingleSelect.Checked = true;
+            radSingleSelectValue.Checked = true;
+            imgMultiValue.Visible = false;
+            imgSingleValue.Visible = true;
+            selectMulti.Visible = false;
+            selectSingle.Visible = true;
+            txtname.Value = "";
+            txtName_Value.Value = "";
+            txtord.Value = "";
+            txtname.Focus();
+        }
+
+        private void Message(String str)
+        {
+            Response.Write("<script>alert('" + str + "');</script>");
+        }
+    }
+}

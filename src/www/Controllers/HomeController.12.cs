@@ -1,0 +1,128 @@
+using DotNetOpenAuth.AspNet;
+using Microsoft.Web.WebPages.OAuth;
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.Helpers;
+using System.Web.Mvc;
+using System.Web.Profile;
+using System.Web.Security;
+using www.Core.Domain;
+using www.Core.Contract.DataContract;
+using www.Core.Implement;
+using System.Xml.Serialization;
+using System.Runtime.Caching;
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        public async  Task<ActionResult> PhotoDetail(string cul, long id)
+        {
+            try
+            {
+                if (id > 0)
+                {
+                    GetCulture(cul);
+                    GetInfoBasic();
+                    // Both actions share the "Photo" cache entry, so the list is loaded from the
+                    // service at most once per expiry window.
+                    var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
+                    if (photos == null)
+                    {
+                        var lstPhoto = await Task.Run(() => this.Service.RelaxPhoto.Searchall());
+                        // An empty result is not cached, so the next request queries the service
+                        // again.
+                        if (lstPhoto.Any())
+                        {
+                            var cacheExpiration = new CacheItemPolicy
+                            {
+                                AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                            };
+                            _cache.Set("Photo", lstPhoto, cacheExpiration);
+                        }
+                        photos = lstPhoto;
+                    }
+                    var firstordefault = photos.FirstOrDefault(x => x.Id == id); ;
+                    if (firstordefault is RelaxPhotoDataContract)
+                    {
+                        // The increment changes the photo object held in the cached list, so the
+                        // new count is kept in memory without a service call.
+                        await Task.Run(() => firstordefault.View++);
+                        _cache["Photo"] = photos;
+                        // Previous and next navigation only walks photos in categories 6 and 7, in
+                        // cached list order.
+                        var listPhoto = photos.Where(p => p.CategoryId == 7 || p.CategoryId == 6).ToList();
+                        int i = listPhoto.IndexOf(firstordefault);
+                        // The index is clamped, so on the last photo Next points to the photo
+                        // itself; Back does the same on the first.
+                        ViewBag.Next = listPhoto[i >= listPhoto.Count - 1 ? i : i + 1];
+                        ViewBag.Back = listPhoto[i <= 0 ? i : i - 1];
+                        ViewBag.url = "http://photosite.example/Home/PhotoDetail/" + cul + "/" + firstordefault.Id + "/" + firstordefault.Tag;
+                        ViewBag.Image = "http://photosite.example/" + firstordefault.Image;
+                        ViewBag.Title = firstordefault.Name;
+                        ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblDecriptionPhoto");
+                        ViewBag.Keyword = firstordefault.Name;
+
+                    }
+                    else
+                    {
+                        ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblTitlePhoto");
+                    }
+                    // The model passed to the view comes from the service, not from the cached
+                    // list.
+                    var photo = await Task.Run(() => this.Service.RelaxPhoto.FindById(id));
+                    return View(photo);
+                }
+                // Ids of zero or less go back to the home page.
+                return RedirectToAction("Index", "Home");
+            }
+            catch (Exception e)
+            {
+                return View();
+            }
+        }
+
+        public async Task<ActionResult> SearchPhoto(string cul, string keySearch)
+        {
+            try
+            {
+                GetCulture(cul);
+                GetInfoBasic();
+                var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
+                if (photos == null)
+                {
+                    var lstPhoto = await Task.Run(() => this.Service.RelaxPhoto.Searchall());
+                    if (lstPhoto.Any())
+                    {
+                        var cacheExpiration = new CacheItemPolicy
+                        {
+                            AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                        };
+                        _cache.Set("Photo", lstPhoto, cacheExpiration);
+                    }
+                    photos = lstPhoto;
+                }
+
+                // Both sides are stripped of accents and lowercased, so the match ignores accents
+                // and case.
+                var data = photos.Where(p => Utility.ConvertToUnSign(p.Name).ToLower().Contains(Utility.ConvertToUnSign(keySearch).ToLower())).ToList();
+
+                // Photos already matched are left out, so none appears twice; the rest of
+                // categories 6 and 7 follow the matches.
+                var lsRelaxPhotoDataContract = photos.Where(p => !data.Select(d => d.Id).Contains(p.Id)
+                && (p.CategoryId == 6 || p.CategoryId == 7)).ToList();
+                data = data.Concat(lsRelaxPhotoDataContract).ToList();
+                ViewBag.KeySearch = keySearch;
+                return View(await Task.Run(() => data));
+
+            }
+            catch (Exception e)
+            {
+                return View();
+            }
+        }
+    }
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Caching;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.Mvc;
+using Utility;
+using WebMatrix.WebData;
+using www.Core.Contract.DataContract;
+using www.Core.Implement;
+using DotNetOpenAuth.AspNet;
+using System.Web.Security;
+using www.Core.Contract.Implement.Log;
+using www.Core.Contract.Implement.Logging;
+using www.Core.Implement.Log;
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        /// <summary>
+        /// Shows one video for the visitor's language, counts the view, and sets previous and next
+        /// links plus page metadata.
+        /// </summary>
+        public async Task<ActionResult> VideoDetail(long id, string cul)
+        {
+            try
+            {
+                if (id > 0)
+                {
+                    GetCulture(cul);
+
+                    GetInfoBasic();
+
+                    // Photos and stories are read only from the cache; if nothing is cached they
+                    // show as empty rather than being loaded here.
+                    var lPhoto = (List<RelaxPhotoDataContract>)_cache["Photo"] ?? new List<RelaxPhotoDataContract>();
+
+                    var lNews = (List<global::Core.Contract.DataContract.RelaxStoryDataContract>)_cache["News"] ?? new List<global::Core.Contract.DataContract.RelaxStoryDataContract>();
+
+                    ViewBag.Storycomic =
+                        lNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt16(Session["LanguageCode"]))
+                            .OrderByDescending(o => o.Id)
+                            .Skip(0)
+                            .Take(10)
+                            .ToList();
+
+                    ViewBag.PhotoComic =
+                        lPhoto.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt16(Session["LanguageCode"]))
+                            .Distinct()
+                            .OrderByDescending(o => o.Id)
+                            .Skip(0)
+                            .Take(5)
+                            .ToList();
+
+                    var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => repo.GetAllRelaxVideos());
+
+                    // The list is cached only when it is non-empty, so an empty load is not kept
+                    // and the next request queries the repository again.
+                    if (!_cache.Contains("Video") && lVideo.Any())
+                    {
+                        var policy = new CacheItemPolicy()
+                        {
+                            AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                        };
+
+                        _cache.Set("Video", lVideo,
+                            policy);
+                    }
+
+                    // A video is found only if it is active and in the session language; any other
+                    // id falls through to the default title.
+                    var fistordefault = lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).FirstOrDefault(p => p.Id == id);
+
+                    if (fistordefault != null)
+                    {
+                        await Task.Run(() => repo.sp_UpdateRelaxVideoView(fistordefault.Id));
+                        // The cached object itself is bumped so the shown count matches the stored
+                        // one without reloading the list.
+                        fistordefault.View++;
+                        _cache["Video"] = lVideo;
+
+
+                        var lengthVideo = lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
+
+                        // The found item comes from the same list, so IndexOf locates it in the
+                        // filtered copy.
+                        var indexVideo = lengthVideo.IndexOf(fistordefault);
+
+                        // The index is clamped at both ends. With 5 videos, index 4 links Next to
+                        // itself and index 0 links Back to itself.
+                        ViewBag.Next = lengthVideo[indexVideo >= lengthVideo.Count - 1 ? indexVideo : indexVideo + 1];
+                        ViewBag.Back = lengthVideo[indexVideo <= 0 ? indexVideo : indexVideo - 1];
+
+                        ViewBag.url = "http://www.site.example/Home/VideoDetail/" + cul + "/" + fistordefault.Id + "/" +
+                                      fistordefault.Tag;
+                        ViewBag.Image = "http://www.site.example/" + fistordefault.Image;
+                        ViewBag.Title = fistordefault.Name;
+                        ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
+
+                        ViewBag.Keyword = fistordefault.Name;
+                    }
+                    else
+                    {
+                        ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblVideoTitle");
+                        ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
+                    }
+
+                    var relaxVideo = await Task.Run(() => repo.sp_GetRelaxVideoSearch(fistordefault.Id));
+                    return View(relaxVideo);
+                }
+
+                // A non-positive id has no video, so the visitor is sent to the home page in the
+                // session culture.
+                return RedirectToAction("Index", "Home", new { cul = Session["Culture"] });
+            }
+            catch (Exception e)
+            {
+            }
+
+            return View();
+        }
+
+
+        /// <summary>
+        /// Searches active videos and stories in the session language by name, ignoring accents and
+        /// case.
+        /// </summary>
+        public async Task<ActionResult> Search(string keySearch, string cul)
+        {
+            try
+            {
+                GetInfoBasic();
+
+                var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => repo.GetAllRelaxVideos());
+
+
+                if (!_cache.Contains("Video") && lVideo.Any())
+                {
+                    var policy = new CacheItemPolicy()
+                    {
+                        AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                    };
+
+                    _cache.Set("Video", lVideo,
+                        policy);
+                }
+
+                // Both the name and the search text are stripped of accents and lowercased before
+                // matching, so accented and plain spellings match each other.
+                var list = await Task.Run(() =>
+                    lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && Utility.Utility.ConvertToUnSign(p.Name).ToLower().Contains(Utility.Utility.ConvertToUnSign(keySearch).ToLower()))
+                        .Distinct()
+                        .OrderByDescending(o => o.Id)
+                        .Skip(0)
+                        .Take(100)
+                        .ToList());
+              
+                // Stories come only from the cache, so none are found when nothing is cached.
+                var lStory =(List<global::Core.Contract.DataContract.RelaxStoryDataContract>) _cache["News"] ?? new List<global::Core.Contract.DataContract.RelaxStoryDataContract>();
+
+                ViewBag.Storycomic =
+                   lStory.Where(p => p.Active == 1 && Utility.Utility.ConvertToUnSign(p.Name).ToLower().Contains(Utility.Utility.ConvertToUnSign(keySearch).ToLower()) && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]))
+                       .Distinct()
+                       .OrderByDescending(o => o.Id)
+                       .Skip(0)
+                       .Take(100)
+                       .ToList();
+
+
+                return View((Object)list);
+            }
+            catch (Exception e)
+            {
+            }
+
+            return View();
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Caching;
+using System.Threading.Tasks;
+using System.Web.Mvc;
+using Core.Contract.DataContract;
+using Microsoft.CSharp;
+using Core.Domain.Model;
+using Core.Service;
+using www.Models;
+using Utility;
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        public async Task<ActionResult> StoryComic(string url = "")
+        {
+            try
+            {
+                // This runs first because the session culture and language code read below come
+                // from it.
+                GetCulture(url);
+                GetInfoBasic();
+                var newsData = (List<RelaxStoryDataContract>)_cache["News"];
+                if (newsData == null)
+                {
+                    newsData = await Task.Run(() =>
+                    {
+                        var param = new RelaxStoryModel
+                        {
+                            Active = 1,
+                            CategoryId = 11,
+                            Languagecode = Convert.ToInt32(Session["LanguageCode"])
+                        };
+                        var relaxStoryRest = new RelaxStoryRest();
+                        return relaxStoryRest.SelectRelaxStoryCriteria(param);
+                    });
+
+                    // An empty result is not cached, so the next request queries again instead of
+                    // holding an empty list for 27 hours.
+                    if (newsData.Any())
+                    {
+                        var policy = new CacheItemPolicy
+                        {
+                            AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                        };
+                        _cache.Set("News", newsData, policy);
+                    }
+                }
+
+                // The cache key "News" is the same for every visitor, so a list cached for one
+                // session's language can be served to another; filtering again by this session's
+                // language, category 11 and active flag keeps the page to the visitor's language.
+                var lStory = newsData.Where(p => p.Active == 1 && p.Languagecode==Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId==11).OrderByDescending(o => o.Id);
+                // This is the first page: Skip(0) with DefaultPageSize items, newest Id first.
+                ViewBag.Vova = lStory.OrderByDescending(o=>o.Id).Skip(0).Take(DefaultPageSize).ToList();
+
+                ViewBag.url = "http://www.stories-site.example/Home/StoryComic/" + url;
+                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
+                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
+                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
+
+                var viewModel = await Task.Run(() => lStory.ToList());
+                return View(viewModel);
+            }
+            catch (Exception)
+            {
+                return View();
+            }
+        }
+
+        public async Task<ActionResult> StoryComicPartial(int page)
+        {
+            // Pages requested here hold 13 stories each.
+            var list = await Task.Run(() => GetPaginatedStory(page, 13));
+            return PartialView("StoryComicPartial", list);
+        }
+    }
+}

@@ -1,0 +1,98 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Caching;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Web.Configuration;
+using System.Web.Mvc;
+using System.Web.Routing;
+using Core.Contract.DataContract;
+using Core.Domain.Interface;
+using Core.Service.Implement;
+using Core.Service.SugarType;
+using Core.SystemUtility;
+using Core.ViewModels;
+using ZenvoVo;
+using Selneno.Service;
+using Facebook;
+using Utility;
+#endregion
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        // GET: /Home/
+        #region Controler
+
+        public async Task<ActionResult> Index(string cul)
+        {
+            try
+            {
+                // code to change culture
+                GetCulture(cul);
+
+                // Runs after the culture is set so it sees the chosen culture.
+                GetInfoBasic();
+
+                var lData = (List<RelaxStoryDataContract>) _cache["News"];
+
+                // The cache holds the list under "News" for 27 hours, and an empty result is never
+                // cached, so an empty source is queried again on every request.
+                if (lData == null)
+
+                {
+                    lData = await Task.Run(() => GetPaginatedStory(0, 27));
+
+                    if (lData.Any())
+                    {
+                        var policy = new CacheItemPolicy {AbsoluteExpiration = DateTimeOffset.Now.AddHours(27d)};
+                        _cache.Set("News", lData, policy);
+                    }
+                }
+
+                // Only highlighted stories are shown, newest first, capped at DefaultPageSize, and
+                // they come from the cached list of at most 27 items rather than from a fresh
+                // query.
+                ViewBag.StoryShort =
+                    lData.Where(p => p.Highlighted == 1)
+                        .OrderByDescending(p => p.DateCreate)
+                        .Skip(0)
+                        .Take(DefaultPageSize)
+                        .ToList();
+                ViewBag.url = "http://stories.example/Home/StoryGhost/" + cul;
+                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
+                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
+                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
+
+                // This first page of 15 is fetched on every request and is not cached, unlike the
+                // highlighted list above.
+                var list = await Task.Run(() => GetPaginatedStory(0, 15));
+                return View(list);
+            }
+            catch (Exception)
+            {
+            }
+            // Any exception thrown above ends here, and the view is rendered with no model.
+            return View();
+          
+        }
+
+        #region GetPaginatedStory
+        /// <summary>
+        /// Returns one more page for the reader to browse, sized by AppSettings.PageSize.
+        /// </summary>
+        public async Task<ActionResult> StoryVovaAndGhostPartial(int page)
+        {
+            var data = await Task.Run(() => GetPaginatedStory(page, AppSettings.PageSize));
+            return PartialView("StoryVovaAndGhostPartial", data);
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+using System.Web.Routing;
+using Utility;
+using FredCK.FCKeditorV2;
+using ViewContact;
+using ViewStoryAttachFile;
+using ViewStoryAttachFile.Contract;
+using ViewStoryCategory;
+using ViewStoryComment;
+using www.Models;
+using www.ViewModels;
+using System.Threading.Tasks;
+using System.Collections.Concurrent;
+using Core.Contract.DataContract;
+using Utility.Socials;
+using www.Controllers;
+using System.Runtime.Caching;
+
+namespace www.Controllers
+{
+	public partial class HomeController : Controller
+	{
+		#region Action
+
+		[HttpPost]
+		[AcceptVerbs("POST")]
+		public async Task<ActionResult> AngleSaid(string cul)
+		{
+
+            try
+            {
+                // Culture must be set first because the resource lookups below read
+                // Session["Culture"].
+                this.GetCulture(cul);
+                this.GetInfoBasic();
+                var lData = (List<RelaxStoryDataContract>)_cache.Get("News");
+
+				if (lData == null)
+				{
+					lData = await Task.Run(() => this.GetPaginatedAngleSaid(0));
+					// Only a non-empty list is cached, so an empty result is fetched again on the
+					// next request.
+					if (lData.Any())
+					{
+						// Absolute expiry, so the entry drops 27 hours after it was stored no
+						// matter how often it is read.
+						var policy = new CacheItemPolicy() { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
+                        _cache.Set("News", lData, policy);
+					}
+				}
+
+				// Takes the newest Family stories from the cached list, at most DefaultPageSize of
+				// them.
+				ViewBag.AngleSaidFamily = lData.Where(t => t.CategoryId == UrlExtension.GetIdByUrl("Family")).OrderByDescending(t => t.CreatedDate.Ticks).Skip(0).Take(DefaultPageSize).ToList();
+				ViewBag.url = "http://www.stories.example/Home/AngleSaidPregnancy/" + cul;
+				ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
+				ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
+				ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
+				var result = await Task.Run(() => this.GetPaginatedAngleSaid(0));
+				return View(result);
+			}
+			catch (Exception ex)
+			{
+				// Any failure renders the view with no model.
+				return View();
+			}
+		}
+
+		[HttpPost]
+		[AcceptVerbs("POST")]
+		public async Task<ActionResult> AngleSaidPregnancyPartial(int page)
+		{
+			// Pages for this partial hold 19 stories.
+			var result = await Task.Run(() => this.GetPaginatedAngleSaid(page, 19));
+			return PartialView("AngleSaidPregnancyPartial", result);
+		}
+
+		[HttpPost]
+		[AcceptVerbs("POST")]
+		public async Task<ActionResult> StoryDetail(string cul, long catId, long id)
+		{
+			this.GetCulture(cul);
+			this.GetInfoBasic();
+			var lData = await Task.Run(() => this._storyController.GetAll());
+			// Null unless the story is active, in the session language and in the given category.
+			var firsordefault = lData.FirstOrDefault(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == catId && p.Id == id);
+
+            // The view count is updated even when no story matched.
+            await Task.Run(() => this._storyController.UpdateView(id));
+            return View(await Task.Run(() => firsordefault));
+		}
+        #endregion
+
+	}
+}

@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Core.Contract.DataContract;
+using Core.Contract.IService;
+using Utility;
+using Order = Core.Contract.DataContract.Order;
+using System.Web.Security;
+using Core.Contract.DataContract.JTable;
+using Microsoft.Web.WebPages.OAuth;
+using DotNetOpenAuth.AspNet;
+using WebMatrix.WebData;
+using System.Threading.Tasks;
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        /// <summary>
+        /// Shows one story with up to DefaultPageSize stories of catId, newest first by Id. A
+        /// non-positive id redirects to Index with the session culture and loads nothing.
+        /// </summary>
+        public async Task<ActionResult> AngleSaidDetail(string cul,long catId, long id)
+        {
+            if (id <= 0) return RedirectToAction("Index", "Home", new { act = Session["Culture"] });
+            GetCulture(cul);
+            GetInfoBasic();
+           // The "News" entry holds the whole story list and is shared by every request, so
+           // changes made here reach all readers of the cache.
+           var lsNew = (List<RelaxStoryDataContract>) _cache["News"];
+    
+            if (lsNew == null)
+            {
+                Func<List<RelaxStoryDataContract>> lam = () => _storyController.Story();
+                lsNew = await Task.Run(lam);
+                // An empty result is not cached, so the next request queries the stories again
+                // instead of holding an empty list for 27 hours.
+                if (lsNew.Any())
+                {
+                    var cache = new System.Runtime.Caching.CacheItemPolicy
+                    {
+                        AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27)
+                    };
+                    _cache.Set("News", lsNew, cache);
+                }
+            }
+            ViewBag.AngleSaidCategory = lsNew.Where(p => p.CategoryId == catId).OrderByDescending(p => p.Id).Skip(0).Take((int) DefaultPageSize).ToList();
+            // Page metadata comes only from the cached list; a story missing from it still has its
+            // detail loaded below, but gets the generic title.
+            var firsordefault = lsNew.FirstOrDefault(p => p.Id == id);
+
+            if (firsordefault != null)
+            {
+                Action lam0 =() => _storyController.UpdateViewMix(id);
+                await Task.Run(lam0);
+                // The view is counted in storage and then on the cached object itself, so the
+                // shown count goes up without reloading the list.
+                firsordefault.View = firsordefault.View + 1;
+                _cache["News"] = lsNew;
+                // The share link is built from the route values cul, category, id and tag, so it
+                // follows the same segment order as this action's route.
+                ViewBag.url = "http://site.example/Home/AngleSaidDetail/" + cul + "/" + firsordefault.CategoryId + "/" + firsordefault.Id + "/" + firsordefault.Tag;
+                ViewBag.Image = "http://site.example/" + firsordefault.Image;
+                ViewBag.Title = firsordefault.Name;
+                ViewBag.Decription = firsordefault.Decription;
+                ViewBag.Keyword = firsordefault.Keyword;
+            }
+            else
+            {
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
+            }
+
+            var detail = await Task.Run(()=> _storyController.StoryDetailById(id));
+
+            return View(detail);
+
+          
+        }
+        public async Task<ActionResult> Contact(string cul)
+        {
+            try
+            {
+                GetCulture(cul);
+                GetInfoBasic();
+                Func<IQueryable<RelaxContactDataContract>> lam3 = () => _contactController.GetWithCriteria();
+                // Contact rows are cached for 27 hours only when at least one exists; any failure
+                // while loading is swallowed and the page falls back to no details.
+                if (_cache["Contact"] == null)
+                {
+                    var datas = await Task.Run(lam3);
+                    if (datas.Any())
+                    {
+                        var cache = new System.Runtime.Caching.CacheItemPolicy
+                        {
+                            AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27)
+                        };
+                        _cache.Set("Contact", datas.ToList(), cache);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+
+            }
+
+
+            var lData1 = (List<RelaxContactDataContract>) _cache["Contact"];
+
+            // With nothing cached the view gets a null model, because FirstOrDefault on an empty
+            // list returns null.
+            if (lData1 == null) lData1 = new List<RelaxContactDataContract>();
+            // Type 1 with Active 1 marks the site's own contact details; visitor enquiries are
+            // saved as Type 2 and Active 0, so they never match.
+            Func<RelaxContactDataContract> lam4 =() => lData1.FirstOrDefault(p => p.Type == 1 && p.Active == 1);
+            var firsordefault = await Task.Run(lam4);
+            return View(firsordefault);
+        }
+
+        [ValidateInput(false)]
+        [HttpPost]
+        public async Task<ActionResult> Contact(FormCollection collection)
+        {
+            try
+            {
+                var name = collection["txtName"];
+                var company = collection["txtCompany"];
+                var address = collection["txtAddress"];
+                var tel = collection["txtTel"];
+                var email = collection["txtEmail"];
+                var detail = collection["txtDetail"];
+                // Every field is required; a missing one redirects back with a resource message
+                // and saves nothing.
+                if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(company) || string.IsNullOrEmpty(address) || string.IsNullOrEmpty(tel) || string.IsNullOrEmpty(email) || string.IsNullOrEmpty(detail))
+                {
+                   Mesage(GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
+                    return RedirectToAction("Contact");
+                }
+
+                int n;
+                // The phone must parse as an int, which rejects spaces, plus signs, and numbers
+                // beyond int range.
+                var isNumeric = int.TryParse(tel, out n);
+                if (!isNumeric)
+                {
+                    Mesage(GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
+                    return RedirectToAction("Contact");
+                }
+                Action lam = () =>
+                {
+                    var item = new RelaxContactDataContract
+                    {
+                        Name = name,
+                        Company = company,
+                        Address = address,
+                        Tel = tel,
+                        Active = 0,
+                        Date = DateTime.Now,
+                        Detail = HttpUtility.HtmlEncode(detail),
+                        Email = email,
+                        Type = 2,
+                        IsAnswer = 0
+                    };
+                    // An id above zero means the row was saved; only then is the enquiry added to
+                    // the cached list with that id.
+                    var id = _contactController.Add(item);
+                    if (id > 0)
+                    {
+                        ViewBag.Message = GetResource.GetResouceValue(Session["Culture"], "lblSendInfo");
+                        var lscontact = (List<RelaxContactDataContract>) _cache["Contact"];
+                        if (lscontact == null) lscontact = new List<RelaxContactDataContract>();
+                        item.Id = id;
+                        lscontact.Add(item);
+
+                        _cache["Contact"] = lscontact;
+
+                    }
+                };
+
+                await Task.Run(lam);
+
+
+            }
+            catch (Exception)
+            {
+
+            }
+
+            return RedirectToAction("Contact");
+        }
+    }
+}

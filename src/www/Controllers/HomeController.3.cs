@@ -1,0 +1,667 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Runtime.Caching;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.Mvc;
+using Core.Contract.BusinessContract;
+using Core.Contract.DataContract;
+using Utility.CaptchaHelper;
+using Utility.Encrypt;
+using www.Controllerss;
+using www.Core.Contract.DataContract;
+using FredCK.FCKeditorV2;
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        private readonly Controllerss.DefaultClient _defaultClient = new Controllerss.DefaultClient();
+        private readonly Controllerss.StoryController _storyController = new Controllerss.StoryController();
+        private readonly Controllerss.PhotoController _photoController = new Controllerss.PhotoController();
+        private readonly Controllerss.VideoController _videoController = new Controllerss.VideoController();
+        private readonly global::Controllerss.ContactController _contactController = new global::Controllerss.ContactController();
+        private readonly global::Controllerss.MenuController _menuController = new global::Controllerss.MenuController();
+        private readonly global::Controllerss.AdvertiseController _advertiseController = new global::Controllerss.AdvertiseController();
+        private readonly global::Controllerss.RageComic_MemeController _rageComicMemeController = new global::Controllerss.RageComic_MemeController();
+        private readonly global::Controllerss.LoginController _loginController = new global::Controllerss.LoginController();
+        private readonly ObjectCache _cache = MemoryCache.Default;
+        private readonly Utilities _utilities = new Utilities();
+
+        #region Photo
+        [HttpGet]
+        public ActionResult PostImage(string cul = null)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 1; return RedirectToAction("Login", "Account"); }
+                GetCulture(cul);
+                GetInfoBasic();
+                ViewBag.Typeimage = new List<SelectListItem>
+                {
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageComic"), Value = "6",Selected=true},
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageSexy"), Value = "7"}
+                   
+                };
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        [HttpPost]
+        public async Task<ActionResult> PostImage(FormCollection collection)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 1; return RedirectToAction("Login", "Account"); }
+                if (!_loginController.CheckLogin((long)Session["UserId"]))
+                {
+                    return RedirectToAction("Login");
+                }
+                var checl = Convert.ToInt32(Session["LanguageCode"]);
+                var tieudes = Request.Form["Title"];
+                var noidungs = collection["Content"];
+                var anhs = Request.Form["img"];
+                var loaiid = Request.Form["cateid"];
+
+                var relaxpostDataContract = new RelaxPostDataContract
+                {
+                    Title = tieudes,
+                    Content = noidungs,
+                    CategoryId = Convert.ToInt32(Request.Form["cateid"]),
+                    Image = _utilities.getImgUrl((long)Session["UserId"], anhs),
+                    Type = 1,
+                    Active = 0,
+                    Views = 0,
+                    Create_date = DateTime.Now,
+                    Like = 0,
+                    Comment = 0,
+                    Share = 0,
+                    Userid = (long)Session["UserId"],
+                    Tag = "",
+                    Languagecode = checl
+                };
+                int res;
+                try
+                {    //post to database 
+                    res = await _defaultClient.AddViewPost(relaxpostDataContract);
+                }
+                catch
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    return View();
+                }
+
+                if (res == 1)
+                {
+                    string message = "Add post successfully. The post is being controlled by Admins !!!";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    // tăng điểm người đăng , +1 bài 
+                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
+                    
+                }
+                else if (res == 2)
+                {
+                    string message = "Do not use bad words !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+                else
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+
+                GetCulture(null);
+                GetInfoBasic();
+                ViewBag.Typeimage = new List<SelectListItem>
+                {
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageComic"), Value = "6",Selected=true},
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageSexy"), Value = "7"}
+                };
+            }
+            catch (Exception e)
+            {
+                return RedirectToAction("PostImage");
+            }
+
+            Session["imgtemp"] = null;
+            return View();
+        }
+
+        #endregion
+        #region Video
+        [HttpGet]
+        public ActionResult PostVideo(string cul = null)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 2; return RedirectToAction("Login", "Account"); }
+                
+                GetCulture(cul);
+                GetInfoBasic();
+
+                var listRelax = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                if (listRelax == null) { listRelax = new List<RelaxPhotoDataContract>(); }
+
+                ViewBag.PhotoComic = listRelax.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && (p.CategoryId == 6 || p.CategoryId == 7))
+                                                              .OrderByDescending(o => o.Id).ToList();
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        [HttpPost]
+        public async Task<ActionResult> PostVideo(FormCollection collection)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 2; return RedirectToAction("Login", "Account"); }
+                if (!_loginController.CheckLogin((long)Session["UserId"]))
+                {
+                    return RedirectToAction("Login");
+                }
+                var relaxvideoDataContract = new RelaxVideoDataContract()
+                {
+                    Title = collection["Title"],
+                    Content = collection["Links"],
+                    Thumbnail = "https://i.ytimg.com/vi/" + collection["Links"] + "/0.jpg",
+                    Type = 1,
+                    Active = 0,
+                    Views = 0,
+                    Create_date = DateTime.Now,
+                    Like = 0,
+                    Comment = 0,
+                    Share = 0,
+                    Userid = (long)Session["UserId"],
+                    Tag = collection["tag"],
+                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
+                };
+                int res;
+                try
+                {
+                    // post to database 
+                    res = await _defaultClient.AddViewPost(relaxvideoDataContract);
+
+                }
+                catch
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    return View();
+                }
+                if (res == 1)
+                {
+                    string message = "Add post successfully. The post is being controlled by Admins !!!";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    // tăng điểm người đăng , +1 bài 
+                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
+
+                }
+                else if (res == 2)
+                {
+                    string message = "Do not use bad words !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+                else
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+            }
+            catch (Exception ex) { return RedirectToAction("PostVideo"); }
+            return View();
+        }
+        #endregion
+        #region Story
+        [HttpGet]
+        public ActionResult PostStory(string cul = null)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 3; return RedirectToAction("Login", "Account"); }
+ 
+                GetCulture(cul);
+                GetInfoBasic();
+                ViewBag.StoryType = new List<SelectListItem>
+                {
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryLove"), Value = "11",Selected=true},
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryShort"), Value = "12"},
+                    new SelectListItem { Text=Utility.GetResource.GetResouceValue(Session["Culture"],"lblStoryComic"),Value = "13"},
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryVova"), Value = "14"},
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryGhost"), Value = "15"}
+                };
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        [HttpPost]
+        [ValidateInput(false)]
+        public async Task<ActionResult> PostStory(FormCollection collection)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 3; return RedirectToAction("Login", "Account"); }
+
+              
+                var relaxpostDataContract = new RelaxStoryDataContract()
+                {
+                    Title = collection["Title"],
+                    Content = collection["Content"],
+                    CategoryId = Convert.ToInt32(collection["CategoryId"]),
+                    Type = 1,
+                    Active = 0,
+                    Views = 0,
+                    Create_date = DateTime.Now,
+                    Like = 0,
+                    Comment = 0,
+                    Share = 0,
+                    Userid = (long)Session["UserId"],
+                    Tag = collection["tag"],
+                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
+                };
+                int res;
+                try
+                {
+                    // post to database 
+                     res = await _defaultClient.AddViewPost(relaxpostDataContract);
+
+                }
+                catch
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    return View();
+                }
+                if (res == 1)
+                {
+                    string message = "Add post successfully. The post is being controlled by Admins !!!";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    // tăng điểm người đăng , +1 bài 
+                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
+
+                }
+                else if (res == 2)
+                {
+                    string message = "Do not use bad words !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+                else
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        #endregion
+        #region AngleSaid
+        [HttpGet]
+        public ActionResult PostAngleSaid(string cul = null)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 4; return RedirectToAction("Login", "Account"); }
+               
+
+                GetCulture(cul);
+                GetInfoBasic();
+                ViewBag.AngleSaidType = new List<SelectListItem>
+                {
+                     new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidLove"), Value = "16",Selected=true},
+                     new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidFamily"), Value = "17"},
+                     new SelectListItem { Text=Utility.GetResource.GetResouceValue(Session["Culture"],"lblAngleSaidWorkplace"),Value = "18"},
+                     new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidPregnancy"), Value = "19"}
+
+                };
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        [ValidateInput(false)]
+        [HttpPost]
+        public async Task<ActionResult> PostAngleSaid(FormCollection collection)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 4; return RedirectToAction("Login", "Account"); }
+                if (!_loginController.CheckLogin((long)Session["UserId"]))
+                {
+                    return RedirectToAction("Login");
+                }
+                var relaxpostDataContract = new RelaxStoryDataContract()
+                {
+                    Title = collection["Title"],
+                    Content = collection["Content"],
+                    CategoryId = Convert.ToInt32(collection["CategoryId"]),
+                    Type = 1,
+                    Active = 0,
+                    Views = 0,
+                    Create_date = DateTime.Now,
+                    Like = 0,
+                    Comment = 0,
+                    Share = 0,
+                    Userid = (long)Session["UserId"],
+                    Tag = collection["tag"],
+                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
+                };
+                int res;
+                try
+                {
+                     res = await _defaultClient.AddViewPost(relaxpostDataContract);
+                }
+                catch
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    return View();
+                }
+                if (res == 1)
+                {
+                    string message = "Add post successfully. The post is being controlled by Admins !!!";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    // tăng điểm người đăng , +1 bài 
+                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
+
+                }
+                else if (res == 2)
+                {
+                    string message = "Do not use bad words !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+                else
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        #endregion
+        #region News
+        [HttpGet]
+        public ActionResult PostNews(string cul = null)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 5; return RedirectToAction("Login", "Account"); }
+                
+                GetCulture(cul);
+                GetInfoBasic();
+                ViewBag.NewsType = new List<SelectListItem>
+                {
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsHot"), Value = "9",Selected=true},
+                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsTechnology"), Value = "10"},
+                };
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        [ValidateInput(false)]
+        [HttpPost]
+        public async Task<ActionResult> PostNews(FormCollection collection)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 5; return RedirectToAction("Login", "Account"); }
+                if (!_loginController.CheckLogin((long)Session["UserId"]))
+                {
+                    return RedirectToAction("Login");
+                }
+                var relaxpostDataContract = new RelaxStoryDataContract()
+                {
+                    Title = collection["Title"],
+                    Content = collection["Content"],
+                    CategoryId = Convert.ToInt32(collection["CategoryId"]),
+                    Type = 1,
+                    Active = 0,
+                    Views = 0,
+                    Create_date = DateTime.Now,
+                    Like = 0,
+                    Comment = 0,
+                    Share = 0,
+                    Userid = (long)Session["UserId"],
+                    Tag = collection["tag"],
+                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
+                };
+                int res;
+                try
+                {
+                    res = await _defaultClient.AddViewPost(relaxpostDataContract);
+                }
+                catch
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    return View();
+                }
+                if (res == 1)
+                {
+                    string message = "Add post successfully. The post is being controlled by Admins";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                    // tăng điểm người đăng , +1 bài 
+                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
+
+                }
+                else if (res == 2)
+                {
+                    string message = "Do not use bad words !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+                else
+                {
+                    string message = "Post Error !";
+                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
+                }
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+        #endregion
+        #region RageComic
+        [HttpGet]
+        public async Task<ActionResult> Ragecomic(string cul = null)
+        {
+            try
+            {
+                GetCulture(cul);
+                GetInfoBasic();
+                var listPqr = await _rageComicMemeController.GetRageComicMemeDataContracts();
+                ViewBag.PaginationRagcomic = listPqr.RageCometInfo.TotalPages;
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        public async Task<ActionResult> GetRagcomicDataContract(int page)
+        {
+            await _rageComicMemeController.GetRageComicMemeDataContracts();
+            var listPqr = await _rageComicMemeController.Get10RageComicMemeDataContracts(page, 15);
+
+            ViewBag.PaginationRagcomic = listPqr.RageCometInfo.TotalPages;
+
+            return Json(new { Ragcomic = GetListAfterRageComic(listPqr), Success = true }, JsonRequestBehavior.DenyGet);
+        }
+
+        [HttpPost]
+        public async Task<ActionResult> DownLoadFile(long id)
+        {
+            var dowload = await _rageComicMemeController.UpDowLoadRageComic(id);
+            if (dowload == 1)
+            {
+                var listMeme = await _rageComicMemeController.GetRageComicMemeDataContracts();
+                var listPqr = listMeme.RageCometInfo.RageComics.Where(p => p.Id == id).FirstOrDefault();
+
+                string phtsavePath = VsceBaseHttpHandler.Methodx.path() + listPqr.Image;
+                System.IO.FileInfo file = new System.IO.FileInfo(phtsavePath);
+                if (file.Exists)
+                {
+                    Response.Clear();
+                    Response.AddHeader("Content-Disposition", "attachment;filename=" + listPqr.Image);
+                    Response.AddHeader("Content-Length", file.Length.ToString());
+                    Response.ContentType = "application/octet-stream";
+                    Response.WriteFile(phtsavePath);
+                    Response.End();
+                }
+            }
+            return View();
+        }
+        #endregion
+        #region Meme
+        public async Task<ActionResult> GetMemeDataContract(int page)
+        {
+            await _rageComicMemeController.GetRageComicMemeDataContracts();
+            var listPqr = await _rageComicMemeController.Get10RageComicMemeDataContracts(page, 15);
+
+            ViewBag.PaginationMeme = listPqr.MemeInfo.TotalPages;
+
+            return Json(new { Meme = GetListAfterMeme(listPqr), Success = true }, JsonRequestBehavior.DenyGet);
+        }
+
+        [HttpGet]
+        public async Task<ActionResult> Meme(string cul = null)
+        {
+            try
+            {
+                GetCulture(cul);
+                GetInfoBasic();
+                var listqp = await _rageComicMemeController.GetRageComicMemeDataContracts();
+                ViewBag.PaginationMeme = listqp.MemeInfo.TotalPages;
+            }
+            catch (Exception ex) {  }
+            return View();
+        }
+        #endregion
+        #region Search
+        [HttpGet]
+        public ActionResult Search(string cul = null)
+        {
+            try
+            {
+                GetCulture(cul);
+
+                GetInfoBasic();
+            }
+            catch (Exception ex) { }
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult Search(FormCollection collection)
+        {
+            try
+            {
+                var check = collection["rad"];
+                var text = collection["txtSearch"];
+                if (string.IsNullOrEmpty(text))
+                {
+                    Mesage(Utility.GetResource.GetResouceValue(Session["Culture"],"lblSearchMessage"));
+                    return View();
+                }
+                if (check == "story")
+                {
+                    return RedirectToAction("List", "Home", new { cul = Session["Culture"], search = text.Trim() });
+                }
+                if (check == "video")
+                {
+                    return RedirectToAction("ListVideo", "Home", new { cul = Session["Culture"], search = text.Trim() });
+                }
+                if (check == "image")
+                {
+                    return RedirectToAction("ListPhoto", "Home", new { cul = Session["Culture"], search = text.Trim() });
+                }
+            }
+            catch (Exception ex)
+            {
+
+            }
+            return View();
+        }
+
+        #endregion
+        #region PersonInfomation
+        [HttpGet]
+        public async Task<ActionResult> PersonInfomation()
+        {
+            try
+            {
+                ViewBag.Result = -1;
+                return View();
+            }
+            catch (Exception ex)
+            {
+            }
+            return View();
+        }
+        #endregion
+        #region Setting Account
+        [HttpGet]
+        public async Task<ActionResult> SetingAccount()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public async Task<ActionResult> SetingAccount(FormCollection collection)
+        {
+            try
+            {
+                if (collection.Count <= 0)
+                {
+                    return View();
+                }
+                if (!ValidateModel(Convert.ToString(collection["Name"]), "Empty"))
+                {
+                    string Message = Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessageEmpty");
+                    HttpContext.Response.Write("<script>alert('" + Message + "');</script>");
+                    return View();
+                }
+                else if (!ValidateModel(Convert.ToString(collection["Phonenumber"]), "Phone"))
+                {
+                    string Message = Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessagePhone");
+                    HttpContext.Response.Write("<script>alert('" + Message + "');</script>");
+                    return View();
+                }
+                else if (!ValidateModel(Convert.ToString(collection["Email"]), "Email"))
+                {
+                    string Message = Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessageEmai");
+                    HttpContext.Response.Write("<script>alert('" + Message + "');</script>");
+                    return View();
+                }
+                else if ((collection["password"] != collection["RePassNew"]))
+                {
+                    string Message = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNotRePassword");
+                    HttpContext.Response.Write("<script>alert('" + Message + "');</script>");
+                    return View();
+                }
+                else
+                {
+                    GetInfoBasic();
+                    ViewBag.Result = -1;
+
+                    HttpContext.Response.Write("<script>alert('" + Utility.GetResource.GetResouceValue(Session["Culture"], "lblChangeSuccess") + "');</script>");
+                }
+                return View();
+            }
+            catch (Exception ex)
+            {
+                return RedirectToAction("Index");
+            }
+        }
+        #endregion
+
+        private void Mesage(string msg)
+        {
+            Response.Write("<script>alert('" + msg + "');</script>");
+        }
+    }
+}

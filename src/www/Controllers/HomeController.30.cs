@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.WebPages;
+using www.Core.Contract;
+using www.Core.Contract.DataContract;
+using www.Core.Providers;
+using www.Core.Repository;
+using www.CORE.AppSetting;
+using www.Support;
+using www.Utility;
+using X.PagedList;
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        #region Post Image
+
+        [HttpPost]
+        public async Task<ActionResult> PostImage(FormCollection collection)
+        {
+            try
+            {
+                GetCulture(null);
+                GetInfoBasic();
+                var listType = new List<SelectListItem>();
+                listType.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblImageComic"), Value = "6", Selected = true });
+                listType.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblImageSexy"), Value = "7" });
+                var lstCategoryI = listType;
+                ViewBag.Typeimage = lstCategoryI;
+
+                var reqCookies = Request.Cookies["timepost"];
+                if (reqCookies != null)
+                {
+                    int time = Convert.ToInt32(reqCookies["times"]);
+                    double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
+                    if (time > 7)
+                    {
+                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                        return View();
+                    }
+                    if (isHour < 1)
+                    {
+                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                        return View();
+                    }
+                }
+                var files = Request.Files;
+                if (files == null)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                    return View();
+                }
+                string title = collection["txtName"];
+                Action DoAsyncWork = () =>
+                {
+                    if (string.IsNullOrEmpty(title))
+                    {
+                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblTitle");
+                        return;
+                    }
+                    title = title.Replace("'", "");
+                    var detail = string.Empty;
+                    var url = "Images/ImgComic/";
+                    var image = string.Empty;
+                    if (files.Count == 1)
+                    {
+                        var file = files[0];
+                        if (file != null)
+                        {
+                            var fileSize = file.ContentLength;
+                            if (fileSize > 5242880)
+                            {
+                                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblImagelengh");
+                                return;
+                            }
+                            var extensionName = GetImageExtension(file.FileName);
+                            if (extensionName == null)
+                            {
+                                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                                return;
+                            }
+                            var time1 = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                            var fileName = time1 + extensionName;
+                            image = url + fileName;
+                            file.SaveAs(Server.MapPath("~/" + image));
+                        }
+                        else
+                        {
+                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                            return;
+                        }
+
+                    }
+                    else if (files.Count > 1)
+                    {
+                        double maxLength = 0;
+                        for (var i = 0; i < files.Count; i++)
+                        {
+                            var file = files[i];
+                            if (file != null)
+                            {
+                                if (GetImageExtension(file.FileName) == null)
+                                {
+                                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                                    return;
+                                }
+                                maxLength = maxLength + file.ContentLength;
+                            }
+                        }
+                        if (maxLength > 5242880)
+                        {
+                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblImagelengh");
+                            return;
+                        }
+                        for (var i = 0; i < files.Count; i++)
+                        {
+                            var file = files[i];
+                            if (file != null)
+                            {
+                                var extensionName = GetImageExtension(file.FileName);
+                                var time1 = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                                var fileName = time1 + extensionName;
+                                file.SaveAs(Server.MapPath("~/" + url + fileName));
+                                detail += "<img src='/" + url + fileName + "' alt='" + title + "' /> <br />";
+                            }
+                        }
+                    }
+                    var relaxPhotoDataContracts = new RelaxPhotoDataContract()
+                    {
+                        Active = 2,
+                        Name = title,
+                        Tag = Utility.Utility.ConvertToUnSign(title).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                        Priority = 1,
+                        Languagecode = Convert.ToInt32(Session["LanguageCode"]),
+                        Detail = HttpUtility.HtmlEncode(detail),
+                        Image = image,
+                        IsDefault = 0,
+                        View = 0,
+                        Date = DateTime.Now,
+                        CategoryId = Convert.ToInt32(collection["Typeimage"]),
+                        Userid = Convert.ToInt32(Session["UserId"]),
+                        Report = 0,
+                        UserBrower = 0,
+                        Like = 0
+                    };
+                    var idPhoto = _photoController.Add(new List<RelaxPhotoDataContract>() { relaxPhotoDataContracts });
+                    if (idPhoto > 0)
+                    {
+                        var lstPhotosLast3 = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                        if (lstPhotosLast3 == null) lstPhotosLast3 = new List<RelaxPhotoDataContract>();
+                        relaxPhotoDataContracts.Id = idPhoto;
+                        lstPhotosLast3.Add(relaxPhotoDataContracts);
+                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                        _cache["Photo"] = lstPhotosLast3;
+                        var savedCookie = new HttpCookie("timepost");
+                        savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();
+                        savedCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
+                        Response.Cookies.Add(savedCookie);
+                    }
+                };
+                await Task.Run(DoAsyncWork);
+
+            }
+            catch (Exception)
+            {
+            }
+            return View();
+        }
+
+        private static string GetImageExtension(string fileName)
+        {
+            var extension = System.IO.Path.GetExtension(System.IO.Path.GetFileName(fileName));
+            if (string.IsNullOrEmpty(extension)) return null;
+            return MimeMapping.GetMimeMapping(extension).StartsWith("image/", StringComparison.OrdinalIgnoreCase) ? extension : null;
+        }
+
+        #endregion
+
+
+        #region Post Video
+
+        [HttpPost]
+        public async Task<ActionResult> PostVideo(FormCollection collection)
+        {
+            var reqCookies = Request.Cookies["timepostVideo"];
+            if (reqCookies != null)
+            {
+                var time = Convert.ToInt32(reqCookies["times"]);
+                double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
+                if (time > 3)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                    return View();
+                }
+                if (isHour < 1)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                    return View();
+                }
+            }
+
+            Action doAsyncWork = () =>
+            {
+                var code = collection["code"].IndexOf('&') > 0 ? collection["code"].Substring(0, collection["code"].IndexOf('&')) : collection["code"];
+                var name = collection["name"];
+                name = name.Replace("'", "");
+                var client = new WebClient();
+                var url = "Images/Video/";
+                url = url + Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
+                client.DownloadFile(string.Format("https://img.youtube.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + url));
+                client.Dispose();
+                var relaxVideoDataContracts = new RelaxVideoDataContract()
+                {
+                    Active = 2,
+                    Priority = 1,
+                    Name = name,
+                    Tag = Utility.Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                    Code = code,
+                    Languagecode = Convert.ToInt32(Session["LanguageCode"]),
+                    IsDefault = 0,
+                    CategoryId = 8,
+                    Userid = Convert.ToInt32(Session["UserId"]),
+                    Date = DateTime.Now,
+                    Report = 0,
+                    View = 0,
+                    Image = url,
+                    Like = 0
+                };
+                var idVideo = _videoController.Add(new List<RelaxVideoDataContract>() { relaxVideoDataContracts });
+                if (idVideo > 0)
+                {
+                    var idlastVideos = (List<RelaxVideoDataContract>)_cache["Video"];
+                    if (idlastVideos == null) idlastVideos = new List<RelaxVideoDataContract>();
+                    relaxVideoDataContracts.Id = idVideo;
+                    idlastVideos.Add(relaxVideoDataContracts);
+                    _cache["Video"] = idlastVideos;
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                    var savedCookie = new HttpCookie("timepostVideo");
+                    savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();
+                    savedCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
+                    Response.Cookies.Add(savedCookie);
+                }
+            };
+            await Task.Run(doAsyncWork);
+            return View();
+        }
+        #endregion
+    }
+}

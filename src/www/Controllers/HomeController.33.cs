@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Web;
+using System.Web.Mvc;
+using System.Linq;
+using System.Threading.Tasks;
+using Core.Contract.DataContract;
+using Utility;
+
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        private async Task<ActionResult> RequestAngleSaid(FormCollection collection)
+        {
+            if (System.Convert.ToBoolean(Session["Success"]) == false)
+            {
+                Session["check"] = 4;
+                return RedirectToAction("Login", "Account");
+            }
+
+            GetCulture();
+            GetInfoBasic();
+            List<SelectListItem> lData = new List<SelectListItem>();
+            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidLove"), Value = "16", Selected = true });
+            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidFamily"), Value = "17" });
+            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidWorkplace"), Value = "18" });
+            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidPregnancy"), Value = "19" });
+            ViewBag.AngleSaidType = lData;
+
+
+            var reqCookies = Request.Cookies["timepostAngleSaid"];
+            if (reqCookies != null)
+            {
+                if (Convert.ToInt32(reqCookies["times"] ?? "0") > 7)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                    return View();
+                }
+                if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                    return View();
+                }
+
+            }
+
+            string path = "Images/News/";
+            string categoryId = collection["AngleSaidType"];
+
+            string name = collection["txtName"];
+            string summary = collection["txtSummary"];
+            string detail = collection["txtdetail"];
+            var file = Request.Files["fufile"];
+            if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(summary) || string.IsNullOrEmpty(detail) || file == null)
+            {
+                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
+                return View();
+            }
+            else if (String.IsNullOrEmpty(file.FileName))
+            {
+                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                return View();
+            }
+            else
+            {
+                try
+                {
+                    await Task.Run(() =>
+                    {
+                        name = name.Replace("'", "");
+
+                        String newName = Session["UserId"] + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                        String fileName = newName + (file.FileName.ToLower().Contains(".jpg") ? ".jpg" : ".png");
+                        RelaxStoryDataContract data = new RelaxStoryDataContract()
+                        {
+                            Active = 2,
+                            Name = name,
+                            Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                            Decription = summary,
+                            Priority = 1,
+                            Keyword = name,
+                            Languagecode = Convert.ToInt32(Session["LanguageCode"]),
+                            Detail = System.Web.HttpUtility.HtmlEncode(detail),
+                            IsDefault = 0,
+                            View = 0,
+                            Image = path + fileName,
+                            Date = DateTime.Now,
+                            CategoryId = Convert.ToInt32(categoryId),
+                            Userid = Convert.ToInt32(Session["UserId"]),
+                            Report = 0,
+                            UserBrower = 0,
+                            Like = 0
+                        };
+
+                        long i = _storyController.Add(new List<RelaxStoryDataContract>() { data });
+                        if (i > 0)
+                        {
+                            var lData = (List<RelaxStoryDataContract>)_cache["News"];
+                            if (lData == null) lData = new List<RelaxStoryDataContract>();
+                            data.Id = i;
+                            lData.Add(data);
+                            _cache["News"] = lData;
+                            file.SaveAs(Server.MapPath("~/" + path + fileName));
+                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                            HttpCookie myCookie = new HttpCookie("timepostAngleSaid");
+                            myCookie["times"] = (Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"] ?? "0") + 1).ToString();
+                            myCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
+                            Response.Cookies.Add(myCookie);
+                        }
+                    });
+                }
+                catch (Exception ex)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
+                }
+                return View();
+            }
+
+        }
+
+        private async Task<ActionResult> RequestNews(FormCollection collection)
+        {
+
+            GetCulture();
+            GetInfoBasic();
+            List<SelectListItem> lData = new List<SelectListItem>();
+            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblNewsHot"), Value = "9", Selected = true });
+            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblNewsTechnology"), Value = "10" });
+            ViewBag.NewsType = lData;
+
+            var reqCookies = Request.Cookies["timepostNews"];
+            if (reqCookies != null)
+            {
+                if (Convert.ToInt32(reqCookies["times"] ?? "0") > 7)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                    return View();
+                }
+                if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                    return View();
+                }
+            }
+
+            string path = "Images/News/";
+            string categoryId = collection["NewsType"];
+
+            string name = collection["txtName"];
+            string summary = collection["txtSummary"];
+            string detail = collection["txtdetail"];
+            var file = Request.Files["fufile"];
+            if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(summary) || string.IsNullOrEmpty(detail) || file == null)
+            {
+                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
+                return View();
+            }
+            else if (String.IsNullOrEmpty(file.FileName))
+            {
+                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                return View();
+            }
+            else
+            {
+                try
+                {
+                    await Task.Run(() =>
+                    {
+                        name = name.Replace("'", "");
+                        String fileName = Session["UserId"] + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                        fileName = fileName + (file.FileName.ToLower().Contains(".jpg") ? ".jpg" : ".png");
+
+                        RelaxStoryDataContract data = new RelaxStoryDataContract()
+                        {
+                            Active = 2,
+                            Name = name,
+                            Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                            Decription = summary,
+                            Priority = 1,
+                            Keyword = name,
+                            Languagecode = Convert.ToInt32(Session["LanguageCode"]),
+                            Detail = System.Web.HttpUtility.HtmlEncode(detail),
+                            IsDefault = 0,
+                            View = 0,
+                            Image = path + fileName,
+                            Date = DateTime.Now,
+                            CategoryId = Convert.ToInt32(categoryId),
+                            Userid = Convert.ToInt32(Session["UserId"]),
+                            Report = 0,
+                            UserBrower = 0,
+                            Like = 0
+                        };
+
+                        long i = _storyController.Add(new List<RelaxStoryDataContract>() { data });
+                        if (i > 0)
+                        {
+                            var lData = (List<RelaxStoryDataContract>)_cache["News"];
+                            if (lData == null) lData = new List<RelaxStoryDataContract>();
+                            data.Id = i;
+                            lData.Add(data);
+                            _cache["News"] = lData;
+                            file.SaveAs(Server.MapPath("~/" + path + fileName));
+                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                            HttpCookie myCookie = new HttpCookie("timepostNews");
+                            myCookie["times"] = (Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"] ?? "0") + 1).ToString();
+                            myCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
+                            Response.Cookies.Add(myCookie);
+                        }
+                    });
+                }
+                catch (Exception ex)
+                {
+                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
+                }
+                return View();
+            }
+        }
+    }
+}

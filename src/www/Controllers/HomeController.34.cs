@@ -1,0 +1,164 @@
+using Core.Contract.DataContract;
+using Core.Contract.ManagerContract;
+using Core.MiddlewareInfra.Utils;
+using Microsoft.Practices.Unity;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Net.Mail;
+using System.Runtime.Caching;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Security;
+using System.Xml.XPath;
+using www.Models;
+
+namespace www.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        public async System.Threading.Tasks.Task<ActionResult> Index(string cul)
+        {
+            try
+            {
+                // Convert.ToBoolean turns a missing session value into false, so a visitor without
+                // it goes to login.
+                if (!Convert.ToBoolean(Session["Success"]))
+                {
+                    // Index stores 6 here. Download compares Session["check"] as the string "6" to
+                    // choose Ragecomic over Meme.
+                    Session["check"] = 6;
+                    return RedirectToAction("Login", "Account");
+                }
+                GetCulture(cul);
+                GetInfoBasic();
+                if (_cache["Meme"] == null)
+                {
+                    var query = await System.Threading.Tasks.Task.Run(() => {
+                        IQueryable<RelaxRagcomicMemeDataContract> q = _DBMiddlewareAccess.RelaxRagcomicMemeAccess.GetAllItem().Where(p => p.Active == 1 && p.Type == 0);
+                        return q;
+                    });
+                    // The list is cached only when the query has rows. An empty result leaves
+                    // "Meme" unset, so the next request queries the database again.
+                    if (query.Any())
+                    {
+                        // With an absolute expiration, the list is reloaded at most once every 27
+                        // hours, however often it is read.
+                        CacheItemPolicy policy = new CacheItemPolicy
+                        {
+                            AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                        };
+                        _cache.Set("Meme", query.ToList(), policy);
+                    }
+                }
+                // The entry may be missing or expired by now. The empty list keeps the view model
+                // non-null.
+                List<RelaxRagcomicMemeDataContract> lData1 = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
+                var lData = await System.Threading.Tasks.Task.Run(() => {
+                    // This is the first page only: the 50 highest Ids, newest first.
+                    return lData1.Where(p => p.Active == 1 && p.Type == 0).OrderByDescending(o => o.Id).Skip(0).Take(50).ToList();
+                });
+                return View(lData);
+            }
+            catch (Exception)
+            { }
+            return View();
+        }
+
+        public async System.Threading.Tasks.Task<ActionResult> ComicPartial(int page)
+        {
+            List<RelaxRagcomicMemeDataContract> data = await System.Threading.Tasks.Task.Run(() =>
+            {
+                return GetPaginatedRagcomic(page, 0);
+            });
+            return PartialView("ComicPartial", data);
+        }
+        public async System.Threading.Tasks.Task<ActionResult> Download(long id)
+        {
+            try
+            {
+                GetCulture();
+                GetInfoBasic();
+                var client = new System.Net.WebClient();
+                List<RelaxRagcomicMemeDataContract> lData = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
+                // Only the cached list is searched. Once the entry expires, every id counts as
+                // unknown until Index or Meme refills it.
+                RelaxRagcomicMemeDataContract first = lData.FirstOrDefault(p => p.Id == id);
+                if (first == null)
+                {
+                    if (Convert.ToString(Session["check"]) == "6")
+                    {
+                        return RedirectToAction("Ragecomic", "Home");
+                    }
+                    return RedirectToAction("Meme", "Home");
+                }
+                await System.Threading.Tasks.Task.Run(() =>
+                {
+                    // The saved name keeps its leading slash, so "a/b.png" gives "/b.png". An
+                    // Image with no '/' makes LastIndexOf return -1, Substring throws, and the
+                    // catch redirects to Ragecomic.
+                    var fileName = first.Image.Substring(first.Image.LastIndexOf('/'));
+                    client.DownloadFile("http://media.example/" + first.Image, fileName);
+                });
+
+
+                if (Convert.ToString(Session["check"]) == "6")
+                {
+                    return RedirectToAction("Ragecomic", "Home");
+                }
+                return RedirectToAction("Meme", "Home");
+
+            }
+            catch (Exception)
+            { }
+            return RedirectToAction("Ragecomic", "Home");
+        }
+
+        public async System.Threading.Tasks.Task<ActionResult> Loadcomic(int page)
+        {
+            List<RelaxRagcomicMemeDataContract> data = await System.Threading.Tasks.Task.Run(() =>
+            {
+                return GetPaginatedRagcomic(page, 1);
+            });
+            return PartialView("ComicPartial", data);
+        }
+        public async System.Threading.Tasks.Task<ActionResult> Meme(string cul)
+        {
+            try
+            {
+                if (!Convert.ToBoolean(Session["Success"]))
+                {
+                    // Meme stores 7, so Download sends this visitor back to Meme.
+                    Session["check"] = 7;
+                    return RedirectToAction("Login", "Account");
+                }
+                GetCulture(cul);
+                GetInfoBasic();
+                if (_cache["Meme"] == null)
+                {
+                    var query = await System.Threading.Tasks.Task.Run(() => {
+                        IQueryable<RelaxRagcomicMemeDataContract> q = _DBMiddlewareAccess.RelaxRagcomicMemeAccess.GetAllItem().Where(p => p.Active == 1 && p.Type == 0);
+                        return q;
+                    });
+                    if (query.Any())
+                    {
+                        CacheItemPolicy policy = new CacheItemPolicy
+                        {
+                            AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
+                        };
+                        _cache.Set("Meme", query.ToList(), policy);
+                    }
+                }
+                List<RelaxRagcomicMemeDataContract> lData1 = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
+                var lData = await System.Threading.Tasks.Task.Run(() => {
+                    return lData1.Where(p => p.Active == 1 && p.Type == 0).OrderByDescending(o => o.Id).Skip(0).Take(50).ToList();
+                });
+                return View(lData);
+            }
+            catch (Exception)
+            { }
+            return View();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Linq;
+using System.Transactions;
+using www.Core.Contract.DataContract;
+using www.Data.BO;
+
+namespace www.Controllerss
+{
+    public class LanguageController
+    {
+        #region ========== Variable ==========
+        private readonly LanguageBO _languageBo = new LanguageBO();
+        #endregion
+
+        #region ========== Functions ==========
+        /// <summary>
+        /// Returns the language query, which runs when enumerated rather than inside this
+        /// transaction.
+        /// </summary>
+        public IQueryable<RelaxLanguageDataContract> GetLanguageDataContracts()
+        {
+            using (var transactionScope = new TransactionScope())
+            {
+                var languageBos = _languageBo.GetLanguageDataContracts();
+                transactionScope.Complete();
+
+                return languageBos;
+            }
+        }
+        #endregion
+    }
+}

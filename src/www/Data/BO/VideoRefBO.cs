@@ -1,0 +1,45 @@
+using Core.Contract.DataContract;
+using Data.DAO;
+using System.Linq;
+using Core;
+using Data;
+using www.Models;
+
+namespace www.Data.BO
+{
+    public class VideoRefBO
+    {
+        private readonly www.Data.DAO.VideoRefDAO _photoRefDao = new www.Data.DAO.VideoRefDAO();
+        public IQueryable<www.Core.Contract.DataContract.RelaxVideoDataContract> GetVideoDataContracts()
+        {
+            return _photoRefDao.GetVideoDataContracts();
+        }
+
+
+        public IQueryable<www.Core.Contract.DataContract.RelaxVideoDataContract> GetVideoDataContract()
+        {
+            return _photoRefDao.GetVideoDataContract();
+        }
+        public void Add(VIDEO_REF videoRef)
+        {
+            _photoRefDao.Add(videoRef);
+        }
+        public void Update(VIDEO_REF videoRef)
+        {
+            _photoRefDao.Update(videoRef);
+        }
+
+        /// <summary>
+        /// Counts a video view by id and returns nothing, so callers cannot tell whether a row
+        /// matched.
+        /// </summary>
+        public void UpdateView(long id)
+        {
+            _photoRefDao.UpdateView(id);
+        }
+        public void Delete(int iId)
+        {
+            _photoRefDao.Delete(iId);
+        }
+    }
+}
