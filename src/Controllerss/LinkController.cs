@@ -8,7 +8,6 @@ using www.Models;
 using System.Transactions;
 using Core.Contract.DataContract;
 using Data.BO;
-using Data.Utils;
 namespace Controllerss
 {
     

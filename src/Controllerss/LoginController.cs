@@ -7,7 +7,6 @@ using www.Models;
 using System.Transactions;
 using Core.Contract.DataContract;
 using Data.BO;
-using Data.Utils;
 namespace Controllerss
 {
     public class LoginController

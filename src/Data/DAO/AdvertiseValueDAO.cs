@@ -1,7 +1,6 @@
 using Core.Contract.DataContract;
 using System;
 using System.Linq;
-using WebMatrix.WebData;
 using www.Models;
 
 namespace Data.DAO

@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Data.Entity;
 using System.Security.Cryptography;
 using System.Web.Security;
-using WebMatrix.WebData;
 
 namespace ThirdPartySignup.Models
 {

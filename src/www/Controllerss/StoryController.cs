@@ -7,7 +7,6 @@ using System.Transactions;
 using Core.Contract.DataContract;
 using Data.BO;
 using www.Models;
-using Data.Utils;
 
 namespace www.Controllerss
 {
