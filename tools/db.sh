@@ -5,7 +5,7 @@ set -e
 root="$(cd "$(dirname "$0")/.." && pwd)"
 run="$root/.run/mariadb"
 sql() { mariadb --socket="$run/mysqld.sock" -uroot "$@"; }
-if sql -e 'SELECT 1' >/dev/null 2>&1; then exit 0; fi
+if mariadb -h127.0.0.1 -P33061 -urelax -prelaxpw relax -e 'SELECT 1' >/dev/null 2>&1; then exit 0; fi
 mkdir -p "$run"
 chown -R mysql: "$run" 2>/dev/null || true
 if [ ! -d "$run/data/mysql" ]; then
