@@ -63,7 +63,7 @@ namespace www.Admin
 
                 if (listCache != null)
                 {
-                    var data = listCache.FirstOrDefault(p => p.UserName == Convert.ToString(Session["AdminUser"]) && _utility.Decrypt("ENCRYPTION_KEY_PLACEHOLDER", p.Password) == txtPassOld.Value);
+                    var data = listCache.FirstOrDefault(p => p.UserName == Convert.ToString(Session["AdminUser"]) && _utility.Decrypt("YOUR_ENCRYPTION_KEY", p.Password) == txtPassOld.Value);
                     if (data != null)
                     {
                         if (txtPassword.Value != txtRePassword.Value)
@@ -76,7 +76,7 @@ namespace www.Admin
                             Message("Bạn phải nhập mật khẩu tối thiểu 6 ký tự.");
                             return;
                         }
-                        data.Password = _utility.Encrypt("ENCRYPTION_KEY_PLACEHOLDER", txtPassword.Value);
+                        data.Password = _utility.Encrypt("YOUR_ENCRYPTION_KEY", txtPassword.Value);
                         var update = _loginController.UpdateLogin(data);
                         if (update)
                         {

@@ -74,7 +74,7 @@ namespace www.Admin
                             Message("Mật khẩu không được nhỏ hơn 6 ký tự.");
                             return;
                         }
-                        data.Password = _utility.Encrypt("ENCRYPTION_KEY_PLACEHOLDER", txtpassword.Value);
+                        data.Password = _utility.Encrypt("YOUR_ENCRYPTION_KEY", txtpassword.Value);
                         var update = _loginController.UpdateLogin(data);
                         if (update)
                         {

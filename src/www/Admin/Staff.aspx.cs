@@ -32,11 +32,11 @@ namespace www.Admin
                 Response.Redirect("Default.aspx");
             }
 
-            if (Cache["Staff"] == null)
+            if (_cache["Staff"] == null)
             {
                 var result = _loginController.GetAllUser();
                 if (result != null)
-                    Cache.Insert("Staff", result.ToList(), null, System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.FromDays(30));
+                    _cache.Set("Staff", result.ToList(), new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
             }
             if (!IsPostBack) LoadData();
         }
@@ -134,7 +134,7 @@ namespace www.Admin
                 }
                 if (e.CommandName == "cmd_delete")
                 {
-                    var list = (List<RelaxLoginsDataContract>)Cache["Staff"];
+                    var list = (List<RelaxLoginsDataContract>)_cache["Staff"];
                     if (list != null)
                     {
                         var user = list.FirstOrDefault(p => p.StaffId == _id);
@@ -142,7 +142,7 @@ namespace www.Admin
                         {
                             _loginController.DeleteLogin(user.Id);
                             list.Remove(user);
-                            Cache["Staff"] = list;
+                            _cache["Staff"] = list;
                         }
                     }
                     if (_staffController.Delete(new List<long> { _id }))
@@ -244,7 +244,7 @@ namespace www.Admin
                             }
                         }
 
-                        var list = (List<RelaxLoginsDataContract>)Cache["Staff"];
+                        var list = (List<RelaxLoginsDataContract>)_cache["Staff"];
                         if (list == null)
                             list = new List<RelaxLoginsDataContract>();
 
@@ -254,17 +254,17 @@ namespace www.Admin
                             if (user != null)
                             {
                                 user.UserName = txtusername.Value;
-                                user.Password = _utility.Encrypt("<encryption-key>", txtpassword.Value);
+                                user.Password = _utility.Encrypt("YOUR_ENCRYPTION_KEY", txtpassword.Value);
                                 user.Role = Convert.ToInt32(ddlRole.Value);
                                 _loginController.UpdateLogin(user);
-                                Cache["Staff"] = list;
+                                _cache["Staff"] = list;
                             }
                             else{
                                 var loginStaff = new RelaxLoginsDataContract
                                 {
                                     StaffId = _id,
                                     UserName = txtusername.Value,
-                                    Password = _utility.Encrypt("<encryption-key>", txtpassword.Value),
+                                    Password = _utility.Encrypt("YOUR_ENCRYPTION_KEY", txtpassword.Value),
                                     Active = 1,
                                     Role = Convert.ToInt32(ddlRole.Value),
                                     DisplayName = txtusername.Value
@@ -274,7 +274,7 @@ namespace www.Admin
                                 loginStaff.Id = login;
 
                                 list.Add(loginStaff);
-                                Cache["Staff"] = list;
+                                _cache["Staff"] = list;
                             }
                         }
                         var item = new RelaxStaffDataContract
@@ -339,7 +339,7 @@ namespace www.Admin
                     }
                     else
                     {
-                        var list = (List<RelaxLoginsDataContract>)Cache["Staff"];
+                        var list = (List<RelaxLoginsDataContract>)_cache["Staff"];
                         if (list == null)
                             list = new List<RelaxLoginsDataContract>();
                         if (string.IsNullOrEmpty(filename))
@@ -404,7 +404,7 @@ namespace www.Admin
                                 Gender = Convert.ToInt32(ddlgender.SelectedValue),
                                 Degree = txtdegree.Value,
                                 Tel = txttel.Value,
-                                Password = _utility.Encrypt("<encryption-key>", txtpassword.Value),
+                                Password = _utility.Encrypt("YOUR_ENCRYPTION_KEY", txtpassword.Value),
                                 Active = 1,
                                 Role = Convert.ToInt32(ddlRole.Value),
                                 DisplayName = txtusername.Value
@@ -412,7 +412,7 @@ namespace www.Admin
                             var idLogin = _loginController.Add(login);
                             login.Id = idLogin;
                             list.Add(login);
-                            Cache["Staff"] = list;
+                            _cache["Staff"] = list;
                             if (ls == null) ls = new List<RelaxStaffDataContract>();
                             ls.Add(staff);
                             _cache["Employee"] = ls;
@@ -473,7 +473,7 @@ namespace www.Admin
         {
             try
             {
-                var list = (List<RelaxLoginsDataContract>)Cache["Staff"];
+                var list = (List<RelaxLoginsDataContract>)_cache["Staff"];
                 if (grid_staff.Rows.Count <= 0)
                     return;
                 var dem = 0;
@@ -495,7 +495,7 @@ namespace www.Admin
                         _loginController.DeleteLogin(item.Id);
                         list.Remove(item);
                     }
-                    Cache["Staff"] = list;
+                    _cache["Staff"] = list;
                 }
 
                 if (_staffController.Delete(ls))

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+
+namespace www.Tests
+{
+    // A browser session against the site that tools/test.sh started (SITE_URL): cookies, GETs and
+    // WebForms postbacks that send back the page's hidden fields with the clicked button's name.
+    public class Site
+    {
+        public static readonly string Url = (Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8090/").TrimEnd('/');
+        readonly HttpClient _http;
+        public string Html { get; private set; }
+        public Uri Location { get; private set; }
+
+        public Site()
+        {
+            _http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromMinutes(3) };
+        }
+
+        public string Get(string path)
+        {
+            return Read(_http.GetAsync(Url + path).Result);
+        }
+
+        public string Post(string path, IDictionary<string, string> fields)
+        {
+            return Read(_http.PostAsync(Url + path, new FormUrlEncodedContent(fields)).Result);
+        }
+
+        /// <summary>Posts the current page back as its form does, with these fields set.</summary>
+        public string PostBack(params string[] nameValues)
+        {
+            var fields = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            for (int i = 0; i < nameValues.Length; i += 2) fields[nameValues[i]] = nameValues[i + 1];
+            var action = Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value;
+            return Read(_http.PostAsync(new Uri(Location, WebUtility.HtmlDecode(action)), new FormUrlEncodedContent(fields)).Result);
+        }
+
+        string Read(HttpResponseMessage response)
+        {
+            Location = response.RequestMessage.RequestUri;
+            Html = response.Content.ReadAsStringAsync().Result;
+            return Html;
+        }
+
+        public static Site AdminLoggedIn(string user = "admin", string password = "admin123")
+        {
+            var site = new Site();
+            site.Get("/Admin/LoginAdmin.aspx");
+            site.PostBack("txtUsername", user, "txtPassword", password, "btnlogin", "Đăng nhập");
+            return site;
+        }
+    }
+}
