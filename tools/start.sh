@@ -6,8 +6,10 @@ root="$(cd "$(dirname "$0")/.." && pwd)"
 port="${PORT:-8080}"
 fcgi=$((port + 1000))
 run="$root/.run/site-$port"
-mkdir -p "$run/tmp" "$run/logs"
+mkdir -p "$run/tmp" "$run/logs" /tmp/relax-mail
 bash "$root/tools/db.sh"
+# the site's sitemap, which the admin pages append to
+[ -f "$root/src/www/sitemap.xml" ] || echo '<urlset></urlset>' > "$root/src/www/sitemap.xml"
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;
 daemon off;

@@ -34,11 +34,30 @@ namespace www.Tests
         /// <summary>Posts the current page back as its form does, with these fields set.</summary>
         public string PostBack(params string[] nameValues)
         {
+            return Send(new FormUrlEncodedContent(Fields(nameValues)));
+        }
+
+        /// <summary>The same, as a multipart form carrying one uploaded file.</summary>
+        public string PostBackWithFile(string fileField, string fileName, byte[] content, params string[] nameValues)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var f in Fields(nameValues)) form.Add(new StringContent(f.Value), f.Key);
+            form.Add(new ByteArrayContent(content), fileField, fileName);
+            return Send(form);
+        }
+
+        Dictionary<string, string> Fields(string[] nameValues)
+        {
             var fields = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
                 .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
             for (int i = 0; i < nameValues.Length; i += 2) fields[nameValues[i]] = nameValues[i + 1];
+            return fields;
+        }
+
+        string Send(HttpContent content)
+        {
             var action = Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value;
-            return Read(_http.PostAsync(new Uri(Location, WebUtility.HtmlDecode(action)), new FormUrlEncodedContent(fields)).Result);
+            return Read(_http.PostAsync(new Uri(Location, WebUtility.HtmlDecode(action)), content).Result);
         }
 
         string Read(HttpResponseMessage response)

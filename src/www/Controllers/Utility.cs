@@ -53,16 +53,8 @@ namespace www.Controllers
             mail.Priority = MailPriority.High;
             try
             {
-                SmtpClient smtp = new SmtpClient()
-                {
-                    DeliveryMethod = SmtpDeliveryMethod.Network,
-                    EnableSsl = true,
-                    Host = "smtp.gmail.com",
-                    Port = 587
-                };
-                NetworkCredential credentials = new NetworkCredential(mailfrom, password);
-                smtp.UseDefaultCredentials = false;
-                smtp.Credentials = credentials;
+                // the server (or pickup folder) comes from Web.config's system.net/mailSettings
+                SmtpClient smtp = new SmtpClient();
                 smtp.Send(mail);
                 return true;
             }
