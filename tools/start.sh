@@ -8,7 +8,9 @@ fcgi=$((port + 1000))
 run="$root/.run/site-$port"
 mkdir -p "$run/tmp" "$run/logs" /tmp/relax-mail
 bash "$root/tools/db.sh"
-# the site's sitemap, which the admin pages append to
+# the site's sitemap, which the admin pages append to,
+# and the folders uploads are saved in
+mkdir -p "$root"/src/www/Images/{Staff,News,ImgComic,Video,RagComic,Advertise}
 [ -f "$root/src/www/sitemap.xml" ] || echo '<urlset></urlset>' > "$root/src/www/sitemap.xml"
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;
