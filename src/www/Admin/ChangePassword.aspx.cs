@@ -5,8 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using www.Controllers;
-using www.Controllers.BaseControllers;
-using www.Controllers.HumanResource;
 using Core.Contract.DataContract;
 using Controllerss;
 using System.Runtime.Caching;

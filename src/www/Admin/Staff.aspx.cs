@@ -411,6 +411,8 @@ namespace www.Admin
                             };
                             var idLogin = _loginController.Add(login);
                             login.Id = idLogin;
+                            staff.LoginId = idLogin;
+                            staff.UserName = login.UserName;
                             list.Add(login);
                             _cache["Staff"] = list;
                             if (ls == null) ls = new List<RelaxStaffDataContract>();
