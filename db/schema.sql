@@ -336,3 +336,10 @@ INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
   (19, 1, 'Duyệt bài'), (20, 1, 'Bài đã duyệt'), (21, 1, 'Đổi mật khẩu');
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref`;
+
+-- issue 4 (staff, rights): top-level menus have no parent (Menu and GrandRole look for parent NULL)
+UPDATE `menu_ref` SET `parent` = NULL WHERE `parent` = '0';
+-- the first administrator's staff row with every field the staff list reads (Staff, ManagerUser)
+UPDATE `relaxmanagermember` SET `gender` = 1, `birthday` = '1990-01-01', `identification` = 0, `tel` = '', `degree` = '',
+  `ministry` = '', `salaryratio` = 0, `salary` = 0, `allowance` = 0, `hometown` = '', `datebegin` = '2020-01-01',
+  `dateend` = '2030-01-01', `image` = '' WHERE `id` = 1 AND `gender` IS NULL;
