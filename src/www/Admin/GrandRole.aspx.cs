@@ -281,6 +281,7 @@ namespace www.Admin
                               select new
                               {
                                   c.Id,
+                                  c.Name,
                                   c.Parent,
                                   c.Link,
                                   c.Tag,
