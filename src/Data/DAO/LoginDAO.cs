@@ -13,6 +13,8 @@ namespace Data.DAO
         {
             IQueryable<RelaxLoginsDataContract> rList =
                 from l in _context.RelaxLogins
+                join s in _context.RelaxManagerMembers on l.Staffid equals s.id into staffs
+                from s in staffs.DefaultIfEmpty()
                 select new RelaxLoginsDataContract
                 {
                     Id = Convert.ToInt64(l.id),
@@ -20,6 +22,7 @@ namespace Data.DAO
                     MemberId = Convert.ToInt64((l.memberid ?? 0)),
                     UserName = l.username,
                     Password = l.password,
+                    Email = s.email,
                     StaffId = Convert.ToInt64((l.Staffid??0)),
                     Role = Convert.ToInt32((l.role??0)),
                     DisplayName = l.displayname,

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Runtime.Caching;
+using System.Web;
 using System.Web.UI;
 using Controllerss;
 using Core.Contract.DataContract;
@@ -27,7 +29,8 @@ namespace www.Admin
                 string pass;
                 if (CheckExists(out pass))
                 {
-                    var body = "Welcome '" + txtUsername.Value + "' <br /> <br /> You are using the password retrieval function on sample-site.example <br /> <a href='http://sample-site.example/Admin/ChangePassword.aspx?u='" + txtUsername.Value + "'&code='" + pass + "' > Click here password reset</a> <br /> Or copy paste the link into your browser <br /> http://sample-site.example/Admin/ChangePassword.aspx?u='" + txtUsername.Value + "'&code='" + pass + "'";
+                    var link = ConfigurationManager.AppSettings["SiteUrl"] + "/Admin/ChangePassword.aspx?user=" + HttpUtility.UrlEncode(txtUsername.Value) + "&code=" + HttpUtility.UrlEncode(pass);
+                    var body = "Welcome '" + txtUsername.Value + "' <br /> <br /> You are using the password retrieval function on sample-site.example <br /> <a href='" + link + "' > Click here password reset</a> <br /> Or copy paste the link into your browser <br /> " + link;
                     var subject = "Re: Support required to retrieve your password";
 
                     _utility.SendMail("noreply@sample-site.example", "password", txtEmail.Value, body, subject);
