@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Controllerss;
+using Xunit;
+
+namespace www.Tests
+{
+    // Staff, rights and passwords (issue 4), as a browser uses the admin pages.
+    public class AdminStaffTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        // Adds a staff member with a login through Staff.aspx, as the logged-in admin.
+        static string AddStaff(Site admin, string user, string password, string repassword)
+        {
+            admin.Get("/Admin/Staff.aspx");
+            admin.PostBack("__EVENTTARGET", P + "lbtinsert1", "__EVENTARGUMENT", "");
+            return admin.PostBackWithFile(P + "fustaff", user + ".png", new byte[] { 1, 2, 3 },
+                P + "txtname", "Staff " + user, P + "txtbirthday", "1990-05-06", P + "ddlgender", "1",
+                P + "txtidentification", "123456", P + "txttel", "0900000000", P + "txtemail", user + "@mail.com",
+                P + "chkactive", "on", P + "txtusername", user, P + "txtpassword", password, P + "txtrepassword", repassword,
+                P + "ddlRole", "3", "__EVENTTARGET", P + "lbtsave1", "__EVENTARGUMENT", "");
+        }
+
+        static string NewUser() { return "st" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        // The __doPostBack target of a link in the grid row that shows this text.
+        static string RowLink(string html, string rowText, string linkId)
+        {
+            var row = html.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(rowText));
+            return Regex.Match(row, "__doPostBack\\(&#39;([^&]+" + linkId + ")&#39;").Groups[1].Value;
+        }
+
+        [Fact]
+        public void Added_staff_member_logs_in_with_its_login()
+        {
+            var admin = Site.AdminLoggedIn();
+            string user = NewUser();
+            Assert.Contains("Thêm Thành Công !", AddStaff(admin, user, "secret1", "secret1"));
+            var login = new LoginController().GetAllUser().Single(l => l.UserName == user);
+            Assert.Equal(3, login.Role);
+            Assert.Equal(user + "@mail.com", login.Email);
+            Assert.Contains(new StaffController().GetStaffDataContracts(), s => s.Id == login.StaffId && s.Name == "Staff " + user);
+
+            var staff = Site.AdminLoggedIn(user, "secret1");
+            Assert.EndsWith("/Admin/Default.aspx", staff.Location.AbsolutePath);
+            Assert.Contains("Xin chào, " + user, staff.Html);
+        }
+
+        [Fact]
+        public void Add_with_differing_passwords_shows_its_message_and_adds_nothing()
+        {
+            string user = NewUser();
+            Assert.Contains("Mật khẩu không trùng nhau.", AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret2"));
+            Assert.DoesNotContain(new LoginController().GetAllUser(), l => l.UserName == user);
+            Assert.DoesNotContain(new StaffController().GetStaffDataContracts(), s => s.Name == "Staff " + user);
+        }
+
+        [Fact]
+        public void Changed_password_logs_in_and_the_old_one_no_longer_does()
+        {
+            string user = NewUser();
+            AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret1");
+            var staff = Site.AdminLoggedIn(user, "secret1");
+            staff.Get("/Admin/ChangePass.aspx");
+            staff.PostBack(P + "txtPassOld", "secret1", P + "txtPassword", "newpass1", P + "txtRePassword", "newpass1", P + "btnlogin", "Đổi mật khẩu");
+            Assert.EndsWith("/Admin/Default.aspx", staff.Location.AbsolutePath);
+
+            Assert.EndsWith("/Admin/Default.aspx", Site.AdminLoggedIn(user, "newpass1").Location.AbsolutePath);
+            Assert.EndsWith("/Admin/LoginAdmin.aspx", Site.AdminLoggedIn(user, "secret1").Location.AbsolutePath);
+        }
+
+        [Fact]
+        public void Granted_menu_shows_in_that_staff_members_sidebar()
+        {
+            var admin = Site.AdminLoggedIn();
+            string user = NewUser();
+            AddStaff(admin, user, "secret1", "secret1");
+            Assert.DoesNotContain("href='../Admin/Menu.aspx'", Site.AdminLoggedIn(user, "secret1").Html);
+
+            // the page ManagerUser's "Phân quyền" opens for this staff member
+            admin.Get("/Admin/GrandRole.aspx?id=" + new LoginController().GetAllUser().Single(l => l.UserName == user).StaffId);
+            admin.PostBack("__EVENTTARGET", RowLink(admin.Html, ">Admin/Menu.aspx<", "lbtinsert"), "__EVENTARGUMENT", "");
+
+            Assert.Contains("href='../Admin/Menu.aspx'", Site.AdminLoggedIn(user, "secret1").Html);
+        }
+
+        [Fact]
+        public void Reset_mail_link_sets_a_new_password()
+        {
+            string user = NewUser();
+            AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret1");
+            var site = new Site();
+            site.Get("/Admin/Forget.aspx");
+            site.PostBack("txtUsername", user, "txtEmail", user + "@mail.com", "btnlogin", "Lấy lại mật khẩu");
+
+            // the pickup folder of src/www/Web.config's mailSettings
+            var mail = Directory.GetFiles("/tmp/relax-mail", "*.eml").Select(File.ReadAllText).Single(m => m.Contains("To: " + user + "@mail.com"));
+            var link = new Uri(Regex.Match(mail, "href='([^']+)'").Groups[1].Value);
+
+            site.Get(link.PathAndQuery);
+            site.PostBack("txtpassword", "reset12", "txtRePassword", "reset12", "btnlogin", "Đổi mật khẩu");
+            Assert.EndsWith("/Admin/LoginAdmin.aspx", site.Location.AbsolutePath);
+            Assert.EndsWith("/Admin/Default.aspx", Site.AdminLoggedIn(user, "reset12").Location.AbsolutePath);
+        }
+    }
+}
