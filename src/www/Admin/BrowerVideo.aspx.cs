@@ -376,6 +376,7 @@ namespace www.Admin
                     // Setting Active mutates the cached object itself. If Update then returns
                     // false, the cache still shows the item as active.
                     item.Active = 1;
+                    item.UserBrower = System.Convert.ToInt32(Session["StaffId"]);
 
                 }
                 lstVideoss.Add(video.FirstOrDefault());

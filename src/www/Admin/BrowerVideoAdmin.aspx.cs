@@ -248,6 +248,8 @@ namespace www.Admin
             if (rlMenus == null) return;
             if (rlMenuMembers == null) return;
             if (rlCategorys == null) return;
+            // ddlStaff holds staff ids; menu memberships are kept by login id.
+            var loginId = ((List<RelaxStaffDataContract>)_cache["Employee"]).Where(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue)).Select(p => p.LoginId).FirstOrDefault();
             // Uses only active categories and menus of language 1. It joins categories to menus,
             // then to the active menu memberships of the selected staff member, giving one row per
             // menu that grants the category.
@@ -256,7 +258,7 @@ namespace www.Admin
                                          on c.Id equals m.CategoryId
                                      select new { c, m })
                                     .Join(rlMenuMembers.Where(p =>
-                                    p.MemberId == Convert.ToInt32(ddlStaff.SelectedValue)
+                                    p.MemberId == loginId
                                     && p.Active == 1),
                                         a => a.m.Id,
                                         s => s.MenuId,
@@ -476,14 +478,14 @@ namespace www.Admin
                     _cache.Set("Video", rlVideos.ToList(), policy);
                 }
             }
-            // Stays 0 when the selected staff member has no client login, so only videos whose
+            // Stays 0 when the selected staff member has no login, so only videos whose
             // UserBrower is 0 are shown.
             var userId = (long)0;
-            var rlLogins = (List<RelaxLoginsDataContract>)_cache["UserClient"];
+            var rlLogins = (List<RelaxStaffDataContract>)_cache["Employee"];
             if (rlLogins != null)
             {
-                var rLogin = rlLogins.FirstOrDefault(p => p.StaffId == Convert.ToInt32(ddlStaff.SelectedValue));
-                if (rLogin != null) userId = rLogin.Id;
+                var rLogin = rlLogins.FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
+                if (rLogin != null) userId = rLogin.LoginId;
             }
             //đổ dữ liệu vào bảng
             var rlVideo = (List<RelaxVideoDataContract>)_cache["Video"];
@@ -519,9 +521,9 @@ namespace www.Admin
                 if (string.IsNullOrEmpty(userId)) return;
                 var rlStaffs = (List<RelaxStaffDataContract>)_cache["Employee"];
                 if (rlStaffs == null) return;
-                // The label holds a staff Id; rows with no matching staff keep their template
+                // The label holds a login Id; rows with no matching staff keep their template
                 // text.
-                var rStaff = rlStaffs.FirstOrDefault(p => p.Id == Convert.ToInt32(userId));
+                var rStaff = rlStaffs.FirstOrDefault(p => p.LoginId == Convert.ToInt32(userId));
                 if (rStaff == null) return;
                 var lblUserName = (Label)e.Row.FindControl("lblUserName");
                 lblUserName.Text = rStaff.UserName;

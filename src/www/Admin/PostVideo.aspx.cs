@@ -9,8 +9,8 @@ using www.Controllerss;
 using www.Controllers;
 using www.Core.Contract.DataContract;
 using Controllerss;
-using www.Core.Contract.InputData;
 using System.Net;
+using System.Configuration;
 using System.Runtime.Caching;
 using Core.Contract.DataContract;
 
@@ -451,7 +451,7 @@ namespace www.Admin
                                     using (WebClient client = new WebClient())
                                     {
                                         image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
-                                        client.DownloadFile(string.Format("https://i.ytimg.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + image));
+                                        client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                                         Utilities.DeleteFile(Server.MapPath("~/" + advertiseValue.Image));
                                     }
                                 }
@@ -478,7 +478,7 @@ namespace www.Admin
                         using (WebClient client = new WebClient())
                         {
                             image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
-                            client.DownloadFile(string.Format("https://i.ytimg.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + image));
+                            client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                         }
                         var avpl = new RelaxVideoDataContract
                         {
@@ -512,7 +512,7 @@ namespace www.Admin
                                     using (WebClient client = new WebClient())
                                     {
                                         image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
-                                        client.DownloadFile(string.Format("https://i.ytimg.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + image));
+                                        client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                                         Utilities.DeleteFile(Server.MapPath("~/" + advertiseValue.Image));
                                     }
                                 }
@@ -539,7 +539,7 @@ namespace www.Admin
                         using (WebClient client = new WebClient())
                         {
                             image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
-                            client.DownloadFile(string.Format("https://i.ytimg.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + image));
+                            client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                         }
                         var avpl = new RelaxVideoDataContract
                         {
@@ -606,7 +606,7 @@ namespace www.Admin
                 }
             }
 
-            grvNgonngu.DataSource = _lAdvertiseValue;
+            grvNgonngu.DataSource = _lAdvertiseValue == null ? null : _lAdvertiseValue.Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Code }).ToList();
             grvNgonngu.DataBind();
         }
 
@@ -670,7 +670,7 @@ namespace www.Admin
                         using (WebClient client = new WebClient())
                         {
                             image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
-                            client.DownloadFile(string.Format("https://i.ytimg.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + image));
+                            client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                             Utilities.DeleteFile(Server.MapPath("~/" + videoInfo.Image));
                         }
                     }
@@ -768,7 +768,7 @@ namespace www.Admin
                     using (WebClient client = new WebClient())
                     {
                         image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
-                        client.DownloadFile(string.Format("https://i.ytimg.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + image));
+                        client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                     }
                     var lAvco = new List<RelaxVideoDataContract>();
                     var post = new RelaxVideoDataContract

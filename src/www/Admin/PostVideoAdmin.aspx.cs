@@ -504,7 +504,7 @@ namespace www.Admin
                     {
                         foreach (var id in lst)
                         {
-                            var itemdelete = lList.FirstOrDefault(p => p.Id == id && p.Languagecode == iLanguageCode);
+                            var itemdelete = lList.FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(ddlLanguage.SelectedValue));
                             if (itemdelete != null) lList.Remove(itemdelete);
                             count = count + 1;
                         }
