@@ -31,6 +31,8 @@ http {
     listen 127.0.0.1:$port;
     root $root/src/www;
     location ~* ^/(bin|obj|App_Start)(/|$) { return 404; }
+    # stand-in for the public video host's thumbnails (Web.config VideoThumbUrl): stubs/video-thumb.jpg for any code
+    location /stub-video-thumbs/ { root $root/stubs; rewrite ^ /video-thumb.jpg break; }
     location / {
       fastcgi_pass 127.0.0.1:$fcgi;
       include /etc/nginx/fastcgi_params;
