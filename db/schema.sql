@@ -336,3 +336,10 @@ INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
   (19, 1, 'Duyệt bài'), (20, 1, 'Bài đã duyệt'), (21, 1, 'Đổi mật khẩu');
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref`;
+
+-- issue 8 (videos): a category menu for the video category 8, granted to login 1, so that the video
+-- posting pages (PostVideo, BrowerVideo, ...) list that category for the first administrator
+INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES
+  (108, '0', 'Admin/PostVideo.aspx', '_self', 108, 1, 2, 8);
+INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES (108, 1, 'Video hài');
+INSERT INTO `relaxmenu_managermember` (`id`, `managermemberid`, `menuid`, `active`) VALUES (108, 1, 108, 1);
