@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using www.Controllerss;
+using Xunit;
+
+namespace www.Tests
+{
+    // The video pages (PostVideo, PostVideoAdmin, BrowerVideo, BrowerVideoAdmin) over HTTP, as an administrator.
+    public class AdminVideoTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        // The postback name of a control in the grid row that shows this text.
+        static string InRow(Site site, string text, string control)
+        {
+            var row = Regex.Matches(site.Html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(text)).Value;
+            return Regex.Match(row, "(ctl00\\$[^&\"]*\\$" + control + ")[&\"]").Groups[1].Value;
+        }
+
+        static Site PostVideo(string name, string url, bool active, params string[] more)
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/PostVideo.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            var main = new[] { P + "ddlCategory", "8", P + "txtname", name, P + "txtUrl", url, P + "txtord", "1" };
+            if (active) main = main.Concat(new[] { P + "chkactive", "on" }).ToArray();
+            if (more.Length > 0) site.PostBack(main.Concat(more).ToArray());
+            site.PostBack(main.Concat(new[] { "__EVENTTARGET", P + "lbtsave1" }).ToArray());
+            return site;
+        }
+
+        [Fact]
+        public void Posting_a_video_link_with_two_languages_stores_both_and_their_thumbnails()
+        {
+            var name = "Video " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var site = PostVideo(name, "https://www.youtube.com/watch?v=ViCode1&t=3", true,
+                P + "ddlLanguage", "2", P + "txtName_Value", name + " en", P + "txtUrlValue", "https://www.youtube.com/watch?v=EnCode2", P + "btnThemValue", "Thêm ngôn ngữ");
+            Assert.Contains("Thêm Thành Công", site.Html);
+
+            var rows = new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).OrderBy(v => v.Languagecode).ToList();
+            Assert.Equal(new[] { "ViCode1", "EnCode2" }, rows.Select(v => v.Code));
+            Assert.Equal(new[] { name, name + " en" }, rows.Select(v => v.Name));
+            var thumb = new HttpClient().GetByteArrayAsync(Site.Url + "/" + rows[0].Image).Result;
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, thumb.Take(2));
+        }
+
+        [Fact]
+        public void Approving_a_waiting_video_shows_it_under_its_approver()
+        {
+            var name = "Waiting " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var site = PostVideo(name, "https://www.youtube.com/watch?v=Wait1", false);
+            site.Get("/Admin/BrowerVideo.aspx");
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "8", P + "ddlLanguage", "1");
+            site.PostBack("__EVENTTARGET", InRow(site, name, "lbtDetail"));
+            site.PostBack("__EVENTTARGET", P + "lbtsave1");
+            Assert.Contains("Duyệt Thành Công", site.Html);
+            var video = new VideoController().GeVideoDataContracts().ToList().Single(v => v.Name == name);
+            Assert.Equal(1, video.Active);
+            Assert.Equal(1, video.UserBrower);
+
+            site.Get("/Admin/BrowerVideoAdmin.aspx");
+            site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlStaff", "1", P + "ddlCategory1", "8", P + "ddlLanguage", "1");
+            Assert.Contains(name, site.Html);
+        }
+
+        [Fact]
+        public void A_post_with_an_empty_link_shows_its_message_and_adds_nothing()
+        {
+            var name = "NoLink " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var site = PostVideo(name, "", true);
+            Assert.Contains("Bạn phải nhập đầy đủ thông tin gợi ý trên", site.Html);
+            Assert.DoesNotContain(new VideoController().GeVideoDataContracts().ToList(), v => v.Name == name);
+        }
+
+        [Fact]
+        public void Deleting_checked_videos_of_a_language_takes_them_off_the_moderator_list()
+        {
+            var name = "Moderated " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var site = PostVideo(name, "https://www.youtube.com/watch?v=Mod1", true,
+                P + "ddlLanguage", "2", P + "txtName_Value", name + " en", P + "txtUrlValue", "https://www.youtube.com/watch?v=Mod2", P + "btnThemValue", "Thêm ngôn ngữ");
+            site.Get("/Admin/PostVideoAdmin.aspx");
+            site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
+            var filter = new[] { P + "ddlStaff", "1", P + "ddlCategory1", "8", P + "ddlLanguage", "2" };
+            site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "ddlCategory1" }).ToArray());
+            site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "lbtdel1", InRow(site, name + " en", "chkselect"), "on" }).ToArray());
+            Assert.Contains("Xóa Thành Công", site.Html);
+            Assert.DoesNotContain(name + " en", site.Html);
+            Assert.Equal(new long[] { 1 }, new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Languagecode).ToArray());
+        }
+    }
+}
