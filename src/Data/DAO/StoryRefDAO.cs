@@ -42,34 +42,11 @@ namespace Data.DAO
                    }).Distinct();
         }
         /// <summary>
-        /// Each story once per text row, joined to its texts only, so a story whose user is gone
-        /// still shows.
+        /// The stories with their texts, as GetStoryDataContracts gives them.
         /// </summary>
         public IQueryable<RelaxStoryDataContract> GetStoryDataContract()
         {
-            return (from c in _context.NEWS_REFs
-                    join v in _context.NEWS_VALUEs on c.id equals v.newid
-                    select new RelaxStoryDataContract
-                    {
-                        Id = (long)Convert.ToInt32(c.id),
-                        Image = c.image,
-                        Date = Convert.ToDateTime(c.date),
-                        Priority = (long)Convert.ToInt32(c.priority),
-                        CategoryId = (long)Convert.ToInt32(c.categoryId),
-                        Active = Convert.ToInt32(c.active),
-                        IsDefault = Convert.ToInt32(c.isdefault),
-                        Name = v.name,
-                        Tag = v.tag,
-                        Keyword = v.keyword,
-                        Decription = v.decription,
-                        Detail = v.detail,
-                        View = (long)Convert.ToInt32(c.view ?? 0),
-                        Userid = (long)Convert.ToInt32(c.userId ?? 0),
-                        Languagecode = (long)Convert.ToInt32(v.languagecode),
-                        Report = Convert.ToInt32(v.report ?? 0),
-                        UserBrower = (long)Convert.ToInt32(c.userbrower ?? 0),
-                        Like = Convert.ToInt32(v.like ?? 0)
-                    }).Distinct();
+            return GetStoryDataContracts();
         }
         /// <summary>
         /// Returns only story settings, with no join, so stories lacking text or a user are
