@@ -53,6 +53,8 @@ namespace www.Tests
             var site = PostVideo(name, "https://www.youtube.com/watch?v=Wait1", false);
             site.Get("/Admin/BrowerVideo.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "8", P + "ddlLanguage", "1");
+            for (int page = 2; !site.Html.Contains(name) && page < 50; page++)
+                site.PostBack("__EVENTTARGET", P + "grid_PostConfide", "__EVENTARGUMENT", "Page$" + page);
             site.PostBack("__EVENTTARGET", InRow(site, name, "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Duyệt Thành Công", site.Html);
