@@ -3,18 +3,11 @@ using System.Linq;
 using System.Web.Mvc;
 using System.Threading.Tasks;
 using System.Collections.Concurrent;
-using Utility;
-using Core.Business;
 using Core.Contract.DataContract;
 
 using www.Core.Contract.DataContract;
-using www.Core.Services.Sales;
-using www.Core.Contract.Collection;
 using System.Collections.Generic;
 
-using www.Core.Base.Caching;
-using www.Core.Base;
-using www.Core.Services;
 using System.Web;
 using System.Web.UI;
 using System.Runtime.Caching;

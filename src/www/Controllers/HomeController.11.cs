@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using www.Core.Contract.DataContract;
-using Utility;
 using System.Threading.Tasks;
 
 namespace www.Controllers

@@ -1,5 +1,3 @@
-using DotNetOpenAuth.AspNet;
-using Microsoft.Web.WebPages.OAuth;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -10,9 +8,7 @@ using System.Web.Helpers;
 using System.Web.Mvc;
 using System.Web.Profile;
 using System.Web.Security;
-using www.Core.Domain;
 using www.Core.Contract.DataContract;
-using www.Core.Implement;
 using System.Xml.Serialization;
 using System.Runtime.Caching;
 namespace www.Controllers

@@ -5,10 +5,8 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.Security;
 using System.Data;
-using Dal.DataAccess;
 using www.Core.Contract.DataContract;
 using System.Threading.Tasks;
-using Core.Contract.Message;
 
 namespace www.Controllers
 {

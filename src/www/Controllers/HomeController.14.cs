@@ -6,27 +6,14 @@ using System.Transactions;
 using System.Data;
 using System.Collections.Generic;
 using Core.Contract.DataContract;
-using Admin.Controllers;
-using Core.Models;
-using Core.Contract.BaseContract;
-using Core.Contract.ServiceContract;
 using System.Threading.Tasks;
 
 using System.Linq.Expressions;
 using System.Runtime.Caching;
-using Core.Contract.PresentationContract;
-using Core.Utility;
-using FredCK.FCKeditorV2;
 using System.Web.Security;
-using WebMatrix.WebData;
 using System.Security.Principal;
-using DotNetOpenAuth.AspNet;
-using Microsoft.Web.WebPages.OAuth;
-using DotNetOpenAuth.OAuth.Messages;
 using System.Web.Configuration;
 using www.Core.Contract.DataContract;
-using www.Core.Models;
-using Utility;
 using System.Drawing;
 
 namespace www.Controllers

@@ -5,15 +5,8 @@ using System.Runtime.Caching;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
-using Utility;
-using WebMatrix.WebData;
 using www.Core.Contract.DataContract;
-using www.Core.Implement;
-using DotNetOpenAuth.AspNet;
 using System.Web.Security;
-using www.Core.Contract.Implement.Log;
-using www.Core.Contract.Implement.Logging;
-using www.Core.Implement.Log;
 
 namespace www.Controllers
 {

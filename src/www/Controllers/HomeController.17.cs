@@ -3,13 +3,9 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
-using Core.Contract.ServiceContract;
 using Core.Contract.DataContract;
 using System.Threading.Tasks;
 using System.Runtime.Caching;
-using www.ViewModels;
-using www.Utility;
-using Core.Contract.ViewModels;
 
 namespace www.Controllers
 {

@@ -6,10 +6,7 @@ using System.Threading.Tasks;
 using System.Web.Mvc;
 using Core.Contract.DataContract;
 using Microsoft.CSharp;
-using Core.Domain.Model;
-using Core.Service;
 using www.Models;
-using Utility;
 
 namespace www.Controllers
 {

@@ -4,16 +4,12 @@ using System.Net.Http;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using www.Services;
 using System.Web.Security;
 using System.Threading.Tasks;
 using Core.Contract.DataContract;
 using System.Net.Mail;
 using System.Web.Script.Serialization;
-using Utility;
-using WebMatrix.WebData;
 using System.Security.Cryptography;
-using www.Facebook;
 using System.Runtime.Caching;
 
 namespace www.Controllers

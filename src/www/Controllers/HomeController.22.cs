@@ -10,15 +10,6 @@ using System.Web.Configuration;
 using System.Web.Mvc;
 using System.Web.Routing;
 using Core.Contract.DataContract;
-using Core.Domain.Interface;
-using Core.Service.Implement;
-using Core.Service.SugarType;
-using Core.SystemUtility;
-using Core.ViewModels;
-using ZenvoVo;
-using Selneno.Service;
-using Facebook;
-using Utility;
 #endregion
 
 namespace www.Controllers

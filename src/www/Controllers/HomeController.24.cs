@@ -4,13 +4,9 @@ using System.Linq;
 using System.Web.Mvc;
 using Core.Contract;
 using System.Collections.Concurrent;
-using Utility;
 using System.Threading.Tasks;
 
 using Core.Contract.DataContract;
-using BussinessService.Contract.Service;
-using Core.Domain;
-using BussinessService.Contract.Service.Parameter;
 
 namespace www.Controllers
 {

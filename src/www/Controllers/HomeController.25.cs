@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Caching;
 using System.Web.Mvc;
-using Core.Contract.ViewModels;
 using System.Threading.Tasks;
 
-using Core.Business.Handlers;
 using Core.Contract.DataContract;
-using Utility;
 
 namespace www.Controllers
 {

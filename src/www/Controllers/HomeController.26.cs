@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using System.Runtime.Caching;
-using www.ViewModel;
-using Utility;
 using System.Threading.Tasks;
 
 namespace www.Controllers

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Runtime.Caching;
 
 using www.Models;
-using Utility;
 using Core.Contract.DataContract;
 
 namespace www.Controllers

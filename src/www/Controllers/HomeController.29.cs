@@ -4,14 +4,7 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using Core.Contract.DataContract;
-using Core.Contract.IService;
-using Utility;
-using Order = Core.Contract.DataContract.Order;
 using System.Web.Security;
-using Core.Contract.DataContract.JTable;
-using Microsoft.Web.WebPages.OAuth;
-using DotNetOpenAuth.AspNet;
-using WebMatrix.WebData;
 using System.Threading.Tasks;
 
 namespace www.Controllers

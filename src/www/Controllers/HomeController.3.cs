@@ -6,13 +6,9 @@ using System.Runtime.Caching;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
-using Core.Contract.BusinessContract;
 using Core.Contract.DataContract;
-using Utility.CaptchaHelper;
-using Utility.Encrypt;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
-using FredCK.FCKeditorV2;
 
 namespace www.Controllers
 {

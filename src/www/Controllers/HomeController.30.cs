@@ -7,12 +7,6 @@ using System.Web.Mvc;
 using System.Web.WebPages;
 using www.Core.Contract;
 using www.Core.Contract.DataContract;
-using www.Core.Providers;
-using www.Core.Repository;
-using www.CORE.AppSetting;
-using www.Support;
-using www.Utility;
-using X.PagedList;
 
 namespace www.Controllers
 {

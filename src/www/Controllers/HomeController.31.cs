@@ -6,37 +6,18 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
-using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.Security;
 using System.Web.UI;
 using Core.Contract.DataContract;
-using Core.Service;
-using Facebook;
-using Microsoft.Ajax.Utilities;
-using Ninject;
-using WebPages.OAuth;
-using WebPages.OAuth.Configuration;
-using WebMatrix.WebData;
-using www.Common;
-using www.Controllers.Api;
 using www.Core.Contract;
 using www.Core.Contract.DataContract;
-using www.Core.Contract.DomainModel;
-using www.Core.Contract.ServiceContract;
-using www.Core.Service;
-using www.Utility;
-using Microsoft.Web.WebPages.OAuth;
-using Common;
-using DotNetOpenAuth.AspNet;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Web.Script.Serialization;
 using System.Data.SqlClient;
-using Microsoft.Owin;
 
 
 namespace www.Controllers

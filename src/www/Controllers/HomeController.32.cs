@@ -8,8 +8,6 @@ using System.Web.Mvc;
 using System.Web.UI.WebControls;
 using Microsoft.CSharp.RuntimeBinder;
 using Core.Contract.DataContract;
-using Utility;
-using WebMatrix.WebData;
 using HttpCookie = System.Web.HttpCookie;
 
 namespace www.Controllers

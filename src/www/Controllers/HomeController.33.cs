@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Contract.DataContract;
-using Utility;
 
 
 namespace www.Controllers

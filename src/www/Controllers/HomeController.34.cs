@@ -1,7 +1,4 @@
 using Core.Contract.DataContract;
-using Core.Contract.ManagerContract;
-using Core.MiddlewareInfra.Utils;
-using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,6 +1,4 @@
-using BLL.Services.InfoFund;
 using Core.Contract.DataContract;
-using Interfaces.Service.InfoFund;
 using System;
 using System.Collections.Generic;
 using System.Linq;

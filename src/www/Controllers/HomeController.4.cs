@@ -5,11 +5,7 @@ using System.Web;
 using System.Web.Mvc;
 using System.Linq.Expressions;
 using Core.Contract.DataContract;
-using ElsaTec.Core.Services.Abstract;
 using www.Core.Contract.DataContract;
-using Core.Models;
-using Core.Services.Abstract;
-using ElsaTec.Core.Models;
 
 namespace www.Controllers
 {

@@ -14,7 +14,6 @@ using www.Models;
 using System.IO;
 using System.Net.Mail;
 using Core.Contract.DataContract;
-using Core.Tools;
 using System.Data.Entity;
 using System.Runtime.Caching;
 #endregion

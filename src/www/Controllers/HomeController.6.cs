@@ -1,4 +1,3 @@
-using Core.BusinessLogic;
 using Core.Contract.DataContract;
 using System;
 using System.Collections.Generic;
@@ -6,7 +5,6 @@ using System.Linq;
 using System.Runtime.Caching;
 using System.Web;
 using System.Web.Mvc;
-using www.Core.BusinessLogic;
 using www.Core.Contract.DataContract;
 namespace www.Controllers
 {

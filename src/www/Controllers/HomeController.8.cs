@@ -12,21 +12,7 @@ using System.Threading.Tasks;
 using System.Web.SessionState;
 using System.Web.Mvc.Async;
 using Core.Contract.DataContract;
-using Core.Contract.WebServices;
-using Core.Contract.Interface;
-using Core.Contract.WebServices.HomeService;
-using Core.Contract.LINQDataContext;
-using www.Core.Contract.WebServices.News;
-using www.Core.Contract.WebServices.Photo;
-using www.Core.Contract.WebServices.StoryApi;
 using www.Core.Contract.DataContract;
-using www.Core.Contract.Interface;
-using www.Core.SaveLog;
-using Utility;
-using www.Core.Contract.WebServices.Utilities.Photo;
-using www.Core.Contract.Services;
-using www.Utility.HttpRequest;
-using www.Properties;
 
 // ReSharper disable once CheckNamespace
 namespace www.Controllers

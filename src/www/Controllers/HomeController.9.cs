@@ -7,22 +7,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Security;
 using Core.Contract.DataContract;
-using Core.Contract.Request;
-using Core.Contract.Response;
-using Core.Contract.ServiceContract;
-using Core.Entity;
 using System.Threading.Tasks;
 using System.Runtime.Caching;
-using Core.JsonModels;
 using www.Core.Contract.DataContract;
-using www.Core.FactoryCore;
-using www.Core.IService;
-using www.JsonModels;
-using www.Models.Data;
-using www.Resources;
-using Utility;
-using www.ViewModels.GalleryViewModels;
-using www.ViewModels.ProfileViewModels;
 
 namespace www.Controllers
 {

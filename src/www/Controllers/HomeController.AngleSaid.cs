@@ -1,4 +1,3 @@
-using Core.BLL;
 using Core.Contract.DataContract;
 using System;
 using System.Collections.Generic;

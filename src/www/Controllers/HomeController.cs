@@ -7,7 +7,6 @@ using System.Web.Script.Serialization;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using Core.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Data;
