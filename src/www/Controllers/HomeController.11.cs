@@ -26,7 +26,7 @@ namespace www.Controllers
                 photos = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 if (photos == null)
                 {
-                    photos = await Task.Run(() => oBaseFo.GetRelaxPhoto(cul));
+                    photos = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
                     // An empty result is not cached, so the next request asks the backend again.
                     if (photos.Any())
                     {
@@ -38,13 +38,13 @@ namespace www.Controllers
                 }
 
                 // This query is deferred, so it runs again each time it is enumerated below.
-                var lphotos = photos.Where(p => p.isActive == true).OrderByDescending(p => p.Date);
+                var lphotos = photos.Where(p => p.Active == 1).OrderByDescending(p => p.Date);
                 ViewBag.RelaxPhotoDataContracts = lphotos.Where(p => p.CategoryId == (long)CategoryDiaryCode.RelaxCamera).Distinct().Skip(0).Take(DefaultPageSize).ToList();
 
                 ViewBag.url = "http://www.photo-site.example/Home/Photo/" + cul;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblTitlePhoto");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblKeywordPhoto");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblDecriptionPhoto");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblTitlePhoto");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblKeywordPhoto");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblDecriptionPhoto");
                 return View(await Task.Run(() => lphotos.Where(p => p.CategoryId == (long)CategoryDiaryCode.RelaxCamera).Take(DefaultPageSize).ToList()));
             }
             catch (Exception)
@@ -70,7 +70,7 @@ namespace www.Controllers
                 photos = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 if (photos == null)
                 {
-                    photos = await Task.Run(() => oBaseFo.GetRelaxPhoto(cul));
+                    photos = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
                     if (photos.Any())
                     {
                         var policy = new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
@@ -78,13 +78,13 @@ namespace www.Controllers
                     }
                 }
 
-                var lphotos = photos.Where(p => p.isActive == true).OrderByDescending(p => p.Date);
+                var lphotos = photos.Where(p => p.Active == 1).OrderByDescending(p => p.Date);
                 ViewBag.RelaxPhotoDataContracts = lphotos.Where(p => p.CategoryId == (long)CategoryDiaryCode.RelaxComics).Skip(0).Take(DefaultPageSize).ToList();
 
                 ViewBag.url = "http://www.photo-site.example/Home/PhotoComic/" + cul;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblTitlePhoto");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblKeywordPhoto");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblDecriptionPhoto");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblTitlePhoto");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblKeywordPhoto");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblDecriptionPhoto");
                 return View(await Task.Run(() => lphotos.Where(p => p.CategoryId == (long)CategoryDiaryCode.RelaxComics).Take(DefaultPageSize).ToList()));
             }
             catch (Exception)

@@ -28,7 +28,7 @@ namespace www.Controllers
                     var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
                     if (photos == null)
                     {
-                        var lstPhoto = await Task.Run(() => this.Service.RelaxPhoto.Searchall());
+                        var lstPhoto = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
                         // An empty result is not cached, so the next request queries the service
                         // again.
                         if (lstPhoto.Any())
@@ -69,7 +69,7 @@ namespace www.Controllers
                     }
                     // The model passed to the view comes from the service, not from the cached
                     // list.
-                    var photo = await Task.Run(() => this.Service.RelaxPhoto.FindById(id));
+                    var photo = await Task.Run(() => _photoController.GePhotoDataContracts().FirstOrDefault(p => p.Id == id));
                     return View(photo);
                 }
                 // Ids of zero or less go back to the home page.
@@ -81,7 +81,7 @@ namespace www.Controllers
             }
         }
 
-        public async Task<ActionResult> SearchPhoto(string cul, string keySearch)
+        public async Task<ActionResult> ListPhoto(string cul, string keySearch)
         {
             try
             {
@@ -90,7 +90,7 @@ namespace www.Controllers
                 var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
                 if (photos == null)
                 {
-                    var lstPhoto = await Task.Run(() => this.Service.RelaxPhoto.Searchall());
+                    var lstPhoto = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
                     if (lstPhoto.Any())
                     {
                         var cacheExpiration = new CacheItemPolicy

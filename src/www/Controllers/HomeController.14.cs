@@ -20,7 +20,7 @@ namespace www.Controllers
 {
     public partial class HomeController : Controller
     {
-        public async Task<ActionResult> Index(string cul)
+        public async Task<ActionResult> Video(string cul)
         {
             try
             {
@@ -35,14 +35,14 @@ namespace www.Controllers
                 if (lNews == null) lNews = new List<RelaxStoryDataContract>();
                 // A missing LanguageCode in Session converts to 0; a non-numeric value throws and
                 // falls through to the bare view.
-                ViewBag.Storycomic = lNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Dateupdate).Skip(0).Take(10).ToList();
-                ViewBag.PhotoComic = lPhoto.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).Distinct().OrderByDescending(p => p.Dateupdate).Skip(0).Take(10).ToList();
+                ViewBag.Storycomic = lNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Date).Skip(0).Take(10).ToList();
+                ViewBag.PhotoComic = lPhoto.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).Distinct().OrderByDescending(p => p.Date).Skip(0).Take(10).ToList();
                 var lVideo = (List<RelaxVideoDataContract>)_cache["Video"];
                 // The video list is cached only when non-empty, so an empty result is fetched
                 // again on every request rather than held for 27 hours.
                 if (lVideo == null)
                 {
-                    lVideo = await Task.Run(() => _videoController.GetListVideo());
+                    lVideo = await Task.Run(() => _videoController.GeVideoDataContracts().ToList());
                     if (lVideo.Any())
                     {
                         // Absolute expiry of 27 hours from now, so the list is reloaded on that

@@ -47,7 +47,7 @@ namespace www.Controllers
                             .Take(5)
                             .ToList();
 
-                    var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => repo.GetAllRelaxVideos());
+                    var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => _videoController.GeVideoDataContracts().ToList());
 
                     // The list is cached only when it is non-empty, so an empty load is not kept
                     // and the next request queries the repository again.
@@ -68,7 +68,7 @@ namespace www.Controllers
 
                     if (fistordefault != null)
                     {
-                        await Task.Run(() => repo.sp_UpdateRelaxVideoView(fistordefault.Id));
+                        await Task.Run(() => _videoController.UpdateView(fistordefault.Id));
                         // The cached object itself is bumped so the shown count matches the stored
                         // one without reloading the list.
                         fistordefault.View++;
@@ -90,17 +90,17 @@ namespace www.Controllers
                                       fistordefault.Tag;
                         ViewBag.Image = "http://www.site.example/" + fistordefault.Image;
                         ViewBag.Title = fistordefault.Name;
-                        ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
+                        ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
 
                         ViewBag.Keyword = fistordefault.Name;
                     }
                     else
                     {
-                        ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblVideoTitle");
-                        ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
+                        ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblVideoTitle");
+                        ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
                     }
 
-                    var relaxVideo = await Task.Run(() => repo.sp_GetRelaxVideoSearch(fistordefault.Id));
+                    var relaxVideo = await Task.Run(() => _videoController.GeVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id));
                     return View(relaxVideo);
                 }
 
@@ -120,13 +120,13 @@ namespace www.Controllers
         /// Searches active videos and stories in the session language by name, ignoring accents and
         /// case.
         /// </summary>
-        public async Task<ActionResult> Search(string keySearch, string cul)
+        public async Task<ActionResult> ListVideo(string keySearch, string cul)
         {
             try
             {
                 GetInfoBasic();
 
-                var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => repo.GetAllRelaxVideos());
+                var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => _videoController.GeVideoDataContracts().ToList());
 
 
                 if (!_cache.Contains("Video") && lVideo.Any())
@@ -143,7 +143,7 @@ namespace www.Controllers
                 // Both the name and the search text are stripped of accents and lowercased before
                 // matching, so accented and plain spellings match each other.
                 var list = await Task.Run(() =>
-                    lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && Utility.Utility.ConvertToUnSign(p.Name).ToLower().Contains(Utility.Utility.ConvertToUnSign(keySearch).ToLower()))
+                    lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && Utility.ConvertToUnSign(p.Name).ToLower().Contains(Utility.ConvertToUnSign(keySearch).ToLower()))
                         .Distinct()
                         .OrderByDescending(o => o.Id)
                         .Skip(0)
@@ -154,7 +154,7 @@ namespace www.Controllers
                 var lStory =(List<global::Core.Contract.DataContract.RelaxStoryDataContract>) _cache["News"] ?? new List<global::Core.Contract.DataContract.RelaxStoryDataContract>();
 
                 ViewBag.Storycomic =
-                   lStory.Where(p => p.Active == 1 && Utility.Utility.ConvertToUnSign(p.Name).ToLower().Contains(Utility.Utility.ConvertToUnSign(keySearch).ToLower()) && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]))
+                   lStory.Where(p => p.Active == 1 && Utility.ConvertToUnSign(p.Name).ToLower().Contains(Utility.ConvertToUnSign(keySearch).ToLower()) && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]))
                        .Distinct()
                        .OrderByDescending(o => o.Id)
                        .Skip(0)

@@ -25,16 +25,7 @@ namespace www.Controllers
                 lStory = (List<RelaxStoryDataContract>)_cache["News"];
                 if (lStory == null)
                 {
-                    // The service call runs on a thread-pool thread because the proxy is
-                    // synchronous; the using block disposes the proxy once GetNews returns or
-                    // throws.
-                    lStory = await Task.Run(() =>
-                    {
-                        using (var proxy = new StoryServiceClient("WSHttpBinding_IStoryService"))
-                        {
-                            return proxy.GetNews();
-                        }
-                    });
+                    lStory = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
 
                     // An empty result is not cached, so the next request asks the service again
                     // instead of serving an empty page for 27 hours.
@@ -61,9 +52,9 @@ namespace www.Controllers
 
                 ViewBag.url = "http://stories.example/Home/Story/" + cul;
 
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
             }
             catch (Exception) { /* ignored */ }
             // Any failure above is swallowed, so the view still renders; ViewBag entries not set

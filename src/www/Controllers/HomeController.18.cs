@@ -23,17 +23,7 @@ namespace www.Controllers
                 var newsData = (List<RelaxStoryDataContract>)_cache["News"];
                 if (newsData == null)
                 {
-                    newsData = await Task.Run(() =>
-                    {
-                        var param = new RelaxStoryModel
-                        {
-                            Active = 1,
-                            CategoryId = 11,
-                            Languagecode = Convert.ToInt32(Session["LanguageCode"])
-                        };
-                        var relaxStoryRest = new RelaxStoryRest();
-                        return relaxStoryRest.SelectRelaxStoryCriteria(param);
-                    });
+                    newsData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
 
                     // An empty result is not cached, so the next request queries again instead of
                     // holding an empty list for 27 hours.
@@ -55,9 +45,9 @@ namespace www.Controllers
                 ViewBag.Vova = lStory.OrderByDescending(o=>o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
                 ViewBag.url = "http://www.stories-site.example/Home/StoryComic/" + url;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
 
                 var viewModel = await Task.Run(() => lStory.ToList());
                 return View(viewModel);

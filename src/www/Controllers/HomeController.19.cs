@@ -27,7 +27,7 @@ namespace www.Controllers
                 {
                     // Runs only when the "News" entry is absent or expired; the cache is shared by
                     // all visitors, so whichever language requests first fills it for everyone.
-                    lData = await Task.Run(() => _relaxStorySvc.GetFullStoriesViewReadMore(LanguageCode: Convert.ToInt32(Session["LanguageCode"]), CategoryID: 12, OnlyWithPicture: 1, Hot: 0, Top: DefaultPageSize, Page: 1));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     if (lData.Any())
                     {
                         // An empty result is never cached, so the service is queried again on the

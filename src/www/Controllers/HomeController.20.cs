@@ -31,7 +31,7 @@ namespace www.Controllers
                 // instead of being held for 27 hours.
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => this.GetPaginatedStory(1, 12));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     if (lData.Any())
                     {
                         var policy = new System.Runtime.Caching.CacheItemPolicy

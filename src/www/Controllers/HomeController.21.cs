@@ -13,7 +13,7 @@ namespace www.Controllers
     public partial class HomeController : Controller
     {
         [ExcludeFromCodeCoverage]
-        public async Task<ActionResult> StoryStory(string cul)
+        public async Task<ActionResult> StoryVova(string cul)
         {
             try
             {
@@ -27,7 +27,7 @@ namespace www.Controllers
                 if (lData == null)
                 {
 
-                    lData = await Task.Run(() => Network.GetJson<List<RelaxStoryDataContract>>("http://stories.example/api/Story/GetApiStory"));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
 
                     // An empty result is not cached, so every request retries the fetch until some
                     // stories arrive.
@@ -67,7 +67,7 @@ namespace www.Controllers
 
 
 
-                var data = await Task.Run(()=>Network.GetJson<List<RelaxStoryDataContract>>("http://stories.example/api/Story/GetApiStoryByCategory/" + CategoryStory));
+                var data = await Task.Run(()=>GetPaginatedStory(1, 14));
 
                 return View(data);
             }

@@ -19,7 +19,7 @@ namespace www.Controllers
         // GET: /Home/
         #region Controler
 
-        public async Task<ActionResult> Index(string cul)
+        public async Task<ActionResult> StoryGhost(string cul)
         {
             try
             {
@@ -36,7 +36,7 @@ namespace www.Controllers
                 if (lData == null)
 
                 {
-                    lData = await Task.Run(() => GetPaginatedStory(0, 27));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
 
                     if (lData.Any())
                     {
@@ -49,15 +49,15 @@ namespace www.Controllers
                 // they come from the cached list of at most 27 items rather than from a fresh
                 // query.
                 ViewBag.StoryShort =
-                    lData.Where(p => p.Highlighted == 1)
-                        .OrderByDescending(p => p.DateCreate)
+                    lData.Where(p => p.IsDefault == 1)
+                        .OrderByDescending(p => p.Date)
                         .Skip(0)
                         .Take(DefaultPageSize)
                         .ToList();
                 ViewBag.url = "http://stories.example/Home/StoryGhost/" + cul;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
 
                 // This first page of 15 is fetched on every request and is not cached, unlike the
                 // highlighted list above.
@@ -74,11 +74,11 @@ namespace www.Controllers
 
         #region GetPaginatedStory
         /// <summary>
-        /// Returns one more page for the reader to browse, sized by AppSettings.PageSize.
+        /// Returns one more page of ghost stories (category 15) for the reader to browse.
         /// </summary>
         public async Task<ActionResult> StoryVovaAndGhostPartial(int page)
         {
-            var data = await Task.Run(() => GetPaginatedStory(page, AppSettings.PageSize));
+            var data = await Task.Run(() => GetPaginatedStory(page, 15));
             return PartialView("StoryVovaAndGhostPartial", data);
         }
 

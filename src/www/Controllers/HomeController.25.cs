@@ -27,7 +27,7 @@ namespace www.Controllers
                 var lData = ((List<RelaxStoryDataContract>)_cache["News"]);
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => (_bizCulture.GetListStoryBycategory(64, Convert.ToInt32(Session["LanguageCode"]), Utility.UserEnvironment.Current.DevicePlatform ? "1" : "2")));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     // An empty result is not cached, so the next request queries again.
                     if (lData.Any())
                     {
@@ -60,9 +60,9 @@ namespace www.Controllers
 
                 // The culture segment keeps the page URL tied to the language shown.
                 ViewBag.url = "http://portal.example/Home/AngleSaid/" + cul;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
             }
             catch (Exception) { }
 

@@ -27,12 +27,7 @@ namespace www.Controllers
                 var lData = (List<RelaxStoryDataContract>)_cache["News"];
                 if (lData is null)
                 {
-                    lData = await Task.Run(() =>
-                            (from o in _server.RelaxStories
-                             where o.Active == 1 && o.Languagecode == Convert.ToInt32(Session["LanguageCode"])
-                             && o.CategoryId == 18
-                             select o
-                           ).ToList());
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     // An empty result is not cached, so the next request queries the database
                     // again.
                     if (lData.Any())
@@ -58,14 +53,14 @@ namespace www.Controllers
                     .ToList();
 
                 ViewBag.url = "http://stories.example/Home/AngleSaidFamily/" + cul;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
 
                 // The view model is read fresh from the database on every request, unsorted and
                 // unpaged, separate from the cached list.
                 var data = await Task.Run(() =>
-                        (from o in _server.RelaxStories
+                        (from o in _storyController.GetStoryDataContracts()
                          where o.Active == 1 && o.Languagecode == Convert.ToInt32(Session["LanguageCode"])
                                 && o.CategoryId == 18
                          select o).ToList());

@@ -25,7 +25,7 @@ namespace www.Controllers
                 List<RelaxStoryDataContract> lData = (List<RelaxStoryDataContract>)_cache["News"];
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => _relaxService.GetListRelaxStoryByCategoryId());
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     // An empty result is not cached, so every request repeats the service call
                     // until stories exist.
                     if (lData.Any())
@@ -43,9 +43,9 @@ namespace www.Controllers
                 ViewBag.StoryComic = lData.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == 19).
                     OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
                 ViewBag.url = "http://stories.example/Home/AngleSaidWorkplace/" + cul;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
 
                 // The first page is index 0, with 18 items per page, the same size the partial
                 // uses.

@@ -16,9 +16,7 @@ namespace www.Controllers
 	{
 		#region Action
 
-		[HttpPost]
-		[AcceptVerbs("POST")]
-		public async Task<ActionResult> AngleSaid(string cul)
+		public async Task<ActionResult> AngleSaidPregnancy(string cul)
 		{
 
             try
@@ -31,7 +29,7 @@ namespace www.Controllers
 
 				if (lData == null)
 				{
-					lData = await Task.Run(() => this.GetPaginatedAngleSaid(0));
+					lData = await Task.Run(() => this._storyController.GetStoryDataContracts().ToList());
 					// Only a non-empty list is cached, so an empty result is fetched again on the
 					// next request.
 					if (lData.Any())
@@ -45,11 +43,11 @@ namespace www.Controllers
 
 				// Takes the newest Family stories from the cached list, at most DefaultPageSize of
 				// them.
-				ViewBag.AngleSaidFamily = lData.Where(t => t.CategoryId == UrlExtension.GetIdByUrl("Family")).OrderByDescending(t => t.CreatedDate.Ticks).Skip(0).Take(DefaultPageSize).ToList();
+				ViewBag.AngleSaidFamily = lData.Where(t => t.CategoryId == 17).OrderByDescending(t => t.Date.Ticks).Skip(0).Take(DefaultPageSize).ToList();
 				ViewBag.url = "http://www.stories.example/Home/AngleSaidPregnancy/" + cul;
-				ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
-				ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
-				ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
+				ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
+				ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
+				ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
 				var result = await Task.Run(() => this.GetPaginatedAngleSaid(0));
 				return View(result);
 			}
@@ -69,20 +67,6 @@ namespace www.Controllers
 			return PartialView("AngleSaidPregnancyPartial", result);
 		}
 
-		[HttpPost]
-		[AcceptVerbs("POST")]
-		public async Task<ActionResult> StoryDetail(string cul, long catId, long id)
-		{
-			this.GetCulture(cul);
-			this.GetInfoBasic();
-			var lData = await Task.Run(() => this._storyController.GetAll());
-			// Null unless the story is active, in the session language and in the given category.
-			var firsordefault = lData.FirstOrDefault(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == catId && p.Id == id);
-
-            // The view count is updated even when no story matched.
-            await Task.Run(() => this._storyController.UpdateView(id));
-            return View(await Task.Run(() => firsordefault));
-		}
         #endregion
 
 	}

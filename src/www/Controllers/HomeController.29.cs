@@ -26,7 +26,7 @@ namespace www.Controllers
     
             if (lsNew == null)
             {
-                Func<List<RelaxStoryDataContract>> lam = () => _storyController.Story();
+                Func<List<RelaxStoryDataContract>> lam = () => _storyController.GetStoryDataContracts().ToList();
                 lsNew = await Task.Run(lam);
                 // An empty result is not cached, so the next request queries the stories again
                 // instead of holding an empty list for 27 hours.
@@ -46,7 +46,7 @@ namespace www.Controllers
 
             if (firsordefault != null)
             {
-                Action lam0 =() => _storyController.UpdateViewMix(id);
+                Action lam0 =() => _storyController.UpdateView(id);
                 await Task.Run(lam0);
                 // The view is counted in storage and then on the cached object itself, so the
                 // shown count goes up without reloading the list.
@@ -65,7 +65,7 @@ namespace www.Controllers
                 ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
             }
 
-            var detail = await Task.Run(()=> _storyController.StoryDetailById(id));
+            var detail = await Task.Run(()=> _storyController.GetStoryDataContracts().FirstOrDefault(p => p.Id == id));
 
             return View(detail);
 
@@ -77,7 +77,7 @@ namespace www.Controllers
             {
                 GetCulture(cul);
                 GetInfoBasic();
-                Func<IQueryable<RelaxContactDataContract>> lam3 = () => _contactController.GetWithCriteria();
+                Func<IQueryable<RelaxContactDataContract>> lam3 = () => _contactController.GetContactDataContracts();
                 // Contact rows are cached for 27 hours only when at least one exists; any failure
                 // while loading is swallowed and the page falls back to no details.
                 if (_cache["Contact"] == null)
@@ -127,7 +127,7 @@ namespace www.Controllers
                 // and saves nothing.
                 if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(company) || string.IsNullOrEmpty(address) || string.IsNullOrEmpty(tel) || string.IsNullOrEmpty(email) || string.IsNullOrEmpty(detail))
                 {
-                   Mesage(GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
+                   Mesage(Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
                     return RedirectToAction("Contact");
                 }
 
@@ -137,7 +137,7 @@ namespace www.Controllers
                 var isNumeric = int.TryParse(tel, out n);
                 if (!isNumeric)
                 {
-                    Mesage(GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
+                    Mesage(Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
                     return RedirectToAction("Contact");
                 }
                 Action lam = () =>
@@ -160,7 +160,7 @@ namespace www.Controllers
                     var id = _contactController.Add(item);
                     if (id > 0)
                     {
-                        ViewBag.Message = GetResource.GetResouceValue(Session["Culture"], "lblSendInfo");
+                        ViewBag.Message = Utility.GetResource.GetResouceValue(Session["Culture"], "lblSendInfo");
                         var lscontact = (List<RelaxContactDataContract>) _cache["Contact"];
                         if (lscontact == null) lscontact = new List<RelaxContactDataContract>();
                         item.Id = id;

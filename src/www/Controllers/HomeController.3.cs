@@ -46,87 +46,6 @@ namespace www.Controllers
             return View();
         }
 
-        [HttpPost]
-        public async Task<ActionResult> PostImage(FormCollection collection)
-        {
-            try
-            {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 1; return RedirectToAction("Login", "Account"); }
-                if (!_loginController.CheckLogin((long)Session["UserId"]))
-                {
-                    return RedirectToAction("Login");
-                }
-                var checl = Convert.ToInt32(Session["LanguageCode"]);
-                var tieudes = Request.Form["Title"];
-                var noidungs = collection["Content"];
-                var anhs = Request.Form["img"];
-                var loaiid = Request.Form["cateid"];
-
-                var relaxpostDataContract = new RelaxPostDataContract
-                {
-                    Title = tieudes,
-                    Content = noidungs,
-                    CategoryId = Convert.ToInt32(Request.Form["cateid"]),
-                    Image = _utilities.getImgUrl((long)Session["UserId"], anhs),
-                    Type = 1,
-                    Active = 0,
-                    Views = 0,
-                    Create_date = DateTime.Now,
-                    Like = 0,
-                    Comment = 0,
-                    Share = 0,
-                    Userid = (long)Session["UserId"],
-                    Tag = "",
-                    Languagecode = checl
-                };
-                int res;
-                try
-                {    //post to database 
-                    res = await _defaultClient.AddViewPost(relaxpostDataContract);
-                }
-                catch
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    return View();
-                }
-
-                if (res == 1)
-                {
-                    string message = "Add post successfully. The post is being controlled by Admins !!!";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    // tăng điểm người đăng , +1 bài 
-                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
-                    
-                }
-                else if (res == 2)
-                {
-                    string message = "Do not use bad words !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-                else
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-
-                GetCulture(null);
-                GetInfoBasic();
-                ViewBag.Typeimage = new List<SelectListItem>
-                {
-                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageComic"), Value = "6",Selected=true},
-                    new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageSexy"), Value = "7"}
-                };
-            }
-            catch (Exception e)
-            {
-                return RedirectToAction("PostImage");
-            }
-
-            Session["imgtemp"] = null;
-            return View();
-        }
-
         #endregion
         #region Video
         [HttpGet]
@@ -149,67 +68,6 @@ namespace www.Controllers
             return View();
         }
 
-        [HttpPost]
-        public async Task<ActionResult> PostVideo(FormCollection collection)
-        {
-            try
-            {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 2; return RedirectToAction("Login", "Account"); }
-                if (!_loginController.CheckLogin((long)Session["UserId"]))
-                {
-                    return RedirectToAction("Login");
-                }
-                var relaxvideoDataContract = new RelaxVideoDataContract()
-                {
-                    Title = collection["Title"],
-                    Content = collection["Links"],
-                    Thumbnail = "https://i.ytimg.com/vi/" + collection["Links"] + "/0.jpg",
-                    Type = 1,
-                    Active = 0,
-                    Views = 0,
-                    Create_date = DateTime.Now,
-                    Like = 0,
-                    Comment = 0,
-                    Share = 0,
-                    Userid = (long)Session["UserId"],
-                    Tag = collection["tag"],
-                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
-                };
-                int res;
-                try
-                {
-                    // post to database 
-                    res = await _defaultClient.AddViewPost(relaxvideoDataContract);
-
-                }
-                catch
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    return View();
-                }
-                if (res == 1)
-                {
-                    string message = "Add post successfully. The post is being controlled by Admins !!!";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    // tăng điểm người đăng , +1 bài 
-                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
-
-                }
-                else if (res == 2)
-                {
-                    string message = "Do not use bad words !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-                else
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-            }
-            catch (Exception ex) { return RedirectToAction("PostVideo"); }
-            return View();
-        }
         #endregion
         #region Story
         [HttpGet]
@@ -229,67 +87,6 @@ namespace www.Controllers
                     new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryVova"), Value = "14"},
                     new SelectListItem { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryGhost"), Value = "15"}
                 };
-            }
-            catch (Exception ex) { }
-            return View();
-        }
-
-        [HttpPost]
-        [ValidateInput(false)]
-        public async Task<ActionResult> PostStory(FormCollection collection)
-        {
-            try
-            {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 3; return RedirectToAction("Login", "Account"); }
-
-              
-                var relaxpostDataContract = new RelaxStoryDataContract()
-                {
-                    Title = collection["Title"],
-                    Content = collection["Content"],
-                    CategoryId = Convert.ToInt32(collection["CategoryId"]),
-                    Type = 1,
-                    Active = 0,
-                    Views = 0,
-                    Create_date = DateTime.Now,
-                    Like = 0,
-                    Comment = 0,
-                    Share = 0,
-                    Userid = (long)Session["UserId"],
-                    Tag = collection["tag"],
-                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
-                };
-                int res;
-                try
-                {
-                    // post to database 
-                     res = await _defaultClient.AddViewPost(relaxpostDataContract);
-
-                }
-                catch
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    return View();
-                }
-                if (res == 1)
-                {
-                    string message = "Add post successfully. The post is being controlled by Admins !!!";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    // tăng điểm người đăng , +1 bài 
-                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
-
-                }
-                else if (res == 2)
-                {
-                    string message = "Do not use bad words !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-                else
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
             }
             catch (Exception ex) { }
             return View();
@@ -320,67 +117,6 @@ namespace www.Controllers
             return View();
         }
 
-        [ValidateInput(false)]
-        [HttpPost]
-        public async Task<ActionResult> PostAngleSaid(FormCollection collection)
-        {
-            try
-            {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 4; return RedirectToAction("Login", "Account"); }
-                if (!_loginController.CheckLogin((long)Session["UserId"]))
-                {
-                    return RedirectToAction("Login");
-                }
-                var relaxpostDataContract = new RelaxStoryDataContract()
-                {
-                    Title = collection["Title"],
-                    Content = collection["Content"],
-                    CategoryId = Convert.ToInt32(collection["CategoryId"]),
-                    Type = 1,
-                    Active = 0,
-                    Views = 0,
-                    Create_date = DateTime.Now,
-                    Like = 0,
-                    Comment = 0,
-                    Share = 0,
-                    Userid = (long)Session["UserId"],
-                    Tag = collection["tag"],
-                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
-                };
-                int res;
-                try
-                {
-                     res = await _defaultClient.AddViewPost(relaxpostDataContract);
-                }
-                catch
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    return View();
-                }
-                if (res == 1)
-                {
-                    string message = "Add post successfully. The post is being controlled by Admins !!!";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    // tăng điểm người đăng , +1 bài 
-                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
-
-                }
-                else if (res == 2)
-                {
-                    string message = "Do not use bad words !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-                else
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-            }
-            catch (Exception ex) { }
-            return View();
-        }
-
         #endregion
         #region News
         [HttpGet]
@@ -402,102 +138,22 @@ namespace www.Controllers
             return View();
         }
 
-        [ValidateInput(false)]
-        [HttpPost]
-        public async Task<ActionResult> PostNews(FormCollection collection)
-        {
-            try
-            {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 5; return RedirectToAction("Login", "Account"); }
-                if (!_loginController.CheckLogin((long)Session["UserId"]))
-                {
-                    return RedirectToAction("Login");
-                }
-                var relaxpostDataContract = new RelaxStoryDataContract()
-                {
-                    Title = collection["Title"],
-                    Content = collection["Content"],
-                    CategoryId = Convert.ToInt32(collection["CategoryId"]),
-                    Type = 1,
-                    Active = 0,
-                    Views = 0,
-                    Create_date = DateTime.Now,
-                    Like = 0,
-                    Comment = 0,
-                    Share = 0,
-                    Userid = (long)Session["UserId"],
-                    Tag = collection["tag"],
-                    Languagecode = Convert.ToInt32(Session["LanguageCode"])
-                };
-                int res;
-                try
-                {
-                    res = await _defaultClient.AddViewPost(relaxpostDataContract);
-                }
-                catch
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    return View();
-                }
-                if (res == 1)
-                {
-                    string message = "Add post successfully. The post is being controlled by Admins";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                    // tăng điểm người đăng , +1 bài 
-                    _loginController.UpdateUserPoint((long)Session["UserId"], 1);
-
-                }
-                else if (res == 2)
-                {
-                    string message = "Do not use bad words !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-                else
-                {
-                    string message = "Post Error !";
-                    HttpContext.Response.Write("<script>alert('" + message + "');</script>");
-                }
-            }
-            catch (Exception ex) { }
-            return View();
-        }
         #endregion
         #region RageComic
-        [HttpGet]
-        public async Task<ActionResult> Ragecomic(string cul = null)
-        {
-            try
-            {
-                GetCulture(cul);
-                GetInfoBasic();
-                var listPqr = await _rageComicMemeController.GetRageComicMemeDataContracts();
-                ViewBag.PaginationRagcomic = listPqr.RageCometInfo.TotalPages;
-            }
-            catch (Exception ex) { }
-            return View();
-        }
-
         public async Task<ActionResult> GetRagcomicDataContract(int page)
         {
-            await _rageComicMemeController.GetRageComicMemeDataContracts();
-            var listPqr = await _rageComicMemeController.Get10RageComicMemeDataContracts(page, 15);
+            var listPqr = await Task.Run(() => GetPaginatedRagcomic(page, 0));
 
-            ViewBag.PaginationRagcomic = listPqr.RageCometInfo.TotalPages;
-
-            return Json(new { Ragcomic = GetListAfterRageComic(listPqr), Success = true }, JsonRequestBehavior.DenyGet);
+            return Json(new { Ragcomic = listPqr, Success = true }, JsonRequestBehavior.DenyGet);
         }
 
         [HttpPost]
         public async Task<ActionResult> DownLoadFile(long id)
         {
-            var dowload = await _rageComicMemeController.UpDowLoadRageComic(id);
-            if (dowload == 1)
+            var listPqr = await Task.Run(() => _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Id == id).FirstOrDefault());
+            if (listPqr != null)
             {
-                var listMeme = await _rageComicMemeController.GetRageComicMemeDataContracts();
-                var listPqr = listMeme.RageCometInfo.RageComics.Where(p => p.Id == id).FirstOrDefault();
-
-                string phtsavePath = VsceBaseHttpHandler.Methodx.path() + listPqr.Image;
+                string phtsavePath = Server.MapPath("~/" + listPqr.Image);
                 System.IO.FileInfo file = new System.IO.FileInfo(phtsavePath);
                 if (file.Exists)
                 {
@@ -515,27 +171,11 @@ namespace www.Controllers
         #region Meme
         public async Task<ActionResult> GetMemeDataContract(int page)
         {
-            await _rageComicMemeController.GetRageComicMemeDataContracts();
-            var listPqr = await _rageComicMemeController.Get10RageComicMemeDataContracts(page, 15);
+            var listPqr = await Task.Run(() => GetPaginatedRagcomic(page, 1));
 
-            ViewBag.PaginationMeme = listPqr.MemeInfo.TotalPages;
-
-            return Json(new { Meme = GetListAfterMeme(listPqr), Success = true }, JsonRequestBehavior.DenyGet);
+            return Json(new { Meme = listPqr, Success = true }, JsonRequestBehavior.DenyGet);
         }
 
-        [HttpGet]
-        public async Task<ActionResult> Meme(string cul = null)
-        {
-            try
-            {
-                GetCulture(cul);
-                GetInfoBasic();
-                var listqp = await _rageComicMemeController.GetRageComicMemeDataContracts();
-                ViewBag.PaginationMeme = listqp.MemeInfo.TotalPages;
-            }
-            catch (Exception ex) {  }
-            return View();
-        }
         #endregion
         #region Search
         [HttpGet]
@@ -654,6 +294,17 @@ namespace www.Controllers
             }
         }
         #endregion
+
+        /// <summary>
+        /// Checks a settings field: "Empty" needs a value, "Phone" digits only, "Email" an address.
+        /// </summary>
+        private bool ValidateModel(string value, string type)
+        {
+            if (string.IsNullOrWhiteSpace(value)) return false;
+            if (type == "Phone") return value.All(char.IsDigit);
+            if (type == "Email") return new Utility().IsValidEmail(value);
+            return true;
+        }
 
         private void Mesage(string msg)
         {

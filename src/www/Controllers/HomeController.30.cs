@@ -19,11 +19,12 @@ namespace www.Controllers
         {
             try
             {
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 1; return RedirectToAction("Login", "Account"); }
                 GetCulture(null);
                 GetInfoBasic();
                 var listType = new List<SelectListItem>();
-                listType.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblImageComic"), Value = "6", Selected = true });
-                listType.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblImageSexy"), Value = "7" });
+                listType.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageComic"), Value = "6", Selected = true });
+                listType.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageSexy"), Value = "7" });
                 var lstCategoryI = listType;
                 ViewBag.Typeimage = lstCategoryI;
 
@@ -34,19 +35,19 @@ namespace www.Controllers
                     double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
                     if (time > 7)
                     {
-                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                        ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                         return View();
                     }
                     if (isHour < 1)
                     {
-                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                        ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                         return View();
                     }
                 }
                 var files = Request.Files;
                 if (files == null)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                     return View();
                 }
                 string title = collection["txtName"];
@@ -54,7 +55,7 @@ namespace www.Controllers
                 {
                     if (string.IsNullOrEmpty(title))
                     {
-                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblTitle");
+                        ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblTitle");
                         return;
                     }
                     title = title.Replace("'", "");
@@ -69,13 +70,13 @@ namespace www.Controllers
                             var fileSize = file.ContentLength;
                             if (fileSize > 5242880)
                             {
-                                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblImagelengh");
+                                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblImagelengh");
                                 return;
                             }
                             var extensionName = GetImageExtension(file.FileName);
                             if (extensionName == null)
                             {
-                                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                                 return;
                             }
                             var time1 = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
@@ -85,7 +86,7 @@ namespace www.Controllers
                         }
                         else
                         {
-                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                            ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                             return;
                         }
 
@@ -100,7 +101,7 @@ namespace www.Controllers
                             {
                                 if (GetImageExtension(file.FileName) == null)
                                 {
-                                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                                     return;
                                 }
                                 maxLength = maxLength + file.ContentLength;
@@ -108,7 +109,7 @@ namespace www.Controllers
                         }
                         if (maxLength > 5242880)
                         {
-                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblImagelengh");
+                            ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblImagelengh");
                             return;
                         }
                         for (var i = 0; i < files.Count; i++)
@@ -128,7 +129,7 @@ namespace www.Controllers
                     {
                         Active = 2,
                         Name = title,
-                        Tag = Utility.Utility.ConvertToUnSign(title).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                        Tag = Utility.ConvertToUnSign(title).Replace("'", "").Replace(".", "").Replace(' ', '-'),
                         Priority = 1,
                         Languagecode = Convert.ToInt32(Session["LanguageCode"]),
                         Detail = HttpUtility.HtmlEncode(detail),
@@ -149,7 +150,7 @@ namespace www.Controllers
                         if (lstPhotosLast3 == null) lstPhotosLast3 = new List<RelaxPhotoDataContract>();
                         relaxPhotoDataContracts.Id = idPhoto;
                         lstPhotosLast3.Add(relaxPhotoDataContracts);
-                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                        ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                         _cache["Photo"] = lstPhotosLast3;
                         var savedCookie = new HttpCookie("timepost");
                         savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();
@@ -181,6 +182,7 @@ namespace www.Controllers
         [HttpPost]
         public async Task<ActionResult> PostVideo(FormCollection collection)
         {
+            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 2; return RedirectToAction("Login", "Account"); }
             var reqCookies = Request.Cookies["timepostVideo"];
             if (reqCookies != null)
             {
@@ -188,12 +190,12 @@ namespace www.Controllers
                 double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
                 if (time > 3)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                     return View();
                 }
                 if (isHour < 1)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                     return View();
                 }
             }
@@ -213,7 +215,7 @@ namespace www.Controllers
                     Active = 2,
                     Priority = 1,
                     Name = name,
-                    Tag = Utility.Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
+                    Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
                     Code = code,
                     Languagecode = Convert.ToInt32(Session["LanguageCode"]),
                     IsDefault = 0,
@@ -233,7 +235,7 @@ namespace www.Controllers
                     relaxVideoDataContracts.Id = idVideo;
                     idlastVideos.Add(relaxVideoDataContracts);
                     _cache["Video"] = idlastVideos;
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                     var savedCookie = new HttpCookie("timepostVideo");
                     savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();
                     savedCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();

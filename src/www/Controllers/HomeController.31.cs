@@ -84,13 +84,10 @@ namespace www.Controllers
 						CategoryId = 0,
 						Date = DateTime.Now,
 						Languagecode = Convert.ToInt32(Session["LanguageCode"]),
-						LinkHide = url,
 						Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
 						Detail = name,
-						Descript = HttpUtility.HtmlEncode(url),
-						Keyword = name,
-						Link = url,
-						UserId = Convert.ToInt32(Session["UserId"])
+						Name = name,
+						Userid = Convert.ToInt32(Session["UserId"])
 					};
 					var id = _photoController.Add(new List<RelaxPhotoDataContract>() { item });
 					if (id > 0)

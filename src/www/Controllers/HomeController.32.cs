@@ -19,6 +19,7 @@ namespace www.Controllers
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> PostStory(FormCollection collection)
         {
+            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 3; return RedirectToAction("Login", "Account"); }
             GetCulture();
             GetInfoBasic();
 
@@ -30,28 +31,28 @@ namespace www.Controllers
                     new SelectListItem()
                     {
                        
-                        Text = GetResource.GetResouceValue(Session["Culture"], "lblStoryLove"),
+                        Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryLove"),
                         Value = "11",
                         Selected = true,
                     },
                     new SelectListItem()
                     {
-                        Text = GetResource.GetResouceValue(Session["Culture"], "lblStoryShort"),
+                        Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryShort"),
                         Value = "12"
                     },
                     new SelectListItem()
                     {
-                        Text = GetResource.GetResouceValue(Session["Culture"], "lblStoryComic"),
+                        Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryComic"),
                         Value = "13"
                     },
                     new SelectListItem()
                     {
-                        Text = GetResource.GetResouceValue(Session["Culture"], "lblStoryVova"),
+                        Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryVova"),
                         Value = "14"
                     },
                      new SelectListItem()
                     {
-                        Text = GetResource.GetResouceValue(Session["Culture"], "lblStoryGhost"),
+                        Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryGhost"),
                         Value = "15"
                     }
                 };  
@@ -63,13 +64,13 @@ namespace www.Controllers
                 {
                     if (Convert.ToInt32(reqCookies["times"] ?? "0") > 7)
                     {
-                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                        ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                         return View();
                     }
 
                     if (DateTime.Now.Hour*60 + DateTime.Now.Minute - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
                     {
-                        ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                        ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                         return View();
                     }
                 }
@@ -86,17 +87,17 @@ namespace www.Controllers
                     string.IsNullOrEmpty(detail) ||
                     file == null)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
                     return View();
                 }
                 if (string.IsNullOrEmpty(file.FileName))
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                     return View();
                 }
                 if (!MimeMapping.GetMimeMapping(file.FileName).StartsWith("image/", StringComparison.OrdinalIgnoreCase))
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                     return View();
                 }
 
@@ -122,7 +123,7 @@ namespace www.Controllers
                     {
                         Active = 2,
                         Name = name,
-                        Tag =ConvertToUnSign(name).Replace("'","").Replace(".","").Replace(' ', '-'),
+                        Tag =Utility.ConvertToUnSign(name).Replace("'","").Replace(".","").Replace(' ', '-'),
                         Decription = summary,
                         Priority = 1,
                         Keyword = name,
@@ -155,7 +156,7 @@ namespace www.Controllers
                                 _cache["News"] = lstnew;
 
                                 file.SaveAs(Server.MapPath("~/" + path + newFileName1));
-                                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
 
                                 scope.Complete();
 
@@ -181,7 +182,7 @@ namespace www.Controllers
             }
             catch (Exception)
             {
-                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
+                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
             }
             return View();
         }

@@ -12,7 +12,9 @@ namespace www.Controllers
 {
     public partial class HomeController : Controller
     {
-        private async Task<ActionResult> RequestAngleSaid(FormCollection collection)
+        [ValidateInput(false)]
+        [HttpPost]
+        public async Task<ActionResult> PostAngleSaid(FormCollection collection)
         {
             if (System.Convert.ToBoolean(Session["Success"]) == false)
             {
@@ -23,10 +25,10 @@ namespace www.Controllers
             GetCulture();
             GetInfoBasic();
             List<SelectListItem> lData = new List<SelectListItem>();
-            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidLove"), Value = "16", Selected = true });
-            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidFamily"), Value = "17" });
-            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidWorkplace"), Value = "18" });
-            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidPregnancy"), Value = "19" });
+            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidLove"), Value = "16", Selected = true });
+            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidFamily"), Value = "17" });
+            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidWorkplace"), Value = "18" });
+            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidPregnancy"), Value = "19" });
             ViewBag.AngleSaidType = lData;
 
 
@@ -35,12 +37,12 @@ namespace www.Controllers
             {
                 if (Convert.ToInt32(reqCookies["times"] ?? "0") > 7)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                     return View();
                 }
                 if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                     return View();
                 }
 
@@ -55,12 +57,12 @@ namespace www.Controllers
             var file = Request.Files["fufile"];
             if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(summary) || string.IsNullOrEmpty(detail) || file == null)
             {
-                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
+                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
                 return View();
             }
             else if (String.IsNullOrEmpty(file.FileName))
             {
-                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                 return View();
             }
             else
@@ -103,7 +105,7 @@ namespace www.Controllers
                             lData.Add(data);
                             _cache["News"] = lData;
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
-                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                            ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                             HttpCookie myCookie = new HttpCookie("timepostAngleSaid");
                             myCookie["times"] = (Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"] ?? "0") + 1).ToString();
                             myCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
@@ -113,21 +115,24 @@ namespace www.Controllers
                 }
                 catch (Exception ex)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
                 }
                 return View();
             }
 
         }
 
-        private async Task<ActionResult> RequestNews(FormCollection collection)
+        [ValidateInput(false)]
+        [HttpPost]
+        public async Task<ActionResult> PostNews(FormCollection collection)
         {
+            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 5; return RedirectToAction("Login", "Account"); }
 
             GetCulture();
             GetInfoBasic();
             List<SelectListItem> lData = new List<SelectListItem>();
-            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblNewsHot"), Value = "9", Selected = true });
-            lData.Add(new SelectListItem() { Text = GetResource.GetResouceValue(Session["Culture"], "lblNewsTechnology"), Value = "10" });
+            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsHot"), Value = "9", Selected = true });
+            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsTechnology"), Value = "10" });
             ViewBag.NewsType = lData;
 
             var reqCookies = Request.Cookies["timepostNews"];
@@ -135,12 +140,12 @@ namespace www.Controllers
             {
                 if (Convert.ToInt32(reqCookies["times"] ?? "0") > 7)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                     return View();
                 }
                 if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                     return View();
                 }
             }
@@ -154,12 +159,12 @@ namespace www.Controllers
             var file = Request.Files["fufile"];
             if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(summary) || string.IsNullOrEmpty(detail) || file == null)
             {
-                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
+                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblRequire");
                 return View();
             }
             else if (String.IsNullOrEmpty(file.FileName))
             {
-                ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
+                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                 return View();
             }
             else
@@ -202,7 +207,7 @@ namespace www.Controllers
                             lData.Add(data);
                             _cache["News"] = lData;
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
-                            ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
+                            ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                             HttpCookie myCookie = new HttpCookie("timepostNews");
                             myCookie["times"] = (Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"] ?? "0") + 1).ToString();
                             myCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
@@ -212,7 +217,7 @@ namespace www.Controllers
                 }
                 catch (Exception ex)
                 {
-                    ViewBag.Message = GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
+                    ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
                 }
                 return View();
             }

@@ -15,7 +15,7 @@ namespace www.Controllers
 {
     public partial class HomeController : Controller
     {
-        public async System.Threading.Tasks.Task<ActionResult> Index(string cul)
+        public async System.Threading.Tasks.Task<ActionResult> Ragecomic(string cul)
         {
             try
             {
@@ -33,7 +33,7 @@ namespace www.Controllers
                 if (_cache["Meme"] == null)
                 {
                     var query = await System.Threading.Tasks.Task.Run(() => {
-                        IQueryable<RelaxRagcomicMemeDataContract> q = _DBMiddlewareAccess.RelaxRagcomicMemeAccess.GetAllItem().Where(p => p.Active == 1 && p.Type == 0);
+                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1 && p.Type == 0);
                         return q;
                     });
                     // The list is cached only when the query has rows. An empty result leaves
@@ -71,47 +71,6 @@ namespace www.Controllers
             });
             return PartialView("ComicPartial", data);
         }
-        public async System.Threading.Tasks.Task<ActionResult> Download(long id)
-        {
-            try
-            {
-                GetCulture();
-                GetInfoBasic();
-                var client = new System.Net.WebClient();
-                List<RelaxRagcomicMemeDataContract> lData = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
-                // Only the cached list is searched. Once the entry expires, every id counts as
-                // unknown until Index or Meme refills it.
-                RelaxRagcomicMemeDataContract first = lData.FirstOrDefault(p => p.Id == id);
-                if (first == null)
-                {
-                    if (Convert.ToString(Session["check"]) == "6")
-                    {
-                        return RedirectToAction("Ragecomic", "Home");
-                    }
-                    return RedirectToAction("Meme", "Home");
-                }
-                await System.Threading.Tasks.Task.Run(() =>
-                {
-                    // The saved name keeps its leading slash, so "a/b.png" gives "/b.png". An
-                    // Image with no '/' makes LastIndexOf return -1, Substring throws, and the
-                    // catch redirects to Ragecomic.
-                    var fileName = first.Image.Substring(first.Image.LastIndexOf('/'));
-                    client.DownloadFile("http://media.example/" + first.Image, fileName);
-                });
-
-
-                if (Convert.ToString(Session["check"]) == "6")
-                {
-                    return RedirectToAction("Ragecomic", "Home");
-                }
-                return RedirectToAction("Meme", "Home");
-
-            }
-            catch (Exception)
-            { }
-            return RedirectToAction("Ragecomic", "Home");
-        }
-
         public async System.Threading.Tasks.Task<ActionResult> Loadcomic(int page)
         {
             List<RelaxRagcomicMemeDataContract> data = await System.Threading.Tasks.Task.Run(() =>
@@ -135,7 +94,7 @@ namespace www.Controllers
                 if (_cache["Meme"] == null)
                 {
                     var query = await System.Threading.Tasks.Task.Run(() => {
-                        IQueryable<RelaxRagcomicMemeDataContract> q = _DBMiddlewareAccess.RelaxRagcomicMemeAccess.GetAllItem().Where(p => p.Active == 1 && p.Type == 0);
+                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1 && p.Type == 0);
                         return q;
                     });
                     if (query.Any())

@@ -23,7 +23,7 @@ namespace www.Controllers
 
                 if (login == null)
                 {
-                    login = await Task.Run(() => _login.GetListLogins(null));
+                    login = await Task.Run(() => _loginController.GetAllClientUser().ToList());
                     // An empty result is not cached, so every request calls the service again
                     // until it returns entries.
                     if (login.Any())
@@ -41,39 +41,7 @@ namespace www.Controllers
 
                 // The result is null when no active entry has Id 1004, so the view must handle a
                 // missing model.
-                var loginItem = login.FirstOrDefault(p => p.Id == 1004 && p.IsActive);
-                return View(loginItem);
-            }
-            catch
-            {
-            }
-
-            return View();
-        }
-
-        public async Task<ActionResult> Video()
-        {
-            try
-            {
-                List<RelaxLoginsDataContract> login = (List<RelaxLoginsDataContract>)_cache.Get("UserClient");
-
-                if (login == null)
-                {
-                    // This shares the "UserClient" entry with AboutUs, so whichever page loads
-                    // first fills the cache for both.
-                    login = await Task.Run(() => _login.GetListLogins(null));
-                    if (login.Any())
-                    {
-                        var policy = new CacheItemPolicy
-                        {
-                            AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
-                        };
-
-                        _cache.Set("UserClient", login.ToList(), policy);
-                    }
-                }
-
-                var loginItem = login.FirstOrDefault(p => p.Id == 1004 && p.IsActive);
+                var loginItem = login.FirstOrDefault(p => p.Id == 1004 && p.Active == 1);
                 return View(loginItem);
             }
             catch

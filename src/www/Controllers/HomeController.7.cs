@@ -44,7 +44,7 @@ namespace www.Controllers
         }
         #endregion
 
-        public async Task<ActionResult> NewsDetail(string cul)
+        public async Task<ActionResult> News(string cul)
         {
             try
             {
@@ -52,11 +52,11 @@ namespace www.Controllers
                 GetInfoBasic();
 
                 // The story list is shared across requests under the "News" key, so every culture
-                // filters the same cached list; a miss reloads only the first page of stories.
+                // filters the same cached list; a miss reloads every story.
                 List<RelaxStoryDataContract> lData = (List<RelaxStoryDataContract>)_cache["News"];
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => GetRelaxStoryDataContracts(1));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     // An empty result is not cached, so the next request retries the load instead
                     // of serving nothing for 27 hours.
                     if (lData.Any())
@@ -73,7 +73,7 @@ namespace www.Controllers
                 // to set first; the call order above matters.
                 ViewBag.RelaxStoryDataContracts = lData.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])
                                                              && (p.CategoryId == Convert.ToInt64(EnumRelaxCategory.Entertainment)
-                                                             || p.CategoryId == Convert.ToInt64(EnumRelaxCategory.Culture))).OrderByDescending(o => o.OrderDate)
+                                                             || p.CategoryId == Convert.ToInt64(EnumRelaxCategory.Culture))).OrderByDescending(o => o.Date)
                                                 .Skip(0).Take(DefaultPageSize).ToList();
 
                 ViewBag.url = "http://comics.example/Home/News/" + cul;

@@ -23,7 +23,7 @@ namespace www.Controllers
         /// Renders the home page for culture cul: featured photos go in ViewBag and the newest hot
         /// news is the model. Any exception is swallowed and the view is rendered with no model.
         /// </summary>
-        public async Task<ActionResult> Index(string cul)
+        public async Task<ActionResult> HotNews(string cul)
         {
             try
             {
@@ -36,7 +36,7 @@ namespace www.Controllers
                 // Set wins.
                 if (lData is null)
                 {
-                    lData = await Task.Run(() => api());
+                    lData = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
 
                     // An empty result is not cached, so the service is called again on the next
                     // request rather than holding an empty list for hours.
@@ -49,15 +49,13 @@ namespace www.Controllers
                         _cache.Set("Photo", lData, policy);
                     }
                 }
-                // Photo Active and Languagecode are compared as strings here, while the news
-                // filter compares them as integers. This throws if Session has no LanguageCode.
-                ViewBag.RelaxPhotoDataContracts = lData.Where((p) => p.Active == "1" && p.Languagecode == this.Session["LanguageCode"].ToString() && p.CategoryId == 12).OrderByDescending(o => o.CreateDate).Skip(0).Take(DefaultPageSize).ToList();
+                ViewBag.RelaxPhotoDataContracts = lData.Where((p) => p.Active == 1 && p.Languagecode == Convert.ToInt32(this.Session["LanguageCode"]) && p.CategoryId == 12).OrderByDescending(o => o.Date).Skip(0).Take(DefaultPageSize).ToList();
 
                 var lDataNews = (List<RelaxStoryDataContract>)_cache["News"];
 
                 if (lDataNews is null)
                 {
-                    lDataNews = await Task.Run(() => apiStory());
+                    lDataNews = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
 
                     if (lDataNews.Any())
                     {

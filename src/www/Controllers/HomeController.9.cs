@@ -28,7 +28,7 @@ namespace www.Controllers
 
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => _photoController.PhotoGetAllIsDeleted(0));
+                    lData = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
                     // An empty result is not cached, so the store is queried again on every
                     // request until it returns photos.
                     if (lData.Any())
@@ -53,7 +53,7 @@ namespace www.Controllers
 
                 if (dataNews == null)
                 {
-                    dataNews = await Task.Run(() => _storyController.StoryGetAllIsDeleted(0));
+                    dataNews = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     if (dataNews.Any())
                     {
                         CacheItemPolicy policy = new CacheItemPolicy
@@ -83,7 +83,7 @@ namespace www.Controllers
         }
 
 
-        public async Task<ActionResult> _AjaxNewsList(int page)
+        public async Task<ActionResult> _AjaxTechnologyNewsList(int page)
         {
             var data = await Task.Run(() => GetPaginatedTechnologyNews(page));
             return PartialView("_AjaxNewsList", data);
@@ -95,7 +95,7 @@ namespace www.Controllers
             var dataNews = (List<RelaxStoryDataContract>)_cache["News"];
             if (dataNews == null)
             {
-                dataNews = await Task.Run(() => _storyController.StoryGetAllIsDeleted(0));
+                dataNews = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                 if (dataNews.Any())
                 {
                     CacheItemPolicy policy = new CacheItemPolicy

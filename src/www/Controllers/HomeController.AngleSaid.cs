@@ -24,10 +24,10 @@ namespace www.Controllers
                 GetCulture(cul);
                 GetInfoBasic();
                 // Null when the entry is absent or has expired.
-                var lData = (List<Core.Contract.DataContract.RelaxStoryDataContract>)_cache["News"];
+                var lData = (List<global::Core.Contract.DataContract.RelaxStoryDataContract>)_cache["News"];
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => (from o in entity.RelaxStoryDataContract where o.Active == 1 && o.CategoryId == 17 && o.Languagecode == Convert.ToInt32(Session["LanguageCode"]) orderby o.Id ascending select o).ToList());
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
 
                     // An empty result is not cached, so every request queries again until active
                     // stories exist.

@@ -120,105 +120,13 @@ namespace www.Controllers
 
         #endregion
 
-        /// <summary>
-        /// async void: callers cannot await it, so "InfoBasic" may not be in the cache yet when the
-        /// page that started it renders, and exceptions here are not seen by the caller.
-        /// </summary>
-        private async void GetInfoBasic()
-        {
-            var url = _utilities.GetDomain() + _utilities.APIUrlPath();
-            using (var client = new HttpClient())
-            {
-                var http = new HttpClient { BaseAddress = new Uri(url) };
-                http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                HttpResponseMessage response = await http.GetAsync("api/InfoBasic/GetAll");
-                if (response.IsSuccessStatusCode)
-                {
-                    using (var sr = new StreamReader(response.Content.ReadAsStreamAsync().Result))
-                    using (var jsonTextReader = new JsonTextReader(sr))
-                    {
-                        var jsonSerializer = new JsonSerializer();
-                        var jCont = (JContainer)jsonSerializer.Deserialize(jsonTextReader);
-
-                        var serializer = new JavaScriptSerializer();
-                        var data = serializer.ConvertToType<RelaxInfoBasicDataContract>(jCont);
-
-                        dynamic dynamicData;
-                        // All three branches project the same fields, so the language code does
-                        // not change what gets cached.
-                        if (data.Langcode.Equals(Utilities.LanguageVietnam))
-                        {
-                            dynamicData = new
-                            {
-                                data.Address,
-                                data.Email,
-                                data.Hotline,
-                                data.Phone,
-                                data.Favicon,
-                                data.FaceUrl,
-                                data.GooglePlusUrl,
-                                data.Map,
-                                data.YoutubeUrl,
-                                data.TwitterUrl,
-                                data.CopyRight,
-                                data.RegardingString,
-                                data.Regarding
-                            };
-                        }
-                        else if (data.Langcode.Equals(Utilities.LanguageChina))
-                        {
-                            dynamicData = new
-                            {
-                                data.Address,
-                                data.Email,
-                                data.Hotline,
-                                data.Phone,
-                                data.Favicon,
-                                data.FaceUrl,
-                                data.GooglePlusUrl,
-                                data.Map,
-                                data.YoutubeUrl,
-                                data.TwitterUrl,
-                                data.CopyRight,
-                                data.RegardingString,
-                                data.Regarding
-                            };
-                        }
-                        else
-                        {
-                            dynamicData = new
-                            {
-                                data.Address,
-                                data.Email,
-                                data.Hotline,
-                                data.Phone,
-                                data.Favicon,
-                                data.FaceUrl,
-                                data.GooglePlusUrl,
-                                data.Map,
-                                data.YoutubeUrl,
-                                data.TwitterUrl,
-                                data.CopyRight,
-                                data.RegardingString,
-                                data.Regarding
-                            };
-                        }
-                        // MemoryCache.Add does nothing when the key already exists, so the first
-                        // InfoBasic stored stays until it is evicted.
-                        _cache.Add(new CacheItem("InfoBasic", dynamicData), new System.Runtime.Caching.CacheItemPolicy());
-                    }
-                }
-                http.Dispose();
-            }
-        }
-
         #region GetPaginated in background
 
         private List<RelaxPhotoDataContract> GetPaginatedPhoto(int page = 1)
         {
-            // Page 1 gives 1*20-19 = 1, so the first item is skipped; page 2 gives 21. The clamp
-            // only matters for page 0 or below, which all map to skip 0.
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            // Page 1 gives skip 0, page 2 gives 20. The clamp only matters for page 0 or below,
+            // which all map to skip 0.
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             // The cast assumes the "Photo" entry, when present, holds a List of
             // RelaxPhotoDataContract as stored by Index; any other type throws here.
@@ -231,7 +139,7 @@ namespace www.Controllers
 
         private List<RelaxPhotoDataContract> GetPaginatedPhotoSexy(int page = 1)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxPhotoDataContract>)_cache["Photo"];
             entity = entity ?? new List<RelaxPhotoDataContract>();
@@ -240,7 +148,7 @@ namespace www.Controllers
 
         private List<RelaxVideoDataContract> GetPaginatedVideo(int page = 1)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxVideoDataContract>)_cache["Video"];
             entity = entity ?? new List<RelaxVideoDataContract>();
@@ -249,7 +157,7 @@ namespace www.Controllers
 
         private List<RelaxStoryDataContract> GetPaginatedNews(int page = 1)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxStoryDataContract>)_cache["News"];
             entity = entity ?? new List<RelaxStoryDataContract>();
@@ -260,7 +168,7 @@ namespace www.Controllers
 
         private List<RelaxStoryDataContract> GetPaginatedHotNews(int page = 1)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxStoryDataContract>)_cache["News"];
             entity = entity ?? new List<RelaxStoryDataContract>();
@@ -269,7 +177,7 @@ namespace www.Controllers
 
         private List<RelaxStoryDataContract> GetPaginatedTechnologyNews(int page = 1)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxStoryDataContract>)_cache["News"];
             entity = entity ?? new List<RelaxStoryDataContract>();
@@ -282,7 +190,7 @@ namespace www.Controllers
         /// </summary>
         private List<RelaxStoryDataContract> GetPaginatedStory(int page = 1, long catId = 0)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxStoryDataContract>)_cache["News"];
             entity = entity ?? new List<RelaxStoryDataContract>();
@@ -295,7 +203,7 @@ namespace www.Controllers
         /// </summary>
         private List<RelaxStoryDataContract> GetPaginatedAngleSaid(int page = 1, long catId = 0)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxStoryDataContract>)_cache["News"];
             entity = entity ?? new List<RelaxStoryDataContract>();
@@ -304,100 +212,37 @@ namespace www.Controllers
 
         /// <summary>
         /// Memes are selected by Type instead of CategoryId; the default type 0 only matches items
-        /// whose Type is 0.
+        /// whose Type is 0. Memes carry no language.
         /// </summary>
         private List<RelaxRagcomicMemeDataContract> GetPaginatedRagcomic(int page = 1, int type = 0)
         {
-            var skip = (page * DefaultPageSize) - (DefaultPageSize - 1);
+            var skip = (page * DefaultPageSize) - DefaultPageSize;
             skip = skip < 0 ? 0 : skip;
             var entity = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"];
             entity = entity ?? new List<RelaxRagcomicMemeDataContract>();
-            return entity.Where(p => p.Active == 1 && p.Type == type && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(o => o.Id).Skip(skip).Take(DefaultPageSize).ToList();
+            return entity.Where(p => p.Active == 1 && p.Type == type).OrderByDescending(o => o.Id).Skip(skip).Take(DefaultPageSize).ToList();
         }
 
         #endregion
 
         /// <summary>
-        /// Loads the culture, then refills the cache from the API on every visit, then builds the
-        /// first page of each section from the cache for the landing page.
+        /// Loads the culture, then refills the cache from the business layer on every visit, then
+        /// builds the first page of each section from the cache for the landing page.
         /// </summary>
         public async Task<ActionResult> Index(string cul = null)
         {
             GetCulture(cul);
-            // Not awaited; runs alongside the requests below.
             GetInfoBasic();
             var title = string.Empty;
             const string description = "Relax.VN – Hài hước thả ga, mọi lúc mọi nơi!";
             /* Get all data to cache */
-            var url = _utilities.GetDomain() + _utilities.APIUrlPath();
-            using (var client = new HttpClient())
-            {
-                var http = new HttpClient { BaseAddress = new Uri(url) };
-                http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                var response = await http.GetAsync("api/Photo");
-                if (response.IsSuccessStatusCode)
-                {
-                    using (var sr = new StreamReader(response.Content.ReadAsStreamAsync().Result))
-                    using (var jsonTextReader = new JsonTextReader(sr))
-                    {
-                        var jsonSerializer = new JsonSerializer();
-                        var jCont = (JContainer)jsonSerializer.Deserialize(jsonTextReader);
-
-                        var serializer = new JavaScriptSerializer();
-                        var data2 = serializer.ConvertToType<List<RelaxPhotoDataContract>>(jCont);
-                        // Add keeps an existing "Photo" entry, so fresh API data is ignored while
-                        // the old entry lives. A failed request leaves the cache as it was.
-                        _cache.Add("Photo", data2, new System.Runtime.Caching.CacheItemPolicy());
-                    }
-                }
-
-                response = await http.GetAsync("api/Video");
-                if (response.IsSuccessStatusCode)
-                {
-                    using (var sr = new StreamReader(response.Content.ReadAsStreamAsync().Result))
-                    using (var jsonTextReader = new JsonTextReader(sr))
-                    {
-                        var jsonSerializer = new JsonSerializer();
-                        var jCont = (JContainer)jsonSerializer.Deserialize(jsonTextReader);
-
-                        var serializer = new JavaScriptSerializer();
-                        var data2 = serializer.ConvertToType<List<RelaxVideoDataContract>>(jCont);
-                        _cache.Add("Video", data2, new System.Runtime.Caching.CacheItemPolicy());
-                    }
-                }
-
-                response = await http.GetAsync("api/Story");
-                if (response.IsSuccessStatusCode)
-                {
-                    using (var sr = new StreamReader(response.Content.ReadAsStreamAsync().Result))
-                    using (var jsonTextReader = new JsonTextReader(sr))
-                    {
-                        var jsonSerializer = new JsonSerializer();
-                        var jCont = (JContainer)jsonSerializer.Deserialize(jsonTextReader);
-
-                        var serializer = new JavaScriptSerializer();
-                        var data2 = serializer.ConvertToType<List<RelaxStoryDataContract>>(jCont);
-                        // Stories are stored under "News", the key every story and news reader
-                        // uses.
-                        _cache.Add("News", data2, new System.Runtime.Caching.CacheItemPolicy());
-                    }
-                }
-
-                response = await http.GetAsync("api/RagcomicMeme");
-                if (response.IsSuccessStatusCode)
-                {
-                    using (var sr = new StreamReader(response.Content.ReadAsStreamAsync().Result))
-                    using (var jsonTextReader = new JsonTextReader(sr))
-                    {
-                        var jsonSerializer = new JsonSerializer();
-                        var jCont = (JContainer)jsonSerializer.Deserialize(jsonTextReader);
-
-                        var serializer = new JavaScriptSerializer();
-                        var data2 = serializer.ConvertToType<List<RelaxRagcomicMemeDataContract>>(jCont);
-                        _cache.Add("Meme", data2, new System.Runtime.Caching.CacheItemPolicy());
-                    }
-                }
-            }
+            var url = Url.Content("~/");
+            _cache.Set("Photo", _photoController.GePhotoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
+            _cache.Set("Video", _videoController.GeVideoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
+            // Stories are stored under "News", the key every story and news reader
+            // uses.
+            _cache.Set("News", _storyController.GetStoryDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
+            _cache.Set("Meme", _rageComicMemeController.GetRagcomicMemeDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
             // The "Language" session value is read as a dictionary keyed by culture string; when
             // it is absent the title stays empty.
             dynamic dyp = HttpContext.Session["Language"];
@@ -425,40 +270,17 @@ namespace www.Controllers
         }
 
         /// <summary>
-        /// Asks the API for a single page and filters it by the session language after the fact, so
-        /// a page may hold fewer items than the API sent or none at all.
+        /// Returns the page of comic photos that ImgComicPartial renders, as JSON, filtered by the
+        /// session language.
         /// </summary>
         public async Task<ActionResult> GetPhotoDataContract(int page)
         {
-            var getDataUrl = _utilities.GetDomain() + _utilities.APIUrlPath() + "api/Photo";           
-            using (var client = new HttpClient())
-            {
-                var http = new HttpClient { BaseAddress = new Uri(getDataUrl) };
-                http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-
-                // The base address has no trailing slash, so a relative "paginated" replaces the
-                // last segment "Photo" instead of being appended after it.
-                var response = await http.GetAsync("paginated?page=" + page);
-                if (response.IsSuccessStatusCode)
-                {
-                    using (var sr = new StreamReader(response.Content.ReadAsStreamAsync().Result))
-                    using (var jsonTextReader = new JsonTextReader(sr))
-                    {
-                        var jsonSerializer = new JsonSerializer();
-                        var jCont = (JContainer)jsonSerializer.Deserialize(jsonTextReader);
-
-                        var serializer = new JavaScriptSerializer();
-                        var data = serializer.ConvertToType<List<RelaxPhotoDataContract>>(jCont);
-                        var language = Convert.ToInt32(Session["LanguageCode"]);
-                        // Read once before the query so the session is not read again for every
-                        // item.
-                        data = data.Where(p => p.Languagecode == language).ToList();
-                        return Json(data, JsonRequestBehavior.AllowGet);
-                    }
-                }
-            }
-            // Reached when the API call fails; the client receives JSON null.
-            return Json(null, JsonRequestBehavior.AllowGet);
+            var data = GetPaginatedPhoto(page);
+            var language = Convert.ToInt32(Session["LanguageCode"]);
+            // Read once before the query so the session is not read again for every
+            // item.
+            data = data.Where(p => p.Languagecode == language).ToList();
+            return Json(data, JsonRequestBehavior.AllowGet);
         }
     }
 }
