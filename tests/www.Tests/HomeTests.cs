@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using Core.Contract.DataContract;
+using www.Core.Contract.DataContract;
+using Xunit;
+
+namespace www.Tests
+{
+    // The public home page over HTTP; its content is added through the business layer.
+    public class HomeTests
+    {
+        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static string AddNews(string name, int language)
+        {
+            new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
+            {
+                new RelaxStoryDataContract { Name = name, Tag = name, Detail = "d", Languagecode = language, CategoryId = 9, Date = DateTime.Now, Active = 1, Userid = 1 }
+            });
+            return name;
+        }
+
+        [Fact]
+        public void Home_page_lists_the_items_of_its_own_language()
+        {
+            string vi = AddNews(Unique("HomeNewsVi"), 1), en = AddNews(Unique("HomeNewsEn"), 2);
+            var site = new Site();
+
+            site.Get("/Home/Index/vi-VN");
+            Assert.Contains(vi, site.Html);
+            Assert.DoesNotContain(en, site.Html);
+
+            site.Get("/Home/Index/en-US");
+            Assert.Contains(en, site.Html);
+            Assert.DoesNotContain(vi, site.Html);
+        }
+
+        [Fact]
+        public void Language_link_switches_the_session_and_the_page_text()
+        {
+            var site = new Site();
+            site.Get("/Home/Index/vi-VN");
+            Assert.Contains("<h2>Ảnh hài</h2>", WebUtility.HtmlDecode(site.Html));
+
+            site.Get("/Home/en_US/vi-VN");
+            Assert.EndsWith("/Home/Index/en-US", site.Location.AbsolutePath);
+            Assert.Contains("<h2>Comic photos</h2>", site.Html);
+
+            site.Get("/Home/zh_CN/en-US");
+            site.Get("/");
+            Assert.Contains("<h2>搞笑图片</h2>", site.Html);
+        }
+
+        [Fact]
+        public void More_request_returns_the_next_page_of_comic_photos()
+        {
+            var photos = new www.Controllerss.PhotoController();
+            string prefix = Unique("MorePhoto");
+            var names = Enumerable.Range(1, 21).Select(i => prefix + "-" + i).ToList();
+            foreach (var name in names)
+                photos.Add(new List<RelaxPhotoDataContract>
+                {
+                    new RelaxPhotoDataContract { Name = name, Image = "a.jpg", Languagecode = 2, CategoryId = 6, Date = DateTime.Now, Active = 1, Userid = 1 }
+                });
+            var site = new Site();
+
+            site.Get("/Home/Index/en-US");
+            Assert.Contains(names[20] + "<", site.Html);
+            Assert.DoesNotContain(names[0] + "<", site.Html);
+
+            site.Get("/Home/ImgComicPartial?page=2");
+            Assert.Contains(names[0] + "<", site.Html);
+            Assert.DoesNotContain(names[20] + "<", site.Html);
+        }
+    }
+}
