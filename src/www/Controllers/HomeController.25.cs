@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Caching;
 using System.Web.Mvc;
-using Core.Contract.ViewModels;
 using System.Threading.Tasks;
 
-using Core.Business.Handlers;
 using Core.Contract.DataContract;
-using Utility;
 
 namespace www.Controllers
 {
@@ -30,7 +27,7 @@ namespace www.Controllers
                 var lData = ((List<RelaxStoryDataContract>)_cache["News"]);
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => (_bizCulture.GetListStoryBycategory(64, Convert.ToInt32(Session["LanguageCode"]), Utility.UserEnvironment.Current.DevicePlatform ? "1" : "2")));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     // An empty result is not cached, so the next request queries again.
                     if (lData.Any())
                     {
@@ -63,9 +60,9 @@ namespace www.Controllers
 
                 // The culture segment keeps the page URL tied to the language shown.
                 ViewBag.url = "http://portal.example/Home/AngleSaid/" + cul;
-                ViewBag.Title = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
-                ViewBag.Decription = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
-                ViewBag.Keyword = GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
+                ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
+                ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
+                ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
             }
             catch (Exception) { }
 
