@@ -18,7 +18,6 @@ using www.Core.Contract.DataContract;
 using www.Models;
 using Controllerss;
 using Configuration = System.Configuration.Configuration;
-using RouteLink = Core.Contract.DataContract.RouteLink;
 
 namespace www.Controllers
 {
@@ -200,7 +199,7 @@ namespace www.Controllers
 
             try
             {
-                String imageUrl = String.Format("https://graph.facebook.com/{0}/picture", faceBookId);
+                String imageUrl = String.Format(System.Configuration.ConfigurationManager.AppSettings["FacebookPictureUrl"], faceBookId);
                 WebRequest webRequest = WebRequest.Create(imageUrl);
                 webResponse = webRequest.GetResponse();
                 largePictureUrl = webResponse.ResponseUri.ToString();
@@ -235,6 +234,9 @@ namespace www.Controllers
                 bool check = false;
                 await Task.Run(() =>
                 {
+                    // a returning visitor is looked up in the stored visitors, also when the list is not loaded yet
+                    if (_cache["UserClient"] == null)
+                        _cache.Set("UserClient", _loginController.GetAllClientUser().ToList(), new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     if (_cache["UserClient"] != null)
                     {
 
