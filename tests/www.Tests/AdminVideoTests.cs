@@ -19,6 +19,13 @@ namespace www.Tests
             return Regex.Match(row, "(ctl00\\$[^&\"]*\\$" + control + ")[&\"]").Groups[1].Value;
         }
 
+        // Pages through a grid until it shows this text (the shared database may hold more than a page).
+        static void ToPageWith(Site site, string text, string grid, params string[] filter)
+        {
+            for (int page = 2; !site.Html.Contains(text) && page < 50; page++)
+                site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + grid, "__EVENTARGUMENT", "Page$" + page }).ToArray());
+        }
+
         static Site PostVideo(string name, string url, bool active, params string[] more)
         {
             var site = Site.AdminLoggedIn();
@@ -53,8 +60,7 @@ namespace www.Tests
             var site = PostVideo(name, "https://www.youtube.com/watch?v=Wait1", false);
             site.Get("/Admin/BrowerVideo.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "8", P + "ddlLanguage", "1");
-            for (int page = 2; !site.Html.Contains(name) && page < 50; page++)
-                site.PostBack("__EVENTTARGET", P + "grid_PostConfide", "__EVENTARGUMENT", "Page$" + page);
+            ToPageWith(site, name, "grid_PostConfide");
             site.PostBack("__EVENTTARGET", InRow(site, name, "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Duyệt Thành Công", site.Html);
@@ -87,6 +93,7 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
             var filter = new[] { P + "ddlStaff", "1", P + "ddlCategory1", "8", P + "ddlLanguage", "2" };
             site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "ddlCategory1" }).ToArray());
+            ToPageWith(site, name + " en", "grid_PostConfide", filter);
             site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "lbtdel1", InRow(site, name + " en", "chkselect"), "on" }).ToArray());
             Assert.Contains("Xóa Thành Công", site.Html);
             Assert.DoesNotContain(name + " en", site.Html);
