@@ -38,16 +38,17 @@ namespace www.Controllers
                         _cache.Set("News", lStory, cachePolicy);
                     }
                 }
-
+                // The cached list holds every language; the lists show this session's active ones.
+                lStory = lStory.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
 
                 //comic
                 ViewBag.ComicStory = lStory.Where(p => p.CategoryId == 13).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
-                ViewBag.LoveStory = lStory.Where(p => p.CategoryId == 14).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
+                ViewBag.LoveStory = lStory.Where(p => p.CategoryId == 11).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
-                ViewBag.ShortStory = lStory.Where(p => p.CategoryId == 15).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
+                ViewBag.ShortStory = lStory.Where(p => p.CategoryId == 12).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
-                ViewBag.VovaAndGhost = lStory.Where(p => p.CategoryId == 17).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
+                ViewBag.VovaAndGhost = lStory.Where(p => (p.CategoryId == 14 || p.CategoryId == 15)).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
 
                 ViewBag.url = "http://stories.example/Home/Story/" + cul;

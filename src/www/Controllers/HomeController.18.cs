@@ -12,13 +12,13 @@ namespace www.Controllers
 {
     public partial class HomeController : Controller
     {
-        public async Task<ActionResult> StoryComic(string url = "")
+        public async Task<ActionResult> StoryComic(string cul = "")
         {
             try
             {
                 // This runs first because the session culture and language code read below come
                 // from it.
-                GetCulture(url);
+                GetCulture(cul);
                 GetInfoBasic();
                 var newsData = (List<RelaxStoryDataContract>)_cache["News"];
                 if (newsData == null)
@@ -39,12 +39,12 @@ namespace www.Controllers
 
                 // The cache key "News" is the same for every visitor, so a list cached for one
                 // session's language can be served to another; filtering again by this session's
-                // language, category 11 and active flag keeps the page to the visitor's language.
-                var lStory = newsData.Where(p => p.Active == 1 && p.Languagecode==Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId==11).OrderByDescending(o => o.Id);
+                // language, category 13 and active flag keeps the page to the visitor's language.
+                var lStory = newsData.Where(p => p.Active == 1 && p.Languagecode==Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId==13).OrderByDescending(o => o.Id);
                 // This is the first page: Skip(0) with DefaultPageSize items, newest Id first.
                 ViewBag.Vova = lStory.OrderByDescending(o=>o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
-                ViewBag.url = "http://www.stories-site.example/Home/StoryComic/" + url;
+                ViewBag.url = "http://www.stories-site.example/Home/StoryComic/" + cul;
                 ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");

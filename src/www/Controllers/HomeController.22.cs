@@ -61,7 +61,7 @@ namespace www.Controllers
 
                 // This first page of 15 is fetched on every request and is not cached, unlike the
                 // highlighted list above.
-                var list = await Task.Run(() => GetPaginatedStory(0, 15));
+                var list = await Task.Run(() => GetPaginatedStory(1, 15));
                 return View(list);
             }
             catch (Exception)

@@ -15,7 +15,7 @@ namespace www.Controllers
             var model = new List<global::Core.Contract.DataContract.RelaxStoryDataContract>();
             // A non-positive id redirects before the culture and cache are touched.
             if (id <= 0)
-                return RedirectToAction("Index", "Home", new { Culture = Session["Culture"] });
+                return RedirectToAction("Index", "Home", new { cul = Session["Culture"] });
             GetCulture(cul);
             GetInfoBasic();
             // The cached list is shared by all requests, so edits to its items (the View increment

@@ -52,10 +52,10 @@ namespace www.Controllers
                 ViewBag.AngleSaidFamily = lStory.Where(p => p.CategoryId == 17)
                     .OrderByDescending(o => o.Id).Skip(0).Take(10).ToList();
 
-                ViewBag.AngleSaidWorkplace = lStory.Where(p => p.CategoryId == 24)
+                ViewBag.AngleSaidWorkplace = lStory.Where(p => p.CategoryId == 18)
                     .OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
-                ViewBag.AngleSaidPregnancy = lStory.Where(p => p.CategoryId == 77)
+                ViewBag.AngleSaidPregnancy = lStory.Where(p => p.CategoryId == 19)
                     .OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
 
                 // The culture segment keeps the page URL tied to the language shown.

@@ -62,7 +62,7 @@ namespace www.Controllers
                 var data = await Task.Run(() =>
                         (from o in _storyController.GetStoryDataContracts()
                          where o.Active == 1 && o.Languagecode == Convert.ToInt32(Session["LanguageCode"])
-                                && o.CategoryId == 18
+                                && o.CategoryId == 17
                          select o).ToList());
                 return View(data);
             }

@@ -47,9 +47,9 @@ namespace www.Controllers
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
 
-                // The first page is index 0, with 18 items per page, the same size the partial
+                // The first page is page 1 of category 18, the same category the partial
                 // uses.
-                var data = await Task.Run(() => GetPaginatedAngleSaid(0, 18));
+                var data = await Task.Run(() => GetPaginatedAngleSaid(1, 18));
 
                 return View(data);
             }

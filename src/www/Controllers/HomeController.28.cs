@@ -48,7 +48,7 @@ namespace www.Controllers
 				ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
 				ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
 				ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
-				var result = await Task.Run(() => this.GetPaginatedAngleSaid(0));
+				var result = await Task.Run(() => this.GetPaginatedAngleSaid(1, 19));
 				return View(result);
 			}
 			catch (Exception ex)

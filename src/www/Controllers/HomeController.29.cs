@@ -17,7 +17,7 @@ namespace www.Controllers
         /// </summary>
         public async Task<ActionResult> AngleSaidDetail(string cul,long catId, long id)
         {
-            if (id <= 0) return RedirectToAction("Index", "Home", new { act = Session["Culture"] });
+            if (id <= 0) return RedirectToAction("Index", "Home", new { cul = Session["Culture"] });
             GetCulture(cul);
             GetInfoBasic();
            // The "News" entry holds the whole story list and is shared by every request, so
@@ -123,12 +123,12 @@ namespace www.Controllers
                 var tel = collection["txtTel"];
                 var email = collection["txtEmail"];
                 var detail = collection["txtDetail"];
-                // Every field is required; a missing one redirects back with a resource message
+                // Every field is required; a missing one shows the form again with a resource message
                 // and saves nothing.
                 if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(company) || string.IsNullOrEmpty(address) || string.IsNullOrEmpty(tel) || string.IsNullOrEmpty(email) || string.IsNullOrEmpty(detail))
                 {
                    Mesage(Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
-                    return RedirectToAction("Contact");
+                    return await Contact((string)null);
                 }
 
                 int n;
@@ -138,7 +138,7 @@ namespace www.Controllers
                 if (!isNumeric)
                 {
                     Mesage(Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
-                    return RedirectToAction("Contact");
+                    return await Contact((string)null);
                 }
                 Action lam = () =>
                 {

@@ -33,7 +33,7 @@ namespace www.Controllers
                 if (_cache["Meme"] == null)
                 {
                     var query = await System.Threading.Tasks.Task.Run(() => {
-                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1 && p.Type == 0);
+                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1);
                         return q;
                     });
                     // The list is cached only when the query has rows. An empty result leaves
@@ -53,8 +53,8 @@ namespace www.Controllers
                 // non-null.
                 List<RelaxRagcomicMemeDataContract> lData1 = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
                 var lData = await System.Threading.Tasks.Task.Run(() => {
-                    // This is the first page only: the 50 highest Ids, newest first.
-                    return lData1.Where(p => p.Active == 1 && p.Type == 0).OrderByDescending(o => o.Id).Skip(0).Take(50).ToList();
+                    // This is the first page only, as ComicPartial pages them: the highest Ids, newest first.
+                    return lData1.Where(p => p.Active == 1 && p.Type == 0).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
                 });
                 return View(lData);
             }
@@ -94,7 +94,7 @@ namespace www.Controllers
                 if (_cache["Meme"] == null)
                 {
                     var query = await System.Threading.Tasks.Task.Run(() => {
-                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1 && p.Type == 0);
+                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1);
                         return q;
                     });
                     if (query.Any())
@@ -108,7 +108,7 @@ namespace www.Controllers
                 }
                 List<RelaxRagcomicMemeDataContract> lData1 = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
                 var lData = await System.Threading.Tasks.Task.Run(() => {
-                    return lData1.Where(p => p.Active == 1 && p.Type == 0).OrderByDescending(o => o.Id).Skip(0).Take(50).ToList();
+                    return lData1.Where(p => p.Active == 1 && p.Type == 1).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
                 });
                 return View(lData);
             }

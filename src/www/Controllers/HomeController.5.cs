@@ -116,6 +116,42 @@ namespace www.Controllers
             return pageIndex <= 1 ? 0 : (pageIndex - 1) * DefaultPageSize;
         }
 
+        /// <summary>
+        /// Stores the feedback as an enquiry, as the Contact form does (the admin Contact page lists
+        /// it), and mails it through Web.config's mail settings.
+        /// </summary>
+        public async Task<JsonResult> FeedbackForm(string FullName, string Email, int CategoryId, int TypeFeedback, string Content)
+        {
+            const string mailSender = "reply@mail.example";
+            string mailReceiver = "hello@mail.example";
+            const string sDisplay = "Relax - feedback";
+
+            var feedbackDataContracts = new RelaxContactDataContract
+            {
+                Name = FullName,
+                Email = Email,
+                Title = sDisplay,
+                Detail = HttpUtility.HtmlEncode(Content),
+                Date = DateTime.Now,
+                Type = 2,
+                Active = 0,
+                IsAnswer = 0
+            };
+            var flag = await Task.Run(() => _contactController.Add(feedbackDataContracts));
+            var lscontact = (List<RelaxContactDataContract>)_cache["Contact"];
+            feedbackDataContracts.Id = flag;
+            if (flag > 0 && lscontact != null) lscontact.Add(feedbackDataContracts);
+
+            // Send Email
+            String path = Server.MapPath("~/Scripts/Templates/feedback.html");
+            var templateText = System.IO.File.ReadAllText(path);
+            // The template uses {0}, {1} and {2} for name, email and content.
+            var textFinal = string.Format(templateText, HttpUtility.HtmlEncode(FullName), HttpUtility.HtmlEncode(Email), HttpUtility.HtmlEncode(Content));
+            new Utility().SendMail(mailSender, null, mailReceiver, textFinal, TypeFeedback == 1 ? "[Góp ý] Nội dung feedback từ hệ thống Relax" : "[Quảng cáo] Vấn đề quảng cáo trên Relax");
+
+            return Json(new { success = "1", flag = flag }, JsonRequestBehavior.AllowGet);
+        }
+
         #endregion
     }
 }

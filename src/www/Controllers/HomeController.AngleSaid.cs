@@ -47,7 +47,7 @@ namespace www.Controllers
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
 
-                var frontPage = await Task.Run(() => lData.Where(o => o.Active == 1 && o.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && o.CategoryId == 17).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList());
+                var frontPage = await Task.Run(() => lData.Where(o => o.Active == 1 && o.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && o.CategoryId == 16).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList());
 
                 return View(frontPage);
             }
