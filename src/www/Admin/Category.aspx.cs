@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Runtime.Caching;
  
-using Core.Common.Utility;
 using www.Core.Contract.DataContract;
 using Core.Contract.DataContract;
 using www.Controllerss;
