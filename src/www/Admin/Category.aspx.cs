@@ -194,7 +194,7 @@ namespace www.Admin
                                        c.Ord,
                                        c.Tag
                                    };
-                    grvNgonngu.DataSource = dataList.ToList();
+                    grvNgonngu.DataSource = model1;
                     grvNgonngu.DataBind();
                     pncontrols.Visible = true;
                     pnviews.Visible = false;
@@ -202,8 +202,8 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
-                    // The language code comes from the session, not from the grid row.
-                    DeleteLanguage(Convert.ToInt32(Session["LanguageCode"]));
+                    // The grid row is the category's primary-language row; that row is deleted.
+                    DeleteLanguage((int)dataContract.Languagecode);
                     lAdvertiseValue.Remove(dataContract);
                     _cache["Category"] = lAdvertiseValue;
                     LoadData();
@@ -335,8 +335,8 @@ namespace www.Admin
                     if (_lAdvertiseValue == null)
                     {
                         // Lazily built from the cache when the translation list was never loaded.
-                        // It excludes the session's language code.
-                        if (lData != null) _lAdvertiseValue = lData.Where(p => p.Id == iD && p.Languagecode != Convert.ToInt32(Session["LanguageCode"])).ToList();
+                        // It excludes the primary language (1).
+                        if (lData != null) _lAdvertiseValue = lData.Where(p => p.Id == iD && p.Languagecode != 1).ToList();
                         else _lAdvertiseValue = new List<RelaxCategoryDataContract>();
                     }
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
@@ -456,6 +456,8 @@ namespace www.Admin
                     // This removes one language row of the category; the language code is passed
                     // alongside the id list.
                     _categoryController.Delete(new List<long> { _id }, iLanguageCode);
+                    var lCache = (List<RelaxCategoryDataContract>)_cache["Category"];
+                    if (lCache != null) lCache.RemoveAll(p => p.Id == _id && p.Languagecode == iLanguageCode);
                     if (_lAdvertiseValue != null)
                     {
                         var disPlayAdvertiseLanguage = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
@@ -559,6 +561,7 @@ namespace www.Admin
                         // The drop-downs are rebuilt because a changed name or type can change the
                         // list of top-level types.
                         LoadCategoryType();
+                        LoadData();
                     }
                 }
                 else
@@ -637,15 +640,15 @@ namespace www.Admin
                         lAdd.Add(Convert.ToInt32(sid));
                     }
                 }
-                // The selected ids are deleted for the language code stored in the session.
-                _categoryController.Delete(lAdd, Convert.ToInt32(Session["LanguageCode"]));
+                // The checked rows are the primary-language (1) rows, and those are deleted.
+                _categoryController.Delete(lAdd, 1);
                 var lAdvertiseValue = (List<RelaxCategoryDataContract>)_cache["Category"];
                 if (lAdvertiseValue.Any())
                 {
                     foreach (var iId in lAdd)
                     {
-                        // Only the first cached row with each id is removed from the cache.
-                        var disPlayAdvertise = lAdvertiseValue.FirstOrDefault(p => p.Id == iId);
+                        // The deleted primary-language row is removed from the cache.
+                        var disPlayAdvertise = lAdvertiseValue.FirstOrDefault(p => p.Id == iId && p.Languagecode == 1);
                         if (disPlayAdvertise != null)
                             lAdvertiseValue.Remove(disPlayAdvertise);
                         // num counts every selected id once the cached list is non-empty, whether
