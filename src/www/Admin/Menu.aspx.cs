@@ -123,6 +123,7 @@ namespace www.Admin
                 LoadData();
                 var lMenu = (List<RelaxMenuDataContract>)_cache["Menu"];
                 AddListMenu(lMenu);
+                AddList(lMenu);
             }
         }
 
@@ -228,6 +229,7 @@ namespace www.Admin
                         if (_menuController.Update(new List<RelaxMenuDataContract> { item }))
                         {
                             _cache["Menu"] = lMenu;
+                            LoadData();
                             Message("Cập nhật Thành Công");
                         }
                         break;
@@ -719,7 +721,9 @@ namespace www.Admin
             RelaxMenuDataContract item;
             if (_id > 0)
             {
-                _categoryController.Delete(new List<long> { _id },iLanguageCode);
+                _menuController.Delete(new List<long> { _id },iLanguageCode);
+                var lMenu = (List<RelaxMenuDataContract>)_cache["Menu"];
+                if (lMenu != null) lMenu.RemoveAll(p => p.Id == _id && p.Languagecode == iLanguageCode);
                 if (_lmMenuDataContracts != null)
                 {
                     item = _lmMenuDataContracts.FirstOrDefault(p => p.Languagecode == iLanguageCode);
@@ -894,7 +898,7 @@ namespace www.Admin
             txtName.Value = txtLink.Value = txtDecription.Value = txtDecriptionValue.Value = txtKeyword.Value = txtKeywordValue.Value = txtNameValue.Value = txtOrd.Value = string.Empty;
             ddlLanguage.SelectedIndex = 0;
             ddlCategory.SelectedIndex = 0;
-            ddlParent.Items.Clear();
+            AddListMenu((List<RelaxMenuDataContract>)_cache["Menu"]);
             grvNgonngu.DataSource = null;
             grvNgonngu.DataBind();
         }
