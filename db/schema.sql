@@ -336,3 +336,7 @@ INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
   (19, 1, 'Duyệt bài'), (20, 1, 'Bài đã duyệt'), (21, 1, 'Đổi mật khẩu');
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref`;
+
+-- issue 5 (Menu): a top-level public menu (type 1, no parent); the Menu page adds public menus under it
+INSERT INTO `menu_ref` (`parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES (NULL, 'Home/Index', '_self', 1, 1, 1, 0);
+INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`, `tag`) VALUES (LAST_INSERT_ID(), 1, 'Trang chủ', 'Trang-chủ');
