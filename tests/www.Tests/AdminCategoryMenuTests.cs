@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Controllerss;
+using Xunit;
+
+namespace www.Tests
+{
+    // Admin Category, Menu and Type pages over HTTP; the database is read back through the business controllers.
+    public class AdminCategoryMenuTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static string[] CategoryForm(string name, string desc, params string[] more)
+        {
+            return new[] { P + "ddlType", "5", P + "txtname", name, P + "txtKeyword", "kw", P + "txtdecription", desc,
+                P + "txtord", "9", P + "chkactive", "on" }.Concat(more).ToArray();
+        }
+
+        // Adds a category under group 5 with a Vietnamese name and an English translation; returns its id.
+        static long AddCategory(Site site, string vi, string en)
+        {
+            site.Get("/Admin/Category.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack("__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2", P + "txtName_Value", en,
+                P + "txtKeywordValue", "kw-en", P + "txtDecription_Value", "desc-en");
+            site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "lbtsave1"));
+            Assert.Contains("Thêm Thành Công", site.Html);
+            return new CategoryController().GetCategoryDataContracts().Single(c => c.Name == vi).Id;
+        }
+
+        // Shows group 5 in the list and opens the category's row command (cmd_edit / cmd_delete).
+        static void CategoryRow(Site site, long id, string button)
+        {
+            site.PostBack("__EVENTTARGET", P + "lbtback1");
+            site.PostBack("__EVENTTARGET", P + "ddlType1", P + "ddlType1", "5");
+            var row = Regex.Match(site.Html, @"grid_Category\$(ctl\d+)\$chkselect"" /> <span id=""[^""]*"">" + id + "<").Groups[1].Value;
+            site.PostBack("__EVENTTARGET", P + "grid_Category$" + row + "$" + button);
+        }
+
+        static Dictionary<long, string> CategoryNames(long id)
+        {
+            return new CategoryController().GetCategoryDataContracts().Where(c => c.Id == id).ToDictionary(c => c.Languagecode, c => c.Name);
+        }
+
+        [Fact]
+        public void Category_with_two_languages_is_listed_and_stored_and_its_translation_is_edited()
+        {
+            var site = Site.AdminLoggedIn();
+            string vi = Unique("Danh mục"), en = Unique("Category");
+            long id = AddCategory(site, vi, en);
+            Assert.Equal(new Dictionary<long, string> { { 1, vi }, { 2, en } }, CategoryNames(id));
+
+            CategoryRow(site, id, "lbtedit");
+            Assert.Contains(vi, site.Html);
+            Assert.Contains(en, site.Html);
+            site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "grvNgonngu$ctl02$lbtedit"));
+            site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2",
+                P + "txtName_Value", en + "!", P + "txtKeywordValue", "kw-en", P + "txtDecription_Value", "desc-en"));
+            site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "lbtsave1"));
+            Assert.Contains("Sửa Thành Công", site.Html);
+            Assert.Equal(en + "!", CategoryNames(id)[2]);
+            new CategoryController().Delete(new List<long> { id }, 0);
+        }
+
+        [Fact]
+        public void Deleting_a_translation_and_then_the_category_row_reaches_the_database()
+        {
+            var site = Site.AdminLoggedIn();
+            string vi = Unique("Danh mục"), en = Unique("Category");
+            long id = AddCategory(site, vi, en);
+
+            CategoryRow(site, id, "lbtedit");
+            site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtdelete");
+            Assert.Equal(new[] { 1L }, CategoryNames(id).Keys);
+
+            CategoryRow(site, id, "lbtdelete");
+            Assert.Contains("Xóa Thành Công", site.Html);
+            Assert.DoesNotContain(vi, site.Html);
+            Assert.Empty(CategoryNames(id));
+        }
+
+        [Fact]
+        public void Category_add_with_an_empty_name_shows_its_message_and_adds_nothing()
+        {
+            var site = Site.AdminLoggedIn();
+            string desc = Unique("desc");
+            site.Get("/Admin/Category.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack(CategoryForm("", desc, "__EVENTTARGET", P + "lbtsave1"));
+            Assert.Contains("Bạn phải nhập đầy đủ thông tin gợi ý trên", site.Html);
+            Assert.DoesNotContain(new CategoryController().GetCategoryDataContracts().ToList(), c => c.Decription == desc);
+        }
+
+        [Fact]
+        public void Menu_with_two_languages_is_stored_and_listed_and_a_translation_delete_removes_the_menu_row()
+        {
+            var site = Site.AdminLoggedIn();
+            string vi = Unique("Menu"), en = Unique("Menu-en");
+            site.Get("/Admin/Menu.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            string parent = Regex.Match(site.Html, @"<option value=""(\d+)"">Trang chủ</option>").Groups[1].Value;
+            var form = new[] { P + "ddlType", "1", P + "ddlCategory", "11", P + "ddlParent", parent, P + "txtName", vi,
+                P + "txtLink", "Home/Story", P + "ddlTarget", "_blank", P + "txtKeyword", "kw", P + "txtDecription", "d", P + "txtOrd", "3", P + "chkActive", "on" };
+            site.PostBack(form.Concat(new[] { "__EVENTTARGET", P + "btnThem", P + "ddlLanguage", "2", P + "txtNameValue", en,
+                P + "txtKeywordValue", "kw-en", P + "txtDecriptionValue", "d-en" }).ToArray());
+            site.PostBack(form.Concat(new[] { "__EVENTTARGET", P + "lbtSave5" }).ToArray());
+            Assert.Contains("Thêm thành công", site.Html);
+
+            var menus = new MenuController();
+            var rows = menus.GetMenuDataContracts().Where(m => m.Name == vi || m.Name == en).ToList();
+            Assert.Equal(new[] { vi, en }, rows.OrderBy(m => m.Languagecode).Select(m => m.Name));
+            long id = rows[0].Id;
+            Assert.All(rows, m => Assert.True(m.Id == id && m.Parent == parent && m.CategoryId == 11 && m.Target == "_blank"));
+
+            site.PostBack("__EVENTTARGET", P + "lbtback5");
+            var row = Regex.Match(site.Html, "<td>" + id + @"</td><td>" + vi + @"</td>.*?grid_menu\$(ctl\d+)\$lbtedit", RegexOptions.Singleline).Groups[1].Value;
+            site.PostBack("__EVENTTARGET", P + "grid_menu$" + row + "$lbtedit");
+            Assert.Contains(en, site.Html);
+            site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtdelete");
+            Assert.Equal(new[] { 1L }, menus.GetMenuDataContracts().Where(m => m.Id == id).Select(m => m.Languagecode).ToArray());
+            menus.Delete(new List<long> { id }, 0);
+        }
+
+        [Fact]
+        public void Type_page_renders_its_markup()
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/Type.aspx");
+            Assert.Contains("<h2>Thể loại</h2>", site.Html);
+            Assert.Contains(P + "lbtinsert1", site.Html);
+        }
+    }
+}
