@@ -10,7 +10,7 @@ mkdir -p "$run/tmp" "$run/logs" /tmp/relax-mail
 bash "$root/tools/db.sh"
 # the site's sitemap, which the admin pages append to,
 # and the folders uploads are saved in
-mkdir -p "$root"/src/www/Images/{Staff,News,ImgComic,Video,RagComic,Advertise}
+mkdir -p "$root"/src/www/Images/{Staff,News,ImgComic,Video,RagComic,Advertise,u}
 [ -f "$root/src/www/sitemap.xml" ] || echo '<urlset></urlset>' > "$root/src/www/sitemap.xml"
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;
@@ -31,6 +31,10 @@ http {
     listen 127.0.0.1:$port;
     root $root/src/www;
     location ~* ^/(bin|obj|App_Start)(/|$) { return 404; }
+    # stand-in for the public video host's thumbnails (Web.config VideoThumbUrl): stubs/video-thumb.jpg for any code
+    location /stub-video-thumbs/ { root $root/stubs; rewrite ^ /video-thumb.jpg break; }
+    # and for the sign-in provider's profile pictures (Web.config FacebookPictureUrl): the same image
+    location /stub-avatars/ { root $root/stubs; rewrite ^ /video-thumb.jpg break; }
     location / {
       fastcgi_pass 127.0.0.1:$fcgi;
       include /etc/nginx/fastcgi_params;
