@@ -350,3 +350,7 @@ UPDATE `menu_ref` SET `parent` = NULL WHERE `parent` = '0';
 UPDATE `relaxmanagermember` SET `gender` = 1, `birthday` = '1990-01-01', `identification` = 0, `tel` = '', `degree` = '',
   `ministry` = '', `salaryratio` = 0, `salary` = 0, `allowance` = 0, `hometown` = '', `datebegin` = '2020-01-01',
   `dateend` = '2030-01-01', `image` = '' WHERE `id` = 1 AND `gender` IS NULL;
+
+-- issue 5 (Menu): a top-level public menu (type 1, no parent); the Menu page adds public menus under it
+INSERT INTO `menu_ref` (`parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES (NULL, 'Home/Index', '_self', 1, 1, 1, 0);
+INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`, `tag`) VALUES (LAST_INSERT_ID(), 1, 'Trang chủ', 'Trang-chủ');
