@@ -346,7 +346,8 @@ namespace www.Admin
                 var lIList = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 var lIList1 = new List<RelaxPhotoDataContract>();
                 if (lIList == null) return;
-                // Every cached copy matching the selected id and language is marked Active = 1.
+                // Every cached copy matching the selected id and language is marked Active = 1,
+                // approved by the login in Session["StaffId"] (as BrowerConfide records it).
                 // Because the objects are shared with the cache, the change is visible to every
                 // request before Update is even called. Only the first copy is sent to Update.
                 var lGalleryDataContracts =
@@ -355,6 +356,7 @@ namespace www.Admin
                 foreach (var oItem in lGalleryDataContracts)
                 {
                     oItem.Active = 1;
+                    oItem.UserBrower = Convert.ToInt32(Session["StaffId"]);
                 }
                 lIList1.Add(lGalleryDataContracts.FirstOrDefault()); 
                 if (_photoController.Update(lIList1))

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI.WebControls;
 using Core.Contract.DataContract;
-using Core.Contract.DataService;
 using www.Controllers;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
@@ -258,7 +257,7 @@ namespace www.Admin
                     {
                         // Convert.ToInt32 throws on non-numeric text, and this handler has no
                         // catch.
-                        var item = relaxStaffDataContracts.FirstOrDefault(p => p.Id == Convert.ToInt32(userId));
+                        var item = relaxStaffDataContracts.FirstOrDefault(p => p.LoginId == Convert.ToInt32(userId));
                         if (item != null)
                         {
                             lblStaffName.Text = item.UserName;
@@ -330,10 +329,15 @@ namespace www.Admin
             var lrelaxStaffDataContracts = (List<global::Core.Contract.DataContract.RelaxMenuMemberDataContract>)_cache["StaffMenu"];
             var relaxMenuDataContractsCache = (List<global::Core.Contract.DataContract.RelaxMenuDataContract>)_cache["Menu"];
             var relaxCategoryDataContractsCache = (List<global::Core.Contract.DataContract.RelaxCategoryDataContract>)_cache["Category"];
-            // If any of the three lists is missing, the category list is left unchanged.
+            var staff = (List<global::Core.Contract.DataContract.RelaxStaffDataContract>)_cache["Employee"];
+            ddlCategory1.Items.Clear();
+            // If any of the lists is missing, the category list is left empty.
             if (relaxMenuDataContractsCache == null) return;
             if (lrelaxStaffDataContracts == null) return;
             if (relaxCategoryDataContractsCache == null) return;
+            if (staff == null) return;
+            var login = staff.FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
+            var loginId = login == null ? 0 : login.LoginId;
             // Active language-1 categories are joined to active language-1 menus on CategoryId,
             // then to the active menu assignments of the selected staff member. The result is the
             // set of categories that member may see. A category reached through several menus
@@ -344,7 +348,7 @@ namespace www.Admin
                 {
                     c,
                     m
-                }).Join(lrelaxStaffDataContracts.Where(p => p.MemberId == Convert.ToInt32(ddlStaff.SelectedValue) && p.Active == 1), a => a.m.Id, s => s.MenuId, (a, s) => new
+                }).Join(lrelaxStaffDataContracts.Where(p => p.MemberId == loginId && p.Active == 1), a => a.m.Id, s => s.MenuId, (a, s) => new
                 {
                     a.c.Id,
                     a.c.Name,
@@ -552,19 +556,19 @@ namespace www.Admin
                 }
             }
             #endregion
-            // If the selected staff member has no client login, userId stays 0. Only photos whose
+            // If the selected staff member has no login, userId stays 0. Only photos whose
             // UserBrower is 0 then match.
             long userId = 0;
-            var users = (List<global::Core.Contract.DataContract.RelaxLoginsDataContract>)_cache["UserClient"];
+            var users = (List<global::Core.Contract.DataContract.RelaxStaffDataContract>)_cache["Employee"];
             if (users != null)
             {
-                var user = users.FirstOrDefault(p => p.StaffId == Convert.ToInt32(ddlStaff.SelectedValue));
-                if (user != null) userId = user.Id;
+                var user = users.FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
+                if (user != null) userId = user.LoginId;
             }
             var lrelaxPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
             if (lrelaxPhotoDataContracts != null)
             {
-                // Photos are filtered by the selected language, the staff member's client user id
+                // Photos are filtered by the selected language, the staff member's login id
                 // and the selected category. With the placeholder values, the language and
                 // category are both 0.
                 var collection =

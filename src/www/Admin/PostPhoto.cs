@@ -201,7 +201,7 @@ namespace www.Admin
                 _id = Convert.ToInt32(e.CommandArgument);
                 var lAdvertiseDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 if (lAdvertiseDataContracts == null) return;
-                var advertiseDataContract = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
+                var advertiseDataContract = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
                 if (advertiseDataContract == null) return;
                 if (e.CommandName == "cmd_edit")
                 {
@@ -211,9 +211,9 @@ namespace www.Admin
                     ddlCategory.Value = advertiseDataContract.CategoryId.ToString();
                     txtDetail.Value = HttpUtility.HtmlDecode(advertiseDataContract.Detail);
                     radSingleSelect.Checked = !string.IsNullOrEmpty(advertiseDataContract.Image);
-                    radMultiSelect.Checked = !string.IsNullOrEmpty(txtDetailValue.Value);
-                    selectSingle.Visible = radSingleSelectValue.Checked;
-                    selectMulti.Visible = radMultiSelectValue.Checked;
+                    radMultiSelect.Checked = !string.IsNullOrEmpty(txtDetail.Value);
+                    selectSingle.Visible = radSingleSelect.Checked;
+                    selectMulti.Visible = radMultiSelect.Checked;
 
                     var lAdvertise = (from p in lAdvertiseDataContracts where p.Id == _id && p.Languagecode != 1 select p).ToList();
                     _lAdvertiseValue = lAdvertise;
@@ -682,7 +682,7 @@ namespace www.Admin
                     }
 
                 }
-                grvNgonngu.DataSource = _lAdvertiseValue;
+                grvNgonngu.DataSource = (_lAdvertiseValue ?? new List<RelaxPhotoDataContract>()).Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid }).ToList();
                 grvNgonngu.DataBind();
             }
         }

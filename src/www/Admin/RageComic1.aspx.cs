@@ -272,7 +272,7 @@ namespace www.Admin
                             c.Active, c.Id, c.Image, c.Type
                         }).Distinct();
 
-            grid_Ragecomic.DataSource = l;
+            grid_Ragecomic.DataSource = l.ToList();
             grid_Ragecomic.DataBind();
         }
 
@@ -319,6 +319,11 @@ namespace www.Admin
 
                 if (_rageComicMemeController.Update(meme1))
                 {
+                    if (!string.IsNullOrEmpty(fufile.PostedFile.FileName))
+                    {
+                        fufile.PostedFile.SaveAs(Server.MapPath("~/" + path));
+                        Utilities.DeleteFile(Server.MapPath("~/" + meme.Image));
+                    }
                     meme.Image = meme1.Image;
                     meme.Active = meme1.Active;
                     meme.Type = meme1.Type;
@@ -339,6 +344,7 @@ namespace www.Admin
                 }
                 else
                 {
+                    path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + new System.IO.FileInfo(fufile.PostedFile.FileName).Extension;
                     var meme = new RelaxRagcomicMemeDataContract
                     {
                         Active = chkactive.Checked ? 1 : 0,
@@ -349,6 +355,7 @@ namespace www.Admin
                     var id = _rageComicMemeController.Add(meme);
                     if (id > 0)
                     {
+                        fufile.PostedFile.SaveAs(Server.MapPath("~/" + path));
                         meme.Id = id;
                         ragcomics.Add(meme);
                         _cache["Meme"] = ragcomics;

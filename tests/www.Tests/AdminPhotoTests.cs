@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Controllerss;
+using www.Core.Contract.DataContract;
+using Xunit;
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
+}
+
+namespace www.Tests
+{
+    // PostPhoto, BrowerPhoto, BrowerPhotoAdmin and RageComic1 as the seeded admin (login 1, staff 1) uses them.
+    public class AdminPhotoTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+        // both radio groups of PostPhoto's form, as a browser posts them
+        static readonly string[] Radios = { P + "select", "radSingleSelect", P + "selectValue", "radSingleSelectValue" };
+
+        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static string[] With(string[] a, params string[] b) { return a.Concat(b).ToArray(); }
+
+        // the grid row that shows this text, and the postback target of one of its LinkButtons
+        static string Row(string html, string text)
+        {
+            return Regex.Matches(html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
+                .Select(m => m.Groups[1].Value).FirstOrDefault(r => r.Contains(text));
+        }
+
+        static string Command(string html, string text, string button)
+        {
+            return Regex.Match(Row(html, text), "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
+        }
+
+        // A visitor's photo waiting for approval (Active 2). The public site submits it through the business layer and
+        // adds it to the site's own "Photo" cache; from here it can only go to the database, which the site reads while
+        // its "Photo" list is not cached yet. So it is submitted as this assembly loads, before any test requests a page
+        // (tools/test.sh starts a new site for the tests).
+        static readonly string PendingName = Unique("Pending");
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void SubmitPendingPhoto()
+        {
+            new www.Controllerss.PhotoController().Add(new List<RelaxPhotoDataContract>
+            {
+                new RelaxPhotoDataContract { Name = PendingName, Tag = "pending", Image = "Images/ImgComic/pending.gif", Detail = "",
+                    Languagecode = 1, CategoryId = 7, Date = DateTime.Now, Active = 2, Priority = 1, Userid = 1 }
+            });
+        }
+
+        [Fact]
+        public void PostPhoto_adds_a_photo_in_two_languages_and_reads_both_back()
+        {
+            var site = Site.AdminLoggedIn();
+            string vi = Unique("Anh"), en = Unique("Photo");
+            site.Get("/Admin/PostPhoto.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack(With(Radios, "__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2", P + "txtName_Value", en));
+            site.PostBackWithFile(P + "fuUpload", "pic.gif", Encoding.ASCII.GetBytes("GIF89a" + vi), With(Radios, "__EVENTTARGET",
+                P + "lbtsave1", P + "ddlCategory", "6", P + "txtname", vi, P + "txtord", "1", P + "chkactive", "on"));
+            Assert.Contains("Thêm Thành Công !", site.Html);
+
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "6");
+            var image = Regex.Match(Row(site.Html, vi), "Images/ImgComic/[^']+").Value;
+            Assert.Equal("GIF89a" + vi, new Site().Get("/" + image));
+            site.PostBack("__EVENTTARGET", Command(site.Html, vi, "lbtedit"));
+            Assert.Contains("value=\"" + vi + "\"", site.Html);
+            Assert.Contains("<td>2</td><td>" + en + "</td>", site.Html);
+        }
+
+        [Fact]
+        public void A_pending_photo_approved_in_BrowerPhoto_is_listed_under_its_approver_in_BrowerPhotoAdmin()
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/BrowerPhoto.aspx");
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
+            site.PostBack("__EVENTTARGET", Command(site.Html, PendingName, "lbtDetail"));
+            site.PostBack("__EVENTTARGET", P + "lbtsave1");
+            Assert.Contains("Sửa Thành Công !", site.Html);
+            Assert.Null(Row(site.Html, PendingName));
+
+            site.Get("/Admin/BrowerPhotoAdmin.aspx");
+            site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
+            Assert.Contains("lblUserName\">admin</span>", Row(site.Html, PendingName));
+        }
+
+        [Fact]
+        public void RageComic1_adds_a_meme_and_saves_its_image()
+        {
+            var site = Site.AdminLoggedIn();
+            string content = Unique("GIF89a");
+            site.Get("/Admin/RageComic1.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBackWithFile(P + "fufile", "meme.gif", Encoding.ASCII.GetBytes(content),
+                "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "1", P + "chkactive", "on");
+            Assert.Contains("1 bản ghi đã được thêm thành công.", site.Html);
+
+            var meme = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().OrderByDescending(m => m.Id).First();
+            site.PostBack("__EVENTTARGET", P + "lbtback1");
+            site.PostBack("__EVENTTARGET", P + "ddlTypes", P + "ddlTypes", "1");
+            Assert.Contains("src='../" + meme.Image + "'", site.Html);
+            Assert.Equal(content, new Site().Get("/" + meme.Image));
+        }
+
+        [Fact]
+        public void RageComic1_without_a_file_shows_its_message_and_adds_nothing()
+        {
+            var site = Site.AdminLoggedIn();
+            int before = new RageComic_MemeController().GetRagcomicMemeDataContracts().Count();
+            site.Get("/Admin/RageComic1.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            // "\"\"" is the empty file name a browser sends when no file is chosen
+            site.PostBackWithFile(P + "fufile", "\"\"", new byte[0], "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "0");
+            Assert.Contains("Bạn phải chọn ảnh cần thêm", site.Html);
+            Assert.Equal(before, new RageComic_MemeController().GetRagcomicMemeDataContracts().Count());
+        }
+    }
+}
