@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -38,16 +39,27 @@ namespace www.Tests
             return Regex.Match(Row(html, text), "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
         }
 
+        // pages through the grid, as a user would, until a row shows this text
+        static string FindRow(Site site, string grid, string text)
+        {
+            for (int page = 2; Row(site.Html, text) == null && site.Html.Contains("&#39;Page$" + page + "&#39;"); page++)
+                site.PostBack("__EVENTTARGET", P + grid, "__EVENTARGUMENT", "Page$" + page);
+            return Row(site.Html, text);
+        }
+
         // A visitor's photo waiting for approval (Active 2). The public site submits it through the business layer and
         // adds it to the site's own "Photo" cache; from here it can only go to the database, which the site reads while
         // its "Photo" list is not cached yet. So it is submitted as this assembly loads, before any test requests a page
-        // (tools/test.sh starts a new site for the tests).
-        static readonly string PendingName = Unique("Pending");
+        // (tools/test.sh starts a new site for the tests). The assembly loads twice in one run (to find the tests, then
+        // to run them): the name is the run's, and it is submitted once.
+        static readonly string PendingName = "Pending-" + Process.GetCurrentProcess().Id + "-" + Process.GetCurrentProcess().StartTime.Ticks;
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void SubmitPendingPhoto()
         {
-            new www.Controllerss.PhotoController().Add(new List<RelaxPhotoDataContract>
+            var photos = new www.Controllerss.PhotoController();
+            if (photos.GePhotoDataContracts().Any(p => p.Name == PendingName)) return;
+            photos.Add(new List<RelaxPhotoDataContract>
             {
                 new RelaxPhotoDataContract { Name = PendingName, Tag = "pending", Image = "Images/ImgComic/pending.gif", Detail = "",
                     Languagecode = 1, CategoryId = 7, Date = DateTime.Now, Active = 2, Priority = 1, Userid = 1 }
@@ -63,11 +75,12 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBack(With(Radios, "__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2", P + "txtName_Value", en));
             site.PostBackWithFile(P + "fuUpload", "pic.gif", Encoding.ASCII.GetBytes("GIF89a" + vi), With(Radios, "__EVENTTARGET",
-                P + "lbtsave1", P + "ddlCategory", "6", P + "txtname", vi, P + "txtord", "1", P + "chkactive", "on"));
+                P + "lbtsave1", P + "ddlCategory", "7", P + "txtname", vi, P + "txtord", "1", P + "chkactive", "on"));
             Assert.Contains("Thêm Thành Công !", site.Html);
 
-            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "6");
-            var image = Regex.Match(Row(site.Html, vi), "Images/ImgComic/[^']+").Value;
+            site.PostBack(With(Radios, "__EVENTTARGET", P + "lbtback1"));
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7");
+            var image = Regex.Match(FindRow(site, "grid_PostConfide", vi), "Images/ImgComic/[^']+").Value;
             Assert.Equal("GIF89a" + vi, new Site().Get("/" + image));
             site.PostBack("__EVENTTARGET", Command(site.Html, vi, "lbtedit"));
             Assert.Contains("value=\"" + vi + "\"", site.Html);
@@ -80,6 +93,7 @@ namespace www.Tests
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/BrowerPhoto.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
+            FindRow(site, "grid_PostConfide", PendingName);
             site.PostBack("__EVENTTARGET", Command(site.Html, PendingName, "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Sửa Thành Công !", site.Html);
@@ -88,7 +102,7 @@ namespace www.Tests
             site.Get("/Admin/BrowerPhotoAdmin.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
-            Assert.Contains("lblUserName\">admin</span>", Row(site.Html, PendingName));
+            Assert.Contains("lblUserName\">admin</span>", FindRow(site, "grid_PostConfide", PendingName));
         }
 
         [Fact]
@@ -105,7 +119,7 @@ namespace www.Tests
             var meme = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().OrderByDescending(m => m.Id).First();
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlTypes", P + "ddlTypes", "1");
-            Assert.Contains("src='../" + meme.Image + "'", site.Html);
+            Assert.NotNull(FindRow(site, "grid_Ragecomic", "src='../" + meme.Image + "'"));
             Assert.Equal(content, new Site().Get("/" + meme.Image));
         }
 
