@@ -337,6 +337,20 @@ INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref`;
 
+-- issue 8 (videos): a category menu for the video category 8, granted to login 1, so that the video
+-- posting pages (PostVideo, BrowerVideo, ...) list that category for the first administrator
+INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES
+  (108, '0', 'Admin/PostVideo.aspx', '_self', 108, 1, 2, 8);
+INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES (108, 1, 'Video hài');
+INSERT INTO `relaxmenu_managermember` (`id`, `managermemberid`, `menuid`, `active`) VALUES (108, 1, 108, 1);
+
+-- issue 4 (staff, rights): top-level menus have no parent (Menu and GrandRole look for parent NULL)
+UPDATE `menu_ref` SET `parent` = NULL WHERE `parent` = '0';
+-- the first administrator's staff row with every field the staff list reads (Staff, ManagerUser)
+UPDATE `relaxmanagermember` SET `gender` = 1, `birthday` = '1990-01-01', `identification` = 0, `tel` = '', `degree` = '',
+  `ministry` = '', `salaryratio` = 0, `salary` = 0, `allowance` = 0, `hometown` = '', `datebegin` = '2020-01-01',
+  `dateend` = '2030-01-01', `image` = '' WHERE `id` = 1 AND `gender` IS NULL;
+
 -- issue 7 (photos): one admin menu per photo category 6-7, granted to the first administrator, so the
 -- photo pages (PostPhoto, BrowerPhoto, ...) list these categories (menu id = 100 + category id)
 INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)

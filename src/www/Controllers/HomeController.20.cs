@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using WebSite.Areas.Admin.Controllers;
 using Core.Contract.DataContract;
 using System.Data.Entity;
 using Core.Contract;
-using Core.Contract.Logic;
-using Utility;
 using System.Net.Mail;
 using System.Web.UI;
 using System.Web.Security;
@@ -34,7 +31,7 @@ namespace www.Controllers
                 // instead of being held for 27 hours.
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => this.GetPaginatedStory(1, 12));
+                    lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                     if (lData.Any())
                     {
                         var policy = new System.Runtime.Caching.CacheItemPolicy
