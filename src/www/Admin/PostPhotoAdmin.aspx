@@ -51,7 +51,7 @@
                 <p>Mã: <%# Eval("Id") %> | Ngôn ngữ: <%# Eval("Languagecode") %> | Danh mục: <%# Eval("CategoryId") %> | Ngày: <%# Eval("Date") %></p>
                 <p>Người đăng: <%# Eval("Userid") %> | Trạng thái: <%# Eval("Active") %></p>
                 <p><img src='../<%# Eval("Image") %>' alt="" /></p>
-                <div><%# Eval("Detail") %></div>
+                <div><%# HttpUtility.HtmlDecode(Convert.ToString(Eval("Detail"))) %></div>
             </ItemTemplate>
         </asp:FormView>
         <p>
