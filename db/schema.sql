@@ -352,5 +352,15 @@ UPDATE `relaxmanagermember` SET `gender` = 1, `birthday` = '1990-01-01', `identi
   `dateend` = '2030-01-01', `image` = '' WHERE `id` = 1 AND `gender` IS NULL;
 
 -- issue 5 (Menu): a top-level public menu (type 1, no parent); the Menu page adds public menus under it
-INSERT INTO `menu_ref` (`parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES (NULL, 'Home/Index', '_self', 1, 1, 1, 0);
-INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`, `tag`) VALUES (LAST_INSERT_ID(), 1, 'Trang chủ', 'Trang-chủ');
+INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES (22, NULL, 'Home/Index', '_self', 1, 1, 1, 0);
+INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`, `tag`) VALUES (22, 1, 'Trang chủ', 'Trang-chủ');
+
+-- issue 7 (photos): one admin menu per photo category 6-7, granted to the first administrator, so the
+-- photo pages (PostPhoto, BrowerPhoto, ...) list these categories (menu id = 100 + category id)
+INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)
+  SELECT 100 + `id`, NULL, 'Admin/PostPhoto.aspx', '_self', 100 + `id`, 1, 2, `id` FROM `category_ref` WHERE `id` BETWEEN 6 AND 7;
+INSERT IGNORE INTO `menu_value` (`menuid`, `languagecode`, `name`)
+  SELECT 100 + `categoryid`, 1, `name` FROM `category_value` WHERE `categoryid` BETWEEN 6 AND 7 AND `languagecode` = 1;
+INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
+  SELECT 1, `id`, 1 FROM `menu_ref` m WHERE `id` BETWEEN 106 AND 107
+    AND NOT EXISTS (SELECT 1 FROM `relaxmenu_managermember` g WHERE g.`managermemberid` = 1 AND g.`menuid` = m.`id`);
