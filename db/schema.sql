@@ -336,3 +336,13 @@ INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
   (19, 1, 'Duyệt bài'), (20, 1, 'Bài đã duyệt'), (21, 1, 'Đổi mật khẩu');
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref`;
+
+-- issue 9 (news, stories, advice posts): one admin menu per category 9-19, granted to the first
+-- administrator, so the posting pages list these categories (menu id = 100 + category id)
+INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)
+  SELECT 100 + `id`, '0', 'Admin/PostConfide.aspx', '_self', 100 + `id`, 1, 2, `id` FROM `category_ref` WHERE `id` BETWEEN 9 AND 19;
+INSERT IGNORE INTO `menu_value` (`menuid`, `languagecode`, `name`)
+  SELECT 100 + `categoryid`, 1, `name` FROM `category_value` WHERE `categoryid` BETWEEN 9 AND 19 AND `languagecode` = 1;
+INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
+  SELECT 1, `id`, 1 FROM `menu_ref` m WHERE `id` BETWEEN 109 AND 119
+    AND NOT EXISTS (SELECT 1 FROM `relaxmenu_managermember` g WHERE g.`managermemberid` = 1 AND g.`menuid` = m.`id`);

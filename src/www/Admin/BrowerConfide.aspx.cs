@@ -139,8 +139,8 @@ namespace www.Admin
                     else if (e.CommandName == "cmd_delete")
                     { 
                         DeleteLanguage(iLanguageCode);
-                        Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                         lstCat.Remove(item);
+                        if (!lstCat.Any(p => p.Id == item.Id)) Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                         _cache["News"] = lstCat;
                         LoadData();
                         Message("Xóa Thành Công");
@@ -315,7 +315,7 @@ namespace www.Admin
                     var fileName = System.IO.Path.GetFileName(file.FileName);
                     List<RelaxStoryDataContract> lists = new List<RelaxStoryDataContract>();
                     if (lListStory == null) return;
-                    var first = lListStory.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                    var first = lListStory.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                     if (first == null) return;
                     var lastImage = first.Image;
                     filepath = string.IsNullOrEmpty(fileName) ? first.Image : filepath + fileName;
@@ -366,6 +366,7 @@ namespace www.Admin
                                 userListStory.Userid = lists[0].Userid;
                                 userListStory.IsDefault = lists[0].IsDefault;
                                 userListStory.CategoryId = lists[0].CategoryId;
+                                userListStory.UserBrower = lists[0].UserBrower;
                             }
                             else
                             {
@@ -471,8 +472,8 @@ namespace www.Admin
                                 var item = lzStory.FirstOrDefault(p => p.Id == i && p.Languagecode == Convert.ToInt32(ddlLanguage.SelectedValue));
                                 if (item != null)
                                 {
-                                    Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                                     lzStory.Remove(item);
+                                    if (!lzStory.Any(p => p.Id == i)) Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                                 }
                                 count ++;
                             }

@@ -165,8 +165,8 @@ namespace www.Admin
                             if (e.CommandName == "cmd_delete")
                             {
                                 DeleteLanguage(iLanguageCode);
-                                Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                                 news.Remove(story);
+                                if (!news.Any(p => p.Id == story.Id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                                 _cache["News"] = news;
                                 LoadData();
                                 Message("Xóa Thành Công");
@@ -193,7 +193,7 @@ namespace www.Admin
                     var staffs = (List<RelaxStaffDataContract>)_cache["Employee"];
                     if (staffs != null)
                     {
-                        var user = staffs.FirstOrDefault(p => p.Id == Convert.ToInt32(userId));
+                        var user = staffs.FirstOrDefault(p => p.LoginId == Convert.ToInt32(userId));
                         if (user != null)
                         {
                             lblUsuerName.Text = user.UserName;
@@ -278,6 +278,8 @@ namespace www.Admin
                     if (firstOrDefault != null) categoryStaff.Add(firstOrDefault);
                 }
             }
+            ddlCategory1.Items.Clear();
+            ddlCategory.Items.Clear();
             ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
             var parent = categoryStaff.ToList().Where(p => p.Type == 0);
@@ -363,7 +365,7 @@ namespace www.Admin
                     List<RelaxStoryDataContract> lstory = new List<RelaxStoryDataContract>();
                     if (news == null)
                         return;
-                    var story = news.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                    var story = news.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                     if (story == null)
                         return;
                     var oldImage = story.Image;
@@ -503,8 +505,8 @@ namespace www.Admin
                                 var story = news.FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(ddlLanguage.SelectedValue));
                                 if (story != null)
                                 {
-                                    Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                                     news.Remove(story);
+                                    if (!news.Any(p => p.Id == id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                                 }
                                 dem += 1;
                             }
@@ -542,12 +544,12 @@ namespace www.Admin
                 }
             }
             long userId = 0;
-            var users = (List<RelaxLoginsDataContract>)_cache["UserClient"];
+            var users = (List<RelaxStaffDataContract>)_cache["Employee"];
             if (users != null)
             {
-                var user = users.FirstOrDefault(p => p.StaffId == Convert.ToInt32(ddlStaff.SelectedValue));
+                var user = users.FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
                 if (user != null)
-                    userId = user.Id;
+                    userId = user.LoginId;
             }
             var lStoryDataContracts = (List<RelaxStoryDataContract>)_cache["News"];
             if (lStoryDataContracts != null)

@@ -162,8 +162,8 @@ namespace www.Admin
                 else if (e.CommandName == "cmd_delete")
                 {
                     DeleteLanguage(1);
-                    Utilities.DeleteFile(Server.MapPath("~/" + coppuonl.Image));
                     cache.Remove(coppuonl);
+                    if (!cache.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + coppuonl.Image));
                     _cache["News"] = cache;
                     LoadData();
                     Message("Xóa Thành Công");
@@ -519,12 +519,13 @@ namespace www.Admin
             if (_id > 0)
             {
                 _storyController.Delete(new List<long>() { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"]));
+                var cache = (List<RelaxStoryDataContract>)_cache["News"];
+                if (cache != null) cache.RemoveAll(p => p.Id == _id && p.Languagecode == iLanguageCode);
                 if (_lAdvertiseValue != null)
                 {
                     var lResult = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
                     if (lResult != null)
                     {
-                        Utilities.DeleteFile(Server.MapPath("~/" + lResult.Image));
                         _lAdvertiseValue.Remove(lResult);
                     }
                 }
@@ -542,7 +543,7 @@ namespace www.Admin
                 }
             }
 
-            grvNgonngu.DataSource = _lAdvertiseValue;
+            grvNgonngu.DataSource = _lAdvertiseValue == null ? null : _lAdvertiseValue.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag }).ToList();
             grvNgonngu.DataBind();
 
 
@@ -854,11 +855,11 @@ namespace www.Admin
                     {
                         foreach (var id in lResult)
                         {
-                            var story = lCachchUser.FirstOrDefault(p => p.Id == id);
+                            var story = lCachchUser.FirstOrDefault(p => p.Id == id && p.Languagecode == 1);
                             if (story != null)
                             {
-                                Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                                 lCachchUser.Remove(story);
+                                if (!lCachchUser.Any(p => p.Id == id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
 
                             }
                             iTotal++;

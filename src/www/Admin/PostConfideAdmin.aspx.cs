@@ -190,8 +190,8 @@ namespace www.Admin
                 else if (e.CommandName == "cmd_delete")
                 {
                     DeleteLanguage(iLanguageCode);
-                    Utilities.DeleteFile(Server.MapPath("~/" + lNewDataContract.Image));
                     lConfideDataContracts.Remove(lNewDataContract);
+                    if (!lConfideDataContracts.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + lNewDataContract.Image));
                     _cache["News"] = lConfideDataContracts;
                     LoadData();
                     Message("Xóa Thành Công");
@@ -277,6 +277,8 @@ namespace www.Admin
                 }
                 result.Add(item2);
             }
+            ddlCategory1.Items.Clear();
+            ddlCategory.Items.Clear();
             ddlCategory1.Items.Add(new System.Web.UI.WebControls.ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new System.Web.UI.WebControls.ListItem("---Chọn---", "0"));
 
@@ -480,8 +482,8 @@ namespace www.Admin
                             var resutl = lConfideDataContracts.FirstOrDefault(p => p.Id == id && p.Languagecode == languageCode);
                             if (resutl != null)
                             {
-                                Utilities.DeleteFile(Server.MapPath("~/" + resutl.Image));
                                 lConfideDataContracts.Remove(resutl);
+                                if (!lConfideDataContracts.Any(p => p.Id == id)) Utilities.DeleteFile(Server.MapPath("~/" + resutl.Image));
                             }
                             Count++;
                         }
