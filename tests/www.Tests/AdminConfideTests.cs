@@ -6,6 +6,11 @@ using System.Text.RegularExpressions;
 using Core.Contract.DataContract;
 using Xunit;
 
+// The tests over HTTP share one site: its admin login (whose post counts every post updates, so two posts at
+// once can deadlock in MariaDB), its sitemap.xml (loaded and saved whole on every post) and its pages' static
+// state. They run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace System.Runtime.CompilerServices
 {
     [AttributeUsage(AttributeTargets.Method)]
@@ -51,7 +56,7 @@ namespace www.Tests
         }
 
         [Fact]
-        public void Story_posted_with_two_languages_reads_both_back_and_keeps_its_image_when_one_language_goes()
+        public void Story_posted_with_two_languages_reads_both_back_and_its_image_goes_only_with_its_last_language()
         {
             var site = Site.AdminLoggedIn();
             string name = "Story " + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -59,13 +64,13 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBack(P + "ddlLanguage", "2", P + "txtName_Value", name + " EN", P + "txtKeywordValue", "k", P + "txtDecription_Value", "d",
                 P + "txtDetailValue", "<p>en</p>", P + "btnThemValue", "Thêm ngôn ngữ");
-            site.PostBackWithFile(P + "fuUpload", "story.png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "11", P + "txtname", name + " VI",
+            site.PostBackWithFile(P + "fuUpload", "story.png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "15", P + "txtname", name + " VI",
                 P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>vi</p>", P + "txtord", "1", P + "chkactive", "on");
             Assert.Contains("Thêm Thành Công !", site.Html);
-            Assert.Contains("/Home/StoryDetail/en-US/11/", site.Html);
+            Assert.Contains("/Home/StoryDetail/en-US/15/", site.Html);
 
             site.PostBack("__EVENTTARGET", P + "lbtback1");
-            Pick(site, "ddlCategory1", "11");
+            Pick(site, "ddlCategory1", "15");
             string row = Row(site, name + " VI");
             string image = Regex.Match(row, "<img src='\\.\\./([^']+)'").Groups[1].Value;
             site.PostBack("__EVENTTARGET", Target(row, "lbtedit"));
@@ -75,7 +80,13 @@ namespace www.Tests
 
             site.PostBack("__EVENTTARGET", Target(language, "lbtdelete"));
             Assert.Null(Row(site, name + " EN"));
-            Assert.True(new HttpClient().GetAsync(Site.Url + "/" + image).Result.IsSuccessStatusCode);
+            var http = new HttpClient();
+            Assert.True(http.GetAsync(Site.Url + "/" + image).Result.IsSuccessStatusCode);
+
+            site.PostBack("__EVENTTARGET", P + "lbtback1");
+            site.PostBack("__EVENTTARGET", Target(Row(site, name + " VI"), "lbtdelete"));
+            Assert.Null(Row(site, name + " VI"));
+            Assert.False(http.GetAsync(Site.Url + "/" + image).Result.IsSuccessStatusCode);
         }
 
         [Fact]
