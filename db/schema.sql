@@ -344,10 +344,17 @@ INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type
 INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES (108, 1, 'Video hài');
 INSERT INTO `relaxmenu_managermember` (`id`, `managermemberid`, `menuid`, `active`) VALUES (108, 1, 108, 1);
 
+-- issue 4 (staff, rights): top-level menus have no parent (Menu and GrandRole look for parent NULL)
+UPDATE `menu_ref` SET `parent` = NULL WHERE `parent` = '0';
+-- the first administrator's staff row with every field the staff list reads (Staff, ManagerUser)
+UPDATE `relaxmanagermember` SET `gender` = 1, `birthday` = '1990-01-01', `identification` = 0, `tel` = '', `degree` = '',
+  `ministry` = '', `salaryratio` = 0, `salary` = 0, `allowance` = 0, `hometown` = '', `datebegin` = '2020-01-01',
+  `dateend` = '2030-01-01', `image` = '' WHERE `id` = 1 AND `gender` IS NULL;
+
 -- issue 9 (news, stories, advice posts): one admin menu per category 9-19, granted to the first
 -- administrator, so the posting pages list these categories (menu id = 100 + category id)
 INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)
-  SELECT 100 + `id`, '0', 'Admin/PostConfide.aspx', '_self', 100 + `id`, 1, 2, `id` FROM `category_ref` WHERE `id` BETWEEN 9 AND 19;
+  SELECT 100 + `id`, NULL, 'Admin/PostConfide.aspx', '_self', 100 + `id`, 1, 2, `id` FROM `category_ref` WHERE `id` BETWEEN 9 AND 19;
 INSERT IGNORE INTO `menu_value` (`menuid`, `languagecode`, `name`)
   SELECT 100 + `categoryid`, 1, `name` FROM `category_value` WHERE `categoryid` BETWEEN 9 AND 19 AND `languagecode` = 1;
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)

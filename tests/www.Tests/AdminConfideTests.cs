@@ -6,11 +6,6 @@ using System.Text.RegularExpressions;
 using Core.Contract.DataContract;
 using Xunit;
 
-// The tests over HTTP share one site: its admin login (whose post counts every post updates, so two posts at
-// once can deadlock in MariaDB), its sitemap.xml (loaded and saved whole on every post) and its pages' static
-// state. They run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace System.Runtime.CompilerServices
 {
     [AttributeUsage(AttributeTargets.Method)]

@@ -5,6 +5,9 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 
+// The tests share one database and one site; run one at a time (parallel business-layer writes deadlock).
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace www.Tests
 {
     // A browser session against the site that tools/test.sh started (SITE_URL): cookies, GETs and
