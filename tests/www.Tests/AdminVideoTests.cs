@@ -70,7 +70,9 @@ namespace www.Tests
 
             site.Get("/Admin/BrowerVideoAdmin.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
-            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlStaff", "1", P + "ddlCategory1", "8", P + "ddlLanguage", "1");
+            var filter = new[] { P + "ddlStaff", "1", P + "ddlCategory1", "8", P + "ddlLanguage", "1" };
+            site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "ddlCategory1" }).ToArray());
+            ToPageWith(site, name, "grid_PostConfide", filter);
             Assert.Contains(name, site.Html);
         }
 
