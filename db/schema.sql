@@ -311,23 +311,25 @@ INSERT INTO `category_value` (`categoryid`, `languagecode`, `name`, `tag`) VALUE
   (19, 1, 'Mang thai', 'mang-thai'), (19, 2, 'Pregnancy', 'pregnancy'), (19, 3, '怀孕', 'huaiyun');
 
 -- the first administrator: user admin, password admin123 (Utility.Encrypt with the admin login key)
-INSERT INTO `relaxmanagermember` (`id`, `name`, `email`, `active`) VALUES (1, 'Administrator', 'admin@localhost', 1);
+INSERT INTO `relaxmanagermember` (`id`, `name`, `gender`, `birthday`, `identification`, `tel`, `degree`, `ministry`, `salaryratio`,
+  `salary`, `allowance`, `hometown`, `datebegin`, `dateend`, `image`, `email`, `active`)
+  VALUES (1, 'Administrator', 1, '1990-01-01', 0, '', '', '', 0, 0, 0, '', '2020-01-01', '2030-01-01', '', 'admin@example.com', 1);
 INSERT INTO `relaxlogin` (`id`, `username`, `password`, `displayname`, `active`, `role`, `countbrower`, `countdelete`, `countpost`, `Staffid`, `memberid`)
   VALUES (1, 'admin', 'eSjN4TFOncZ9HB5T1Swtqw==', 'Administrator', 1, 1, 0, 0, 0, 1, 0);
 
--- the admin menus (type 2), all granted to the first administrator
+-- the admin menus (type 2, top-level: no parent), all granted to the first administrator
 INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES
-  (1, '0', 'Admin/Staff.aspx', '_self', 1, 1, 2, 0), (2, '0', 'Admin/ManagerUser.aspx', '_self', 2, 1, 2, 0),
-  (3, '0', 'Admin/Category.aspx', '_self', 3, 1, 2, 0), (4, '0', 'Admin/Menu.aspx', '_self', 4, 1, 2, 0),
-  (5, '0', 'Admin/Advertise.aspx', '_self', 5, 1, 2, 0), (6, '0', 'Admin/Contact.aspx', '_self', 6, 1, 2, 0),
-  (7, '0', 'Admin/ExportLink.aspx', '_self', 7, 1, 2, 0), (8, '0', 'Admin/PostPhoto.aspx', '_self', 8, 1, 2, 0),
-  (9, '0', 'Admin/PostPhotoAdmin.aspx', '_self', 9, 1, 2, 0), (10, '0', 'Admin/BrowerPhoto.aspx', '_self', 10, 1, 2, 0),
-  (11, '0', 'Admin/BrowerPhotoAdmin.aspx', '_self', 11, 1, 2, 0), (12, '0', 'Admin/RageComic1.aspx', '_self', 12, 1, 2, 0),
-  (13, '0', 'Admin/PostVideo.aspx', '_self', 13, 1, 2, 0), (14, '0', 'Admin/PostVideoAdmin.aspx', '_self', 14, 1, 2, 0),
-  (15, '0', 'Admin/BrowerVideo.aspx', '_self', 15, 1, 2, 0), (16, '0', 'Admin/BrowerVideoAdmin.aspx', '_self', 16, 1, 2, 0),
-  (17, '0', 'Admin/PostConfide.aspx', '_self', 17, 1, 2, 0), (18, '0', 'Admin/PostConfideAdmin.aspx', '_self', 18, 1, 2, 0),
-  (19, '0', 'Admin/BrowerConfide.aspx', '_self', 19, 1, 2, 0), (20, '0', 'Admin/BrowerConfideAdmin.aspx', '_self', 20, 1, 2, 0),
-  (21, '0', 'Admin/ChangePass.aspx', '_self', 21, 1, 2, 0);
+  (1, NULL, 'Admin/Staff.aspx', '_self', 1, 1, 2, 0), (2, NULL, 'Admin/ManagerUser.aspx', '_self', 2, 1, 2, 0),
+  (3, NULL, 'Admin/Category.aspx', '_self', 3, 1, 2, 0), (4, NULL, 'Admin/Menu.aspx', '_self', 4, 1, 2, 0),
+  (5, NULL, 'Admin/Advertise.aspx', '_self', 5, 1, 2, 0), (6, NULL, 'Admin/Contact.aspx', '_self', 6, 1, 2, 0),
+  (7, NULL, 'Admin/ExportLink.aspx', '_self', 7, 1, 2, 0), (8, NULL, 'Admin/PostPhoto.aspx', '_self', 8, 1, 2, 0),
+  (9, NULL, 'Admin/PostPhotoAdmin.aspx', '_self', 9, 1, 2, 0), (10, NULL, 'Admin/BrowerPhoto.aspx', '_self', 10, 1, 2, 0),
+  (11, NULL, 'Admin/BrowerPhotoAdmin.aspx', '_self', 11, 1, 2, 0), (12, NULL, 'Admin/RageComic1.aspx', '_self', 12, 1, 2, 0),
+  (13, NULL, 'Admin/PostVideo.aspx', '_self', 13, 1, 2, 0), (14, NULL, 'Admin/PostVideoAdmin.aspx', '_self', 14, 1, 2, 0),
+  (15, NULL, 'Admin/BrowerVideo.aspx', '_self', 15, 1, 2, 0), (16, NULL, 'Admin/BrowerVideoAdmin.aspx', '_self', 16, 1, 2, 0),
+  (17, NULL, 'Admin/PostConfide.aspx', '_self', 17, 1, 2, 0), (18, NULL, 'Admin/PostConfideAdmin.aspx', '_self', 18, 1, 2, 0),
+  (19, NULL, 'Admin/BrowerConfide.aspx', '_self', 19, 1, 2, 0), (20, NULL, 'Admin/BrowerConfideAdmin.aspx', '_self', 20, 1, 2, 0),
+  (21, NULL, 'Admin/ChangePass.aspx', '_self', 21, 1, 2, 0);
 INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
   (1, 1, 'Nhân viên'), (2, 1, 'Phân quyền'), (3, 1, 'Danh mục'), (4, 1, 'Menu'), (5, 1, 'Quảng cáo'),
   (6, 1, 'Liên hệ'), (7, 1, 'Xuất liên kết'), (8, 1, 'Đăng ảnh'), (9, 1, 'Quản lý ảnh'), (10, 1, 'Duyệt ảnh'),
@@ -340,16 +342,9 @@ INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
 -- issue 8 (videos): a category menu for the video category 8, granted to login 1, so that the video
 -- posting pages (PostVideo, BrowerVideo, ...) list that category for the first administrator
 INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES
-  (108, '0', 'Admin/PostVideo.aspx', '_self', 108, 1, 2, 8);
+  (108, NULL, 'Admin/PostVideo.aspx', '_self', 108, 1, 2, 8);
 INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES (108, 1, 'Video hài');
 INSERT INTO `relaxmenu_managermember` (`id`, `managermemberid`, `menuid`, `active`) VALUES (108, 1, 108, 1);
-
--- issue 4 (staff, rights): top-level menus have no parent (Menu and GrandRole look for parent NULL)
-UPDATE `menu_ref` SET `parent` = NULL WHERE `parent` = '0';
--- the first administrator's staff row with every field the staff list reads (Staff, ManagerUser)
-UPDATE `relaxmanagermember` SET `gender` = 1, `birthday` = '1990-01-01', `identification` = 0, `tel` = '', `degree` = '',
-  `ministry` = '', `salaryratio` = 0, `salary` = 0, `allowance` = 0, `hometown` = '', `datebegin` = '2020-01-01',
-  `dateend` = '2030-01-01', `image` = '' WHERE `id` = 1 AND `gender` IS NULL;
 
 -- issue 5 (Menu): a top-level public menu (type 1, no parent); the Menu page adds public menus under it
 INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES (22, NULL, 'Home/Index', '_self', 1, 1, 1, 0);
