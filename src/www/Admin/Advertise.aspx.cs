@@ -160,7 +160,7 @@ namespace www.Admin
                 else if (e.CommandName == "cmd_delete")
                 {
                     // Xóa các bản dịch trước do là khô chính
-                    DeleteLanguage(Convert.ToInt32(Session["LanguageCode"]));
+                    DeleteLanguage(Convert.ToInt32(ddlLanguage1.SelectedValue));
                     // Xóa ảnh trước
                     Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                     // Xóa bản gốc
@@ -391,14 +391,14 @@ namespace www.Admin
                         l.Add(Convert.ToInt32(id));
                     }
                 }
-                _advertiseControllers.Delete(l, Convert.ToInt32(Session["LanguageCode"]));
+                _advertiseControllers.Delete(l, Convert.ToInt32(ddlLanguage1.SelectedValue));
                 var advertise = (List<RelaxAdvertiseDataContract>)_cache["Advertise"];
                 if (advertise != null && advertise.Any())
                 {
                     foreach (long id in l)
                     {
                         long id1 = id;
-                        RelaxAdvertiseDataContract item = advertise.FirstOrDefault(p => p.Id == id1);
+                        RelaxAdvertiseDataContract item = advertise.FirstOrDefault(p => p.Id == id1 && p.Languagecode == Convert.ToInt32(ddlLanguage1.SelectedValue));
                         if (item != null) advertise.Remove(item);
                         dem++;
                     }
