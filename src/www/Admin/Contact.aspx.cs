@@ -404,7 +404,7 @@ namespace www.Admin
                 lblMessage.InnerText = @"Các trường trên không được để trống.";
                 pnMessage.Visible = true;
             }
-            else if (_utility.IsValidEmail(txtmailfrom.Value))
+            else if (!_utility.IsValidEmail(txtmailfrom.Value))
             {
                 lblMessage.InnerText = @"mail không đúng định dạng.";
                 pnMessage.Visible = true;
@@ -514,9 +514,13 @@ namespace www.Admin
                     var active = chkactiveinfo.Checked ? 1 : 0;
                     if (!_inserted)
                     {
+                        var item = list.FirstOrDefault(p => p.Id == _id);
                         var conta = new RelaxContactDataContract()
                         {
                             Id = _id,
+                            // the form edits only the fields below; the others keep their stored values
+                            Name = item.Name, Address = item.Address, Tel = item.Tel, Email = item.Email,
+                            Decription = item.Decription, IsAnswer = item.IsAnswer,
                             Company = txtcompanyinfo.Value,
                             Title = txttitleinfo.Value,
                             Detail = HttpUtility.HtmlEncode(txtdetailContact.Value),
@@ -526,7 +530,6 @@ namespace www.Admin
                         };
                         if (_contactControllers.Update(conta))
                         {
-                            var item = list.FirstOrDefault(p => p.Id == _id);
                             if (item != null)
                             {
                                 item.Title = conta.Title;
