@@ -55,6 +55,10 @@ namespace www.Controllers
             {
                 // the server (or pickup folder) comes from Web.config's system.net/mailSettings
                 SmtpClient smtp = new SmtpClient();
+                // Mono's SmtpClient takes only the network part of mailSettings: the delivery method and folder too
+                var settings = (System.Net.Configuration.SmtpSection)System.Configuration.ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                smtp.DeliveryMethod = settings.DeliveryMethod;
+                smtp.PickupDirectoryLocation = settings.SpecifiedPickupDirectory.PickupDirectoryLocation;
                 smtp.Send(mail);
                 return true;
             }
