@@ -336,3 +336,12 @@ INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
   (19, 1, 'Duyệt bài'), (20, 1, 'Bài đã duyệt'), (21, 1, 'Đổi mật khẩu');
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref`;
+
+-- issue 6 (link export): the love-stories category 11 as an admin menu granted to the first administrator,
+-- so ExportLink lists it (menu id = 100 + category id, as the posting pages' menus)
+INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)
+  VALUES (111, '0', 'Admin/PostConfide.aspx', '_self', 111, 1, 2, 11);
+INSERT IGNORE INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES (111, 1, 'Truyện tình yêu');
+INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
+  SELECT 1, 111, 1 FROM DUAL
+    WHERE NOT EXISTS (SELECT 1 FROM `relaxmenu_managermember` g WHERE g.`managermemberid` = 1 AND g.`menuid` = 111);
