@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Controllerss;
+using Core.Contract.DataContract;
+using www.Core.Contract.DataContract;
+using Xunit;
+
+namespace www.Tests
+{
+    // Advertise, Contact and ExportLink (issue 6), used over HTTP as a browser posts their forms.
+    // In BusinessLayerTests' collection, so never beside it: two story adds at once deadlock in the add's serializable read.
+    [Collection("Test collection for www.Tests.BusinessLayerTests")]
+    public class AdminAdvertContactExportTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+        static readonly byte[] Png = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP4z8DwHwAFAAH/q842AAAAAElFTkSuQmCC");
+
+        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        // the grid row (ctlNN) whose lblid shows this id
+        static string Row(string html, string grid, long id)
+        {
+            return Regex.Match(html, "_" + grid + "_(ctl\\d+)_lblid\">" + id + "<").Groups[1].Value;
+        }
+
+        static string[] AdvertFields(string name)
+        {
+            return new[] { "__EVENTTARGET", P + "lbtsave1", P + "ddlLanguage", "3", P + "txtname", name, P + "ddltype_advertise", "4",
+                P + "txtlink", "http://ads.example/" + name, P + "ddltype_link", "_blank", P + "txtprice", "1,500",
+                P + "txtDateBegin", "2026-01-01", P + "txtDateEnd", "2026-12-31", P + "txtdecription", "d", P + "txtord", "2", P + "chkactive", "on" };
+        }
+
+        [Fact]
+        public void Advert_with_an_image_is_listed_stored_and_its_row_delete_removes_it()
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/Advertise.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            string name = Unique("Ad"), file = name + ".png";
+            site.PostBackWithFile(P + "fuadvertise", file, Png, AdvertFields(name));
+            Assert.Contains("Thêm Thành Công !", site.Html);
+
+            var ad = new AdvertiseController().GetAdvertiseDataContracts().ToList().Single(a => a.Name == name);
+            Assert.Equal("Images/Advertise/" + file, ad.Image);
+            Assert.Equal(new object[] { 4, 3L, 1500d, 1 }, new object[] { ad.Type, ad.Languagecode, ad.Price, ad.Active });
+            Assert.Equal(Png, new HttpClient().GetByteArrayAsync(Site.Url + "/" + ad.Image).Result);
+
+            site.PostBack("__EVENTTARGET", P + "lbtback1");
+            site.PostBack("__EVENTTARGET", P + "ddlLanguage1", P + "ddlgroups", "4", P + "ddlLanguage1", "3");
+            Assert.Contains(name, site.Html);
+
+            // the row's delete reaches the database (it passed Session["LanguageCode"], 0 here) and removes the image
+            site.PostBack("__EVENTTARGET", P + "grid_advertise$" + Row(site.Html, "grid_advertise", ad.Id) + "$lbtdelete");
+            Assert.Contains("Xóa Thành Công", site.Html);
+            Assert.DoesNotContain(name, site.Html);
+            Assert.DoesNotContain(new AdvertiseController().GetAdvertiseDataContracts().ToList(), a => a.Id == ad.Id);
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, new HttpClient().GetAsync(Site.Url + "/" + ad.Image).Result.StatusCode);
+        }
+
+        [Fact]
+        public void Advert_without_an_image_shows_its_message_and_adds_nothing()
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/Advertise.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            string name = Unique("Ad");
+            site.PostBack(AdvertFields(name));
+            Assert.Contains("Bạn phải chọn ảnh !", site.Html);
+            Assert.DoesNotContain(new AdvertiseController().GetAdvertiseDataContracts().ToList(), a => a.Name == name);
+        }
+
+        [Fact]
+        public void Reply_to_an_enquiry_is_mailed_and_marks_it_answered()
+        {
+            // stored as the public Contact page stores a visitor's enquiry
+            var contacts = new ContactController();
+            string token = Unique("reply");
+            long id = contacts.Add(new RelaxContactDataContract { Name = "Khách", Company = "C", Address = "A", Tel = "0901234567",
+                Email = token + "@visitor.vn", Detail = "Xin chào", Date = DateTime.Now, Type = 2, Active = 0, IsAnswer = 0 });
+
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/Contact.aspx");
+            site.PostBack("__EVENTTARGET", P + "grid_contact$" + Row(site.Html, "grid_contact", id) + "$lbtanswer");
+            Assert.Contains("value=\"" + token + "@visitor.vn\"", site.Html);
+            site.PostBack("__EVENTTARGET", P + "lbtsend1", P + "txtmailto", token + "@visitor.vn", P + "txtmailfrom", "admin@relax.vn",
+                P + "txtpassword", "x", P + "txtname", "Re: " + token, P + "txtdetail1", "<p>" + token + "</p>");
+
+            // a valid sender address was refused as malformed (inverted check), so no mail was ever written
+            var mail = Directory.GetFiles("/tmp/relax-mail", "*.eml").Select(File.ReadAllText).Single(m => m.Contains("Subject: Re: " + token));
+            Assert.Contains("To: " + token + "@visitor.vn", mail);
+            Assert.Contains("<p>" + token + "</p>", mail);
+            Assert.Equal(1, contacts.GetContactDataContracts().Single(c => c.Id == id).IsAnswer);
+            new ContactController().Delete(new List<long> { id });
+        }
+
+        [Fact]
+        public void Export_lists_a_story_link_and_sends_the_links_as_a_spreadsheet()
+        {
+            string tag = Unique("tag");
+            long id = new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
+            {
+                new RelaxStoryDataContract { Name = tag, Tag = tag, Detail = "<p>x</p>", Languagecode = 3, CategoryId = 11, Date = DateTime.Now, Active = 1, Userid = 0 }
+            });
+
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/ExportLink.aspx");
+            site.PostBack("__EVENTTARGET", P + "ddlLanguage", P + "ddlCategory1", "11", P + "ddlLanguage", "3");
+            Assert.Contains("http://media-portal.example/Home/StoryDetail/zh-CN/11/", site.Html);
+
+            site.PostBack("__EVENTTARGET", P + "lblPrint");
+            Assert.StartsWith("<style>", site.Html);
+            Assert.Contains("<td>http://media-portal-net.example/Home/StoryDetail/zh-CN/11/" + id + "/" + tag + "</td>", site.Html);
+        }
+    }
+}
