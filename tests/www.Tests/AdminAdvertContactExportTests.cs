@@ -104,7 +104,7 @@ namespace www.Tests
             string tag = Unique("tag");
             long id = new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
             {
-                new RelaxStoryDataContract { Name = tag, Tag = tag, Detail = "<p>x</p>", Languagecode = 3, CategoryId = 11, Date = DateTime.Now, Active = 1, Userid = 0 }
+                new RelaxStoryDataContract { Name = tag, Tag = tag, Detail = "<p>x</p>", Languagecode = 3, CategoryId = 11, Date = DateTime.Now, Active = 1, Userid = 1 }
             });
 
             var site = Site.AdminLoggedIn();
