@@ -1,5 +1,3 @@
-using DotNetOpenAuth.AspNet;
-using Microsoft.Web.WebPages.OAuth;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -10,9 +8,7 @@ using System.Web.Helpers;
 using System.Web.Mvc;
 using System.Web.Profile;
 using System.Web.Security;
-using www.Core.Domain;
 using www.Core.Contract.DataContract;
-using www.Core.Implement;
 using System.Xml.Serialization;
 using System.Runtime.Caching;
 namespace www.Controllers
@@ -32,7 +28,7 @@ namespace www.Controllers
                     var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
                     if (photos == null)
                     {
-                        var lstPhoto = await Task.Run(() => this.Service.RelaxPhoto.Searchall());
+                        var lstPhoto = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
                         // An empty result is not cached, so the next request queries the service
                         // again.
                         if (lstPhoto.Any())
@@ -73,7 +69,7 @@ namespace www.Controllers
                     }
                     // The model passed to the view comes from the service, not from the cached
                     // list.
-                    var photo = await Task.Run(() => this.Service.RelaxPhoto.FindById(id));
+                    var photo = await Task.Run(() => _photoController.GePhotoDataContracts().FirstOrDefault(p => p.Id == id));
                     return View(photo);
                 }
                 // Ids of zero or less go back to the home page.
@@ -85,7 +81,7 @@ namespace www.Controllers
             }
         }
 
-        public async Task<ActionResult> SearchPhoto(string cul, string keySearch)
+        public async Task<ActionResult> ListPhoto(string cul, string keySearch)
         {
             try
             {
@@ -94,7 +90,7 @@ namespace www.Controllers
                 var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
                 if (photos == null)
                 {
-                    var lstPhoto = await Task.Run(() => this.Service.RelaxPhoto.Searchall());
+                    var lstPhoto = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
                     if (lstPhoto.Any())
                     {
                         var cacheExpiration = new CacheItemPolicy
