@@ -12,8 +12,6 @@ using Xunit;
 namespace www.Tests
 {
     // Advertise, Contact and ExportLink (issue 6), used over HTTP as a browser posts their forms.
-    // In BusinessLayerTests' collection, so never beside it: two story adds at once deadlock in the add's serializable read.
-    [Collection("Test collection for www.Tests.BusinessLayerTests")]
     public class AdminAdvertContactExportTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
