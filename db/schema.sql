@@ -350,12 +350,3 @@ UPDATE `menu_ref` SET `parent` = NULL WHERE `parent` = '0';
 UPDATE `relaxmanagermember` SET `gender` = 1, `birthday` = '1990-01-01', `identification` = 0, `tel` = '', `degree` = '',
   `ministry` = '', `salaryratio` = 0, `salary` = 0, `allowance` = 0, `hometown` = '', `datebegin` = '2020-01-01',
   `dateend` = '2030-01-01', `image` = '' WHERE `id` = 1 AND `gender` IS NULL;
-
--- issue 6 (link export): the love-stories category 11 as an admin menu granted to the first administrator,
--- so ExportLink lists it (menu id = 100 + category id, as the posting pages' menus)
-INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)
-  VALUES (111, NULL, 'Admin/PostConfide.aspx', '_self', 111, 1, 2, 11);
-INSERT IGNORE INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES (111, 1, 'Truyện tình yêu');
-INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
-  SELECT 1, 111, 1 FROM DUAL
-    WHERE NOT EXISTS (SELECT 1 FROM `relaxmenu_managermember` g WHERE g.`managermemberid` = 1 AND g.`menuid` = 111);

@@ -6,7 +6,6 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Controllerss;
 using Core.Contract.DataContract;
-using www.Core.Contract.DataContract;
 using Xunit;
 
 namespace www.Tests
@@ -97,22 +96,23 @@ namespace www.Tests
         }
 
         [Fact]
-        public void Export_lists_a_story_link_and_sends_the_links_as_a_spreadsheet()
+        public void Export_lists_a_posted_video_link_and_sends_the_links_as_a_spreadsheet()
         {
-            string tag = Unique("tag");
-            long id = new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
-            {
-                new RelaxStoryDataContract { Name = tag, Tag = tag, Detail = "<p>x</p>", Languagecode = 3, CategoryId = 11, Date = DateTime.Now, Active = 1, Userid = 1 }
-            });
-
+            string name = Unique("Clip");
             var site = Site.AdminLoggedIn();
+            site.Get("/Admin/PostVideo.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack("__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "8", P + "txtname", name,
+                P + "txtUrl", "https://www.youtube.com/watch?v=Exp1", P + "txtord", "1", P + "chkactive", "on");
+            var video = new www.Controllerss.VideoController().GeVideoDataContracts().ToList().Single(v => v.Name == name);
+
             site.Get("/Admin/ExportLink.aspx");
-            site.PostBack("__EVENTTARGET", P + "ddlLanguage", P + "ddlCategory1", "11", P + "ddlLanguage", "3");
-            Assert.Contains("http://media-portal.example/Home/StoryDetail/zh-CN/11/", site.Html);
+            site.PostBack("__EVENTTARGET", P + "ddlLanguage", P + "ddlCategory1", "8", P + "ddlLanguage", "1");
+            Assert.Contains("http://media-portal.example/Home/VideoDetail/vi-VN/", site.Html);
 
             site.PostBack("__EVENTTARGET", P + "lblPrint");
             Assert.StartsWith("<style>", site.Html);
-            Assert.Contains("<td>http://media-portal-net.example/Home/StoryDetail/zh-CN/11/" + id + "/" + tag + "</td>", site.Html);
+            Assert.Contains("<td>http://media-portal-net.example/Home/VideoDetail/vi-VN/" + video.Id + "/" + video.Tag + "</td>", site.Html);
         }
     }
 }
