@@ -369,3 +369,9 @@ INSERT IGNORE INTO `menu_value` (`menuid`, `languagecode`, `name`)
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref` m WHERE `id` BETWEEN 109 AND 119
     AND NOT EXISTS (SELECT 1 FROM `relaxmenu_managermember` g WHERE g.`managermemberid` = 1 AND g.`menuid` = m.`id`);
+
+-- issue 12 (public Contact page): the site's own contact details are the contact row of type 1
+-- (visitors' enquiries are type 2)
+INSERT INTO `contact` (`name`, `company`, `address`, `tel`, `mail`, `title`, `detail`, `date`, `isanswer`, `type`, `active`)
+  SELECT 'Relax', 'Relax.VN', 'Hà Nội', '0123456789', 'hello@mail.example', 'Relax', 'Relax.VN – Hài hước thả ga, mọi lúc mọi nơi!', NOW(), 0, 1, 1
+  FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `contact` WHERE `type` = 1);

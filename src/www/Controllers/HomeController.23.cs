@@ -38,7 +38,7 @@ namespace www.Controllers
             // 0.
             ViewBag.StoryCategory = model.Where(x => x.Active == 1 && x.CategoryId == catId && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]))
                 .OrderByDescending(x => x.Id).Skip(0).Take(DefaultPageSize).ToList();                     
-            var firsordefault = model.FirstOrDefault(x => x.Id == id && x.Active == 1);
+            var firsordefault = model.FirstOrDefault(x => x.Id == id && x.Active == 1 && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
             if (firsordefault != null)
             {
                 // Cap nhat luot xem
@@ -59,7 +59,7 @@ namespace www.Controllers
             {
                 ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
             }
-            var story = await Task.Run(() => _storyController.GetStoryDataContracts().FirstOrDefault(p => p.Id == id));
+            var story = await Task.Run(() => _storyController.GetStoryDataContracts().FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])));
             return View(story);
         }
 

@@ -14,7 +14,6 @@ namespace www.Controllers
     {
         public async Task<ActionResult> List(string cul, string keySearch)
         {
-            // A null keyword or story field throws here, and the page renders with no model.
             try
             {
                 GetCulture(cul);
@@ -27,18 +26,18 @@ namespace www.Controllers
                 // A story matches if the keyword appears, ignoring case, in the title or
                 // description (as written or with accents removed) or in the tags. The highest Ids
                 // come first, capped at 100 for the page model.
-                List<RelaxStoryDataContract> lst = temp.Where(o => o.Name.ToLower().Contains(keySearch.ToLower())
-                || (Utility.ConvertToUnSign(o.Name)).ToLower().Contains(keySearch.ToLower())
-                || (Utility.ConvertToUnSign(o.Decription)).ToLower().Contains(keySearch.ToLower())
-                || (o.Decription).ToLower().Contains(keySearch.ToLower())
-                || (o.Keyword).ToLower().Contains(keySearch.ToLower())).OrderByDescending(o => o.Id).Skip(0).Take(100).ToList();
+                List<RelaxStoryDataContract> lst = temp.Where(o => (o.Name ?? "").ToLower().Contains(keySearch.ToLower())
+                || (Utility.ConvertToUnSign(o.Name ?? "")).ToLower().Contains(keySearch.ToLower())
+                || (Utility.ConvertToUnSign(o.Decription ?? "")).ToLower().Contains(keySearch.ToLower())
+                || (o.Decription ?? "").ToLower().Contains(keySearch.ToLower())
+                || (o.Keyword ?? "").ToLower().Contains(keySearch.ToLower())).OrderByDescending(o => o.Id).Skip(0).Take(100).ToList();
                 // The same filter, capped at 30 newest, goes to the view separately from the
                 // model.
-                ViewBag.StorySearch = temp.Where(o => o.Name.ToLower().Contains(keySearch.ToLower())
-                || (Utility.ConvertToUnSign(o.Name)).ToLower().Contains(keySearch.ToLower())
-                || (Utility.ConvertToUnSign(o.Decription)).ToLower().Contains(keySearch.ToLower())
-                || (o.Decription).ToLower().Contains(keySearch.ToLower())
-                || (o.Keyword).ToLower().Contains(keySearch.ToLower())).OrderByDescending(o => o.Id).Skip(0).Take(30).ToList();
+                ViewBag.StorySearch = temp.Where(o => (o.Name ?? "").ToLower().Contains(keySearch.ToLower())
+                || (Utility.ConvertToUnSign(o.Name ?? "")).ToLower().Contains(keySearch.ToLower())
+                || (Utility.ConvertToUnSign(o.Decription ?? "")).ToLower().Contains(keySearch.ToLower())
+                || (o.Decription ?? "").ToLower().Contains(keySearch.ToLower())
+                || (o.Keyword ?? "").ToLower().Contains(keySearch.ToLower())).OrderByDescending(o => o.Id).Skip(0).Take(30).ToList();
                 ViewBag.url = ("http://stories.example/Home/List/" + cul + "/" + keySearch);
                 ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryTitle");
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");

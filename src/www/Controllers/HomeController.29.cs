@@ -42,7 +42,7 @@ namespace www.Controllers
             ViewBag.AngleSaidCategory = lsNew.Where(p => p.CategoryId == catId).OrderByDescending(p => p.Id).Skip(0).Take((int) DefaultPageSize).ToList();
             // Page metadata comes only from the cached list; a story missing from it still has its
             // detail loaded below, but gets the generic title.
-            var firsordefault = lsNew.FirstOrDefault(p => p.Id == id);
+            var firsordefault = lsNew.FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
 
             if (firsordefault != null)
             {
@@ -65,7 +65,7 @@ namespace www.Controllers
                 ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
             }
 
-            var detail = await Task.Run(()=> _storyController.GetStoryDataContracts().FirstOrDefault(p => p.Id == id));
+            var detail = await Task.Run(()=> _storyController.GetStoryDataContracts().FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])));
 
             return View(detail);
 

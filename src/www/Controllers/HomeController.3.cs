@@ -163,6 +163,7 @@ namespace www.Controllers
                     Response.ContentType = "application/octet-stream";
                     Response.WriteFile(phtsavePath);
                     Response.End();
+                    return new EmptyResult();
                 }
             }
             return View();
