@@ -38,7 +38,7 @@ namespace www.Controllers
                 }
 
                 // This query is deferred, so it runs again each time it is enumerated below.
-                var lphotos = photos.Where(p => p.Active == 1).OrderByDescending(p => p.Date);
+                var lphotos = photos.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Date);
                 ViewBag.RelaxPhotoDataContracts = lphotos.Where(p => p.CategoryId == (long)CategoryDiaryCode.RelaxCamera).Distinct().Skip(0).Take(DefaultPageSize).ToList();
 
                 ViewBag.url = "http://www.photo-site.example/Home/Photo/" + cul;
@@ -78,7 +78,7 @@ namespace www.Controllers
                     }
                 }
 
-                var lphotos = photos.Where(p => p.Active == 1).OrderByDescending(p => p.Date);
+                var lphotos = photos.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Date);
                 ViewBag.RelaxPhotoDataContracts = lphotos.Where(p => p.CategoryId == (long)CategoryDiaryCode.RelaxComics).Skip(0).Take(DefaultPageSize).ToList();
 
                 ViewBag.url = "http://www.photo-site.example/Home/PhotoComic/" + cul;
@@ -93,6 +93,19 @@ namespace www.Controllers
 
 
             return View();
+        }
+
+        /// <summary>
+        /// The sexy photos (category 7): the first page that ImgComicPartialSexy pages on from.
+        /// </summary>
+        public async Task<ActionResult> PhotoSexy(string cul)
+        {
+            GetCulture(cul);
+            GetInfoBasic();
+            if (_cache["Photo"] == null)
+                _cache.Set("Photo", _photoController.GePhotoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+            ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageSexy");
+            return View(await Task.Run(() => GetPaginatedPhotoSexy(1)));
         }
     }
 }

@@ -124,6 +124,7 @@ namespace www.Controllers
         {
             try
             {
+                GetCulture(cul);
                 GetInfoBasic();
 
                 var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => _videoController.GeVideoDataContracts().ToList());

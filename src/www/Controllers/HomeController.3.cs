@@ -205,15 +205,15 @@ namespace www.Controllers
                 }
                 if (check == "story")
                 {
-                    return RedirectToAction("List", "Home", new { cul = Session["Culture"], search = text.Trim() });
+                    return RedirectToAction("List", "Home", new { cul = Session["Culture"], keySearch = text.Trim() });
                 }
                 if (check == "video")
                 {
-                    return RedirectToAction("ListVideo", "Home", new { cul = Session["Culture"], search = text.Trim() });
+                    return RedirectToAction("ListVideo", "Home", new { cul = Session["Culture"], keySearch = text.Trim() });
                 }
                 if (check == "image")
                 {
-                    return RedirectToAction("ListPhoto", "Home", new { cul = Session["Culture"], search = text.Trim() });
+                    return RedirectToAction("ListPhoto", "Home", new { cul = Session["Culture"], keySearch = text.Trim() });
                 }
             }
             catch (Exception ex)

@@ -71,8 +71,8 @@ namespace www.Controllers
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblKeywordHotNews");
 
                 // The newest first is by Id, not CreateDate, limited to DefaultPageSize items in
-                // category 10.
-                var lDataNewsHot = await Task.Run(() => lDataNews.Where((p) => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == 10).OrderByDescending(o => o.Id).Take(DefaultPageSize).ToList());
+                // category 9.
+                var lDataNewsHot = await Task.Run(() => lDataNews.Where((p) => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == 9).OrderByDescending(o => o.Id).Take(DefaultPageSize).ToList());
 
                 return View(lDataNewsHot);
             }

@@ -92,6 +92,8 @@ namespace www.Controllers
 
         public async Task<ActionResult> NewsDetail(string cul, long catId, long id)
         {
+            GetCulture(cul);
+            GetInfoBasic();
             var dataNews = (List<RelaxStoryDataContract>)_cache["News"];
             if (dataNews == null)
             {
@@ -106,8 +108,7 @@ namespace www.Controllers
                 }
             }
 
-            // The filter needs Session["LanguageCode"] to convert to an int; Convert.ToInt32 turns
-            // a missing (null) value into 0, which then matches only stories with language code 0.
+            ViewBag.RelaxNewsDataContracts = dataNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == catId && p.Id != id).OrderByDescending(p => p.Id).Take(DefaultPageSize).ToList();
             var firsordefault =
                 dataNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == catId).OrderByDescending(p => p.Priority).ToList().FirstOrDefault
                     (l => l.Active == 1 && l.Id == id && l.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
