@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using Core.Contract.DataContract;
+using www.Controllerss;
+using www.Core.Contract.DataContract;
+using Xunit;
+
+namespace www.Tests
+{
+    // The public news, photo and video pages over HTTP; content is added through the business layer,
+    // then the home page (which reloads the shared lists on each visit) is requested before the page.
+    public class PublicNewsPhotoVideoTests
+    {
+        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static long News(string name, int category, int language = 1)
+        {
+            return new StoryController().Add(new List<RelaxStoryDataContract>
+            {
+                new RelaxStoryDataContract { Name = name, Tag = "t", Detail = "<b>body</b>", Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1 }
+            });
+        }
+
+        static long Photo(string name, int category, int language = 1, int priority = 0)
+        {
+            return new PhotoController().Add(new List<RelaxPhotoDataContract>
+            {
+                new RelaxPhotoDataContract { Name = name, Tag = "t", Image = "a.jpg", Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1, Priority = priority }
+            });
+        }
+
+        static long Video(string name, int language = 1)
+        {
+            return new VideoController().Add(new List<RelaxVideoDataContract>
+            {
+                new RelaxVideoDataContract { Name = name, Tag = "t", Code = "c", Image = "v.jpg", Languagecode = language, CategoryId = 8, Date = DateTime.Now, Active = 1, Userid = 1 }
+            });
+        }
+
+        // a fresh visitor opens the page after the home page has reloaded the lists
+        static Site Visit(string path)
+        {
+            new Site().Get("/Home/Index/vi-VN");
+            var site = new Site();
+            site.Get(path);
+            return site;
+        }
+
+        // the page's own part, without the layout's menu and video list
+        static string Content(Site site)
+        {
+            var html = WebUtility.HtmlDecode(site.Html);
+            int start = html.IndexOf("<div id=\"content\">"), end = html.IndexOf("<ul id=\"videos\">");
+            return html.Substring(start, (end < 0 ? html.Length : end) - start);
+        }
+
+        [Fact]
+        public void News_lists_show_their_category_in_the_session_language()
+        {
+            string hot = Unique("Hot"), tech = Unique("Tech"), english = Unique("HotEn");
+            News(hot, 9); News(tech, 10); News(english, 9, 2);
+
+            var html = Content(Visit("/Home/News/vi-VN"));
+            Assert.Contains(hot, html); Assert.Contains(tech, html); Assert.DoesNotContain(english, html);
+            html = Content(Visit("/Home/HotNews/vi-VN"));
+            Assert.Contains(hot, html); Assert.DoesNotContain(tech, html); Assert.DoesNotContain(english, html);
+            html = Content(Visit("/Home/TechnologyNews/vi-VN"));
+            Assert.Contains(tech, html); Assert.DoesNotContain(hot, html);
+        }
+
+        [Fact]
+        public void News_detail_shows_the_item_and_its_category_and_counts_the_view()
+        {
+            string name = Unique("Detail"), other = Unique("Related");
+            long id = News(name, 10);
+            News(other, 10);
+
+            var html = Content(Visit("/Home/NewsDetail/vi-VN/10/" + id + "/t"));
+            Assert.Contains("<h1>" + name + "</h1>", html);
+            Assert.Contains(other, html);
+            Assert.Equal(1, new StoryController().GetStoryDataContracts().First(p => p.Id == id).View);
+        }
+
+        [Fact]
+        public void Photo_lists_show_their_category_in_the_session_language()
+        {
+            string comic = Unique("Comic"), sexy = Unique("Sexy"), english = Unique("SexyEn");
+            Photo(comic, 6); Photo(sexy, 7); Photo(english, 7, 2);
+
+            var html = Content(Visit("/Home/PhotoComic/vi-VN"));
+            Assert.Contains(comic, html); Assert.DoesNotContain(sexy, html);
+            html = Content(Visit("/Home/PhotoSexy/vi-VN"));
+            Assert.Contains(sexy, html); Assert.DoesNotContain(comic, html); Assert.DoesNotContain(english, html);
+            html = Content(Visit("/Home/Photo/vi-VN"));
+            Assert.Contains(sexy, html); Assert.DoesNotContain(english, html);
+        }
+
+        [Fact]
+        public void Photo_detail_links_to_the_previous_and_next_photo()
+        {
+            string first = Unique("First"), second = Unique("Second"), third = Unique("Third");
+            // the photos are walked in the order of their priority
+            int priority = new Random().Next(1000000, 2000000000);
+            Photo(first, 6, 1, priority); long id = Photo(second, 6, 1, priority + 1); Photo(third, 6, 1, priority + 2);
+
+            var html = Content(Visit("/Home/PhotoDetail/vi-VN/" + id + "/t"));
+            Assert.Contains("<h1>" + second + "</h1>", html);
+            Assert.Contains("< " + first + "</a>", html);
+            Assert.Contains(third + " ></a>", html);
+        }
+
+        [Fact]
+        public void Video_list_and_detail_show_the_session_language_and_count_the_view()
+        {
+            string name = Unique("Video"), english = Unique("VideoEn");
+            long id = Video(name); Video(english, 2);
+
+            var html = Content(Visit("/Home/Video/vi-VN"));
+            Assert.Contains(name, html); Assert.DoesNotContain(english, html);
+            html = Content(Visit("/Home/VideoDetail/vi-VN/" + id + "/t"));
+            Assert.Contains("<h1>" + name + "</h1>", html);
+            Assert.Equal(1, new VideoController().GeVideoDataContracts().First(p => p.Id == id).View);
+        }
+
+        [Fact]
+        public void Search_finds_a_video_and_a_photo_by_words_without_accents()
+        {
+            string key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Video("Đường phố " + key); Photo("Ảnh đẹp " + key, 6);
+            var site = Visit("/Home/Search/vi-VN");
+
+            site.Post("/Home/Search/vi-VN", new Dictionary<string, string> { { "rad", "video" }, { "txtSearch", "duong pho " + key } });
+            Assert.EndsWith("/Home/ListVideo/vi-VN/duong%20pho%20" + key, site.Location.AbsoluteUri);
+            Assert.Contains("Đường phố " + key, Content(site));
+
+            site.Post("/Home/Search/vi-VN", new Dictionary<string, string> { { "rad", "image" }, { "txtSearch", "anh dep " + key } });
+            var items = Content(site).Split(new[] { "<li>" }, StringSplitOptions.None);
+            Assert.Contains("Ảnh đẹp " + key, items[1]);
+        }
+
+        [Fact]
+        public void Empty_search_shows_its_message()
+        {
+            var site = Visit("/Home/Search/vi-VN");
+            site.Post("/Home/Search/vi-VN", new Dictionary<string, string> { { "rad", "video" }, { "txtSearch", "" } });
+            Assert.Contains("Vui lòng nhập từ khóa tìm kiếm.", WebUtility.HtmlDecode(site.Html));
+            Assert.Contains("name=\"txtSearch\"", site.Html);
+        }
+    }
+}
