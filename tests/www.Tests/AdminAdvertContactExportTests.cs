@@ -74,11 +74,14 @@ namespace www.Tests
         [Fact]
         public void Reply_to_an_enquiry_is_mailed_and_marks_it_answered()
         {
-            // stored as the public Contact page stores a visitor's enquiry
+            // sent through the public Contact page, which adds it to the enquiries the admin page lists
             var contacts = new ContactController();
             string token = Unique("reply");
-            long id = contacts.Add(new RelaxContactDataContract { Name = "Khách", Company = "C", Address = "A", Tel = "0901234567",
-                Email = token + "@visitor.vn", Detail = "Xin chào", Date = DateTime.Now, Type = 2, Active = 0, IsAnswer = 0 });
+            var visitor = new Site();
+            visitor.Get("/Home/Contact/vi-VN");
+            visitor.Post("/Home/Contact/vi-VN", new Dictionary<string, string> { { "txtName", "Khách" }, { "txtCompany", "C" }, { "txtAddress", "A" },
+                { "txtTel", "0901234567" }, { "txtEmail", token + "@visitor.vn" }, { "txtDetail", "Xin chào" } });
+            long id = contacts.GetContactDataContracts().ToList().Single(c => c.Email == token + "@visitor.vn").Id;
 
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/Contact.aspx");

@@ -41,9 +41,9 @@ namespace www.Controllers
 					}
 				}
 
-				// Takes the newest Family stories from the cached list, at most DefaultPageSize of
+				// Takes the newest active Family stories in the session language from the cached list, at most DefaultPageSize of
 				// them.
-				ViewBag.AngleSaidFamily = lData.Where(t => t.CategoryId == 17).OrderByDescending(t => t.Date.Ticks).Skip(0).Take(DefaultPageSize).ToList();
+				ViewBag.AngleSaidFamily = lData.Where(t => t.CategoryId == 17 && t.Active == 1 && t.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(t => t.Date.Ticks).Skip(0).Take(DefaultPageSize).ToList();
 				ViewBag.url = "http://www.stories.example/Home/AngleSaidPregnancy/" + cul;
 				ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidTitle");
 				ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");

@@ -39,7 +39,7 @@ namespace www.Controllers
                     _cache.Set("News", lsNew, cache);
                 }
             }
-            ViewBag.AngleSaidCategory = lsNew.Where(p => p.CategoryId == catId).OrderByDescending(p => p.Id).Skip(0).Take((int) DefaultPageSize).ToList();
+            ViewBag.AngleSaidCategory = lsNew.Where(p => p.CategoryId == catId && p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Id).Skip(0).Take((int) DefaultPageSize).ToList();
             // Page metadata comes only from the cached list; a story missing from it still has its
             // detail loaded below, but gets the generic title.
             var firsordefault = lsNew.FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]));

@@ -158,7 +158,7 @@ namespace www.Controllers
                 if (file.Exists)
                 {
                     Response.Clear();
-                    Response.AddHeader("Content-Disposition", "attachment;filename=" + listPqr.Image);
+                    Response.AddHeader("Content-Disposition", "attachment;filename=" + file.Name);
                     Response.AddHeader("Content-Length", file.Length.ToString());
                     Response.ContentType = "application/octet-stream";
                     Response.WriteFile(phtsavePath);
