@@ -208,7 +208,7 @@ namespace www.Controllers
                 var client = new WebClient();
                 var url = "Images/Video/";
                 url = url + Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
-                client.DownloadFile(string.Format("https://img.youtube.com/vi/{0}/0.jpg", code), Server.MapPath("~/" + url));
+                client.DownloadFile(new Uri(Request.Url, string.Format(System.Configuration.ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + url));
                 client.Dispose();
                 var relaxVideoDataContracts = new RelaxVideoDataContract()
                 {
