@@ -16,6 +16,7 @@ namespace www.Controllers
     {
         #region Post story
        [HttpPost]
+        [ValidateInput(false)]
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> PostStory(FormCollection collection)
         {
