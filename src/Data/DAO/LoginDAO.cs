@@ -46,6 +46,7 @@ namespace Data.DAO
                     UserName = l.username,
                     Password = l.password,
                     Image = m.image,
+                    MemberName = m.name,
                     Birthday = Convert.ToDateTime((m.birthday ?? DateTime.Now)),
                     Degree = m.degree,
                     Hometown = m.hometown,
