@@ -29,10 +29,13 @@ namespace SqlServerStandIn
             _own = new MySqlConnection(connectionString);
         }
 
-        /// <summary>The connection RelaxDataContext() uses: Web.config's RELAXConnectionString.</summary>
+        static string _configured;
+
+        /// <summary>The connection RelaxDataContext() uses: Web.config's RELAXConnectionString. Read once: outside a
+        /// web host (the tests), Mono's first HttpUtility.HtmlDecode swaps in the web configuration, which lacks it.</summary>
         public static SqlServerConnection Create()
         {
-            return new SqlServerConnection(ConfigurationManager.ConnectionStrings["RELAXConnectionString"].ConnectionString);
+            return new SqlServerConnection(_configured ?? (_configured = ConfigurationManager.ConnectionStrings["RELAXConnectionString"].ConnectionString));
         }
 
         internal MySqlConnection Current { get { return _shared ?? _own; } }
