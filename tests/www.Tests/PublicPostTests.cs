@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace www.Tests
+{
+    // Signing in through the provider stand-in and posting from the public site, over HTTP.
+    public class PublicPostTests
+    {
+        static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static string Token(Site site)
+        {
+            return Regex.Match(site.Html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+        }
+
+        // On the Login page: picks the stand-in provider and signs in there under this user name.
+        static void SignIn(Site site, string user)
+        {
+            site.PostBack("__RequestVerificationToken", Token(site), "provider", "google");
+            site.PostBack("username", user, "signin", "Sign in");
+        }
+
+        static Site SignedIn(string user)
+        {
+            var site = new Site();
+            site.Get("/Home/Index/en-US");
+            site.Get("/Home/PostImage");
+            SignIn(site, user);
+            return site;
+        }
+
+        static long VisitorId(string user)
+        {
+            return new global::Controllerss.LoginController().GetAllClientUser().ToList().Single(u => u.UserName == user).Id;
+        }
+
+        [Fact]
+        public void A_new_visitor_signs_in_signs_out_and_back_in_and_is_stored_once()
+        {
+            var user = Unique("visitor");
+            var site = SignedIn(user);
+            Assert.EndsWith("/Home/PostImage", site.Location.AbsolutePath);
+            Assert.Contains("name=\"Typeimage\"", site.Html);
+
+            site.Post("/Account/LogOff", new Dictionary<string, string>());   // the layout's Log off form
+            Assert.Contains("href=\"/Account/Login\"", site.Html);
+            site.Get("/Home/PostImage");
+            Assert.EndsWith("/Account/Login", site.Location.AbsolutePath);
+
+            SignIn(site, user);
+            Assert.EndsWith("/Home/PostImage", site.Location.AbsolutePath);
+            Assert.Contains(">" + user + "</a>", site.Html);
+            VisitorId(user);
+        }
+
+        [Fact]
+        public void Refusing_at_the_provider_shows_the_login_failure()
+        {
+            var site = new Site();
+            site.Get("/Account/Login");
+            site.PostBack("__RequestVerificationToken", Token(site), "provider", "google");
+            site.PostBack("refuse", "Refuse");
+            Assert.EndsWith("/Account/ExternalLoginFailure", site.Location.AbsolutePath);
+        }
+
+        [Fact]
+        public void A_posted_image_and_story_wait_for_approval_with_their_uploads()
+        {
+            string user = Unique("poster"), photo = Unique("Photo "), story = Unique("Story ");
+            var site = SignedIn(user);
+            site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image " + photo), "txtName", photo, "Typeimage", "7");
+            Assert.Contains("Posted; it is waiting for approval.", site.Html);
+
+            site.Get("/Home/PostStory");
+            site.PostBackWithFile("fufile", "s.jpg", Encoding.ASCII.GetBytes("image " + story), "__RequestVerificationToken", Token(site),
+                "StoryType", "12", "txtName", story, "txtSummary", "summary", "txtdetail", "<p>text</p>");
+            Assert.Contains("Posted; it is waiting for approval.", site.Html);
+
+            long id = VisitorId(user);
+            var p = new www.Controllerss.PhotoController().GePhotoDataContracts().ToList().Single(x => x.Name == photo);
+            var s = new www.Controllerss.StoryController().GetStoryDataContracts().ToList().Single(x => x.Name == story);
+            Assert.Equal(new long[] { 2, 7, id }, new long[] { p.Active, p.CategoryId, p.Userid });
+            Assert.Equal(new long[] { 2, 12, id }, new long[] { s.Active, s.CategoryId, s.Userid });
+            Assert.StartsWith("Images/ImgComic/", p.Image);
+            Assert.Equal("image " + photo, site.Get("/" + p.Image));
+            Assert.StartsWith("Images/News/", s.Image);
+            Assert.Equal("image " + story, site.Get("/" + s.Image));
+        }
+
+        [Fact]
+        public void An_image_without_a_title_shows_its_message_and_stores_nothing()
+        {
+            var user = Unique("untitled");
+            var site = SignedIn(user);
+            site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image"), "txtName", "", "Typeimage", "6");
+            Assert.Contains("Please enter a title.", site.Html);
+            long id = VisitorId(user);
+            Assert.DoesNotContain(new www.Controllerss.PhotoController().GePhotoDataContracts().ToList(), x => x.Userid == id);
+        }
+
+        [Fact]
+        public void A_post_while_signed_out_leads_to_sign_in_and_back()
+        {
+            var site = new Site();
+            site.Post("/Home/PostNews", new Dictionary<string, string> { { "txtName", "x" } });
+            Assert.EndsWith("/Account/Login", site.Location.AbsolutePath);
+            SignIn(site, Unique("newsposter"));
+            Assert.EndsWith("/Home/PostNews", site.Location.AbsolutePath);
+            Assert.Contains("name=\"NewsType\"", site.Html);
+        }
+    }
+}
