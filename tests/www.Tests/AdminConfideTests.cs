@@ -13,20 +13,12 @@ namespace www.Tests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
         static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
-        static readonly string PendingName = "Pending story " + Guid.NewGuid().ToString("N").Substring(0, 8);
-        static long _pendingId;
-
-        // A visitor's story waits for approval (Active 2) in English. The public site adds it to the database and
-        // to the site's cached story list; here it goes in through the business layer before any test asks the
-        // site for stories, so the site's list, loaded once, holds it.
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void AddPendingEnglishStory()
+        // the row showing this text, paging through the grid as a user would
+        static string Find(Site site, string text)
         {
-            _pendingId = new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract> { new RelaxStoryDataContract
-            {
-                Name = PendingName, Tag = "pending", Keyword = "k", Decription = "d", Detail = "&lt;p&gt;x&lt;/p&gt;", Languagecode = 2,
-                CategoryId = 12, Priority = 1, Image = "Images/News/pending.png", Date = DateTime.Now, Active = 2, Userid = 1
-            } });
+            for (int page = 2; Row(site, text) == null && site.Html.Contains("&#39;Page$" + page + "&#39;"); page++)
+                site.PostBack("__EVENTTARGET", P + "grid_PostConfide", "__EVENTARGUMENT", "Page$" + page);
+            return Row(site, text);
         }
 
         static string Row(Site site, string text)
@@ -81,15 +73,21 @@ namespace www.Tests
         [Fact]
         public void Pending_English_story_is_approved_and_listed_under_its_approver()
         {
+            // a visitor's story in English, waiting for approval
+            string pending = "Pending story " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var visitor = Site.VisitorSignedIn("visitor" + Guid.NewGuid().ToString("N").Substring(0, 8), "en-US");
+            visitor.Get("/Home/PostStory");
+            visitor.PostBackWithFile("fufile", "s.png", Png, "__RequestVerificationToken", visitor.Token(),
+                "StoryType", "12", "txtName", pending, "txtSummary", "d", "txtdetail", "<p>x</p>");
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/BrowerConfide.aspx");
             Pick(site, "ddlCategory1", "12");
             Pick(site, "ddlLanguage", "2");
-            site.PostBack("__EVENTTARGET", Target(Row(site, PendingName), "lbtdetail"));
-            site.PostBackWithFile(P + "fuUpload", PendingName.Replace(' ', '-') + ".png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12",
-                P + "txtname", PendingName, P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1", P + "chkactive", "on");
+            site.PostBack("__EVENTTARGET", Target(Find(site, pending), "lbtdetail"));
+            site.PostBackWithFile(P + "fuUpload", pending.Replace(' ', '-') + ".png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12",
+                P + "txtname", pending, P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1", P + "chkactive", "on");
             Assert.Contains("Sửa Thành Công !", site.Html);
-            var story = new www.Controllerss.StoryController().GetStoryDataContract().Single(s => s.Id == _pendingId);
+            var story = new www.Controllerss.StoryController().GetStoryDataContract().Single(s => s.Name == pending);
             Assert.Equal(1, story.Active);
             Assert.Equal(1, story.UserBrower);
 
@@ -100,7 +98,7 @@ namespace www.Tests
             Assert.Single(Regex.Matches(site.Html, "value=\"12\">Truyện ngắn<"));
             Pick(site, "ddlCategory1", "12");
             Pick(site, "ddlLanguage", "2");
-            Assert.Contains("lblUserName\">admin<", Row(site, PendingName));
+            Assert.Contains("lblUserName\">admin<", Find(site, pending));
         }
 
         [Fact]

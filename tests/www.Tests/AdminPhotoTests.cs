@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Controllerss;
 using www.Core.Contract.DataContract;
 using Xunit;
-
-namespace System.Runtime.CompilerServices
-{
-    [AttributeUsage(AttributeTargets.Method)]
-    sealed class ModuleInitializerAttribute : Attribute { }
-}
 
 namespace www.Tests
 {
@@ -47,25 +40,6 @@ namespace www.Tests
             return Row(site.Html, text);
         }
 
-        // A visitor's photo waiting for approval (Active 2). The public site submits it through the business layer and
-        // adds it to the site's own "Photo" cache; from here it can only go to the database, which the site reads while
-        // its "Photo" list is not cached yet. So it is submitted as this assembly loads, before any test requests a page
-        // (tools/test.sh starts a new site for the tests). The assembly loads twice in one run (to find the tests, then
-        // to run them): the name is the run's, and it is submitted once.
-        static readonly string PendingName = "Pending-" + Process.GetCurrentProcess().Id + "-" + Process.GetCurrentProcess().StartTime.Ticks;
-
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void SubmitPendingPhoto()
-        {
-            var photos = new www.Controllerss.PhotoController();
-            if (photos.GePhotoDataContracts().Any(p => p.Name == PendingName)) return;
-            photos.Add(new List<RelaxPhotoDataContract>
-            {
-                new RelaxPhotoDataContract { Name = PendingName, Tag = "pending", Image = "Images/ImgComic/pending.gif", Detail = "",
-                    Languagecode = 1, CategoryId = 7, Date = DateTime.Now, Active = 2, Priority = 1, Userid = 1 }
-            });
-        }
-
         [Fact]
         public void PostPhoto_adds_a_photo_in_two_languages_and_reads_both_back()
         {
@@ -90,19 +64,22 @@ namespace www.Tests
         [Fact]
         public void A_pending_photo_approved_in_BrowerPhoto_is_listed_under_its_approver_in_BrowerPhotoAdmin()
         {
+            // a visitor's photo, waiting for approval
+            string pending = Unique("Pending");
+            Site.VisitorSignedIn(Unique("visitor"), "vi-VN").PostBackWithFile("files", "p.png", Encoding.ASCII.GetBytes("image"), "txtName", pending, "Typeimage", "7");
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/BrowerPhoto.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
-            FindRow(site, "grid_PostConfide", PendingName);
-            site.PostBack("__EVENTTARGET", Command(site.Html, PendingName, "lbtDetail"));
+            FindRow(site, "grid_PostConfide", pending);
+            site.PostBack("__EVENTTARGET", Command(site.Html, pending, "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Sửa Thành Công !", site.Html);
-            Assert.Null(Row(site.Html, PendingName));
+            Assert.Null(Row(site.Html, pending));
 
             site.Get("/Admin/BrowerPhotoAdmin.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
-            Assert.Contains("lblUserName\">admin</span>", FindRow(site, "grid_PostConfide", PendingName));
+            Assert.Contains("lblUserName\">admin</span>", FindRow(site, "grid_PostConfide", pending));
         }
 
         [Fact]

@@ -12,25 +12,9 @@ namespace www.Tests
     {
         static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        static string Token(Site site)
-        {
-            return Regex.Match(site.Html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
-        }
-
-        // On the Login page: picks the stand-in provider and signs in there under this user name.
-        static void SignIn(Site site, string user)
-        {
-            site.PostBack("__RequestVerificationToken", Token(site), "provider", "google");
-            site.PostBack("username", user, "signin", "Sign in");
-        }
-
         static Site SignedIn(string user)
         {
-            var site = new Site();
-            site.Get("/Home/Index/en-US");
-            site.Get("/Home/PostImage");
-            SignIn(site, user);
-            return site;
+            return Site.VisitorSignedIn(user);
         }
 
         static long VisitorId(string user)
@@ -51,7 +35,7 @@ namespace www.Tests
             site.Get("/Home/PostImage");
             Assert.EndsWith("/Account/Login", site.Location.AbsolutePath);
 
-            SignIn(site, user);
+            site.SignIn(user);
             Assert.EndsWith("/Home/PostImage", site.Location.AbsolutePath);
             Assert.Contains(">" + user + "</a>", site.Html);
             VisitorId(user);
@@ -62,7 +46,7 @@ namespace www.Tests
         {
             var site = new Site();
             site.Get("/Account/Login");
-            site.PostBack("__RequestVerificationToken", Token(site), "provider", "google");
+            site.PostBack("__RequestVerificationToken", site.Token(), "provider", "google");
             site.PostBack("refuse", "Refuse");
             Assert.EndsWith("/Account/ExternalLoginFailure", site.Location.AbsolutePath);
         }
@@ -76,7 +60,7 @@ namespace www.Tests
             Assert.Contains("Posted; it is waiting for approval.", site.Html);
 
             site.Get("/Home/PostStory");
-            site.PostBackWithFile("fufile", "s.jpg", Encoding.ASCII.GetBytes("image " + story), "__RequestVerificationToken", Token(site),
+            site.PostBackWithFile("fufile", "s.jpg", Encoding.ASCII.GetBytes("image " + story), "__RequestVerificationToken", site.Token(),
                 "StoryType", "12", "txtName", story, "txtSummary", "summary", "txtdetail", "<p>text</p>");
             Assert.Contains("Posted; it is waiting for approval.", site.Html);
 
@@ -108,7 +92,7 @@ namespace www.Tests
             var site = new Site();
             site.Post("/Home/PostNews", new Dictionary<string, string> { { "txtName", "x" } });
             Assert.EndsWith("/Account/Login", site.Location.AbsolutePath);
-            SignIn(site, Unique("newsposter"));
+            site.SignIn(Unique("newsposter"));
             Assert.EndsWith("/Home/PostNews", site.Location.AbsolutePath);
             Assert.Contains("name=\"NewsType\"", site.Html);
         }

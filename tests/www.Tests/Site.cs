@@ -70,6 +70,29 @@ namespace www.Tests
             return Html;
         }
 
+        /// <summary>The page's anti-forgery token.</summary>
+        public string Token()
+        {
+            return Regex.Match(Html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+        }
+
+        /// <summary>On the Login page: picks the provider stand-in and signs in there under this user name.</summary>
+        public void SignIn(string user)
+        {
+            PostBack("__RequestVerificationToken", Token(), "provider", "google");
+            PostBack("username", user, "signin", "Sign in");
+        }
+
+        /// <summary>A visitor in this language, signed in from the image posting page (and brought back to it).</summary>
+        public static Site VisitorSignedIn(string user, string culture = "en-US")
+        {
+            var site = new Site();
+            site.Get("/Home/Index/" + culture);
+            site.Get("/Home/PostImage");
+            site.SignIn(user);
+            return site;
+        }
+
         public static Site AdminLoggedIn(string user = "admin", string password = "admin123")
         {
             var site = new Site();
