@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using Controllerss;
 using Core.Contract.DataContract;
 using Xunit;
@@ -16,14 +15,6 @@ namespace www.Tests
         const string P = "ctl00$ContentPlaceHolder1$";
         static readonly byte[] Png = Convert.FromBase64String(
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP4z8DwHwAFAAH/q842AAAAAElFTkSuQmCC");
-
-        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-        // the grid row (ctlNN) whose lblid shows this id
-        static string Row(string html, string grid, long id)
-        {
-            return Regex.Match(html, "_" + grid + "_(ctl\\d+)_lblid\">" + id + "<").Groups[1].Value;
-        }
 
         static string[] AdvertFields(string name)
         {
@@ -38,7 +29,7 @@ namespace www.Tests
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/Advertise.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
-            string name = Unique("Ad"), file = name + ".png";
+            string name = Site.Unique("Ad"), file = name + ".png";
             site.PostBackWithFile(P + "fuadvertise", file, Png, AdvertFields(name));
             Assert.Contains("Thêm Thành Công !", site.Html);
 
@@ -52,7 +43,7 @@ namespace www.Tests
             Assert.Contains(name, site.Html);
 
             // the row's delete reaches the database (it passed Session["LanguageCode"], 0 here) and removes the image
-            site.PostBack("__EVENTTARGET", P + "grid_advertise$" + Row(site.Html, "grid_advertise", ad.Id) + "$lbtdelete");
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + ad.Id + "<"), "lbtdelete"));
             Assert.Contains("Xóa Thành Công", site.Html);
             Assert.DoesNotContain(name, site.Html);
             Assert.DoesNotContain(new AdvertiseController().GetAdvertiseDataContracts().ToList(), a => a.Id == ad.Id);
@@ -65,7 +56,7 @@ namespace www.Tests
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/Advertise.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
-            string name = Unique("Ad");
+            string name = Site.Unique("Ad");
             site.PostBack(AdvertFields(name));
             Assert.Contains("Bạn phải chọn ảnh !", site.Html);
             Assert.DoesNotContain(new AdvertiseController().GetAdvertiseDataContracts().ToList(), a => a.Name == name);
@@ -76,7 +67,7 @@ namespace www.Tests
         {
             // sent through the public Contact page, which adds it to the enquiries the admin page lists
             var contacts = new ContactController();
-            string token = Unique("reply");
+            string token = Site.Unique("reply");
             var visitor = new Site();
             visitor.Get("/Home/Contact/vi-VN");
             visitor.Post("/Home/Contact/vi-VN", new Dictionary<string, string> { { "txtName", "Khách" }, { "txtCompany", "C" }, { "txtAddress", "A" },
@@ -85,7 +76,7 @@ namespace www.Tests
 
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/Contact.aspx");
-            site.PostBack("__EVENTTARGET", P + "grid_contact$" + Row(site.Html, "grid_contact", id) + "$lbtanswer");
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), "lbtanswer"));
             Assert.Contains("value=\"" + token + "@visitor.vn\"", site.Html);
             site.PostBack("__EVENTTARGET", P + "lbtsend1", P + "txtmailto", token + "@visitor.vn", P + "txtmailfrom", "admin@relax.vn",
                 P + "txtpassword", "x", P + "txtname", "Re: " + token, P + "txtdetail1", "<p>" + token + "</p>");
@@ -101,7 +92,7 @@ namespace www.Tests
         [Fact]
         public void Export_lists_a_posted_video_link_and_sends_the_links_as_a_spreadsheet()
         {
-            string name = Unique("Clip");
+            string name = Site.Unique("Clip");
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/PostVideo.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");

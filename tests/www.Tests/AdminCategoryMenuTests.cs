@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -11,7 +10,6 @@ namespace www.Tests
     public class AdminCategoryMenuTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
-        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
         static string[] CategoryForm(string name, string desc, params string[] more)
         {
@@ -36,8 +34,7 @@ namespace www.Tests
         {
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlType1", P + "ddlType1", "5");
-            var row = Regex.Match(site.Html, @"grid_Category\$(ctl\d+)\$chkselect"" /> <span id=""[^""]*"">" + id + "<").Groups[1].Value;
-            site.PostBack("__EVENTTARGET", P + "grid_Category$" + row + "$" + button);
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), button));
         }
 
         static Dictionary<long, string> CategoryNames(long id)
@@ -49,7 +46,7 @@ namespace www.Tests
         public void Category_with_two_languages_is_listed_and_stored_and_its_translation_is_edited()
         {
             var site = Site.AdminLoggedIn();
-            string vi = Unique("Danh mục"), en = Unique("Category");
+            string vi = Site.Unique("Danh mục"), en = Site.Unique("Category");
             long id = AddCategory(site, vi, en);
             Assert.Equal(new Dictionary<long, string> { { 1, vi }, { 2, en } }, CategoryNames(id));
 
@@ -69,7 +66,7 @@ namespace www.Tests
         public void Deleting_a_translation_and_then_the_category_row_reaches_the_database()
         {
             var site = Site.AdminLoggedIn();
-            string vi = Unique("Danh mục"), en = Unique("Category");
+            string vi = Site.Unique("Danh mục"), en = Site.Unique("Category");
             long id = AddCategory(site, vi, en);
 
             CategoryRow(site, id, "lbtedit");
@@ -86,7 +83,7 @@ namespace www.Tests
         public void Category_add_with_an_empty_name_shows_its_message_and_adds_nothing()
         {
             var site = Site.AdminLoggedIn();
-            string desc = Unique("desc");
+            string desc = Site.Unique("desc");
             site.Get("/Admin/Category.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBack(CategoryForm("", desc, "__EVENTTARGET", P + "lbtsave1"));
@@ -98,7 +95,7 @@ namespace www.Tests
         public void Menu_with_two_languages_is_stored_and_listed_and_a_translation_delete_removes_the_menu_row()
         {
             var site = Site.AdminLoggedIn();
-            string vi = Unique("Menu"), en = Unique("Menu-en");
+            string vi = Site.Unique("Menu"), en = Site.Unique("Menu-en");
             site.Get("/Admin/Menu.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             string parent = Regex.Match(site.Html, @"<option value=""(\d+)"">Trang chủ</option>").Groups[1].Value;
@@ -116,8 +113,7 @@ namespace www.Tests
             Assert.All(rows, m => Assert.True(m.Id == id && m.Parent == parent && m.CategoryId == 11 && m.Target == "_blank"));
 
             site.PostBack("__EVENTTARGET", P + "lbtback5");
-            var row = Regex.Match(site.Html, "<td>" + id + @"</td><td>" + vi + @"</td>.*?grid_menu\$(ctl\d+)\$lbtedit", RegexOptions.Singleline).Groups[1].Value;
-            site.PostBack("__EVENTTARGET", P + "grid_menu$" + row + "$lbtedit");
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row("<td>" + id + "</td><td>" + vi + "</td>"), "lbtedit"));
             Assert.Contains(en, site.Html);
             site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtdelete");
             Assert.Equal(new[] { 1L }, menus.GetMenuDataContracts().Where(m => m.Id == id).Select(m => m.Languagecode).ToArray());

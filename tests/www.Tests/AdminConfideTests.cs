@@ -13,23 +13,6 @@ namespace www.Tests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
         static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
-        // the row showing this text, paging through the grid as a user would
-        static string Find(Site site, string text)
-        {
-            for (int page = 2; Row(site, text) == null && site.Html.Contains("&#39;Page$" + page + "&#39;"); page++)
-                site.PostBack("__EVENTTARGET", P + "grid_PostConfide", "__EVENTARGUMENT", "Page$" + page);
-            return Row(site, text);
-        }
-
-        static string Row(Site site, string text)
-        {
-            return Regex.Matches(site.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().Select(m => m.Value).FirstOrDefault(r => r.Contains(text));
-        }
-
-        static string Target(string row, string id)
-        {
-            return Regex.Match(row, "__doPostBack\\(&#39;([^&]+\\$" + id + ")&#39;").Groups[1].Value;
-        }
 
         static void Pick(Site site, string list, string value)
         {
@@ -40,7 +23,7 @@ namespace www.Tests
         public void Story_posted_with_two_languages_reads_both_back_and_its_image_goes_only_with_its_last_language()
         {
             var site = Site.AdminLoggedIn();
-            string name = "Story " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = Site.Unique("Story");
             site.Get("/Admin/PostConfide.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBack(P + "ddlLanguage", "2", P + "txtName_Value", name + " EN", P + "txtKeywordValue", "k", P + "txtDecription_Value", "d",
@@ -52,21 +35,21 @@ namespace www.Tests
 
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             Pick(site, "ddlCategory1", "15");
-            string row = Row(site, name + " VI");
+            string row = site.Row(name + " VI");
             string image = Regex.Match(row, "<img src='\\.\\./([^']+)'").Groups[1].Value;
-            site.PostBack("__EVENTTARGET", Target(row, "lbtedit"));
+            site.PostBack("__EVENTTARGET", Site.Target(row, "lbtedit"));
             Assert.Contains("value=\"" + name + " VI\"", site.Html);
-            string language = Row(site, name + " EN");
+            string language = site.Row(name + " EN");
             Assert.Contains("<td>2</td>", language);
 
-            site.PostBack("__EVENTTARGET", Target(language, "lbtdelete"));
-            Assert.Null(Row(site, name + " EN"));
+            site.PostBack("__EVENTTARGET", Site.Target(language, "lbtdelete"));
+            Assert.Null(site.Row(name + " EN"));
             var http = new HttpClient();
             Assert.True(http.GetAsync(Site.Url + "/" + image).Result.IsSuccessStatusCode);
 
             site.PostBack("__EVENTTARGET", P + "lbtback1");
-            site.PostBack("__EVENTTARGET", Target(Row(site, name + " VI"), "lbtdelete"));
-            Assert.Null(Row(site, name + " VI"));
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row(name + " VI"), "lbtdelete"));
+            Assert.Null(site.Row(name + " VI"));
             Assert.False(http.GetAsync(Site.Url + "/" + image).Result.IsSuccessStatusCode);
         }
 
@@ -74,8 +57,8 @@ namespace www.Tests
         public void Pending_English_story_is_approved_and_listed_under_its_approver()
         {
             // a visitor's story in English, waiting for approval
-            string pending = "Pending story " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var visitor = Site.VisitorSignedIn("visitor" + Guid.NewGuid().ToString("N").Substring(0, 8), "en-US");
+            string pending = Site.Unique("Pending story");
+            var visitor = Site.VisitorSignedIn(Site.Unique("visitor"), "en-US");
             visitor.Get("/Home/PostStory");
             visitor.PostBackWithFile("fufile", "s.png", Png, "__RequestVerificationToken", visitor.Token(),
                 "StoryType", "12", "txtName", pending, "txtSummary", "d", "txtdetail", "<p>x</p>");
@@ -83,7 +66,7 @@ namespace www.Tests
             site.Get("/Admin/BrowerConfide.aspx");
             Pick(site, "ddlCategory1", "12");
             Pick(site, "ddlLanguage", "2");
-            site.PostBack("__EVENTTARGET", Target(Find(site, pending), "lbtdetail"));
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", pending), "lbtdetail"));
             site.PostBackWithFile(P + "fuUpload", pending.Replace(' ', '-') + ".png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12",
                 P + "txtname", pending, P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1", P + "chkactive", "on");
             Assert.Contains("Sửa Thành Công !", site.Html);
@@ -98,14 +81,14 @@ namespace www.Tests
             Assert.Single(Regex.Matches(site.Html, "value=\"12\">Truyện ngắn<"));
             Pick(site, "ddlCategory1", "12");
             Pick(site, "ddlLanguage", "2");
-            Assert.Contains("lblUserName\">admin<", Find(site, pending));
+            Assert.Contains("lblUserName\">admin<", site.FindRow("grid_PostConfide", pending));
         }
 
         [Fact]
         public void Post_without_an_image_shows_its_message_and_adds_nothing()
         {
             var site = Site.AdminLoggedIn();
-            string name = "No image " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = Site.Unique("No image");
             site.Get("/Admin/PostConfide.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBackWithFile(P + "fuUpload", "note.jpg", new byte[] { 1, 2, 3 }, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "16",

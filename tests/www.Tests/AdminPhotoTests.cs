@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -16,35 +15,13 @@ namespace www.Tests
         // both radio groups of PostPhoto's form, as a browser posts them
         static readonly string[] Radios = { P + "select", "radSingleSelect", P + "selectValue", "radSingleSelectValue" };
 
-        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         static string[] With(string[] a, params string[] b) { return a.Concat(b).ToArray(); }
-
-        // the grid row that shows this text, and the postback target of one of its LinkButtons
-        static string Row(string html, string text)
-        {
-            return Regex.Matches(html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
-                .Select(m => m.Groups[1].Value).FirstOrDefault(r => r.Contains(text));
-        }
-
-        static string Command(string html, string text, string button)
-        {
-            return Regex.Match(Row(html, text), "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
-        }
-
-        // pages through the grid, as a user would, until a row shows this text
-        static string FindRow(Site site, string grid, string text)
-        {
-            for (int page = 2; Row(site.Html, text) == null && site.Html.Contains("&#39;Page$" + page + "&#39;"); page++)
-                site.PostBack("__EVENTTARGET", P + grid, "__EVENTARGUMENT", "Page$" + page);
-            return Row(site.Html, text);
-        }
 
         [Fact]
         public void PostPhoto_adds_a_photo_in_two_languages_and_reads_both_back()
         {
             var site = Site.AdminLoggedIn();
-            string vi = Unique("Anh"), en = Unique("Photo");
+            string vi = Site.Unique("Anh"), en = Site.Unique("Photo");
             site.Get("/Admin/PostPhoto.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBack(With(Radios, "__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2", P + "txtName_Value", en));
@@ -54,9 +31,9 @@ namespace www.Tests
 
             site.PostBack(With(Radios, "__EVENTTARGET", P + "lbtback1"));
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7");
-            var image = Regex.Match(FindRow(site, "grid_PostConfide", vi), "Images/ImgComic/[^']+").Value;
+            var image = Regex.Match(site.FindRow("grid_PostConfide", vi), "Images/ImgComic/[^']+").Value;
             Assert.Equal("GIF89a" + vi, new Site().Get("/" + image));
-            site.PostBack("__EVENTTARGET", Command(site.Html, vi, "lbtedit"));
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row(vi), "lbtedit"));
             Assert.Contains("value=\"" + vi + "\"", site.Html);
             Assert.Contains("<td>2</td><td>" + en + "</td>", site.Html);
         }
@@ -65,28 +42,27 @@ namespace www.Tests
         public void A_pending_photo_approved_in_BrowerPhoto_is_listed_under_its_approver_in_BrowerPhotoAdmin()
         {
             // a visitor's photo, waiting for approval
-            string pending = Unique("Pending");
-            Site.VisitorSignedIn(Unique("visitor"), "vi-VN").PostBackWithFile("files", "p.png", Encoding.ASCII.GetBytes("image"), "txtName", pending, "Typeimage", "7");
+            string pending = Site.Unique("Pending");
+            Site.VisitorSignedIn(Site.Unique("visitor"), "vi-VN").PostBackWithFile("files", "p.png", Encoding.ASCII.GetBytes("image"), "txtName", pending, "Typeimage", "7");
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/BrowerPhoto.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
-            FindRow(site, "grid_PostConfide", pending);
-            site.PostBack("__EVENTTARGET", Command(site.Html, pending, "lbtDetail"));
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", pending), "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Sửa Thành Công !", site.Html);
-            Assert.Null(Row(site.Html, pending));
+            Assert.Null(site.Row(pending));
 
             site.Get("/Admin/BrowerPhotoAdmin.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
-            Assert.Contains("lblUserName\">admin</span>", FindRow(site, "grid_PostConfide", pending));
+            Assert.Contains("lblUserName\">admin</span>", site.FindRow("grid_PostConfide", pending));
         }
 
         [Fact]
         public void RageComic1_adds_a_meme_and_saves_its_image()
         {
             var site = Site.AdminLoggedIn();
-            string content = Unique("GIF89a");
+            string content = Site.Unique("GIF89a");
             site.Get("/Admin/RageComic1.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBackWithFile(P + "fufile", "meme.gif", Encoding.ASCII.GetBytes(content),
@@ -96,7 +72,7 @@ namespace www.Tests
             var meme = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().OrderByDescending(m => m.Id).First();
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlTypes", P + "ddlTypes", "1");
-            Assert.NotNull(FindRow(site, "grid_Ragecomic", "src='../" + meme.Image + "'"));
+            Assert.NotNull(site.FindRow("grid_Ragecomic", "src='../" + meme.Image + "'"));
             Assert.Equal(content, new Site().Get("/" + meme.Image));
         }
 

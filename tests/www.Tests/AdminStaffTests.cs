@@ -24,20 +24,11 @@ namespace www.Tests
                 P + "ddlRole", "3", "__EVENTTARGET", P + "lbtsave1", "__EVENTARGUMENT", "");
         }
 
-        static string NewUser() { return "st" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-        // The __doPostBack target of a link in the grid row that shows this text.
-        static string RowLink(string html, string rowText, string linkId)
-        {
-            var row = html.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(rowText));
-            return Regex.Match(row, "__doPostBack\\(&#39;([^&]+" + linkId + ")&#39;").Groups[1].Value;
-        }
-
         [Fact]
         public void Added_staff_member_logs_in_with_its_login()
         {
             var admin = Site.AdminLoggedIn();
-            string user = NewUser();
+            string user = Site.Unique("st");
             Assert.Contains("Thêm Thành Công !", AddStaff(admin, user, "secret1", "secret1"));
             var login = new LoginController().GetAllUser().Single(l => l.UserName == user);
             Assert.Equal(3, login.Role);
@@ -52,7 +43,7 @@ namespace www.Tests
         [Fact]
         public void Add_with_differing_passwords_shows_its_message_and_adds_nothing()
         {
-            string user = NewUser();
+            string user = Site.Unique("st");
             Assert.Contains("Mật khẩu không trùng nhau.", AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret2"));
             Assert.DoesNotContain(new LoginController().GetAllUser(), l => l.UserName == user);
             Assert.DoesNotContain(new StaffController().GetStaffDataContracts(), s => s.Name == "Staff " + user);
@@ -61,7 +52,7 @@ namespace www.Tests
         [Fact]
         public void Changed_password_logs_in_and_the_old_one_no_longer_does()
         {
-            string user = NewUser();
+            string user = Site.Unique("st");
             AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret1");
             var staff = Site.AdminLoggedIn(user, "secret1");
             staff.Get("/Admin/ChangePass.aspx");
@@ -76,13 +67,13 @@ namespace www.Tests
         public void Granted_menu_shows_in_that_staff_members_sidebar()
         {
             var admin = Site.AdminLoggedIn();
-            string user = NewUser();
+            string user = Site.Unique("st");
             AddStaff(admin, user, "secret1", "secret1");
             Assert.DoesNotContain("href='../Admin/Menu.aspx'", Site.AdminLoggedIn(user, "secret1").Html);
 
             // the page ManagerUser's "Phân quyền" opens for this staff member
             admin.Get("/Admin/GrandRole.aspx?id=" + new LoginController().GetAllUser().Single(l => l.UserName == user).StaffId);
-            admin.PostBack("__EVENTTARGET", RowLink(admin.Html, ">Admin/Menu.aspx<", "lbtinsert"), "__EVENTARGUMENT", "");
+            admin.PostBack("__EVENTTARGET", Site.Target(admin.Row(">Admin/Menu.aspx<"), "lbtinsert"), "__EVENTARGUMENT", "");
 
             Assert.Contains("href='../Admin/Menu.aspx'", Site.AdminLoggedIn(user, "secret1").Html);
         }
@@ -90,7 +81,7 @@ namespace www.Tests
         [Fact]
         public void Reset_mail_link_sets_a_new_password()
         {
-            string user = NewUser();
+            string user = Site.Unique("st");
             AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret1");
             var site = new Site();
             site.Get("/Admin/Forget.aspx");

@@ -1,7 +1,5 @@
-using System;
 using System.Linq;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using www.Controllerss;
 using Xunit;
 
@@ -11,20 +9,6 @@ namespace www.Tests
     public class AdminVideoTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
-
-        // The postback name of a control in the grid row that shows this text.
-        static string InRow(Site site, string text, string control)
-        {
-            var row = Regex.Matches(site.Html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(text)).Value;
-            return Regex.Match(row, "(ctl00\\$[^&\"]*\\$" + control + ")[&\"]").Groups[1].Value;
-        }
-
-        // Pages through a grid until it shows this text (the shared database may hold more than a page).
-        static void ToPageWith(Site site, string text, string grid, params string[] filter)
-        {
-            for (int page = 2; !site.Html.Contains(text) && page < 50; page++)
-                site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + grid, "__EVENTARGUMENT", "Page$" + page }).ToArray());
-        }
 
         static Site PostVideo(string name, string url, bool active, params string[] more)
         {
@@ -41,7 +25,7 @@ namespace www.Tests
         [Fact]
         public void Posting_a_video_link_with_two_languages_stores_both_and_their_thumbnails()
         {
-            var name = "Video " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var name = Site.Unique("Video");
             var site = PostVideo(name, "https://www.youtube.com/watch?v=ViCode1&t=3", true,
                 P + "ddlLanguage", "2", P + "txtName_Value", name + " en", P + "txtUrlValue", "https://www.youtube.com/watch?v=EnCode2", P + "btnThemValue", "Thêm ngôn ngữ");
             Assert.Contains("Thêm Thành Công", site.Html);
@@ -56,12 +40,11 @@ namespace www.Tests
         [Fact]
         public void Approving_a_waiting_video_shows_it_under_its_approver()
         {
-            var name = "Waiting " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var name = Site.Unique("Waiting");
             var site = PostVideo(name, "https://www.youtube.com/watch?v=Wait1", false);
             site.Get("/Admin/BrowerVideo.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "8", P + "ddlLanguage", "1");
-            ToPageWith(site, name, "grid_PostConfide");
-            site.PostBack("__EVENTTARGET", InRow(site, name, "lbtDetail"));
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", name), "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Duyệt Thành Công", site.Html);
             var video = new VideoController().GeVideoDataContracts().ToList().Single(v => v.Name == name);
@@ -72,14 +55,14 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
             var filter = new[] { P + "ddlStaff", "1", P + "ddlCategory1", "8", P + "ddlLanguage", "1" };
             site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "ddlCategory1" }).ToArray());
-            ToPageWith(site, name, "grid_PostConfide", filter);
+            site.FindRow("grid_PostConfide", name, filter);
             Assert.Contains(name, site.Html);
         }
 
         [Fact]
         public void A_post_with_an_empty_link_shows_its_message_and_adds_nothing()
         {
-            var name = "NoLink " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var name = Site.Unique("NoLink");
             var site = PostVideo(name, "", true);
             Assert.Contains("Bạn phải nhập đầy đủ thông tin gợi ý trên", site.Html);
             Assert.DoesNotContain(new VideoController().GeVideoDataContracts().ToList(), v => v.Name == name);
@@ -88,15 +71,15 @@ namespace www.Tests
         [Fact]
         public void Deleting_checked_videos_of_a_language_takes_them_off_the_moderator_list()
         {
-            var name = "Moderated " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var name = Site.Unique("Moderated");
             var site = PostVideo(name, "https://www.youtube.com/watch?v=Mod1", true,
                 P + "ddlLanguage", "2", P + "txtName_Value", name + " en", P + "txtUrlValue", "https://www.youtube.com/watch?v=Mod2", P + "btnThemValue", "Thêm ngôn ngữ");
             site.Get("/Admin/PostVideoAdmin.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
             var filter = new[] { P + "ddlStaff", "1", P + "ddlCategory1", "8", P + "ddlLanguage", "2" };
             site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "ddlCategory1" }).ToArray());
-            ToPageWith(site, name + " en", "grid_PostConfide", filter);
-            site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "lbtdel1", InRow(site, name + " en", "chkselect"), "on" }).ToArray());
+            string row = site.FindRow("grid_PostConfide", name + " en", filter);
+            site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "lbtdel1", Site.Target(row, "chkselect"), "on" }).ToArray());
             Assert.Contains("Xóa Thành Công", site.Html);
             Assert.DoesNotContain(name + " en", site.Html);
             Assert.Equal(new long[] { 1 }, new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Languagecode).ToArray());

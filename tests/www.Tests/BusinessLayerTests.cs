@@ -11,13 +11,11 @@ namespace www.Tests
     // The business controllers as the site calls them, against the MariaDB that tools/db.sh started.
     public class BusinessLayerTests
     {
-        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         [Fact]
         public void Category_round_trip_with_two_languages()
         {
             var categories = new CategoryController();
-            string vi = Unique("Thể loại"), en = Unique("Genre");
+            string vi = Site.Unique("Thể loại"), en = Site.Unique("Genre");
             long id = categories.Add(new List<RelaxCategoryDataContract>
             {
                 new RelaxCategoryDataContract { Name = vi, Tag = "the-loai", Keyword = "k", Decription = "d", Type = 3, Languagecode = 1, Ord = 4, Active = 1 },
@@ -45,7 +43,7 @@ namespace www.Tests
         public void Story_is_added_and_listed_with_its_poster()
         {
             var stories = new www.Controllerss.StoryController();
-            string name = Unique("Truyện");
+            string name = Site.Unique("Truyện");
             long id = stories.Add(new List<RelaxStoryDataContract>
             {
                 new RelaxStoryDataContract { Name = name, Tag = "t", Detail = "<p>x</p>", Languagecode = 1, CategoryId = 11, Date = DateTime.Now, Active = 1, Userid = 1 }
@@ -60,7 +58,7 @@ namespace www.Tests
         public void Photo_is_added_and_listed()
         {
             var photos = new www.Controllerss.PhotoController();
-            string name = Unique("Ảnh");
+            string name = Site.Unique("Ảnh");
             long id = photos.Add(new List<RelaxPhotoDataContract>
             {
                 new RelaxPhotoDataContract { Name = name, Image = "a.jpg", Languagecode = 1, CategoryId = 6, Date = DateTime.Now, Active = 1, Userid = 1 },
@@ -74,7 +72,7 @@ namespace www.Tests
         public void Video_is_added_and_listed()
         {
             var videos = new www.Controllerss.VideoController();
-            string name = Unique("Video");
+            string name = Site.Unique("Video");
             long id = videos.Add(new List<RelaxVideoDataContract>
             {
                 new RelaxVideoDataContract { Name = name, Code = "abc123", Languagecode = 1, CategoryId = 8, Date = DateTime.Now, Active = 1, Userid = 1 }
@@ -88,7 +86,7 @@ namespace www.Tests
         public void Login_is_added_and_read_back()
         {
             var logins = new LoginController();
-            string user = Unique("user");
+            string user = Site.Unique("user");
             long id = logins.AddLogin(new RelaxLoginsDataContract { UserName = user, Password = "p", Active = 1, Role = 2 });
             var login = logins.GetAllUser().Single(l => l.Id == id);
             Assert.Equal(user, login.UserName);

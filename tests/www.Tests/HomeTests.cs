@@ -11,8 +11,6 @@ namespace www.Tests
     // The public home page over HTTP; its content is added through the business layer.
     public class HomeTests
     {
-        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         static string AddNews(string name, int language)
         {
             new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
@@ -25,7 +23,7 @@ namespace www.Tests
         [Fact]
         public void Home_page_lists_the_items_of_its_own_language()
         {
-            string vi = AddNews(Unique("HomeNewsVi"), 1), en = AddNews(Unique("HomeNewsEn"), 2);
+            string vi = AddNews(Site.Unique("HomeNewsVi"), 1), en = AddNews(Site.Unique("HomeNewsEn"), 2);
             var site = new Site();
 
             site.Get("/Home/Index/vi-VN");
@@ -57,7 +55,7 @@ namespace www.Tests
         public void More_request_returns_the_next_page_of_comic_photos()
         {
             var photos = new www.Controllerss.PhotoController();
-            string prefix = Unique("MorePhoto");
+            string prefix = Site.Unique("MorePhoto");
             var names = Enumerable.Range(1, 21).Select(i => prefix + "-" + i).ToList();
             foreach (var name in names)
                 photos.Add(new List<RelaxPhotoDataContract>

@@ -13,8 +13,6 @@ namespace www.Tests
     // then the home page (which reloads the shared lists on each visit) is requested before the page.
     public class PublicNewsPhotoVideoTests
     {
-        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         static long News(string name, int category, int language = 1)
         {
             return new StoryController().Add(new List<RelaxStoryDataContract>
@@ -59,7 +57,7 @@ namespace www.Tests
         [Fact]
         public void News_lists_show_their_category_in_the_session_language()
         {
-            string hot = Unique("Hot"), tech = Unique("Tech"), english = Unique("HotEn");
+            string hot = Site.Unique("Hot"), tech = Site.Unique("Tech"), english = Site.Unique("HotEn");
             News(hot, 9); News(tech, 10); News(english, 9, 2);
 
             var html = Content(Visit("/Home/News/vi-VN"));
@@ -73,7 +71,7 @@ namespace www.Tests
         [Fact]
         public void News_detail_shows_the_item_and_its_category_and_counts_the_view()
         {
-            string name = Unique("Detail"), other = Unique("Related");
+            string name = Site.Unique("Detail"), other = Site.Unique("Related");
             long id = News(name, 10);
             News(other, 10);
 
@@ -86,7 +84,7 @@ namespace www.Tests
         [Fact]
         public void Photo_lists_show_their_category_in_the_session_language()
         {
-            string comic = Unique("Comic"), sexy = Unique("Sexy"), english = Unique("SexyEn");
+            string comic = Site.Unique("Comic"), sexy = Site.Unique("Sexy"), english = Site.Unique("SexyEn");
             Photo(comic, 6); Photo(sexy, 7); Photo(english, 7, 2);
 
             var html = Content(Visit("/Home/PhotoComic/vi-VN"));
@@ -100,7 +98,7 @@ namespace www.Tests
         [Fact]
         public void Photo_detail_links_to_the_previous_and_next_photo()
         {
-            string first = Unique("First"), second = Unique("Second"), third = Unique("Third");
+            string first = Site.Unique("First"), second = Site.Unique("Second"), third = Site.Unique("Third");
             // the photos are walked in the order of their priority
             int priority = new Random().Next(1000000, 2000000000);
             Photo(first, 6, 1, priority); long id = Photo(second, 6, 1, priority + 1); Photo(third, 6, 1, priority + 2);
@@ -114,7 +112,7 @@ namespace www.Tests
         [Fact]
         public void Video_list_and_detail_show_the_session_language_and_count_the_view()
         {
-            string name = Unique("Video"), english = Unique("VideoEn");
+            string name = Site.Unique("Video"), english = Site.Unique("VideoEn");
             long id = Video(name); Video(english, 2);
 
             var html = Content(Visit("/Home/Video/vi-VN"));

@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace www.Tests
@@ -10,8 +8,6 @@ namespace www.Tests
     // Signing in through the provider stand-in and posting from the public site, over HTTP.
     public class PublicPostTests
     {
-        static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         static Site SignedIn(string user)
         {
             return Site.VisitorSignedIn(user);
@@ -25,7 +21,7 @@ namespace www.Tests
         [Fact]
         public void A_new_visitor_signs_in_signs_out_and_back_in_and_is_stored_once()
         {
-            var user = Unique("visitor");
+            var user = Site.Unique("visitor");
             var site = SignedIn(user);
             Assert.EndsWith("/Home/PostImage", site.Location.AbsolutePath);
             Assert.Contains("name=\"Typeimage\"", site.Html);
@@ -54,7 +50,7 @@ namespace www.Tests
         [Fact]
         public void A_posted_image_and_story_wait_for_approval_with_their_uploads()
         {
-            string user = Unique("poster"), photo = Unique("Photo "), story = Unique("Story ");
+            string user = Site.Unique("poster"), photo = Site.Unique("Photo "), story = Site.Unique("Story ");
             var site = SignedIn(user);
             site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image " + photo), "txtName", photo, "Typeimage", "7");
             Assert.Contains("Posted; it is waiting for approval.", site.Html);
@@ -78,7 +74,7 @@ namespace www.Tests
         [Fact]
         public void An_image_without_a_title_shows_its_message_and_stores_nothing()
         {
-            var user = Unique("untitled");
+            var user = Site.Unique("untitled");
             var site = SignedIn(user);
             site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image"), "txtName", "", "Typeimage", "6");
             Assert.Contains("Please enter a title.", site.Html);
@@ -92,7 +88,7 @@ namespace www.Tests
             var site = new Site();
             site.Post("/Home/PostNews", new Dictionary<string, string> { { "txtName", "x" } });
             Assert.EndsWith("/Account/Login", site.Location.AbsolutePath);
-            site.SignIn(Unique("newsposter"));
+            site.SignIn(Site.Unique("newsposter"));
             Assert.EndsWith("/Home/PostNews", site.Location.AbsolutePath);
             Assert.Contains("name=\"NewsType\"", site.Html);
         }

@@ -15,8 +15,6 @@ namespace www.Tests
     // Story pages read the shared "News" cache, which the home page refills on every visit.
     public class PublicStoryTests
     {
-        static string Unique(string s) { return s + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         static long AddStory(string name, int category, int language)
         {
             return new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
@@ -35,7 +33,7 @@ namespace www.Tests
                 { "AngleSaid", new[] { 16, 17, 18, 19 } }, { "AngleSaidLove", new[] { 16 } }, { "AngleSaidFamily", new[] { 17 } },
                 { "AngleSaidWorkplace", new[] { 18 } }, { "AngleSaidPregnancy", new[] { 19 } }
             };
-            string prefix = Unique("List");
+            string prefix = Site.Unique("List");
             for (int c = 11; c <= 19; c++) { AddStory(prefix + "-en-" + c, c, 2); AddStory(prefix + "-vi-" + c, c, 1); }
             var site = new Site();
             site.Get("/Home/Index/en-US");
@@ -54,7 +52,7 @@ namespace www.Tests
         [Fact]
         public void More_of_an_advice_list_continues_after_its_first_page()
         {
-            string prefix = Unique("Pregnancy");
+            string prefix = Site.Unique("Pregnancy");
             var names = Enumerable.Range(1, 21).Select(i => prefix + "-" + i).ToList();
             foreach (var name in names) AddStory(name, 19, 2);
             var site = new Site();
@@ -76,7 +74,7 @@ namespace www.Tests
             foreach (var detail in new[] { "StoryDetail", "AngleSaidDetail" })
             {
                 int category = detail == "StoryDetail" ? 11 : 16;
-                string name = Unique(detail);
+                string name = Site.Unique(detail);
                 long id = AddStory(name, category, 2);
                 var site = new Site();
                 site.Get("/Home/Index/en-US");
@@ -90,7 +88,7 @@ namespace www.Tests
         [Fact]
         public void Story_search_finds_a_story_by_its_name()
         {
-            string name = Unique("Searched");
+            string name = Site.Unique("Searched");
             AddStory(name, 12, 2);
             var site = new Site();
             site.Get("/Home/Index/en-US");
@@ -103,14 +101,14 @@ namespace www.Tests
         public void Rage_comics_and_memes_ask_for_a_sign_in_and_list_their_own_type()
         {
             var memes = new RageComic_MemeController();
-            string comic = Unique("Images/RagComic/comic") + ".gif", meme = Unique("Images/RagComic/meme") + ".gif";
+            string comic = Site.Unique("Images/RagComic/comic") + ".gif", meme = Site.Unique("Images/RagComic/meme") + ".gif";
             memes.Add(new RelaxRagcomicMemeDataContract { Image = comic, Type = 0, Active = 1 });
             memes.Add(new RelaxRagcomicMemeDataContract { Image = meme, Type = 1, Active = 1 });
             var site = new Site();
             site.Get("/Home/Ragecomic/en-US");
             Assert.Equal("/Account/Login", site.Location.AbsolutePath);
 
-            site.Get("/Account/ExternalLoginCallback?__provider__=google&__user__=" + Unique("reader"));
+            site.Get("/Account/ExternalLoginCallback?__provider__=google&__user__=" + Site.Unique("reader"));
             site.Get("/Home/Index/en-US");
             site.Get("/Home/Ragecomic/en-US");
             Assert.Contains(comic, site.Html);
@@ -127,7 +125,7 @@ namespace www.Tests
         {
             const string P = "ctl00$ContentPlaceHolder1$";
             var admin = Site.AdminLoggedIn();
-            string content = Unique("GIF89a");
+            string content = Site.Unique("GIF89a");
             admin.Get("/Admin/RageComic1.aspx");
             admin.PostBack("__EVENTTARGET", P + "lbtinsert1");
             admin.PostBackWithFile(P + "fufile", "comic.gif", Encoding.ASCII.GetBytes(content),
@@ -143,7 +141,7 @@ namespace www.Tests
         [Fact]
         public void Contact_stores_an_enquiry_the_admin_lists_and_refuses_an_empty_one()
         {
-            string name = Unique("Visitor");
+            string name = Site.Unique("Visitor");
             var site = new Site();
             site.Get("/Home/Contact/en-US");
             site.Post("/Home/Contact/en-US", new Dictionary<string, string> { { "txtName", name }, { "txtCompany", "C" },
@@ -152,7 +150,7 @@ namespace www.Tests
             Assert.Equal(new object[] { 2, 0, "Hello" }, new object[] { stored.Type, stored.Active, stored.Detail });
             Assert.Contains(name, Site.AdminLoggedIn().Get("/Admin/Contact.aspx"));
 
-            string empty = Unique("Empty");
+            string empty = Site.Unique("Empty");
             site.Post("/Home/Contact/en-US", new Dictionary<string, string> { { "txtName", "" }, { "txtDetail", empty } });
             Assert.Contains("Please fill in every contact field", site.Html);
             Assert.DoesNotContain(new ContactController().GetContactDataContracts().ToList(), c => c.Detail == empty);
@@ -161,7 +159,7 @@ namespace www.Tests
         [Fact]
         public void Feedback_is_stored_as_an_enquiry_and_mailed()
         {
-            string content = Unique("Feedback");
+            string content = Site.Unique("Feedback");
             var site = new Site();
             site.Get("/Home/FeedbackForm?CategoryId=0&TypeFeedback=1&FullName=Reader&Email=r%40reader.vn&Content=" + content);
             Assert.Contains("\"success\":\"1\"", site.Html);

@@ -70,6 +70,33 @@ namespace www.Tests
             return Html;
         }
 
+        /// <summary>A name no other run has used: the prefix, a dash and eight random hex digits.</summary>
+        public static string Unique(string prefix)
+        {
+            return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>The grid row (&lt;tr&gt;) of the page that shows this text, or null.</summary>
+        public string Row(string text)
+        {
+            return Regex.Matches(Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().Select(m => m.Value).FirstOrDefault(r => r.Contains(text));
+        }
+
+        /// <summary>The same, paging through the grid as a user would (the shared database may hold more than a page),
+        /// each page posted with these fields (the list's filters).</summary>
+        public string FindRow(string grid, string text, params string[] fields)
+        {
+            for (int page = 2; Row(text) == null && Html.Contains("&#39;Page$" + page + "&#39;"); page++)
+                PostBack(fields.Concat(new[] { "__EVENTTARGET", "ctl00$ContentPlaceHolder1$" + grid, "__EVENTARGUMENT", "Page$" + page }).ToArray());
+            return Row(text);
+        }
+
+        /// <summary>The postback name of a control in this row: a LinkButton's __doPostBack target or an input's name.</summary>
+        public static string Target(string row, string control)
+        {
+            return Regex.Match(row, "(ctl00\\$[^&\"]*\\$" + control + ")[&\"]").Groups[1].Value;
+        }
+
         /// <summary>The page's anti-forgery token.</summary>
         public string Token()
         {
