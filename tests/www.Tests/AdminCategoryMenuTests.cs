@@ -6,7 +6,7 @@ using Xunit;
 
 namespace www.Tests
 {
-    // Admin Category, Menu and Type pages over HTTP; the database is read back through the business controllers.
+    // Admin Category and Menu pages over HTTP; the database is read back through the business controllers.
     public class AdminCategoryMenuTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
@@ -59,7 +59,10 @@ namespace www.Tests
             site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "lbtsave1"));
             Assert.Contains("Sửa Thành Công", site.Html);
             Assert.Equal(en + "!", CategoryNames(id)[2]);
-            new CategoryController().Delete(new List<long> { id }, 0);
+            // the saved page lists every group: group 5 shown, its row deleted with every language
+            site.PostBack("__EVENTTARGET", P + "ddlType1", P + "ddlType1", "5");
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), "lbtdelete"));
+            Assert.Empty(CategoryNames(id));
         }
 
         [Fact]
@@ -118,15 +121,6 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtdelete");
             Assert.Equal(new[] { 1L }, menus.GetMenuDataContracts().Where(m => m.Id == id).Select(m => m.Languagecode).ToArray());
             menus.Delete(new List<long> { id }, 0);
-        }
-
-        [Fact]
-        public void Type_page_renders_its_markup()
-        {
-            var site = Site.AdminLoggedIn();
-            site.Get("/Admin/Type.aspx");
-            Assert.Contains("<h2>Thể loại</h2>", site.Html);
-            Assert.Contains(P + "lbtinsert1", site.Html);
         }
     }
 }

@@ -26,6 +26,7 @@ namespace www.Tests
             string name = Site.Unique("Story");
             site.Get("/Admin/PostConfide.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            Assert.Contains("Bạn phải chọn ngôn ngữ.", site.PostBack(P + "ddlLanguage", "0", P + "txtName_Value", name + " none", P + "btnThemValue", "Thêm ngôn ngữ"));
             site.PostBack(P + "ddlLanguage", "2", P + "txtName_Value", name + " EN", P + "txtKeywordValue", "k", P + "txtDecription_Value", "d",
                 P + "txtDetailValue", "<p>en</p>", P + "btnThemValue", "Thêm ngôn ngữ");
             site.PostBackWithFile(P + "fuUpload", "story.png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "15", P + "txtname", name + " VI",

@@ -32,7 +32,9 @@ namespace www.Tests
             site.Get("/Admin/Logout.aspx");
             Assert.EndsWith("/Admin/LoginAdmin.aspx", site.Location.AbsolutePath);
             site.Get("/Admin/Default.aspx");
-            Assert.DoesNotContain("Xin chào, admin", site.Html);
+            Assert.EndsWith("/Admin/LoginAdmin.aspx", site.Location.AbsolutePath);
+            site.Get("/Admin/Staff.aspx");
+            Assert.EndsWith("/Admin/LoginAdmin.aspx", site.Location.AbsolutePath);
         }
     }
 }

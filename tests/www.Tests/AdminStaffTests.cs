@@ -41,6 +41,24 @@ namespace www.Tests
         }
 
         [Fact]
+        public void Edited_staff_member_keeps_its_login_and_role()
+        {
+            var admin = Site.AdminLoggedIn();
+            string user = Site.Unique("st");
+            AddStaff(admin, user, "secret1", "secret1");
+            admin.Get("/Admin/Staff.aspx");
+            admin.PostBack("__EVENTTARGET", Site.Target(admin.FindRow("grid_staff", "<td>" + user + "</td>"), "lbtedit"));
+            Assert.Contains("value=\"" + user + "\"", admin.Html);
+            string role = Regex.Match(admin.Html, "ddlRole\">\\s*(?:<option value=\"\\d\">[^<]*</option>\\s*)*<option selected=\"selected\" value=\"(\\d)\"").Groups[1].Value;
+            // saved as the browser sends the form back, with a new photo and password
+            admin.PostBackWithFile(P + "fustaff", user + "-2.png", new byte[] { 1, 2, 3 }, P + "txtname", "Staff " + user, P + "txtbirthday", "1990-05-06", P + "ddlgender", "1", P + "txtidentification", "123456",
+                P + "txttel", "0900000000", P + "txtusername", user, P + "txtpassword", "secret2", P + "txtrepassword", "secret2",
+                P + "ddlRole", role, "__EVENTTARGET", P + "lbtsave1");
+            Assert.Equal(3, new LoginController().GetAllUser().Single(l => l.UserName == user).Role);
+            Assert.EndsWith("/Admin/Default.aspx", Site.AdminLoggedIn(user, "secret2").Location.AbsolutePath);
+        }
+
+        [Fact]
         public void Add_with_differing_passwords_shows_its_message_and_adds_nothing()
         {
             string user = Site.Unique("st");

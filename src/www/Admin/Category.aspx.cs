@@ -202,8 +202,8 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
-                    // The grid row is the category's primary-language row; that row is deleted.
-                    DeleteLanguage((int)dataContract.Languagecode);
+                    // The category goes with every language (0) and its CATEGORY_REF row.
+                    _categoryController.Delete(new List<long> { _id }, 0);
                     lAdvertiseValue.Remove(dataContract);
                     _cache["Category"] = lAdvertiseValue;
                     LoadData();
@@ -640,8 +640,8 @@ namespace www.Admin
                         lAdd.Add(Convert.ToInt32(sid));
                     }
                 }
-                // The checked rows are the primary-language (1) rows, and those are deleted.
-                _categoryController.Delete(lAdd, 1);
+                // The checked categories go with every language (0).
+                _categoryController.Delete(lAdd, 0);
                 var lAdvertiseValue = (List<RelaxCategoryDataContract>)_cache["Category"];
                 if (lAdvertiseValue.Any())
                 {

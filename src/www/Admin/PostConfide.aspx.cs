@@ -388,7 +388,7 @@ namespace www.Admin
         }
         void InsertLanguageCode(IEnumerable<RelaxStoryDataContract> lData, int iD = 0)
         {
-            if (!string.IsNullOrEmpty(ddlLanguage.Value))
+            if (!string.IsNullOrEmpty(ddlLanguage.Value) && ddlLanguage.Value != "0")
             {
 
                 if (iD > 0)//Insert nhiều ngôn ngữ của 1 tin

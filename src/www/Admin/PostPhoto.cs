@@ -489,7 +489,7 @@ namespace www.Admin
 
         private void InsertLanguageCode(IEnumerable<RelaxPhotoDataContract> lData, int iD = 0)
         {
-            if (!string.IsNullOrEmpty(ddlLanguage.Value))
+            if (!string.IsNullOrEmpty(ddlLanguage.Value) && ddlLanguage.Value != "0")
             {
                 var file = fuUploadValue.PostedFile;
                 var path = "Images/ImgComic/";

@@ -396,7 +396,7 @@ namespace www.Admin
         {
             #region check-is-visible
 
-            if (!string.IsNullOrEmpty(ddlLanguage.Value))
+            if (!string.IsNullOrEmpty(ddlLanguage.Value) && ddlLanguage.Value != "0")
             {
                 if (string.IsNullOrEmpty(txtName_Value.Value) && string.IsNullOrEmpty(txtUrlValue.Value))
                 {

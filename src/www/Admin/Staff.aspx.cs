@@ -127,6 +127,12 @@ namespace www.Admin
                     txtdateend.Text = item.DateEnd.ToShortDateString();
                     txtemail.Value = item.Email;
                     chkactive.Checked = item.Active == 1;
+                    var login = ((List<RelaxLoginsDataContract>)_cache["Staff"] ?? new List<RelaxLoginsDataContract>()).FirstOrDefault(p => p.StaffId == _id);
+                    if (login != null)
+                    {
+                        txtusername.Value = login.UserName;
+                        ddlRole.Value = login.Role.ToString();
+                    }
                     pncontrol.Visible = true;
                     pnview.Visible = false;
                     pndetaistaff.Visible = false;
