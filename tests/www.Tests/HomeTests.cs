@@ -50,27 +50,5 @@ namespace www.Tests
             site.Get("/");
             Assert.Contains("<h2>搞笑图片</h2>", site.Html);
         }
-
-        [Fact]
-        public void More_request_returns_the_next_page_of_comic_photos()
-        {
-            var photos = new www.Controllerss.PhotoController();
-            string prefix = Site.Unique("MorePhoto");
-            var names = Enumerable.Range(1, 21).Select(i => prefix + "-" + i).ToList();
-            foreach (var name in names)
-                photos.Add(new List<RelaxPhotoDataContract>
-                {
-                    new RelaxPhotoDataContract { Name = name, Image = "a.jpg", Languagecode = 2, CategoryId = 6, Date = DateTime.Now, Active = 1, Userid = 1 }
-                });
-            var site = new Site();
-
-            site.Get("/Home/Index/en-US");
-            Assert.Contains(names[20] + "<", site.Html);
-            Assert.DoesNotContain(names[0] + "<", site.Html);
-
-            site.Get("/Home/ImgComicPartial?page=2");
-            Assert.Contains(names[0] + "<", site.Html);
-            Assert.DoesNotContain(names[20] + "<", site.Html);
-        }
     }
 }

@@ -9,7 +9,8 @@ using Xunit;
 
 namespace www.Tests
 {
-    // The public news, photo and video pages over HTTP; content is added through the business layer,
+    // The public news, photo and video pages over HTTP; content is added through the business layer
+    // (a body HTML-encoded, as the posting pages store it),
     // then the home page (which reloads the shared lists on each visit) is requested before the page.
     public class PublicNewsPhotoVideoTests
     {
@@ -17,16 +18,19 @@ namespace www.Tests
         {
             return new StoryController().Add(new List<RelaxStoryDataContract>
             {
-                new RelaxStoryDataContract { Name = name, Tag = "t", Detail = "<b>body</b>", Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1 }
+                new RelaxStoryDataContract { Name = name, Tag = "t", Detail = WebUtility.HtmlEncode("<b>body</b>"), Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1 }
             });
         }
 
-        static long Photo(string name, int category, int language = 1, int priority = 0)
+        // with an English name, the photo gets an English translation too
+        static long Photo(string name, int category, int language = 1, int priority = 0, string english = null)
         {
-            return new PhotoController().Add(new List<RelaxPhotoDataContract>
+            var photo = new List<RelaxPhotoDataContract>
             {
                 new RelaxPhotoDataContract { Name = name, Tag = "t", Image = "a.jpg", Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1, Priority = priority }
-            });
+            };
+            if (english != null) photo.Add(new RelaxPhotoDataContract { Name = english, Tag = "t", Image = "a.jpg", Languagecode = 2 });
+            return new PhotoController().Add(photo);
         }
 
         static long Video(string name, int language = 1)
@@ -75,8 +79,10 @@ namespace www.Tests
             long id = News(name, 10);
             News(other, 10);
 
-            var html = Content(Visit("/Home/NewsDetail/vi-VN/10/" + id + "/t"));
+            var site = Visit("/Home/NewsDetail/vi-VN/10/" + id + "/t");
+            var html = Content(site);
             Assert.Contains("<h1>" + name + "</h1>", html);
+            Assert.Contains("<div><b>body</b></div>", site.Html);
             Assert.Contains(other, html);
             Assert.Equal(1, new StoryController().GetStoryDataContracts().First(p => p.Id == id).View);
         }
@@ -101,12 +107,16 @@ namespace www.Tests
             string first = Site.Unique("First"), second = Site.Unique("Second"), third = Site.Unique("Third");
             // the photos are walked in the order of their priority
             int priority = new Random().Next(1000000, 2000000000);
-            Photo(first, 6, 1, priority); long id = Photo(second, 6, 1, priority + 1); Photo(third, 6, 1, priority + 2);
+            Photo(first, 6, 1, priority); long id = Photo(second, 6, 1, priority + 1, second + "-en"); Photo(third, 6, 1, priority + 2, third + "-en");
 
             var html = Content(Visit("/Home/PhotoDetail/vi-VN/" + id + "/t"));
             Assert.Contains("<h1>" + second + "</h1>", html);
             Assert.Contains("< " + first + "</a>", html);
             Assert.Contains(third + " ></a>", html);
+
+            html = Content(Visit("/Home/PhotoDetail/en-US/" + id + "/t"));
+            Assert.Contains("<h1>" + second + "-en</h1>", html);
+            Assert.Contains(third + "-en ></a>", html);
         }
 
         [Fact]

@@ -50,19 +50,19 @@ namespace www.Tests
         }
 
         [Fact]
-        public void More_of_an_advice_list_continues_after_its_first_page()
+        public void More_of_a_story_list_continues_after_its_first_page()
         {
-            string prefix = Site.Unique("Pregnancy");
+            string prefix = Site.Unique("Comic");
             var names = Enumerable.Range(1, 21).Select(i => prefix + "-" + i).ToList();
-            foreach (var name in names) AddStory(name, 19, 2);
+            foreach (var name in names) AddStory(name, 13, 2);
             var site = new Site();
             site.Get("/Home/Index/en-US");
 
-            site.Get("/Home/AngleSaidPregnancy/en-US");
+            site.Get("/Home/StoryComic/en-US");
             Assert.Contains(names[20] + "<", site.Html);
             Assert.DoesNotContain(names[0] + "<", site.Html);
 
-            site.Post("/Home/AngleSaidPregnancyPartial?page=2", new Dictionary<string, string>());
+            site.Get("/Home/StoryComicPartial?page=2");
             Assert.Contains(names[0] + "<", site.Html);
             Assert.DoesNotContain(names[20] + "<", site.Html);
         }

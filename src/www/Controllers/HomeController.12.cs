@@ -41,16 +41,16 @@ namespace www.Controllers
                         }
                         photos = lstPhoto;
                     }
-                    var firstordefault = photos.FirstOrDefault(x => x.Id == id); ;
+                    var firstordefault = photos.FirstOrDefault(x => x.Id == id && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
                     if (firstordefault is RelaxPhotoDataContract)
                     {
                         // The increment changes the photo object held in the cached list, so the
                         // new count is kept in memory without a service call.
                         await Task.Run(() => firstordefault.View++);
                         _cache["Photo"] = photos;
-                        // Previous and next navigation only walks photos in categories 6 and 7, in
-                        // cached list order.
-                        var listPhoto = photos.Where(p => p.CategoryId == 7 || p.CategoryId == 6).ToList();
+                        // Previous and next navigation only walks the session language's photos in
+                        // categories 6 and 7, in cached list order.
+                        var listPhoto = photos.Where(p => (p.CategoryId == 7 || p.CategoryId == 6) && p.Languagecode == firstordefault.Languagecode).ToList();
                         int i = listPhoto.IndexOf(firstordefault);
                         // The index is clamped, so on the last photo Next points to the photo
                         // itself; Back does the same on the first.
@@ -68,8 +68,8 @@ namespace www.Controllers
                         ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblTitlePhoto");
                     }
                     // The model passed to the view comes from the service, not from the cached
-                    // list.
-                    var photo = await Task.Run(() => _photoController.GePhotoDataContracts().FirstOrDefault(p => p.Id == id));
+                    // list, in the session's language.
+                    var photo = await Task.Run(() => _photoController.GePhotoDataContracts().FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])));
                     return View(photo);
                 }
                 // Ids of zero or less go back to the home page.

@@ -100,7 +100,7 @@ namespace www.Controllers
                         ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
                     }
 
-                    var relaxVideo = await Task.Run(() => _videoController.GeVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id));
+                    var relaxVideo = await Task.Run(() => _videoController.GeVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id && p.Languagecode == fistordefault.Languagecode));
                     return View(relaxVideo);
                 }
 

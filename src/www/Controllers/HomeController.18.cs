@@ -49,7 +49,7 @@ namespace www.Controllers
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
 
-                var viewModel = await Task.Run(() => lStory.ToList());
+                var viewModel = await Task.Run(() => GetPaginatedStory(1, 13));
                 return View(viewModel);
             }
             catch (Exception)

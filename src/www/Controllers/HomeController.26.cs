@@ -57,13 +57,8 @@ namespace www.Controllers
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidDecription");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidKeyword");
 
-                // The view model is read fresh from the database on every request, unsorted and
-                // unpaged, separate from the cached list.
-                var data = await Task.Run(() =>
-                        (from o in _storyController.GetStoryDataContracts()
-                         where o.Active == 1 && o.Languagecode == Convert.ToInt32(Session["LanguageCode"])
-                                && o.CategoryId == 17
-                         select o).ToList());
+                // The first page of category 17, as AngleSaidFamilyPartial pages it.
+                var data = await Task.Run(() => GetPaginatedAngleSaid(1, 17));
                 return View(data);
             }
             catch (Exception)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using System.Web;
@@ -147,9 +148,9 @@ namespace www.Controllers
                     if (idPhoto > 0)
                     {
                         var lstPhotosLast3 = (List<RelaxPhotoDataContract>)_cache["Photo"];
-                        if (lstPhotosLast3 == null) lstPhotosLast3 = new List<RelaxPhotoDataContract>();
                         relaxPhotoDataContracts.Id = idPhoto;
-                        lstPhotosLast3.Add(relaxPhotoDataContracts);
+                        if (lstPhotosLast3 == null) lstPhotosLast3 = _photoController.GePhotoDataContracts().ToList();
+                        else lstPhotosLast3.Add(relaxPhotoDataContracts);
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                         _cache["Photo"] = lstPhotosLast3;
                         var savedCookie = new HttpCookie("timepost");
@@ -231,9 +232,9 @@ namespace www.Controllers
                 if (idVideo > 0)
                 {
                     var idlastVideos = (List<RelaxVideoDataContract>)_cache["Video"];
-                    if (idlastVideos == null) idlastVideos = new List<RelaxVideoDataContract>();
                     relaxVideoDataContracts.Id = idVideo;
-                    idlastVideos.Add(relaxVideoDataContracts);
+                    if (idlastVideos == null) idlastVideos = _videoController.GeVideoDataContracts().ToList();
+                    else idlastVideos.Add(relaxVideoDataContracts);
                     _cache["Video"] = idlastVideos;
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                     var savedCookie = new HttpCookie("timepostVideo");

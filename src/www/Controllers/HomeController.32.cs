@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Threading.Tasks;
 using System.Transactions;
@@ -150,10 +151,9 @@ namespace www.Controllers
                             if (id > 0)
                             {
                                 var lstnew = (List<RelaxStoryDataContract>) _cache["News"];
-                                lstnew = lstnew ?? new List<RelaxStoryDataContract>();
-                              
                                 relaxStoryDataContract.Id = id;
-                                lstnew.Add(relaxStoryDataContract);
+                                if (lstnew == null) lstnew = _storyController.GetStoryDataContracts().ToList();
+                                else lstnew.Add(relaxStoryDataContract);
                                 _cache["News"] = lstnew;
 
                                 file.SaveAs(Server.MapPath("~/" + path + newFileName1));

@@ -100,9 +100,9 @@ namespace www.Controllers
                         if (i > 0)
                         {
                             var lData = (List<RelaxStoryDataContract>)_cache["News"];
-                            if (lData == null) lData = new List<RelaxStoryDataContract>();
                             data.Id = i;
-                            lData.Add(data);
+                            if (lData == null) lData = _storyController.GetStoryDataContracts().ToList();
+                            else lData.Add(data);
                             _cache["News"] = lData;
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
                             ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
@@ -202,9 +202,9 @@ namespace www.Controllers
                         if (i > 0)
                         {
                             var lData = (List<RelaxStoryDataContract>)_cache["News"];
-                            if (lData == null) lData = new List<RelaxStoryDataContract>();
                             data.Id = i;
-                            lData.Add(data);
+                            if (lData == null) lData = _storyController.GetStoryDataContracts().ToList();
+                            else lData.Add(data);
                             _cache["News"] = lData;
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
                             ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
