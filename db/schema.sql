@@ -350,6 +350,60 @@ INSERT INTO `relaxmenu_managermember` (`id`, `managermemberid`, `menuid`, `activ
 INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES (22, NULL, 'Home/Index', '_self', 1, 1, 1, 0);
 INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`, `tag`) VALUES (22, 1, 'Trang chủ', 'Trang-chủ');
 
+-- the public menus (type 1) under "Trang chủ": one for each page a visitor opens by itself, in the three
+-- languages; the layout links each to its page in the session's culture, in their order (ord)
+INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES
+  (23, '22', 'Home/News', '_self', 2, 1, 1, 0), (24, '22', 'Home/HotNews', '_self', 3, 1, 1, 0),
+  (25, '22', 'Home/TechnologyNews', '_self', 4, 1, 1, 0), (26, '22', 'Home/Photo', '_self', 5, 1, 1, 0),
+  (27, '22', 'Home/PhotoComic', '_self', 6, 1, 1, 0), (28, '22', 'Home/PhotoSexy', '_self', 7, 1, 1, 0),
+  (29, '22', 'Home/Video', '_self', 8, 1, 1, 0), (30, '22', 'Home/Story', '_self', 9, 1, 1, 0),
+  (31, '22', 'Home/StoryLove', '_self', 10, 1, 1, 0), (32, '22', 'Home/StoryShort', '_self', 11, 1, 1, 0),
+  (33, '22', 'Home/StoryComic', '_self', 12, 1, 1, 0), (34, '22', 'Home/StoryVova', '_self', 13, 1, 1, 0),
+  (35, '22', 'Home/StoryGhost', '_self', 14, 1, 1, 0), (36, '22', 'Home/AngleSaid', '_self', 15, 1, 1, 0),
+  (37, '22', 'Home/AngleSaidLove', '_self', 16, 1, 1, 0), (38, '22', 'Home/AngleSaidFamily', '_self', 17, 1, 1, 0),
+  (39, '22', 'Home/AngleSaidWorkplace', '_self', 18, 1, 1, 0), (40, '22', 'Home/AngleSaidPregnancy', '_self', 19, 1, 1, 0),
+  (41, '22', 'Home/Ragecomic', '_self', 20, 1, 1, 0), (42, '22', 'Home/Meme', '_self', 21, 1, 1, 0),
+  (43, '22', 'Home/Search', '_self', 22, 1, 1, 0), (44, '22', 'Home/Post', '_self', 23, 1, 1, 0),
+  (45, '22', 'Home/Contact', '_self', 24, 1, 1, 0), (46, '22', 'Home/AboutUs', '_self', 25, 1, 1, 0),
+  (47, '22', 'Home/Introduce', '_self', 26, 1, 1, 0), (48, '22', 'Home/Policy', '_self', 27, 1, 1, 0),
+  (49, '22', 'Home/FAQ', '_self', 28, 1, 1, 0), (50, '22', 'Home/Rules', '_self', 29, 1, 1, 0);
+INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
+  (22, 2, 'Home'), (22, 3, '首页'),
+  (23, 1, 'Tin tức'), (23, 2, 'News'), (23, 3, '新闻'),
+  (24, 1, 'Tin nóng'), (24, 2, 'Hot news'), (24, 3, '热点新闻'),
+  (25, 1, 'Công nghệ'), (25, 2, 'Technology'), (25, 3, '科技'),
+  (26, 1, 'Ảnh'), (26, 2, 'Photos'), (26, 3, '图片'),
+  (27, 1, 'Ảnh hài'), (27, 2, 'Comic photos'), (27, 3, '搞笑图片'),
+  (28, 1, 'Ảnh sexy'), (28, 2, 'Sexy photos'), (28, 3, '性感图片'),
+  (29, 1, 'Video'), (29, 2, 'Videos'), (29, 3, '视频'),
+  (30, 1, 'Truyện'), (30, 2, 'Stories'), (30, 3, '故事'),
+  (31, 1, 'Truyện tình yêu'), (31, 2, 'Love stories'), (31, 3, '爱情故事'),
+  (32, 1, 'Truyện ngắn'), (32, 2, 'Short stories'), (32, 3, '短篇故事'),
+  (33, 1, 'Truyện cười'), (33, 2, 'Comic stories'), (33, 3, '笑话'),
+  (34, 1, 'Truyện Vova'), (34, 2, 'Vova stories'), (34, 3, 'Vova故事'),
+  (35, 1, 'Truyện ma'), (35, 2, 'Ghost stories'), (35, 3, '鬼故事'),
+  (36, 1, 'Lời khuyên'), (36, 2, 'Advice'), (36, 3, '建议'),
+  (37, 1, 'Tình yêu'), (37, 2, 'Love'), (37, 3, '爱情'),
+  (38, 1, 'Gia đình'), (38, 2, 'Family'), (38, 3, '家庭'),
+  (39, 1, 'Công sở'), (39, 2, 'Workplace'), (39, 3, '职场'),
+  (40, 1, 'Mang thai'), (40, 2, 'Pregnancy'), (40, 3, '怀孕'),
+  (41, 1, 'Rage comic'), (41, 2, 'Rage comics'), (41, 3, '暴走漫画'),
+  (42, 1, 'Meme'), (42, 2, 'Memes'), (42, 3, '表情包'),
+  (43, 1, 'Tìm kiếm'), (43, 2, 'Search'), (43, 3, '搜索'),
+  (44, 1, 'Đăng bài'), (44, 2, 'Post'), (44, 3, '投稿'),
+  (45, 1, 'Liên hệ'), (45, 2, 'Contact'), (45, 3, '联系我们'),
+  (46, 1, 'Về chúng tôi'), (46, 2, 'About us'), (46, 3, '关于我们'),
+  (47, 1, 'Giới thiệu'), (47, 2, 'Introduction'), (47, 3, '介绍'),
+  (48, 1, 'Chính sách'), (48, 2, 'Policy'), (48, 3, '政策'),
+  (49, 1, 'Hỏi đáp'), (49, 2, 'FAQ'), (49, 3, '常见问题'),
+  (50, 1, 'Nội quy'), (50, 2, 'Rules'), (50, 3, '规则');
+
+-- the site's own entry, which About us shows (the active client login with id 1004)
+INSERT INTO `relaxmember` (`id`, `name`, `birthday`, `gender`, `hometown`, `degree`, `mail`, `tel`, `image`, `active`)
+  VALUES (1004, 'Relax', '2014-01-01', 0, 'Hà Nội', '', 'hello@mail.example', '0123456789', '', 1);
+INSERT INTO `relaxlogin` (`id`, `username`, `password`, `displayname`, `active`, `role`, `countbrower`, `countdelete`, `countpost`, `Staffid`, `memberid`)
+  VALUES (1004, 'hello@mail.example', NULL, 'Relax.VN', 1, 3, 0, 0, 0, NULL, 1004);
+
 -- issue 7 (photos): one admin menu per photo category 6-7, granted to the first administrator, so the
 -- photo pages (PostPhoto, BrowerPhoto, ...) list these categories (menu id = 100 + category id)
 INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)

@@ -116,7 +116,7 @@ namespace www.Tests
             Assert.All(rows, m => Assert.True(m.Id == id && m.Parent == parent && m.CategoryId == 11 && m.Target == "_blank"));
 
             site.PostBack("__EVENTTARGET", P + "lbtback5");
-            site.PostBack("__EVENTTARGET", Site.Target(site.Row("<td>" + id + "</td><td>" + vi + "</td>"), "lbtedit"));
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_menu", "<td>" + id + "</td><td>" + vi + "</td>"), "lbtedit"));
             Assert.Contains(en, site.Html);
             site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtdelete");
             Assert.Equal(new[] { 1L }, menus.GetMenuDataContracts().Where(m => m.Id == id).Select(m => m.Languagecode).ToArray());

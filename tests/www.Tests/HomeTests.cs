@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using Core.Contract.DataContract;
 using www.Core.Contract.DataContract;
 using Xunit;
@@ -33,6 +34,17 @@ namespace www.Tests
             site.Get("/Home/Index/en-US");
             Assert.Contains(en, site.Html);
             Assert.DoesNotContain(vi, site.Html);
+        }
+
+        [Fact]
+        public void Seeded_menu_leads_to_its_page_in_the_session_language_in_menu_order()
+        {
+            var site = new Site();
+            site.Get("/Home/Index/en-US");
+            Assert.True(site.Html.IndexOf(">News</a>") < site.Html.IndexOf(">Rules</a>"));
+            site.Get(Regex.Match(site.Html, "<a href=\"([^\"]+)\" target=\"_self\">News</a>").Groups[1].Value);
+            Assert.Equal("/Home/News/en-US", site.Location.AbsolutePath);
+            Assert.Contains("<li class=\"active\"><a href=\"/Home/News/en-US\" target=\"_self\">News</a>", site.Html);
         }
 
         [Fact]

@@ -83,6 +83,19 @@ namespace www.Tests
         }
 
         [Fact]
+        public void Saved_account_settings_are_stored_and_shown_again()
+        {
+            var user = Site.Unique("settings");
+            var site = SignedIn(user);
+            site.Get("/Home/SetingAccount");
+            site.PostBack("Name", "Reader " + user, "Phonenumber", "0901234567", "Email", user + "@reader.vn", "password", "", "RePassNew", "");
+            Assert.Contains("value=\"0901234567\"", site.Html);
+            Assert.Contains("<p id=\"email\">" + user + "@reader.vn</p>", site.Get("/Home/PersonInfomation"));
+            var stored = new global::Controllerss.LoginController().GetAllClientUser().ToList().Single(u => u.UserName == user);
+            Assert.Equal(new[] { "Reader " + user, "0901234567", user + "@reader.vn" }, new[] { stored.MemberName, stored.Tel, stored.Email });
+        }
+
+        [Fact]
         public void A_post_while_signed_out_leads_to_sign_in_and_back()
         {
             var site = new Site();

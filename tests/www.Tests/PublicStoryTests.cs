@@ -171,6 +171,12 @@ namespace www.Tests
         }
 
         [Fact]
+        public void About_us_shows_the_sites_own_entry()
+        {
+            Assert.Contains("<p>Relax.VN<br />hello@mail.example<br />0123456789<br />", new Site().Get("/Home/AboutUs/en-US"));
+        }
+
+        [Fact]
         public void Plain_pages_show_their_title()
         {
             var site = new Site();

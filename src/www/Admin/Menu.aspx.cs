@@ -445,7 +445,8 @@ namespace www.Admin
                             p.Id == Convert.ToInt32(string.IsNullOrEmpty(ddlmenu.Value) ? "0" : ddlmenu.Value));
                     if (item != null)
                     {
-                        item.Ord = iOrd;
+                        // the order is the menu's, so each language's cached row takes it
+                        foreach (var row in lstMenu.Where(p => p.Id == item.Id)) row.Ord = iOrd;
                         if (_menuController.Update(new List<RelaxMenuDataContract> { item }))
                         {
                             _cache["Menu"] = lstMenu;

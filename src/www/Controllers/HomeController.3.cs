@@ -232,7 +232,7 @@ namespace www.Controllers
             try
             {
                 ViewBag.Result = -1;
-                return View();
+                return View(ClientUser());
             }
             catch (Exception ex)
             {
@@ -244,7 +244,14 @@ namespace www.Controllers
         [HttpGet]
         public async Task<ActionResult> SetingAccount()
         {
-            return View();
+            return View(ClientUser());
+        }
+
+        /// <summary>The signed-in visitor's entry in the cached "UserClient" list, or null.</summary>
+        private RelaxLoginsDataContract ClientUser()
+        {
+            var users = (List<RelaxLoginsDataContract>)_cache["UserClient"];
+            return users == null ? null : users.FirstOrDefault(p => p.Id == Convert.ToInt64(Session["UserId"]));
         }
 
         [HttpPost]
@@ -284,10 +291,20 @@ namespace www.Controllers
                 {
                     GetInfoBasic();
                     ViewBag.Result = -1;
+                    // saved to the visitor's entry, read again from the business layer (a new visitor's
+                    // cached entry has no member id); a password is stored as the sign-in stores it
+                    var user = _loginController.GetAllClientUser().ToList().FirstOrDefault(p => p.Id == Convert.ToInt64(Session["UserId"]));
+                    user.MemberName = collection["Name"];
+                    user.Tel = collection["Phonenumber"];
+                    user.Email = collection["Email"];
+                    user.Password = collection["password"];
+                    _loginController.Update(user);
+                    _cache["UserClient"] = _loginController.GetAllClientUser().ToList();
+                    Session["Alt"] = user.MemberName;
 
                     HttpContext.Response.Write("<script>alert('" + Utility.GetResource.GetResouceValue(Session["Culture"], "lblChangeSuccess") + "');</script>");
                 }
-                return View();
+                return View(ClientUser());
             }
             catch (Exception ex)
             {
