@@ -339,14 +339,14 @@ INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES
 INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref`;
 
--- issue 8 (videos): a category menu for the video category 8, granted to login 1, so that the video
+-- a category menu for the video category 8, granted to login 1, so that the video
 -- posting pages (PostVideo, BrowerVideo, ...) list that category for the first administrator
 INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES
   (108, NULL, 'Admin/PostVideo.aspx', '_self', 108, 1, 2, 8);
 INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`) VALUES (108, 1, 'Video hài');
 INSERT INTO `relaxmenu_managermember` (`id`, `managermemberid`, `menuid`, `active`) VALUES (108, 1, 108, 1);
 
--- issue 5 (Menu): a top-level public menu (type 1, no parent); the Menu page adds public menus under it
+-- a top-level public menu (type 1, no parent); the Menu page adds public menus under it
 INSERT INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`) VALUES (22, NULL, 'Home/Index', '_self', 1, 1, 1, 0);
 INSERT INTO `menu_value` (`menuid`, `languagecode`, `name`, `tag`) VALUES (22, 1, 'Trang chủ', 'Trang-chủ');
 
@@ -404,7 +404,7 @@ INSERT INTO `relaxmember` (`id`, `name`, `birthday`, `gender`, `hometown`, `degr
 INSERT INTO `relaxlogin` (`id`, `username`, `password`, `displayname`, `active`, `role`, `countbrower`, `countdelete`, `countpost`, `Staffid`, `memberid`)
   VALUES (1004, 'hello@mail.example', NULL, 'Relax.VN', 1, 3, 0, 0, 0, NULL, 1004);
 
--- issue 7 (photos): one admin menu per photo category 6-7, granted to the first administrator, so the
+-- one admin menu per photo category 6-7, granted to the first administrator, so the
 -- photo pages (PostPhoto, BrowerPhoto, ...) list these categories (menu id = 100 + category id)
 INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)
   SELECT 100 + `id`, NULL, 'Admin/PostPhoto.aspx', '_self', 100 + `id`, 1, 2, `id` FROM `category_ref` WHERE `id` BETWEEN 6 AND 7;
@@ -414,7 +414,7 @@ INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref` m WHERE `id` BETWEEN 106 AND 107
     AND NOT EXISTS (SELECT 1 FROM `relaxmenu_managermember` g WHERE g.`managermemberid` = 1 AND g.`menuid` = m.`id`);
 
--- issue 9 (news, stories, advice posts): one admin menu per category 9-19, granted to the first
+-- one admin menu per news, story and advice category 9-19, granted to the first
 -- administrator, so the posting pages list these categories (menu id = 100 + category id)
 INSERT IGNORE INTO `menu_ref` (`id`, `parent`, `link`, `target`, `ord`, `active`, `type`, `categoryid`)
   SELECT 100 + `id`, NULL, 'Admin/PostConfide.aspx', '_self', 100 + `id`, 1, 2, `id` FROM `category_ref` WHERE `id` BETWEEN 9 AND 19;
@@ -424,7 +424,7 @@ INSERT INTO `relaxmenu_managermember` (`managermemberid`, `menuid`, `active`)
   SELECT 1, `id`, 1 FROM `menu_ref` m WHERE `id` BETWEEN 109 AND 119
     AND NOT EXISTS (SELECT 1 FROM `relaxmenu_managermember` g WHERE g.`managermemberid` = 1 AND g.`menuid` = m.`id`);
 
--- issue 12 (public Contact page): the site's own contact details are the contact row of type 1
+-- the site's own contact details, which the public Contact page shows, are the contact row of type 1
 -- (visitors' enquiries are type 2)
 INSERT INTO `contact` (`name`, `company`, `address`, `tel`, `mail`, `title`, `detail`, `date`, `isanswer`, `type`, `active`)
   SELECT 'Relax', 'Relax.VN', 'Hà Nội', '0123456789', 'hello@mail.example', 'Relax', 'Relax.VN – Hài hước thả ga, mọi lúc mọi nơi!', NOW(), 0, 1, 1

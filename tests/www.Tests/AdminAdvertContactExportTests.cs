@@ -9,7 +9,7 @@ using Xunit;
 
 namespace www.Tests
 {
-    // Advertise, Contact and ExportLink (issue 6), used over HTTP as a browser posts their forms.
+    // Advertise, Contact and ExportLink, used over HTTP as a browser posts their forms.
     public class AdminAdvertContactExportTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";

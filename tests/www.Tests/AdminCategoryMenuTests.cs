@@ -62,24 +62,19 @@ namespace www.Tests
             // the saved page lists every group: group 5 shown, its row deleted with every language
             site.PostBack("__EVENTTARGET", P + "ddlType1", P + "ddlType1", "5");
             site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), "lbtdelete"));
+            Assert.Contains("Xóa Thành Công", site.Html);
+            Assert.DoesNotContain(vi, site.Html);
             Assert.Empty(CategoryNames(id));
         }
 
         [Fact]
-        public void Deleting_a_translation_and_then_the_category_row_reaches_the_database()
+        public void Deleting_a_translation_reaches_the_database()
         {
             var site = Site.AdminLoggedIn();
-            string vi = Site.Unique("Danh mục"), en = Site.Unique("Category");
-            long id = AddCategory(site, vi, en);
-
+            long id = AddCategory(site, Site.Unique("Danh mục"), Site.Unique("Category"));
             CategoryRow(site, id, "lbtedit");
             site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtdelete");
             Assert.Equal(new[] { 1L }, CategoryNames(id).Keys);
-
-            CategoryRow(site, id, "lbtdelete");
-            Assert.Contains("Xóa Thành Công", site.Html);
-            Assert.DoesNotContain(vi, site.Html);
-            Assert.Empty(CategoryNames(id));
         }
 
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace www.Tests
 {
-    // News, stories and advice (issue 9): PostConfide, BrowerConfide and BrowerConfideAdmin as an admin uses them.
+    // News, stories and advice: PostConfide, PostConfideAdmin, BrowerConfide and BrowerConfideAdmin as an admin uses them.
     public class AdminConfideTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
@@ -83,6 +83,31 @@ namespace www.Tests
             Pick(site, "ddlCategory1", "12");
             Pick(site, "ddlLanguage", "2");
             Assert.Contains("lblUserName\">admin<", site.FindRow("grid_PostConfide", pending));
+        }
+
+        [Fact]
+        public void A_story_hidden_in_PostConfideAdmin_leaves_the_public_list()
+        {
+            string name = Site.Unique("Hidden story");
+            new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
+            {
+                new RelaxStoryDataContract { Name = name, Tag = "t", Keyword = "k", Decription = "d", Detail = "<p>x</p>", Languagecode = 1, CategoryId = 12, Date = DateTime.Now, Active = 1, Userid = 1 }
+            });
+            var visitor = new Site();
+            visitor.Get("/Home/Index/vi-VN");
+            Assert.Contains(name, visitor.Get("/Home/StoryShort/vi-VN"));
+
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/PostConfideAdmin.aspx");
+            Pick(site, "ddlStaff", "1");
+            Pick(site, "ddlCategory1", "12");
+            Pick(site, "ddlLanguage", "1");
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", name), "lbtdetail"));
+            // saved with "Kích hoạt" unticked and no new image
+            site.PostBackWithFile(P + "fuUpload", "\"\"", new byte[0], "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12", P + "txtname", name,
+                P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1");
+            Assert.Contains("Sửa Thành Công !", site.Html);
+            Assert.DoesNotContain(name, visitor.Get("/Home/StoryShort/vi-VN"));
         }
 
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace www.Tests
 {
-    // PostPhoto, BrowerPhoto, BrowerPhotoAdmin and RageComic1 as the seeded admin (login 1, staff 1) uses them.
+    // PostPhoto, PostPhotoAdmin, BrowerPhoto, BrowerPhotoAdmin and RageComic1 as the seeded admin (login 1, staff 1) uses them.
     public class AdminPhotoTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
@@ -56,6 +56,28 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
             Assert.Contains("lblUserName\">admin</span>", site.FindRow("grid_PostConfide", pending));
+        }
+
+        [Fact]
+        public void A_photo_hidden_in_PostPhotoAdmin_leaves_the_public_list()
+        {
+            string name = Site.Unique("Hidden");
+            new www.Controllerss.PhotoController().Add(new List<RelaxPhotoDataContract>
+            {
+                new RelaxPhotoDataContract { Name = name, Image = "a.jpg", Languagecode = 1, CategoryId = 6, Date = System.DateTime.Now, Active = 1, Userid = 1 }
+            });
+            var visitor = new Site();
+            visitor.Get("/Home/Index/vi-VN");
+            Assert.Contains(name, visitor.Get("/Home/PhotoComic/vi-VN"));
+
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/PostPhotoAdmin.aspx");
+            site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "6", P + "ddlLanguage", "1");
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", name), "lbtDetail"));
+            site.PostBack("__EVENTTARGET", P + "lbtsave1");
+            Assert.Contains("Sửa Thành Công !", site.Html);
+            Assert.DoesNotContain(name, visitor.Get("/Home/PhotoComic/vi-VN"));
         }
 
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace www.Tests
 {
-    // Staff, rights and passwords (issue 4), as a browser uses the admin pages.
+    // Staff, rights and passwords, as a browser uses the admin pages.
     public class AdminStaffTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";

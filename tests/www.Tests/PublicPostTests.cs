@@ -48,27 +48,40 @@ namespace www.Tests
         }
 
         [Fact]
-        public void A_posted_image_and_story_wait_for_approval_with_their_uploads()
+        public void Posted_items_of_each_kind_wait_for_approval_with_their_uploads()
         {
-            string user = Site.Unique("poster"), photo = Site.Unique("Photo "), story = Site.Unique("Story ");
+            string user = Site.Unique("poster"), photo = Site.Unique("Photo "), video = Site.Unique("Video ");
             var site = SignedIn(user);
             site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image " + photo), "txtName", photo, "Typeimage", "7");
             Assert.Contains("Posted; it is waiting for approval.", site.Html);
-
-            site.Get("/Home/PostStory");
-            site.PostBackWithFile("fufile", "s.jpg", Encoding.ASCII.GetBytes("image " + story), "__RequestVerificationToken", site.Token(),
-                "StoryType", "12", "txtName", story, "txtSummary", "summary", "txtdetail", "<p>text</p>");
+            site.Get("/Home/PostVideo");
+            site.PostBack("name", video, "code", "Code1&t=5");
             Assert.Contains("Posted; it is waiting for approval.", site.Html);
+            // a story, an advice and a news item: page, category list, category, title
+            var posts = new[] { new[] { "PostStory", "StoryType", "12", Site.Unique("Story ") }, new[] { "PostAngleSaid", "AngleSaidType", "17", Site.Unique("Advice ") },
+                new[] { "PostNews", "NewsType", "10", Site.Unique("News ") } };
+            foreach (var post in posts)
+            {
+                site.Get("/Home/" + post[0]);
+                site.PostBackWithFile("fufile", "s.jpg", Encoding.ASCII.GetBytes("image " + post[3]), "__RequestVerificationToken", site.Token(),
+                    post[1], post[2], "txtName", post[3], "txtSummary", "summary", "txtdetail", "<p>text</p>");
+                Assert.Contains("Posted; it is waiting for approval.", site.Html);
+            }
 
             long id = VisitorId(user);
             var p = new www.Controllerss.PhotoController().GePhotoDataContracts().ToList().Single(x => x.Name == photo);
-            var s = new www.Controllerss.StoryController().GetStoryDataContracts().ToList().Single(x => x.Name == story);
-            Assert.Equal(new long[] { 2, 7, id }, new long[] { p.Active, p.CategoryId, p.Userid });
-            Assert.Equal(new long[] { 2, 12, id }, new long[] { s.Active, s.CategoryId, s.Userid });
+            var v = new www.Controllerss.VideoController().GeVideoDataContracts().ToList().Single(x => x.Name == video);
+            Assert.Equal(new object[] { 2L, 7L, id, 2L, 8L, id, "Code1" }, new object[] { (long)p.Active, p.CategoryId, p.Userid, (long)v.Active, v.CategoryId, v.Userid, v.Code });
             Assert.StartsWith("Images/ImgComic/", p.Image);
             Assert.Equal("image " + photo, site.Get("/" + p.Image));
-            Assert.StartsWith("Images/News/", s.Image);
-            Assert.Equal("image " + story, site.Get("/" + s.Image));
+            var stories = new www.Controllerss.StoryController().GetStoryDataContracts().ToList();
+            foreach (var post in posts)
+            {
+                var s = stories.Single(x => x.Name == post[3]);
+                Assert.Equal(new long[] { 2, long.Parse(post[2]), id }, new long[] { s.Active, s.CategoryId, s.Userid });
+                Assert.StartsWith("Images/News/", s.Image);
+                Assert.Equal("image " + post[3], site.Get("/" + s.Image));
+            }
         }
 
         [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace www.Tests
 {
-    // Stories, advice, rage comics and memes, contact, feedback and the plain pages (issue 12), over HTTP.
+    // Stories, advice, rage comics and memes, contact, feedback and the plain pages, over HTTP.
     // Story pages read the shared "News" cache, which the home page refills on every visit.
     public class PublicStoryTests
     {

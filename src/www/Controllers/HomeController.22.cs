@@ -46,8 +46,7 @@ namespace www.Controllers
                 }
 
                 // Only highlighted stories are shown, newest first, capped at DefaultPageSize, and
-                // they come from the cached list of at most 27 items rather than from a fresh
-                // query.
+                // they come from the cached list rather than from a fresh query.
                 ViewBag.StoryShort =
                     lData.Where(p => p.IsDefault == 1)
                         .OrderByDescending(p => p.Date)
@@ -59,8 +58,7 @@ namespace www.Controllers
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
 
-                // This first page of 15 is fetched on every request and is not cached, unlike the
-                // highlighted list above.
+                // The first page of category 15, as the more requests page it.
                 var list = await Task.Run(() => GetPaginatedStory(1, 15));
                 return View(list);
             }
