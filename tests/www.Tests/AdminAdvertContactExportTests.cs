@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using Controllerss;
-using Core.Contract.DataContract;
 using Xunit;
 
 namespace www.Tests
@@ -13,8 +12,6 @@ namespace www.Tests
     public class AdminAdvertContactExportTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
-        static readonly byte[] Png = Convert.FromBase64String(
-            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP4z8DwHwAFAAH/q842AAAAAElFTkSuQmCC");
 
         static string[] AdvertFields(string name)
         {
@@ -30,13 +27,13 @@ namespace www.Tests
             site.Get("/Admin/Advertise.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             string name = Site.Unique("Ad"), file = name + ".png";
-            site.PostBackWithFile(P + "fuadvertise", file, Png, AdvertFields(name));
+            site.PostBackWithFile(P + "fuadvertise", file, Site.Png, AdvertFields(name));
             Assert.Contains("Thêm Thành Công !", site.Html);
 
             var ad = new AdvertiseController().GetAdvertiseDataContracts().ToList().Single(a => a.Name == name);
             Assert.Equal("Images/Advertise/" + file, ad.Image);
             Assert.Equal(new object[] { 4, 3L, 1500d, 1 }, new object[] { ad.Type, ad.Languagecode, ad.Price, ad.Active });
-            Assert.Equal(Png, new HttpClient().GetByteArrayAsync(Site.Url + "/" + ad.Image).Result);
+            Assert.Equal(Site.Png, new HttpClient().GetByteArrayAsync(Site.Url + "/" + ad.Image).Result);
 
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlLanguage1", P + "ddlgroups", "4", P + "ddlLanguage1", "3");
@@ -93,11 +90,7 @@ namespace www.Tests
         public void Export_lists_a_posted_video_link_and_sends_the_links_as_a_spreadsheet()
         {
             string name = Site.Unique("Clip");
-            var site = Site.AdminLoggedIn();
-            site.Get("/Admin/PostVideo.aspx");
-            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
-            site.PostBack("__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "8", P + "txtname", name,
-                P + "txtUrl", "https://www.youtube.com/watch?v=Exp1", P + "txtord", "1", P + "chkactive", "on");
+            var site = AdminVideoTests.PostVideo(name, "https://www.youtube.com/watch?v=Exp1", true);
             var video = new www.Controllerss.VideoController().GeVideoDataContracts().ToList().Single(v => v.Name == name);
 
             site.Get("/Admin/ExportLink.aspx");

@@ -59,7 +59,7 @@ namespace www.Tests
             site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "lbtsave1"));
             Assert.Contains("Sửa Thành Công", site.Html);
             Assert.Equal(en + "!", CategoryNames(id)[2]);
-            // the saved page lists every group: group 5 shown, its row deleted with every language
+            // group 5 listed again, the row deleted with every language
             site.PostBack("__EVENTTARGET", P + "ddlType1", P + "ddlType1", "5");
             site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), "lbtdelete"));
             Assert.Contains("Xóa Thành Công", site.Html);

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using Core.Contract.DataContract;
 using Xunit;
 
 namespace www.Tests
@@ -12,7 +10,6 @@ namespace www.Tests
     public class AdminConfideTests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
-        static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
 
         static void Pick(Site site, string list, string value)
         {
@@ -29,7 +26,7 @@ namespace www.Tests
             Assert.Contains("Bạn phải chọn ngôn ngữ.", site.PostBack(P + "ddlLanguage", "0", P + "txtName_Value", name + " none", P + "btnThemValue", "Thêm ngôn ngữ"));
             site.PostBack(P + "ddlLanguage", "2", P + "txtName_Value", name + " EN", P + "txtKeywordValue", "k", P + "txtDecription_Value", "d",
                 P + "txtDetailValue", "<p>en</p>", P + "btnThemValue", "Thêm ngôn ngữ");
-            site.PostBackWithFile(P + "fuUpload", "story.png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "15", P + "txtname", name + " VI",
+            site.PostBackWithFile(P + "fuUpload", "story.png", Site.Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "15", P + "txtname", name + " VI",
                 P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>vi</p>", P + "txtord", "1", P + "chkactive", "on");
             Assert.Contains("Thêm Thành Công !", site.Html);
             Assert.Contains("/Home/StoryDetail/en-US/15/", site.Html);
@@ -61,14 +58,14 @@ namespace www.Tests
             string pending = Site.Unique("Pending story");
             var visitor = Site.VisitorSignedIn(Site.Unique("visitor"), "en-US");
             visitor.Get("/Home/PostStory");
-            visitor.PostBackWithFile("fufile", "s.png", Png, "__RequestVerificationToken", visitor.Token(),
+            visitor.PostBackWithFile("fufile", "s.png", Site.Png, "__RequestVerificationToken", visitor.Token(),
                 "StoryType", "12", "txtName", pending, "txtSummary", "d", "txtdetail", "<p>x</p>");
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/BrowerConfide.aspx");
             Pick(site, "ddlCategory1", "12");
             Pick(site, "ddlLanguage", "2");
             site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", pending), "lbtdetail"));
-            site.PostBackWithFile(P + "fuUpload", pending.Replace(' ', '-') + ".png", Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12",
+            site.PostBackWithFile(P + "fuUpload", pending.Replace(' ', '-') + ".png", Site.Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12",
                 P + "txtname", pending, P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1", P + "chkactive", "on");
             Assert.Contains("Sửa Thành Công !", site.Html);
             var story = new www.Controllerss.StoryController().GetStoryDataContract().Single(s => s.Name == pending);
@@ -89,13 +86,8 @@ namespace www.Tests
         public void A_story_hidden_in_PostConfideAdmin_leaves_the_public_list()
         {
             string name = Site.Unique("Hidden story");
-            new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
-            {
-                new RelaxStoryDataContract { Name = name, Tag = "t", Keyword = "k", Decription = "d", Detail = "<p>x</p>", Languagecode = 1, CategoryId = 12, Date = DateTime.Now, Active = 1, Userid = 1 }
-            });
-            var visitor = new Site();
-            visitor.Get("/Home/Index/vi-VN");
-            Assert.Contains(name, visitor.Get("/Home/StoryShort/vi-VN"));
+            Site.Story(name, 12);
+            Assert.Contains(name, Site.Visit("/Home/StoryShort/vi-VN").Html);
 
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/PostConfideAdmin.aspx");
@@ -107,7 +99,7 @@ namespace www.Tests
             site.PostBackWithFile(P + "fuUpload", "\"\"", new byte[0], "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12", P + "txtname", name,
                 P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1");
             Assert.Contains("Sửa Thành Công !", site.Html);
-            Assert.DoesNotContain(name, visitor.Get("/Home/StoryShort/vi-VN"));
+            Assert.DoesNotContain(name, Site.Visit("/Home/StoryShort/vi-VN").Html);
         }
 
         [Fact]

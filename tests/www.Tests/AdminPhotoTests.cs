@@ -1,9 +1,7 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Controllerss;
-using www.Core.Contract.DataContract;
 using Xunit;
 
 namespace www.Tests
@@ -62,13 +60,8 @@ namespace www.Tests
         public void A_photo_hidden_in_PostPhotoAdmin_leaves_the_public_list()
         {
             string name = Site.Unique("Hidden");
-            new www.Controllerss.PhotoController().Add(new List<RelaxPhotoDataContract>
-            {
-                new RelaxPhotoDataContract { Name = name, Image = "a.jpg", Languagecode = 1, CategoryId = 6, Date = System.DateTime.Now, Active = 1, Userid = 1 }
-            });
-            var visitor = new Site();
-            visitor.Get("/Home/Index/vi-VN");
-            Assert.Contains(name, visitor.Get("/Home/PhotoComic/vi-VN"));
+            Site.Photo(name, 6);
+            Assert.Contains(name, Site.Visit("/Home/PhotoComic/vi-VN").Html);
 
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/PostPhotoAdmin.aspx");
@@ -77,7 +70,7 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", name), "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Sửa Thành Công !", site.Html);
-            Assert.DoesNotContain(name, visitor.Get("/Home/PhotoComic/vi-VN"));
+            Assert.DoesNotContain(name, Site.Visit("/Home/PhotoComic/vi-VN").Html);
         }
 
         [Fact]

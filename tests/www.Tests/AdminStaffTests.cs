@@ -49,7 +49,7 @@ namespace www.Tests
             admin.Get("/Admin/Staff.aspx");
             admin.PostBack("__EVENTTARGET", Site.Target(admin.FindRow("grid_staff", "<td>" + user + "</td>"), "lbtedit"));
             Assert.Contains("value=\"" + user + "\"", admin.Html);
-            string role = Regex.Match(admin.Html, "ddlRole\">\\s*(?:<option value=\"\\d\">[^<]*</option>\\s*)*<option selected=\"selected\" value=\"(\\d)\"").Groups[1].Value;
+            string role = Regex.Match(admin.Html.Substring(admin.Html.IndexOf("ddlRole")), "selected\" value=\"(\\d)\"").Groups[1].Value;
             // saved as the browser sends the form back, with a new photo and password
             admin.PostBackWithFile(P + "fustaff", user + "-2.png", new byte[] { 1, 2, 3 }, P + "txtname", "Staff " + user, P + "txtbirthday", "1990-05-06", P + "ddlgender", "1", P + "txtidentification", "123456",
                 P + "txttel", "0900000000", P + "txtusername", user, P + "txtpassword", "secret2", P + "txtrepassword", "secret2",

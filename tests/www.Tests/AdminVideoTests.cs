@@ -10,7 +10,7 @@ namespace www.Tests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
 
-        static Site PostVideo(string name, string url, bool active, params string[] more)
+        internal static Site PostVideo(string name, string url, bool active, params string[] more)
         {
             var site = Site.AdminLoggedIn();
             site.Get("/Admin/PostVideo.aspx");

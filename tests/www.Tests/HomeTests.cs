@@ -1,10 +1,5 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using Core.Contract.DataContract;
-using www.Core.Contract.DataContract;
 using Xunit;
 
 namespace www.Tests
@@ -12,19 +7,11 @@ namespace www.Tests
     // The public home page over HTTP; its content is added through the business layer.
     public class HomeTests
     {
-        static string AddNews(string name, int language)
-        {
-            new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
-            {
-                new RelaxStoryDataContract { Name = name, Tag = name, Detail = "d", Languagecode = language, CategoryId = 9, Date = DateTime.Now, Active = 1, Userid = 1 }
-            });
-            return name;
-        }
-
         [Fact]
         public void Home_page_lists_the_items_of_its_own_language()
         {
-            string vi = AddNews(Site.Unique("HomeNewsVi"), 1), en = AddNews(Site.Unique("HomeNewsEn"), 2);
+            string vi = Site.Unique("HomeNewsVi"), en = Site.Unique("HomeNewsEn");
+            Site.Story(vi, 9); Site.Story(en, 9, 2);
             var site = new Site();
 
             site.Get("/Home/Index/vi-VN");

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using Core.Contract.DataContract;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
 using Xunit;
@@ -14,40 +13,12 @@ namespace www.Tests
     // then the home page (which reloads the shared lists on each visit) is requested before the page.
     public class PublicNewsPhotoVideoTests
     {
-        static long News(string name, int category, int language = 1)
-        {
-            return new StoryController().Add(new List<RelaxStoryDataContract>
-            {
-                new RelaxStoryDataContract { Name = name, Tag = "t", Detail = WebUtility.HtmlEncode("<b>body</b>"), Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1 }
-            });
-        }
-
-        // with an English name, the photo gets an English translation too
-        static long Photo(string name, int category, int language = 1, int priority = 0, string english = null)
-        {
-            var photo = new List<RelaxPhotoDataContract>
-            {
-                new RelaxPhotoDataContract { Name = name, Tag = "t", Image = "a.jpg", Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1, Priority = priority }
-            };
-            if (english != null) photo.Add(new RelaxPhotoDataContract { Name = english, Tag = "t", Image = "a.jpg", Languagecode = 2 });
-            return new PhotoController().Add(photo);
-        }
-
         static long Video(string name, int language = 1)
         {
             return new VideoController().Add(new List<RelaxVideoDataContract>
             {
                 new RelaxVideoDataContract { Name = name, Tag = "t", Code = "c", Image = "v.jpg", Languagecode = language, CategoryId = 8, Date = DateTime.Now, Active = 1, Userid = 1 }
             });
-        }
-
-        // a fresh visitor opens the page after the home page has reloaded the lists
-        static Site Visit(string path)
-        {
-            new Site().Get("/Home/Index/vi-VN");
-            var site = new Site();
-            site.Get(path);
-            return site;
         }
 
         // the page's own part, without the layout's menu and video list
@@ -62,13 +33,13 @@ namespace www.Tests
         public void News_lists_show_their_category_in_the_session_language()
         {
             string hot = Site.Unique("Hot"), tech = Site.Unique("Tech"), english = Site.Unique("HotEn");
-            News(hot, 9); News(tech, 10); News(english, 9, 2);
+            Site.Story(hot, 9); Site.Story(tech, 10); Site.Story(english, 9, 2);
 
-            var html = Content(Visit("/Home/News/vi-VN"));
+            var html = Content(Site.Visit("/Home/News/vi-VN"));
             Assert.Contains(hot, html); Assert.Contains(tech, html); Assert.DoesNotContain(english, html);
-            html = Content(Visit("/Home/HotNews/vi-VN"));
+            html = Content(Site.Visit("/Home/HotNews/vi-VN"));
             Assert.Contains(hot, html); Assert.DoesNotContain(tech, html); Assert.DoesNotContain(english, html);
-            html = Content(Visit("/Home/TechnologyNews/vi-VN"));
+            html = Content(Site.Visit("/Home/TechnologyNews/vi-VN"));
             Assert.Contains(tech, html); Assert.DoesNotContain(hot, html);
         }
 
@@ -76,10 +47,10 @@ namespace www.Tests
         public void News_detail_shows_the_item_and_its_category_and_counts_the_view()
         {
             string name = Site.Unique("Detail"), other = Site.Unique("Related");
-            long id = News(name, 10);
-            News(other, 10);
+            long id = Site.Story(name, 10);
+            Site.Story(other, 10);
 
-            var site = Visit("/Home/NewsDetail/vi-VN/10/" + id + "/t");
+            var site = Site.Visit("/Home/NewsDetail/vi-VN/10/" + id + "/t");
             var html = Content(site);
             Assert.Contains("<h1>" + name + "</h1>", html);
             Assert.Contains("<div><b>body</b></div>", site.Html);
@@ -91,13 +62,13 @@ namespace www.Tests
         public void Photo_lists_show_their_category_in_the_session_language()
         {
             string comic = Site.Unique("Comic"), sexy = Site.Unique("Sexy"), english = Site.Unique("SexyEn");
-            Photo(comic, 6); Photo(sexy, 7); Photo(english, 7, 2);
+            Site.Photo(comic, 6); Site.Photo(sexy, 7); Site.Photo(english, 7, 2);
 
-            var html = Content(Visit("/Home/PhotoComic/vi-VN"));
+            var html = Content(Site.Visit("/Home/PhotoComic/vi-VN"));
             Assert.Contains(comic, html); Assert.DoesNotContain(sexy, html);
-            html = Content(Visit("/Home/PhotoSexy/vi-VN"));
+            html = Content(Site.Visit("/Home/PhotoSexy/vi-VN"));
             Assert.Contains(sexy, html); Assert.DoesNotContain(comic, html); Assert.DoesNotContain(english, html);
-            html = Content(Visit("/Home/Photo/vi-VN"));
+            html = Content(Site.Visit("/Home/Photo/vi-VN"));
             Assert.Contains(sexy, html); Assert.DoesNotContain(english, html);
         }
 
@@ -107,14 +78,14 @@ namespace www.Tests
             string first = Site.Unique("First"), second = Site.Unique("Second"), third = Site.Unique("Third");
             // the photos are walked in the order of their priority
             int priority = new Random().Next(1000000, 2000000000);
-            Photo(first, 6, 1, priority); long id = Photo(second, 6, 1, priority + 1, second + "-en"); Photo(third, 6, 1, priority + 2, third + "-en");
+            Site.Photo(first, 6, 1, priority); long id = Site.Photo(second, 6, 1, priority + 1, second + "-en"); Site.Photo(third, 6, 1, priority + 2, third + "-en");
 
-            var html = Content(Visit("/Home/PhotoDetail/vi-VN/" + id + "/t"));
+            var html = Content(Site.Visit("/Home/PhotoDetail/vi-VN/" + id + "/t"));
             Assert.Contains("<h1>" + second + "</h1>", html);
             Assert.Contains("< " + first + "</a>", html);
             Assert.Contains(third + " ></a>", html);
 
-            html = Content(Visit("/Home/PhotoDetail/en-US/" + id + "/t"));
+            html = Content(Site.Visit("/Home/PhotoDetail/en-US/" + id + "/t"));
             Assert.Contains("<h1>" + second + "-en</h1>", html);
             Assert.Contains(third + "-en ></a>", html);
         }
@@ -125,9 +96,9 @@ namespace www.Tests
             string name = Site.Unique("Video"), english = Site.Unique("VideoEn");
             long id = Video(name); Video(english, 2);
 
-            var html = Content(Visit("/Home/Video/vi-VN"));
+            var html = Content(Site.Visit("/Home/Video/vi-VN"));
             Assert.Contains(name, html); Assert.DoesNotContain(english, html);
-            html = Content(Visit("/Home/VideoDetail/vi-VN/" + id + "/t"));
+            html = Content(Site.Visit("/Home/VideoDetail/vi-VN/" + id + "/t"));
             Assert.Contains("<h1>" + name + "</h1>", html);
             Assert.Equal(1, new VideoController().GeVideoDataContracts().First(p => p.Id == id).View);
         }
@@ -136,8 +107,8 @@ namespace www.Tests
         public void Search_finds_a_video_and_a_photo_by_words_without_accents()
         {
             string key = Guid.NewGuid().ToString("N").Substring(0, 8);
-            Video("Đường phố " + key); Photo("Ảnh đẹp " + key, 6);
-            var site = Visit("/Home/Search/vi-VN");
+            Video("Đường phố " + key); Site.Photo("Ảnh đẹp " + key, 6);
+            var site = Site.Visit("/Home/Search/vi-VN");
 
             site.Post("/Home/Search/vi-VN", new Dictionary<string, string> { { "rad", "video" }, { "txtSearch", "duong pho " + key } });
             Assert.EndsWith("/Home/ListVideo/vi-VN/duong%20pho%20" + key, site.Location.AbsoluteUri);
@@ -151,7 +122,7 @@ namespace www.Tests
         [Fact]
         public void Empty_search_shows_its_message()
         {
-            var site = Visit("/Home/Search/vi-VN");
+            var site = Site.Visit("/Home/Search/vi-VN");
             site.Post("/Home/Search/vi-VN", new Dictionary<string, string> { { "rad", "video" }, { "txtSearch", "" } });
             Assert.Contains("Vui lòng nhập từ khóa tìm kiếm.", WebUtility.HtmlDecode(site.Html));
             Assert.Contains("name=\"txtSearch\"", site.Html);

@@ -15,14 +15,6 @@ namespace www.Tests
     // Story pages read the shared "News" cache, which the home page refills on every visit.
     public class PublicStoryTests
     {
-        static long AddStory(string name, int category, int language)
-        {
-            return new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
-            {
-                new RelaxStoryDataContract { Name = name, Tag = name, Detail = "<p>" + name + "</p>", Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1 }
-            });
-        }
-
         [Fact]
         public void Each_list_shows_its_category_in_the_session_language()
         {
@@ -34,7 +26,7 @@ namespace www.Tests
                 { "AngleSaidWorkplace", new[] { 18 } }, { "AngleSaidPregnancy", new[] { 19 } }
             };
             string prefix = Site.Unique("List");
-            for (int c = 11; c <= 19; c++) { AddStory(prefix + "-en-" + c, c, 2); AddStory(prefix + "-vi-" + c, c, 1); }
+            for (int c = 11; c <= 19; c++) { Site.Story(prefix + "-en-" + c, c, 2); Site.Story(prefix + "-vi-" + c, c, 1); }
             var site = new Site();
             site.Get("/Home/Index/en-US");
 
@@ -54,7 +46,7 @@ namespace www.Tests
         {
             string prefix = Site.Unique("Comic");
             var names = Enumerable.Range(1, 21).Select(i => prefix + "-" + i).ToList();
-            foreach (var name in names) AddStory(name, 13, 2);
+            foreach (var name in names) Site.Story(name, 13, 2);
             var site = new Site();
             site.Get("/Home/Index/en-US");
 
@@ -75,7 +67,7 @@ namespace www.Tests
             {
                 int category = detail == "StoryDetail" ? 11 : 16;
                 string name = Site.Unique(detail);
-                long id = AddStory(name, category, 2);
+                long id = Site.Story(name, category, 2);
                 var site = new Site();
                 site.Get("/Home/Index/en-US");
 
@@ -89,7 +81,7 @@ namespace www.Tests
         public void Story_search_finds_a_story_by_its_name()
         {
             string name = Site.Unique("Searched");
-            AddStory(name, 12, 2);
+            Site.Story(name, 12, 2);
             var site = new Site();
             site.Get("/Home/Index/en-US");
 

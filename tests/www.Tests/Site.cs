@@ -4,6 +4,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using Core.Contract.DataContract;
+using www.Core.Contract.DataContract;
 
 // The tests share one database and one site; run one at a time (parallel business-layer writes deadlock).
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -14,6 +16,7 @@ namespace www.Tests
     // WebForms postbacks that send back the page's hidden fields with the clicked button's name.
     public class Site
     {
+        public static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
         public static readonly string Url = (Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8090/").TrimEnd('/');
         readonly HttpClient _http;
         public string Html { get; private set; }
@@ -117,6 +120,35 @@ namespace www.Tests
             site.Get("/Home/Index/" + culture);
             site.Get("/Home/PostImage");
             site.SignIn(user);
+            return site;
+        }
+
+        /// <summary>A news item, story or advice added through the business layer (active, by login 1, its body encoded as posted).</summary>
+        public static long Story(string name, int category, int language = 1)
+        {
+            return new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
+            {
+                new RelaxStoryDataContract { Name = name, Tag = "t", Detail = WebUtility.HtmlEncode("<b>body</b>"), Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1 }
+            });
+        }
+
+        /// <summary>A photo added the same way; with an English name, it gets an English translation too.</summary>
+        public static long Photo(string name, int category, int language = 1, int priority = 0, string english = null)
+        {
+            var photo = new List<RelaxPhotoDataContract>
+            {
+                new RelaxPhotoDataContract { Name = name, Tag = "t", Image = "a.jpg", Languagecode = language, CategoryId = category, Date = DateTime.Now, Active = 1, Userid = 1, Priority = priority }
+            };
+            if (english != null) photo.Add(new RelaxPhotoDataContract { Name = english, Tag = "t", Image = "a.jpg", Languagecode = 2 });
+            return new www.Controllerss.PhotoController().Add(photo);
+        }
+
+        /// <summary>A fresh visitor opens the page after the home page has reloaded the shared lists.</summary>
+        public static Site Visit(string path)
+        {
+            new Site().Get("/Home/Index/vi-VN");
+            var site = new Site();
+            site.Get(path);
             return site;
         }
 
