@@ -73,15 +73,21 @@ namespace www.Tests
             Assert.DoesNotContain(name, Site.Visit("/Home/PhotoComic/vi-VN").Html);
         }
 
+        // Adds an active rage comic (type 0) or meme (type 1) through RageComic1, its file holding this content.
+        internal static void AddComic(Site admin, string type, string content)
+        {
+            admin.Get("/Admin/RageComic1.aspx");
+            admin.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            admin.PostBackWithFile(P + "fufile", "comic.gif", Encoding.ASCII.GetBytes(content),
+                "__EVENTTARGET", P + "lbtsave1", P + "ddlType", type, P + "chkactive", "on");
+        }
+
         [Fact]
         public void RageComic1_adds_a_meme_and_saves_its_image()
         {
             var site = Site.AdminLoggedIn();
             string content = Site.Unique("GIF89a");
-            site.Get("/Admin/RageComic1.aspx");
-            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
-            site.PostBackWithFile(P + "fufile", "meme.gif", Encoding.ASCII.GetBytes(content),
-                "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "1", P + "chkactive", "on");
+            AddComic(site, "1", content);
             Assert.Contains("1 bản ghi đã được thêm thành công.", site.Html);
 
             var meme = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().OrderByDescending(m => m.Id).First();

@@ -115,13 +115,8 @@ namespace www.Tests
         [Fact]
         public void Downloading_a_comic_sends_its_file()
         {
-            const string P = "ctl00$ContentPlaceHolder1$";
-            var admin = Site.AdminLoggedIn();
             string content = Site.Unique("GIF89a");
-            admin.Get("/Admin/RageComic1.aspx");
-            admin.PostBack("__EVENTTARGET", P + "lbtinsert1");
-            admin.PostBackWithFile(P + "fufile", "comic.gif", Encoding.ASCII.GetBytes(content),
-                "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "0", P + "chkactive", "on");
+            AdminPhotoTests.AddComic(Site.AdminLoggedIn(), "0", content);
             var id = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().Where(m => m.Type == 0).Max(m => m.Id);
 
             var response = new HttpClient().PostAsync(Site.Url + "/Home/DownLoadFile",
