@@ -802,7 +802,7 @@ namespace www.Admin
                 Message(ex.Message);
             }
         }
-        private static bool IsImageFile(HttpPostedFile file, string extension)
+        internal static bool IsImageFile(HttpPostedFile file, string extension)
         {
             if (string.IsNullOrEmpty(extension)) return false;
             try
