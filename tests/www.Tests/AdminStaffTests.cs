@@ -97,7 +97,7 @@ namespace www.Tests
         }
 
         [Fact]
-        public void Reset_mail_link_sets_a_new_password()
+        public void Reset_mail_link_carries_no_stored_password_and_sets_a_new_password_once()
         {
             string user = Site.Unique("st");
             AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret1");
@@ -108,10 +108,17 @@ namespace www.Tests
             // the pickup folder of src/www/Web.config's mailSettings
             var mail = Directory.GetFiles("/tmp/relax-mail", "*.eml").Select(File.ReadAllText).Single(m => m.Contains("To: " + user + "@mail.com"));
             var link = new Uri(Regex.Match(mail, "href='([^']+)'").Groups[1].Value);
+            string code = Uri.UnescapeDataString(Regex.Match(link.Query, "code=([^&]*)").Groups[1].Value);
+            Assert.NotEqual(new LoginController().GetAllUser().Single(l => l.UserName == user).Password, code);
 
             site.Get(link.PathAndQuery);
             site.PostBack("txtpassword", "reset12", "txtRePassword", "reset12", "btnlogin", "Đổi mật khẩu");
             Assert.EndsWith("/Admin/LoginAdmin.aspx", site.Location.AbsolutePath);
+            Assert.EndsWith("/Admin/Default.aspx", Site.AdminLoggedIn(user, "reset12").Location.AbsolutePath);
+
+            // the same link a second time changes nothing
+            site.Get(link.PathAndQuery);
+            site.PostBack("txtpassword", "reset13", "txtRePassword", "reset13", "btnlogin", "Đổi mật khẩu");
             Assert.EndsWith("/Admin/Default.aspx", Site.AdminLoggedIn(user, "reset12").Location.AbsolutePath);
         }
     }

@@ -54,7 +54,8 @@ namespace www.Admin
                 if(listCache == null) Response.Redirect("LoginAdmin.aspx");
                 if (listCache != null)
                 {
-                    var data = listCache.FirstOrDefault(p => p.UserName == user && p.Password == pass);
+                    // the code is the one Forget mailed to this user, until it expires or is used
+                    var data = listCache.FirstOrDefault(p => p.UserName == user && Equals(_cache["PasswordReset." + pass], user));
                     if (data != null)
                     {
                         if (string.IsNullOrEmpty(txtpassword.Value) || string.IsNullOrEmpty(txtRePassword.Value))
@@ -76,6 +77,7 @@ namespace www.Admin
                         var update = _loginController.UpdateLogin(data);
                         if (update)
                         {
+                            _cache.Remove("PasswordReset." + pass);
                             _cache["Staff"] = listCache;
                             Message("Thay đổi mật khẩu thành công.");
                             Response.Redirect("LoginAdmin.aspx");

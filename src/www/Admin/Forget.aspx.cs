@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Runtime.Caching;
+using System.Security.Cryptography;
 using System.Web;
 using System.Web.UI;
 using Controllerss;
@@ -92,7 +93,11 @@ namespace www.Admin
 
             if (user.Email != txtEmail.Value) return false;
 
-            pass = user.Password;
+            // a random code for ChangePassword, good for one change within the hour
+            var code = new byte[32];
+            using (var random = RandomNumberGenerator.Create()) random.GetBytes(code);
+            pass = HttpServerUtility.UrlTokenEncode(code);
+            _cache.Set("PasswordReset." + pass, user.UserName, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
             return true;
         }
 
