@@ -34,7 +34,7 @@ namespace www.Admin
                     var body = "Welcome '" + txtUsername.Value + "' <br /> <br /> You are using the password retrieval function on sample-site.example <br /> <a href='" + link + "' > Click here password reset</a> <br /> Or copy paste the link into your browser <br /> " + link;
                     var subject = "Re: Support required to retrieve your password";
 
-                    _utility.SendMail("noreply@sample-site.example", "password", txtEmail.Value, body, subject);
+                    _utility.SendMail("noreply@sample-site.example", ConfigurationManager.AppSettings["MailPassword"], txtEmail.Value, body, subject);
                     Message("Yêu cầu lấy lại mật khẩu đã được gửi vào mail bạn vui lòng check mail để lấy lại mật khẩu.");
                 }
                 else
