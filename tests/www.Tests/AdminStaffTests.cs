@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using Controllerss;
 using Xunit;
@@ -12,12 +13,12 @@ namespace www.Tests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
 
-        // Adds a staff member with a login through Staff.aspx, as the logged-in admin.
-        static string AddStaff(Site admin, string user, string password, string repassword)
+        // Adds a staff member with a login through Staff.aspx, as the logged-in admin, with a PNG photo or this file.
+        static string AddStaff(Site admin, string user, string password, string repassword, string photoName = null, byte[] photo = null)
         {
             admin.Get("/Admin/Staff.aspx");
             admin.PostBack("__EVENTTARGET", P + "lbtinsert1", "__EVENTARGUMENT", "");
-            return admin.PostBackWithFile(P + "fustaff", user + ".png", new byte[] { 1, 2, 3 },
+            return admin.PostBackWithFile(P + "fustaff", photoName ?? user + ".png", photo ?? Site.Png,
                 P + "txtname", "Staff " + user, P + "txtbirthday", "1990-05-06", P + "ddlgender", "1",
                 P + "txtidentification", "123456", P + "txttel", "0900000000", P + "txtemail", user + "@mail.com",
                 P + "chkactive", "on", P + "txtusername", user, P + "txtpassword", password, P + "txtrepassword", repassword,
@@ -51,7 +52,7 @@ namespace www.Tests
             Assert.Contains("value=\"" + user + "\"", admin.Html);
             string role = Regex.Match(admin.Html.Substring(admin.Html.IndexOf("ddlRole")), "selected\" value=\"(\\d)\"").Groups[1].Value;
             // saved as the browser sends the form back, with a new photo and password
-            admin.PostBackWithFile(P + "fustaff", user + "-2.png", new byte[] { 1, 2, 3 }, P + "txtname", "Staff " + user, P + "txtbirthday", "1990-05-06", P + "ddlgender", "1", P + "txtidentification", "123456",
+            admin.PostBackWithFile(P + "fustaff", user + "-2.png", Site.Png, P + "txtname", "Staff " + user, P + "txtbirthday", "1990-05-06", P + "ddlgender", "1", P + "txtidentification", "123456",
                 P + "txttel", "0900000000", P + "txtusername", user, P + "txtpassword", "secret2", P + "txtrepassword", "secret2",
                 P + "ddlRole", role, "__EVENTTARGET", P + "lbtsave1");
             Assert.Equal(3, new LoginController().GetAllUser().Single(l => l.UserName == user).Role);
@@ -120,6 +121,15 @@ namespace www.Tests
             site.Get(link.PathAndQuery);
             site.PostBack("txtpassword", "reset13", "txtRePassword", "reset13", "btnlogin", "Đổi mật khẩu");
             Assert.EndsWith("/Admin/Default.aspx", Site.AdminLoggedIn(user, "reset12").Location.AbsolutePath);
+        }
+
+        [Fact]
+        public void Add_with_a_photo_that_is_no_image_shows_its_message_and_adds_nothing()
+        {
+            string user = Site.Unique("st");
+            Assert.Contains("Bạn phải chọn ảnh !", AddStaff(Site.AdminLoggedIn(), user, "secret1", "secret1", user + ".txt", Encoding.UTF8.GetBytes("notes")));
+            Assert.DoesNotContain(new LoginController().GetAllUser(), l => l.UserName == user);
+            Assert.DoesNotContain(new StaffController().GetStaffDataContracts(), s => s.Name == "Staff " + user);
         }
     }
 }

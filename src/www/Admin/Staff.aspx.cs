@@ -226,6 +226,11 @@ namespace www.Admin
                 if (file != null)
                 {
                     var filename = Path.GetFileName(file.FileName);
+                    if (!string.IsNullOrEmpty(filename) && !PostConfide.IsImageFile(file, new FileInfo(filename).Extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                     if (!_insert)
                     {
                         if (ls == null)
