@@ -131,5 +131,24 @@ namespace www.Tests
             Assert.DoesNotContain(new LoginController().GetAllUser(), l => l.UserName == user);
             Assert.DoesNotContain(new StaffController().GetStaffDataContracts(), s => s.Name == "Staff " + user);
         }
+
+        [Fact]
+        public void Two_admins_editing_at_once_each_save_the_staff_member_they_opened()
+        {
+            string first = Site.Unique("st"), second = Site.Unique("st");
+            Site one = Site.AdminLoggedIn(), two = Site.AdminLoggedIn();
+            AddStaff(one, first, "secret1", "secret1");
+            AddStaff(one, second, "secret1", "secret1");
+            one.Get("/Admin/Staff.aspx");
+            one.PostBack("__EVENTTARGET", Site.Target(one.FindRow("grid_staff", "<td>" + first + "</td>"), "lbtedit"));
+            two.Get("/Admin/Staff.aspx");
+            two.PostBack("__EVENTTARGET", Site.Target(two.FindRow("grid_staff", "<td>" + second + "</td>"), "lbtedit"));
+
+            one.PostBackWithFile(P + "fustaff", first + "-2.png", Site.Png, P + "txtname", "Renamed " + first, P + "txtbirthday", "1990-05-06", P + "ddlgender", "1",
+                P + "txtidentification", "123456", P + "txttel", "0900000000", "__EVENTTARGET", P + "lbtsave1");
+            var staff = new StaffController().GetStaffDataContracts().ToList();
+            Assert.Contains(staff, s => s.Name == "Renamed " + first);
+            Assert.Contains(staff, s => s.Name == "Staff " + second);
+        }
     }
 }

@@ -12,8 +12,16 @@ namespace www.Admin
 {
     public partial class Staff : System.Web.UI.Page
     {
-        private static bool _insert = false;
-        private static int _id = 0;
+        private static bool _insert
+        {
+            get { var value = HttpContext.Current.Session["Staff._insert"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["Staff._insert"] = value; }
+        }
+        private static int _id
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["Staff._id"]); }
+            set { HttpContext.Current.Session["Staff._id"] = value; }
+        }
 
         //controller
         private readonly LoginController _loginController = new LoginController();
