@@ -23,7 +23,11 @@ namespace www.Admin
         private readonly MenuMemberController _menuMemberController = new MenuMemberController();
         private readonly MenuController _menuController = new MenuController();
         private readonly LoginController _loginController = new LoginController();
-        private static long StaffId;
+        private static long StaffId
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["GrandRole.StaffId"]); }
+            set { HttpContext.Current.Session["GrandRole.StaffId"] = value; }
+        }
         #endregion
         #region Page
         protected void Page_Load(object sender, EventArgs e)
