@@ -148,19 +148,19 @@ namespace www.Admin
                 }
                 if (e.CommandName == "cmd_delete")
                 {
-                    var list = (List<RelaxLoginsDataContract>)_cache["Staff"];
-                    if (list != null)
-                    {
-                        var user = list.FirstOrDefault(p => p.StaffId == _id);
-                        if (user != null)
-                        {
-                            _loginController.DeleteLogin(user.Id);
-                            list.Remove(user);
-                            _cache["Staff"] = list;
-                        }
-                    }
                     if (_staffController.Delete(new List<long> { _id }))
                     {
+                        var list = (List<RelaxLoginsDataContract>)_cache["Staff"];
+                        if (list != null)
+                        {
+                            var user = list.FirstOrDefault(p => p.StaffId == _id);
+                            if (user != null)
+                            {
+                                _loginController.DeleteLogin(user.Id);
+                                list.Remove(user);
+                                _cache["Staff"] = list;
+                            }
+                        }
                         Controllers.Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                         ls.Remove(item);
                         _cache["Employee"] = ls;
@@ -506,21 +506,20 @@ namespace www.Admin
                     var id = ((System.Web.UI.WebControls.Label)(grid_staff.Rows[i].FindControl("lblid"))).Text;
                     ls.Add(Convert.ToInt32(id));
                 }
-                if (list != null)
-                {
-                    foreach (var staffId in ls)
-                    {
-                        var item = list.FirstOrDefault(p => p.StaffId == staffId);
-                        if (item == null)
-                            continue;
-                        _loginController.DeleteLogin(item.Id);
-                        list.Remove(item);
-                    }
-                    _cache["Staff"] = list;
-                }
-
                 if (_staffController.Delete(ls))
                 {
+                    if (list != null)
+                    {
+                        foreach (var staffId in ls)
+                        {
+                            var item = list.FirstOrDefault(p => p.StaffId == staffId);
+                            if (item == null)
+                                continue;
+                            _loginController.DeleteLogin(item.Id);
+                            list.Remove(item);
+                        }
+                        _cache["Staff"] = list;
+                    }
 
                     var lsCouresRegistration = (List<RelaxStaffDataContract>)_cache["Employee"];
                     if (lsCouresRegistration.Any())
