@@ -133,6 +133,17 @@ namespace www.Tests
         }
 
         [Fact]
+        public void Photos_of_the_same_file_name_stay_each_staff_members_own()
+        {
+            var admin = Site.AdminLoggedIn();
+            string first = Site.Unique("st"), second = Site.Unique("st");
+            AddStaff(admin, first, "secret1", "secret1", "photo.png");
+            AddStaff(admin, second, "secret1", "secret1", "photo.png");
+            var images = new StaffController().GetStaffDataContracts().ToList().Where(s => s.Name == "Staff " + first || s.Name == "Staff " + second).Select(s => s.Image);
+            Assert.Equal(2, images.Distinct().Count());
+        }
+
+        [Fact]
         public void Two_admins_editing_at_once_each_save_the_staff_member_they_opened()
         {
             string first = Site.Unique("st"), second = Site.Unique("st");

@@ -247,7 +247,7 @@ namespace www.Admin
                         if (lsUpdate == null)
                             return;
                         var urlImageOld = lsUpdate.Image;
-                        dir = string.IsNullOrEmpty(filename) ? lsUpdate.Image : dir + filename;
+                        dir = string.IsNullOrEmpty(filename) ? lsUpdate.Image : dir + DateTime.Now.Ticks + "_" + filename;
 
                         if (!string.IsNullOrEmpty(txtpassword.Value))
                         {
@@ -388,7 +388,7 @@ namespace www.Admin
                             Message("Tên đăng nhập đã tồn tại.");
                             return;
                         }
-                        dir = dir + filename;
+                        dir = dir + DateTime.Now.Ticks + "_" + filename;
                         var staff = new RelaxStaffDataContract
                         {
                             Active = active,
