@@ -26,12 +26,19 @@ namespace www.Admin
         readonly PhotoController _photoController = new PhotoController();
         readonly XMLClass _xmlClass = new XMLClass();
         /// <summary>
-        /// Static, so this value is shared by every request and every staff session in the
-        /// application, not just this page instance. Save and the delete command act on whatever
-        /// row was selected last, by anyone.
+        /// Static, but backed by Session, so each staff member keeps the row they selected last.
+        /// A missing key reads as 0, which Save and the delete command treat as nothing selected.
         /// </summary>
-        private static int iLanguageCode;
-        private static long _id;
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["BrowerPhoto.iLanguageCode"]); }
+            set { HttpContext.Current.Session["BrowerPhoto.iLanguageCode"] = value; }
+        }
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["BrowerPhoto._id"]); }
+            set { HttpContext.Current.Session["BrowerPhoto._id"] = value; }
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {

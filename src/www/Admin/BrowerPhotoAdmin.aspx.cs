@@ -14,16 +14,23 @@ namespace www.Admin
     public partial class BrowerPhotoAdmin : System.Web.UI.Page
     {
         /// <summary>
-        /// Static, so this value is shared by every request and every user in the application, not
-        /// per page. It keeps the selected photo's language code between postbacks, and it is reset
-        /// to 0 after a save or on Back.
+        /// Static, but backed by Session, so each user keeps their own value. It keeps the selected
+        /// photo's language code between postbacks, and it is reset to 0 after a save or on Back.
         /// </summary>
-        static int iLanguageCode;
+        static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["BrowerPhotoAdmin.iLanguageCode"]); }
+            set { HttpContext.Current.Session["BrowerPhotoAdmin.iLanguageCode"] = value; }
+        }
         /// <summary>
-        /// Static and shared the same way as iLanguageCode. Together the pair (_id, iLanguageCode)
+        /// Kept per user the same way as iLanguageCode. Together the pair (_id, iLanguageCode)
         /// identifies the one photo row that Save, Back and DeleteLanguage act on.
         /// </summary>
-        private static long _id;
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["BrowerPhotoAdmin._id"]); }
+            set { HttpContext.Current.Session["BrowerPhotoAdmin._id"] = value; }
+        }
 
         #region[ Singleton Object]
 

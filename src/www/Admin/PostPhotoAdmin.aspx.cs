@@ -24,16 +24,24 @@ namespace www.Admin
         private readonly global::Controllerss.CategoryController _categoryController = new global::Controllerss.CategoryController();
         private readonly Controllerss.PhotoController _photoController = new Controllerss.PhotoController();
         /// <summary>
-        /// Static, so the selected photo id is shared by every request and every user of this page
-        /// in the application domain; RowCommand sets it and Save, DeleteLanguage and Back read or
-        /// reset it.
+        /// Static, but backed by Session, so each user of this page keeps the photo id they
+        /// selected (a missing key reads as 0); RowCommand sets it and Save, DeleteLanguage and
+        /// Back read or reset it.
         /// </summary>
-        private static long _id = 0;
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["PostPhotoAdmin._id"]); }
+            set { HttpContext.Current.Session["PostPhotoAdmin._id"] = value; }
+        }
         /// <summary>
-        /// Static like _id, so the language code paired with _id is shared across all sessions
-        /// until Save or Back sets it back to 0.
+        /// Kept per user like _id: the language code paired with _id, until Save or Back sets it
+        /// back to 0.
         /// </summary>
-        private static int iLanguageCode;
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["PostPhotoAdmin.iLanguageCode"]); }
+            set { HttpContext.Current.Session["PostPhotoAdmin.iLanguageCode"] = value; }
+        }
 
 
         #region Events
