@@ -75,11 +75,29 @@ namespace www.Admin
         private readonly global::Controllerss.CategoryController _categoryController = new global::Controllerss.CategoryController();
         private readonly PhotoController _photoController = new PhotoController();
         private XMLClass _xmlClass = new XMLClass();
-        private static bool _insert = false;
-        private static int _id = 0;
-        private static List<RelaxPhotoDataContract> _lAdvertiseValue;
+        // Static, but backed by Session, so each user keeps their own edit state; a missing key
+        // reads as false, 0 or null.
+        private static bool _insert
+        {
+            get { var value = HttpContext.Current.Session["PostPhoto._insert"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostPhoto._insert"] = value; }
+        }
+        private static int _id
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["PostPhoto._id"]); }
+            set { HttpContext.Current.Session["PostPhoto._id"] = value; }
+        }
+        private static List<RelaxPhotoDataContract> _lAdvertiseValue
+        {
+            get { return HttpContext.Current.Session["PostPhoto._lAdvertiseValue"] as List<RelaxPhotoDataContract>; }
+            set { HttpContext.Current.Session["PostPhoto._lAdvertiseValue"] = value; }
+        }
 
-        private static bool _insertNew = false;
+        private static bool _insertNew
+        {
+            get { var value = HttpContext.Current.Session["PostPhoto._insertNew"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostPhoto._insertNew"] = value; }
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Cache["Language"] == null)
@@ -492,6 +510,11 @@ namespace www.Admin
             if (!string.IsNullOrEmpty(ddlLanguage.Value) && ddlLanguage.Value != "0")
             {
                 var file = fuUploadValue.PostedFile;
+                if (file != null && !string.IsNullOrEmpty(file.FileName) && !PostConfide.IsImageFile(file, new FileInfo(Path.GetFileName(file.FileName)).Extension))
+                {
+                    Message("Bạn phải chọn ảnh !");
+                    return;
+                }
                 var path = "Images/ImgComic/";
                 if (iD > 0)
                 {
@@ -525,7 +548,7 @@ namespace www.Admin
                                 if (file != null && !string.IsNullOrEmpty(file.FileName))
                                 {
                                     var imageDel = advertise.Image;
-                                    path += Path.GetFileName(file.FileName);
+                                    path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                                     advertise.Image = path;
                                     file.SaveAs(Server.MapPath("~/" + path));
                                     Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
@@ -558,7 +581,7 @@ namespace www.Admin
 
                         if (file != null && !string.IsNullOrEmpty(file.FileName))
                         {
-                            path += Path.GetFileName(file.FileName);
+                            path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                             lAdvertiseDataContractTmp.Image = path;
                             file.SaveAs(Server.MapPath("~/" + path));
                         }
@@ -587,7 +610,7 @@ namespace www.Admin
                                 if (file != null && !string.IsNullOrEmpty(file.FileName))
                                 {
                                     var imageDel = advertise.Image;
-                                    path += Path.GetFileName(file.FileName);
+                                    path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                                     advertise.Image = path;
                                     file.SaveAs(Server.MapPath("~/" + path));
                                     Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
@@ -616,7 +639,7 @@ namespace www.Admin
 
                         if (file != null && !string.IsNullOrEmpty(file.FileName))
                         {
-                            path += Path.GetFileName(file.FileName);
+                            path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                             lAdvertiseDataContractTmp.Image = path;
                             file.SaveAs(Server.MapPath("~/" + path));
                         }
@@ -724,6 +747,7 @@ namespace www.Admin
                         {
                             var fileName = Path.GetFileName(file.FileName);
                             var extImg = new FileInfo(fileName).Extension;
+                            if (!PostConfide.IsImageFile(file, extImg)) { Message("Bạn phải chọn ảnh !"); return; }
                             var lstr = fileName.Substring(0, fileName.IndexOf(extImg, StringComparison.Ordinal));
                             var lstrnew = Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
                             lstr = fileName.Replace(lstr, lstrnew);
@@ -844,6 +868,7 @@ namespace www.Admin
                     {
                         var fileName = Path.GetFileName(file.FileName);
                         var extImg = new FileInfo(fileName).Extension;
+                        if (!PostConfide.IsImageFile(file, extImg)) { Message("Bạn phải chọn ảnh !"); return; }
                         var lstr = fileName.Substring(0, fileName.IndexOf(extImg, StringComparison.Ordinal));
                         var lstrnew = Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
                         lstr = fileName.Replace(lstr, lstrnew);
