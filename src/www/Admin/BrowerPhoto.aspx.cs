@@ -178,13 +178,13 @@ namespace www.Admin
                 else
                     if (e.CommandName == "cmd_delete")
                     {
-                        // The database row is deleted first, then the image file, then the cached
-                        // entry. The cache is edited in place, so the grid reloads without another
-                        // database read.
-                        DeleteLanguage(iLanguageCode);
+                        // The database row is deleted first, then, once it is, the image file and
+                        // the cached entry. The cache is edited in place, so the grid reloads
+                        // without another database read.
+                        if (!DeleteLanguage(iLanguageCode)) return;
                         Utilities.DeleteFile(Server.MapPath("~/" + oItem.Image));
                         lLisPhotoDataContracts.Remove(oItem);
-                        _cache["Photo"] = lLisPhotoDataContracts;
+                        _cache.Set("Photo", lLisPhotoDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Xóa Thành Công");
                         _id = 0;
@@ -353,21 +353,22 @@ namespace www.Admin
                 var lIList = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 var lIList1 = new List<RelaxPhotoDataContract>();
                 if (lIList == null) return;
-                // Every cached copy matching the selected id and language is marked Active = 1,
-                // approved by the login in Session["StaffId"] (as BrowerConfide records it).
-                // Because the objects are shared with the cache, the change is visible to every
-                // request before Update is even called. Only the first copy is sent to Update.
+                // Update is sent a copy of the first cached entry matching the selected id and
+                // language, marked Active = 1 and approved by the login in Session["StaffId"] (as
+                // BrowerConfide records it). The cached objects are shared by every request, so
+                // they take the change only once Update has succeeded.
                 var lGalleryDataContracts =
                     lIList.Where(p => p.Id == _id && p.Languagecode == iLanguageCode).ToList();
                 if (!lGalleryDataContracts.Any()) return;
-                foreach (var oItem in lGalleryDataContracts)
-                {
-                    oItem.Active = 1;
-                    oItem.UserBrower = Convert.ToInt32(Session["StaffId"]);
-                }
-                lIList1.Add(lGalleryDataContracts.FirstOrDefault()); 
+                var oFirst = lGalleryDataContracts.FirstOrDefault();
+                lIList1.Add(new RelaxPhotoDataContract { Id = oFirst.Id, Languagecode = oFirst.Languagecode, Name = oFirst.Name, Tag = oFirst.Tag, Detail = oFirst.Detail, Image = oFirst.Image, Date = oFirst.Date, Priority = oFirst.Priority, CategoryId = oFirst.CategoryId, IsDefault = oFirst.IsDefault, Active = 1, View = oFirst.View, Userid = oFirst.Userid, UserBrower = Convert.ToInt32(Session["StaffId"]), Report = oFirst.Report, Type = oFirst.Type, Like = oFirst.Like });
                 if (_photoController.Update(lIList1))
                 {
+                    foreach (var oItem in lGalleryDataContracts)
+                    {
+                        oItem.Active = 1;
+                        oItem.UserBrower = Convert.ToInt32(Session["StaffId"]);
+                    }
                     var oPhotoDataContract = lGalleryDataContracts.FirstOrDefault();
                     var url = string.Empty;
                     // The language code picks the culture segment: 1 is vi-VN, 2 is en-US, and
@@ -384,7 +385,7 @@ namespace www.Admin
                     lblMessageLink.InnerHtml += "<div>" + HttpUtility.HtmlEncode(url) + "</div>";
                     _xmlClass.WriteUrl(url, System.DateTime.Now.ToShortDateString(), "hourly", "1");
                     pnLink.Visible = true;
-                    _cache["Photo"] = lIList;
+                    _cache.Set("Photo", lIList, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Sửa Thành Công !");
                     _id = 0;
                     iLanguageCode = 0;
@@ -408,13 +409,13 @@ namespace www.Admin
             LoadData();
         }
 
-        private void DeleteLanguage(int iLanguagecode)
+        private bool DeleteLanguage(int iLanguagecode)
         {
-            // Nothing is deleted unless both a language and a selected id have been set by a row
-            // command.
-            if (iLanguagecode <= 0) return;
-            if (_id <= 0) return;
-            _photoController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
+            // Nothing is deleted, and false is returned, unless both a language and a selected id
+            // have been set by a row command.
+            if (iLanguagecode <= 0) return false;
+            if (_id <= 0) return false;
+            return _photoController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
         }
 
         private void Delete()
@@ -465,7 +466,7 @@ namespace www.Admin
                         Message("Không có bản ghi nào được xóa !");
                     }
 
-                    _cache["Photo"] = lLiPhotoDataContracts;
+                    _cache.Set("Photo", lLiPhotoDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
             }

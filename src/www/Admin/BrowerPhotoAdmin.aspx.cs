@@ -158,7 +158,19 @@ namespace www.Admin
         {
             try
             {
-                DeleteLanguage(iLanguageCode);
+                // The opened photo goes as the grid's delete command takes it: the database row,
+                // then its image file and cached entry, and the list is shown again.
+                if (!DeleteLanguage(iLanguageCode)) return;
+                var lrelaxPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                var item = lrelaxPhotoDataContracts == null ? null : lrelaxPhotoDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
+                if (item != null)
+                {
+                    Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
+                    lrelaxPhotoDataContracts.Remove(item);
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                }
+                Back();
+                Message("Xóa Thành Công");
             }
             catch(Exception)
             {
@@ -226,14 +238,13 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
-                    // The database row is removed first, then the image file, then the cached
-                    // entry, and the grid is rebuilt from the cache.
-                    DeleteLanguage(iLanguageCode);
+                    // The database row is removed first, then, once it is, the image file and the
+                    // cached entry, and the grid is rebuilt from the cache.
+                    if (!DeleteLanguage(iLanguageCode)) return;
                     Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                     lrelaxPhotoDataContracts.Remove(item);
-                    // Assigning through the MemoryCache indexer stores the entry with no
-                    // expiration, replacing the 27-hour policy it was added with.
-                    _cache["Photo"] = lrelaxPhotoDataContracts;
+                    // Written back with the same 27-hour absolute expiration LoadData gives it.
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -432,23 +443,22 @@ namespace www.Admin
         {
             try
             {
-                // Approving sets Active to 1 on the cached item itself, so the cache already holds
-                // the new state when Update succeeds.
+                // Approving sends Update a copy of the cached item with Active 1; the cached item,
+                // which every request reads, takes the new state only when Update succeeds.
                 var lrelaxPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 var values = new List<RelaxPhotoDataContract>();
                 if (lrelaxPhotoDataContracts == null) return;
                 var item = lrelaxPhotoDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                 if (item == null) return;
 
-                // Gán thong tin
-                item.Active = 1;
-
-                values.Add(item);
+                values.Add(new RelaxPhotoDataContract { Id = item.Id, Languagecode = item.Languagecode, Name = item.Name, Tag = item.Tag, Detail = item.Detail, Image = item.Image, Date = item.Date, Priority = item.Priority, CategoryId = item.CategoryId, IsDefault = item.IsDefault, Active = 1, View = item.View, Userid = item.Userid, UserBrower = item.UserBrower, Report = item.Report, Type = item.Type, Like = item.Like });
                 // The cache and panel state change only when Update reports success. A thrown
                 // exception's message is shown as an alert.
                 if (_photoController.Update(values))
                 {
-                    _cache["Photo"] = lrelaxPhotoDataContracts;
+                    // Gán thong tin
+                    item.Active = 1;
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Sửa Thành Công !");
                     _id = 0;
                     iLanguageCode = 0;
@@ -472,16 +482,18 @@ namespace www.Admin
             LoadData();
         }
         /// <summary>
-        /// Nothing is deleted when the language code is 0 or less, or when no photo is selected
-        /// (_id 0). The deleting staff id comes from the session and is 0 when it is absent.
+        /// Nothing is deleted, and false is returned, when the language code is 0 or less, or when
+        /// no photo is selected (_id 0). The deleting staff id comes from the session and is 0 when
+        /// it is absent.
         /// </summary>
-        private void DeleteLanguage(int iLanguagecode)
+        private bool DeleteLanguage(int iLanguagecode)
         {
-            if (iLanguagecode <= 0) return;
+            if (iLanguagecode <= 0) return false;
             if (_id >0)
             {
-                _photoController.Delete(new List<long>() { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
+                return _photoController.Delete(new List<long>() { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
             }
+            return false;
         }
         private void Delete()
         {
@@ -535,7 +547,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["Photo"] = lrelaxPhotoDataContracts;
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
             }

@@ -249,7 +249,7 @@ namespace www.Admin
                     this.DeleteLanguage(1);
 
                     lAdvertiseDataContracts.Remove(advertiseDataContract);
-                    _cache["Photo"] = lAdvertiseDataContracts;
+                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -257,9 +257,12 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_active")
                 {
-                    advertiseDataContract.Active = (advertiseDataContract.Active == 1) ? 0 : 1;
-                    _photoController.Update(new List<RelaxPhotoDataContract> { advertiseDataContract });
-                    _cache["Photo"] = lAdvertiseDataContracts;
+                    // Update is sent a copy with the flag switched (it throws when it fails), so the
+                    // cached object, which every request reads, changes only after it succeeds.
+                    var advertiseActive = new RelaxPhotoDataContract { Id = advertiseDataContract.Id, Languagecode = advertiseDataContract.Languagecode, Name = advertiseDataContract.Name, Tag = advertiseDataContract.Tag, Detail = advertiseDataContract.Detail, Image = advertiseDataContract.Image, Date = advertiseDataContract.Date, Priority = advertiseDataContract.Priority, CategoryId = advertiseDataContract.CategoryId, IsDefault = advertiseDataContract.IsDefault, Active = (advertiseDataContract.Active == 1) ? 0 : 1, View = advertiseDataContract.View, Userid = advertiseDataContract.Userid, UserBrower = advertiseDataContract.UserBrower, Report = advertiseDataContract.Report, Type = advertiseDataContract.Type, Like = advertiseDataContract.Like };
+                    _photoController.Update(new List<RelaxPhotoDataContract> { advertiseActive });
+                    advertiseDataContract.Active = advertiseActive.Active;
+                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Cập nhật Thành Công");
                     _id = 0;
@@ -831,7 +834,7 @@ namespace www.Admin
                                 _xmlClass.WriteUrl(lSrt, DateTime.Now.ToShortDateString(), "hourly", "1");
                             }
                         }
-                        _cache["Photo"] = lAdvertiseDataContracts;
+                        _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                         Message("Sửa Thành Công !");
                         grvNgonngu.DataSource = null;
                         grvNgonngu.DataBind();
@@ -903,7 +906,7 @@ namespace www.Admin
                     }
                     if (lAdvertiseDataContracts == null) lAdvertiseDataContracts = new List<RelaxPhotoDataContract>();
                     lAdvertiseDataContracts.AddRange(lAdd);
-                    _cache["Photo"] = lAdvertiseDataContracts;
+                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
 
                     if (file != null && !string.IsNullOrEmpty(file.FileName)) {
 
@@ -975,7 +978,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["Photo"] = lstPhoto;
+                    _cache.Set("Photo", lstPhoto, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                 }
             }

@@ -155,7 +155,19 @@ namespace www.Admin
         {
             try
             {
-                DeleteLanguage(iLanguageCode);
+                // The opened photo goes as the grid's delete command takes it: the database row,
+                // then its image file and cached entry, and the list is shown again.
+                if (!DeleteLanguage(iLanguageCode)) return;
+                var photos = (List<www.Core.Contract.DataContract.RelaxPhotoDataContract>)_cache["Photo"];
+                var photo = photos == null ? null : photos.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
+                if (photo != null)
+                {
+                    Controllers.Utilities.DeleteFile(Server.MapPath("~/" + photo.Image));
+                    photos.Remove(photo);
+                    _cache.Set("Photo", photos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                }
+                Back();
+                Message("Xóa Thành Công");
             }
             catch (Exception)
             {
@@ -225,14 +237,14 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
-                    // The database delete comes first and its result is not checked, so the image
-                    // file and the cache entry are removed even if the delete did nothing.
-                    DeleteLanguage(iLanguageCode);
+                    // The database delete comes first; the image file and the cache entry are
+                    // removed only once it has deleted the row.
+                    if (!DeleteLanguage(iLanguageCode)) return;
                     Controllers.Utilities.DeleteFile(Server.MapPath("~/" + photo.Image));
                     // This removes the photo from the cached list itself, which every user reads
                     // until the entry expires.
                     photos.Remove(photo);
-                    _cache["Photo"] = photos;
+                    _cache.Set("Photo", photos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -399,15 +411,14 @@ namespace www.Admin
                 if (photos == null) return;
                 var photo = photos.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                 if (photo == null) return;
-                // The change is made on the cached object before Update runs, so the cache shows
-                // the new state even if Update returns false.
-                photo.Active = photo.Active == 1 ? 0 : 1;
-                lPhotoDataContracts.Add(photo);
+                // Update is sent a copy with the flag switched; the cached object, which every
+                // request reads, takes the new state only once Update has succeeded.
+                lPhotoDataContracts.Add(new www.Core.Contract.DataContract.RelaxPhotoDataContract { Id = photo.Id, Languagecode = photo.Languagecode, Name = photo.Name, Tag = photo.Tag, Detail = photo.Detail, Image = photo.Image, Date = photo.Date, Priority = photo.Priority, CategoryId = photo.CategoryId, IsDefault = photo.IsDefault, Active = photo.Active == 1 ? 0 : 1, View = photo.View, Userid = photo.Userid, UserBrower = photo.UserBrower, Report = photo.Report, Type = photo.Type, Like = photo.Like });
                 if (_photoController.Update(lPhotoDataContracts))
                 {
-                    // Setting the key again replaces the entry with no policy, so the 27-hour
-                    // absolute expiration no longer applies to it.
-                    _cache["Photo"] = photos;
+                    photo.Active = lPhotoDataContracts[0].Active;
+                    // Written back with the same 27-hour absolute expiration LoadData gives it.
+                    _cache.Set("Photo", photos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Sửa Thành Công !");
                     _id = 0;
                     iLanguageCode = 0;
@@ -429,12 +440,13 @@ namespace www.Admin
             LoadData();
         }
 
-        private void DeleteLanguage(int iLanguagecode)
+        private bool DeleteLanguage(int iLanguagecode)
         {
-            // Does nothing until a row command has set a positive id and language code.
-            if (iLanguagecode <= 0) return;
-            if (_id <= 0) return;
-            _photoController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
+            // Does nothing, and returns false, until a row command has set a positive id and
+            // language code.
+            if (iLanguagecode <= 0) return false;
+            if (_id <= 0) return false;
+            return _photoController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
 
         }
 
@@ -489,7 +501,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["Photo"] = photos;
+                    _cache.Set("Photo", photos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
             }
