@@ -1,7 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using Controllerss;
+using www.Core.Contract.DataContract;
 using Xunit;
 
 namespace www.Tests
@@ -23,14 +27,14 @@ namespace www.Tests
             site.Get("/Admin/PostPhoto.aspx");
             site.PostBack("__EVENTTARGET", P + "lbtinsert1");
             site.PostBack(With(Radios, "__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2", P + "txtName_Value", en));
-            site.PostBackWithFile(P + "fuUpload", "pic.gif", Encoding.ASCII.GetBytes("GIF89a" + vi), With(Radios, "__EVENTTARGET",
+            site.PostBackWithFile(P + "fuUpload", "pic.png", Site.Png, With(Radios, "__EVENTTARGET",
                 P + "lbtsave1", P + "ddlCategory", "7", P + "txtname", vi, P + "txtord", "1", P + "chkactive", "on"));
             Assert.Contains("Thêm Thành Công !", site.Html);
 
             site.PostBack(With(Radios, "__EVENTTARGET", P + "lbtback1"));
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7");
             var image = Regex.Match(site.FindRow("grid_PostConfide", vi), "Images/ImgComic/[^']+").Value;
-            Assert.Equal("GIF89a" + vi, new Site().Get("/" + image));
+            Assert.Equal(Site.Png, Bytes("/" + image));
             site.PostBack("__EVENTTARGET", Site.Target(site.Row(vi), "lbtedit"));
             Assert.Contains("value=\"" + vi + "\"", site.Html);
             Assert.Contains("<td>2</td><td>" + en + "</td>", site.Html);
@@ -71,6 +75,121 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Sửa Thành Công !", site.Html);
             Assert.DoesNotContain(name, Site.Visit("/Home/PhotoComic/vi-VN").Html);
+        }
+
+        // The file the site serves at this path (a missing one throws).
+        static byte[] Bytes(string path)
+        {
+            return new HttpClient().GetByteArrayAsync(Site.Url + path).Result;
+        }
+
+        // A Vietnamese photo by login 1 in category 7, shown (1) or waiting for approval (2), approved by this login;
+        // the home page then reloads the shared list the admin pages read.
+        static void AddPhoto(string name, int active, long approver = 0)
+        {
+            new www.Controllerss.PhotoController().Add(new List<RelaxPhotoDataContract>
+            {
+                new RelaxPhotoDataContract { Name = name, Tag = "t", Image = "a.jpg", Languagecode = 1, CategoryId = 7, Date = DateTime.Now, Active = active, Userid = 1, UserBrower = approver }
+            });
+            new Site().Get("/Home/Index/vi-VN");
+        }
+
+        // The stored photo of this name, or null.
+        static RelaxPhotoDataContract Stored(string name)
+        {
+            return new www.Controllerss.PhotoController().GePhotoDataContracts().ToList().FirstOrDefault(p => p.Name == name);
+        }
+
+        // The admin, signed in on a new session, opens this photo on the page, listed in category 7 in Vietnamese (for staff 1 where the page asks).
+        static Site Open(string page, string name, bool staff)
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get(page);
+            if (staff) site.PostBack("__EVENTTARGET", P + "ddlStaff", P + "ddlStaff", "1");
+            site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7", P + "ddlLanguage", "1");
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", name), "lbtDetail"));
+            return site;
+        }
+
+        [Fact]
+        public void PostPhoto_takes_only_an_image_for_a_translation_and_keeps_it_when_the_same_name_is_uploaded_again()
+        {
+            var site = Site.AdminLoggedIn();
+            string en = Site.Unique("Photo");
+            site.Get("/Admin/PostPhoto.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            var add = With(Radios, "__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2", P + "txtName_Value", en);
+            site.PostBackWithFile(P + "fuUploadValue", "note.txt", Encoding.ASCII.GetBytes("a note"), add);
+            Assert.Contains("Bạn phải chọn ảnh !", site.Html);
+            Assert.Null(site.Row(en));
+
+            site.PostBackWithFile(P + "fuUploadValue", "same.png", Site.Png, add);
+            site.PostBack(With(Radios, "__EVENTTARGET", Site.Target(site.Row(en), "lbtedit")));
+            site.PostBackWithFile(P + "fuUploadValue", "same.png", Site.Png, add);
+            Assert.Equal(Site.Png, Bytes("/" + Regex.Match(site.Row(en), "Images/ImgComic/[^']+").Value));
+        }
+
+        [Fact]
+        public void PostPhoto_adds_a_new_photo_while_another_admin_edits_one()
+        {
+            string edited = Site.Unique("Edited"), added = Site.Unique("Added");
+            AddPhoto(edited, 1);
+            var adding = Site.AdminLoggedIn();
+            adding.Get("/Admin/PostPhoto.aspx");
+            adding.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            var editing = Site.AdminLoggedIn();
+            editing.Get("/Admin/PostPhoto.aspx");
+            editing.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7");
+            editing.PostBack("__EVENTTARGET", Site.Target(editing.FindRow("grid_PostConfide", edited), "lbtedit"));
+
+            adding.PostBack(With(Radios, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "7", P + "txtname", added, P + "txtord", "1"));
+            Assert.Contains("Thêm Thành Công !", adding.Html);
+            Assert.NotNull(Stored(edited));
+        }
+
+        [Fact]
+        public void BrowerPhoto_approves_the_photo_its_admin_opened_while_another_admin_opens_another()
+        {
+            string mine = Site.Unique("Mine"), other = Site.Unique("Other");
+            AddPhoto(mine, 2);
+            AddPhoto(other, 2);
+            var site = Open("/Admin/BrowerPhoto.aspx", mine, false);
+            Open("/Admin/BrowerPhoto.aspx", other, false);
+            site.PostBack("__EVENTTARGET", P + "lbtsave1");
+            Assert.Equal(1, Stored(mine).Active);
+            Assert.Equal(2, Stored(other).Active);
+        }
+
+        [Fact]
+        public void BrowerPhotoAdmin_deletes_the_opened_photo_from_its_detail_while_another_admin_opens_another()
+        {
+            string mine = Site.Unique("Mine"), other = Site.Unique("Other");
+            AddPhoto(mine, 1, 1);
+            AddPhoto(other, 1, 1);
+            var site = Open("/Admin/BrowerPhotoAdmin.aspx", mine, true);
+            Open("/Admin/BrowerPhotoAdmin.aspx", other, true);
+            site.PostBack("__EVENTTARGET", P + "lbtdel3");
+            Assert.Contains("Xóa Thành Công", site.Html);
+            Assert.Null(site.Row(mine));
+            Assert.Null(Stored(mine));
+            Assert.NotNull(Stored(other));
+        }
+
+        [Fact]
+        public void PostPhotoAdmin_hides_and_deletes_the_photo_each_admin_opened()
+        {
+            string mine = Site.Unique("Mine"), other = Site.Unique("Other");
+            AddPhoto(mine, 1);
+            AddPhoto(other, 1);
+            var site = Open("/Admin/PostPhotoAdmin.aspx", mine, true);
+            var another = Open("/Admin/PostPhotoAdmin.aspx", other, true);
+            site.PostBack("__EVENTTARGET", P + "lbtsave1");
+            Assert.Equal(0, Stored(mine).Active);
+            Assert.Equal(1, Stored(other).Active);
+
+            another.PostBack("__EVENTTARGET", P + "lbtdel3");
+            Assert.Contains("Xóa Thành Công", another.Html);
+            Assert.Null(Stored(other));
         }
 
         // Adds an active rage comic (type 0) or meme (type 1) through RageComic1, its file holding this content.
