@@ -14,16 +14,23 @@ namespace www.Admin
     public partial class BrowerPhotoAdmin : System.Web.UI.Page
     {
         /// <summary>
-        /// Static, so this value is shared by every request and every user in the application, not
-        /// per page. It keeps the selected photo's language code between postbacks, and it is reset
-        /// to 0 after a save or on Back.
+        /// Static, but backed by Session, so each user keeps their own value. It keeps the selected
+        /// photo's language code between postbacks, and it is reset to 0 after a save or on Back.
         /// </summary>
-        static int iLanguageCode;
+        static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["BrowerPhotoAdmin.iLanguageCode"]); }
+            set { HttpContext.Current.Session["BrowerPhotoAdmin.iLanguageCode"] = value; }
+        }
         /// <summary>
-        /// Static and shared the same way as iLanguageCode. Together the pair (_id, iLanguageCode)
+        /// Kept per user the same way as iLanguageCode. Together the pair (_id, iLanguageCode)
         /// identifies the one photo row that Save, Back and DeleteLanguage act on.
         /// </summary>
-        private static long _id;
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["BrowerPhotoAdmin._id"]); }
+            set { HttpContext.Current.Session["BrowerPhotoAdmin._id"] = value; }
+        }
 
         #region[ Singleton Object]
 
@@ -151,7 +158,19 @@ namespace www.Admin
         {
             try
             {
-                DeleteLanguage(iLanguageCode);
+                // The opened photo goes as the grid's delete command takes it: the database row,
+                // then its image file and cached entry, and the list is shown again.
+                if (!DeleteLanguage(iLanguageCode)) return;
+                var lrelaxPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                var item = lrelaxPhotoDataContracts == null ? null : lrelaxPhotoDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
+                if (item != null)
+                {
+                    Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
+                    lrelaxPhotoDataContracts.Remove(item);
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                }
+                Back();
+                Message("Xóa Thành Công");
             }
             catch(Exception)
             {
@@ -219,14 +238,13 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
-                    // The database row is removed first, then the image file, then the cached
-                    // entry, and the grid is rebuilt from the cache.
-                    DeleteLanguage(iLanguageCode);
+                    // The database row is removed first, then, once it is, the image file and the
+                    // cached entry, and the grid is rebuilt from the cache.
+                    if (!DeleteLanguage(iLanguageCode)) return;
                     Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                     lrelaxPhotoDataContracts.Remove(item);
-                    // Assigning through the MemoryCache indexer stores the entry with no
-                    // expiration, replacing the 27-hour policy it was added with.
-                    _cache["Photo"] = lrelaxPhotoDataContracts;
+                    // Written back with the same 27-hour absolute expiration LoadData gives it.
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -425,23 +443,22 @@ namespace www.Admin
         {
             try
             {
-                // Approving sets Active to 1 on the cached item itself, so the cache already holds
-                // the new state when Update succeeds.
+                // Approving sends Update a copy of the cached item with Active 1; the cached item,
+                // which every request reads, takes the new state only when Update succeeds.
                 var lrelaxPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 var values = new List<RelaxPhotoDataContract>();
                 if (lrelaxPhotoDataContracts == null) return;
                 var item = lrelaxPhotoDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                 if (item == null) return;
 
-                // Gán thong tin
-                item.Active = 1;
-
-                values.Add(item);
+                values.Add(new RelaxPhotoDataContract { Id = item.Id, Languagecode = item.Languagecode, Name = item.Name, Tag = item.Tag, Detail = item.Detail, Image = item.Image, Date = item.Date, Priority = item.Priority, CategoryId = item.CategoryId, IsDefault = item.IsDefault, Active = 1, View = item.View, Userid = item.Userid, UserBrower = item.UserBrower, Report = item.Report, Type = item.Type, Like = item.Like });
                 // The cache and panel state change only when Update reports success. A thrown
                 // exception's message is shown as an alert.
                 if (_photoController.Update(values))
                 {
-                    _cache["Photo"] = lrelaxPhotoDataContracts;
+                    // Gán thong tin
+                    item.Active = 1;
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Sửa Thành Công !");
                     _id = 0;
                     iLanguageCode = 0;
@@ -465,16 +482,18 @@ namespace www.Admin
             LoadData();
         }
         /// <summary>
-        /// Nothing is deleted when the language code is 0 or less, or when no photo is selected
-        /// (_id 0). The deleting staff id comes from the session and is 0 when it is absent.
+        /// Nothing is deleted, and false is returned, when the language code is 0 or less, or when
+        /// no photo is selected (_id 0). The deleting staff id comes from the session and is 0 when
+        /// it is absent.
         /// </summary>
-        private void DeleteLanguage(int iLanguagecode)
+        private bool DeleteLanguage(int iLanguagecode)
         {
-            if (iLanguagecode <= 0) return;
+            if (iLanguagecode <= 0) return false;
             if (_id >0)
             {
-                _photoController.Delete(new List<long>() { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
+                return _photoController.Delete(new List<long>() { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
             }
+            return false;
         }
         private void Delete()
         {
@@ -528,7 +547,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["Photo"] = lrelaxPhotoDataContracts;
+                    _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
             }

@@ -75,11 +75,29 @@ namespace www.Admin
         private readonly global::Controllerss.CategoryController _categoryController = new global::Controllerss.CategoryController();
         private readonly PhotoController _photoController = new PhotoController();
         private XMLClass _xmlClass = new XMLClass();
-        private static bool _insert = false;
-        private static int _id = 0;
-        private static List<RelaxPhotoDataContract> _lAdvertiseValue;
+        // Static, but backed by Session, so each user keeps their own edit state; a missing key
+        // reads as false, 0 or null.
+        private static bool _insert
+        {
+            get { var value = HttpContext.Current.Session["PostPhoto._insert"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostPhoto._insert"] = value; }
+        }
+        private static int _id
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["PostPhoto._id"]); }
+            set { HttpContext.Current.Session["PostPhoto._id"] = value; }
+        }
+        private static List<RelaxPhotoDataContract> _lAdvertiseValue
+        {
+            get { return HttpContext.Current.Session["PostPhoto._lAdvertiseValue"] as List<RelaxPhotoDataContract>; }
+            set { HttpContext.Current.Session["PostPhoto._lAdvertiseValue"] = value; }
+        }
 
-        private static bool _insertNew = false;
+        private static bool _insertNew
+        {
+            get { var value = HttpContext.Current.Session["PostPhoto._insertNew"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostPhoto._insertNew"] = value; }
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Cache["Language"] == null)
@@ -231,7 +249,7 @@ namespace www.Admin
                     this.DeleteLanguage(1);
 
                     lAdvertiseDataContracts.Remove(advertiseDataContract);
-                    _cache["Photo"] = lAdvertiseDataContracts;
+                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -239,9 +257,12 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_active")
                 {
-                    advertiseDataContract.Active = (advertiseDataContract.Active == 1) ? 0 : 1;
-                    _photoController.Update(new List<RelaxPhotoDataContract> { advertiseDataContract });
-                    _cache["Photo"] = lAdvertiseDataContracts;
+                    // Update is sent a copy with the flag switched (it throws when it fails), so the
+                    // cached object, which every request reads, changes only after it succeeds.
+                    var advertiseActive = new RelaxPhotoDataContract { Id = advertiseDataContract.Id, Languagecode = advertiseDataContract.Languagecode, Name = advertiseDataContract.Name, Tag = advertiseDataContract.Tag, Detail = advertiseDataContract.Detail, Image = advertiseDataContract.Image, Date = advertiseDataContract.Date, Priority = advertiseDataContract.Priority, CategoryId = advertiseDataContract.CategoryId, IsDefault = advertiseDataContract.IsDefault, Active = (advertiseDataContract.Active == 1) ? 0 : 1, View = advertiseDataContract.View, Userid = advertiseDataContract.Userid, UserBrower = advertiseDataContract.UserBrower, Report = advertiseDataContract.Report, Type = advertiseDataContract.Type, Like = advertiseDataContract.Like };
+                    _photoController.Update(new List<RelaxPhotoDataContract> { advertiseActive });
+                    advertiseDataContract.Active = advertiseActive.Active;
+                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Cập nhật Thành Công");
                     _id = 0;
@@ -492,6 +513,11 @@ namespace www.Admin
             if (!string.IsNullOrEmpty(ddlLanguage.Value) && ddlLanguage.Value != "0")
             {
                 var file = fuUploadValue.PostedFile;
+                if (file != null && !string.IsNullOrEmpty(file.FileName) && !PostConfide.IsImageFile(file, new FileInfo(Path.GetFileName(file.FileName)).Extension))
+                {
+                    Message("Bạn phải chọn ảnh !");
+                    return;
+                }
                 var path = "Images/ImgComic/";
                 if (iD > 0)
                 {
@@ -525,7 +551,7 @@ namespace www.Admin
                                 if (file != null && !string.IsNullOrEmpty(file.FileName))
                                 {
                                     var imageDel = advertise.Image;
-                                    path += Path.GetFileName(file.FileName);
+                                    path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                                     advertise.Image = path;
                                     file.SaveAs(Server.MapPath("~/" + path));
                                     Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
@@ -558,7 +584,7 @@ namespace www.Admin
 
                         if (file != null && !string.IsNullOrEmpty(file.FileName))
                         {
-                            path += Path.GetFileName(file.FileName);
+                            path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                             lAdvertiseDataContractTmp.Image = path;
                             file.SaveAs(Server.MapPath("~/" + path));
                         }
@@ -587,7 +613,7 @@ namespace www.Admin
                                 if (file != null && !string.IsNullOrEmpty(file.FileName))
                                 {
                                     var imageDel = advertise.Image;
-                                    path += Path.GetFileName(file.FileName);
+                                    path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                                     advertise.Image = path;
                                     file.SaveAs(Server.MapPath("~/" + path));
                                     Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
@@ -616,7 +642,7 @@ namespace www.Admin
 
                         if (file != null && !string.IsNullOrEmpty(file.FileName))
                         {
-                            path += Path.GetFileName(file.FileName);
+                            path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
                             lAdvertiseDataContractTmp.Image = path;
                             file.SaveAs(Server.MapPath("~/" + path));
                         }
@@ -724,6 +750,7 @@ namespace www.Admin
                         {
                             var fileName = Path.GetFileName(file.FileName);
                             var extImg = new FileInfo(fileName).Extension;
+                            if (!PostConfide.IsImageFile(file, extImg)) { Message("Bạn phải chọn ảnh !"); return; }
                             var lstr = fileName.Substring(0, fileName.IndexOf(extImg, StringComparison.Ordinal));
                             var lstrnew = Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
                             lstr = fileName.Replace(lstr, lstrnew);
@@ -807,7 +834,7 @@ namespace www.Admin
                                 _xmlClass.WriteUrl(lSrt, DateTime.Now.ToShortDateString(), "hourly", "1");
                             }
                         }
-                        _cache["Photo"] = lAdvertiseDataContracts;
+                        _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                         Message("Sửa Thành Công !");
                         grvNgonngu.DataSource = null;
                         grvNgonngu.DataBind();
@@ -844,6 +871,7 @@ namespace www.Admin
                     {
                         var fileName = Path.GetFileName(file.FileName);
                         var extImg = new FileInfo(fileName).Extension;
+                        if (!PostConfide.IsImageFile(file, extImg)) { Message("Bạn phải chọn ảnh !"); return; }
                         var lstr = fileName.Substring(0, fileName.IndexOf(extImg, StringComparison.Ordinal));
                         var lstrnew = Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
                         lstr = fileName.Replace(lstr, lstrnew);
@@ -878,7 +906,7 @@ namespace www.Admin
                     }
                     if (lAdvertiseDataContracts == null) lAdvertiseDataContracts = new List<RelaxPhotoDataContract>();
                     lAdvertiseDataContracts.AddRange(lAdd);
-                    _cache["Photo"] = lAdvertiseDataContracts;
+                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
 
                     if (file != null && !string.IsNullOrEmpty(file.FileName)) {
 
@@ -950,7 +978,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["Photo"] = lstPhoto;
+                    _cache.Set("Photo", lstPhoto, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                 }
             }
