@@ -84,5 +84,27 @@ namespace www.Tests
             Assert.DoesNotContain(name + " en", site.Html);
             Assert.Equal(new long[] { 1 }, new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Languagecode).ToArray());
         }
+
+        [Fact]
+        public void Two_moderators_approve_each_the_video_they_opened()
+        {
+            string mine = Site.Unique("Mine"), theirs = Site.Unique("Theirs");
+            PostVideo(mine, "https://www.youtube.com/watch?v=Mine1", false);
+            PostVideo(theirs, "https://www.youtube.com/watch?v=Theirs1", false);
+            var filter = new[] { P + "ddlCategory1", "8", P + "ddlLanguage", "1" };
+            Site a = Site.AdminLoggedIn(), b = Site.AdminLoggedIn();
+            foreach (var s in new[] { a, b })
+            {
+                s.Get("/Admin/BrowerVideo.aspx");
+                s.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "ddlCategory1" }).ToArray());
+            }
+            a.PostBack("__EVENTTARGET", Site.Target(a.FindRow("grid_PostConfide", mine, filter), "lbtDetail"));
+            b.PostBack("__EVENTTARGET", Site.Target(b.FindRow("grid_PostConfide", theirs, filter), "lbtDetail"));
+            a.PostBack("__EVENTTARGET", P + "lbtsave1");
+            Assert.Contains("Duyệt Thành Công", a.Html);
+            var videos = new VideoController().GeVideoDataContracts().ToList();
+            Assert.Equal(1, videos.Single(v => v.Name == mine).Active);
+            Assert.Equal(0, videos.Single(v => v.Name == theirs).Active);
+        }
     }
 }

@@ -10,12 +10,19 @@ namespace www.Admin
     public partial class BrowerVideo : Page
     {
         /// <summary>
-        /// Static fields are shared by every request and every user of the page. The video chosen
-        /// by one staff member can therefore be overwritten by another's click before Save or
-        /// delete runs.
+        /// Static, but backed by Session, so each user keeps their own value. A missing key reads
+        /// as 0, which every user of these values treats as "nothing selected".
         /// </summary>
-        private static int iLanguageCode;
-        private static long _id = 0;
+        private static int iLanguageCode
+        {
+            get { return System.Convert.ToInt32(System.Web.HttpContext.Current.Session["BrowerVideo.iLanguageCode"]); }
+            set { System.Web.HttpContext.Current.Session["BrowerVideo.iLanguageCode"] = value; }
+        }
+        private static long _id
+        {
+            get { return System.Convert.ToInt64(System.Web.HttpContext.Current.Session["BrowerVideo._id"]); }
+            set { System.Web.HttpContext.Current.Session["BrowerVideo._id"] = value; }
+        }
 
         private readonly System.Runtime.Caching.ObjectCache _cache =
             System.Runtime.Caching.MemoryCache.Default;
@@ -172,10 +179,10 @@ namespace www.Admin
                 {
                     // The row is deleted in storage first, then removed from the cached list. The
                     // cached list is the only source the grid reads until it expires after 27
-                    // hours.
-                    DeleteLanguage(iLanguageCode);
+                    // hours. A delete that did not happen leaves the list as it is.
+                    if (!DeleteLanguage(iLanguageCode)) return;
                     lstVideos.Remove(video);
-                    _cache["Video"] = lstVideos;
+                    _cache.Set("Video", lstVideos, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27) });
                     LoadData(); Message("Xóa Thành Công");
                     // This only clears _id; iLanguageCode keeps the last value.
                     _id = 0;
@@ -401,7 +408,7 @@ namespace www.Admin
                     _xmlClass.WriteUrl(link, System.DateTime.Now.ToShortDateString(), "hourly", "1");
                     pnLink.Visible = true;
 
-                    _cache["Video"] = lstVideos;
+                    _cache.Set("Video", lstVideos, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27) });
 
                     Message("Duyệt Thành Công !");
                     _id = 0;
@@ -428,15 +435,16 @@ namespace www.Admin
             LoadData();
         }
 
-        private void DeleteLanguage(int iLanguageCode)
+        private bool DeleteLanguage(int iLanguageCode)
         {
-            // A language code of 0 or less, or no selected video, skips the delete silently.
-            if (iLanguageCode <= 0) return;
+            // A language code of 0 or less, or no selected video, skips the delete and gives false.
+            if (iLanguageCode <= 0) return false;
             if (_id > 0)
             {
                 var ss = new List<long> { _id };
-                _videoController.Delete(ss, iLanguageCode, System.Convert.ToInt32(Session["StaffId"]));
+                return _videoController.Delete(ss, iLanguageCode, System.Convert.ToInt32(Session["StaffId"]));
             }
+            return false;
         }
 
         private void Delete()
@@ -492,7 +500,7 @@ namespace www.Admin
                         Message("Không có bản ghi nào được xóa !");
 
                     }
-                    _cache["Video"] = lstVideos;
+                    _cache.Set("Video", lstVideos, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
 

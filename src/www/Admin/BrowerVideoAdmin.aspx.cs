@@ -191,12 +191,12 @@ namespace www.Admin
                 else if (e.CommandName == "cmd_delete")
                 {
                     //xóa ngôn ngữ con
-                    DeleteLanguage(iLanguageCode);
+                    if (!DeleteLanguage(iLanguageCode)) return;
 
                     // Removes the row from the shared cached list, so every session sees the
                     // deletion without a reload from the controller.
                     rlVideos.Remove(rVideoDataContract);
-                    _cache["Video"] = rlVideos;
+                    _cache.Set("Video", rlVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     // Reset so the delete buttons cannot act again on the removed video.
@@ -370,7 +370,7 @@ namespace www.Admin
                 rlVideoDs.Add(rVideo);
                 if (_videoController.Update(rlVideoDs))
                 {
-                    _cache["Video"] = rlVideos;
+                    _cache.Set("Video", rlVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Duyệt Thành Công !");
                     // Clearing the selection returns the page to the list view with nothing
                     // selected.
@@ -394,15 +394,16 @@ namespace www.Admin
             iLanguageCode = 0;
             LoadData();
         }
-        private void DeleteLanguage(int iLanguagecode)
+        private bool DeleteLanguage(int iLanguagecode)
         {
 
-            // A language code of 0 or below, or no selected video (_id 0), does nothing.
-            if (iLanguagecode <= 0) return;
+            // A language code of 0 or below, or no selected video (_id 0), deletes nothing and gives false.
+            if (iLanguagecode <= 0) return false;
             if (_id > 0)
             {
-                _videoController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
+                return _videoController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
             }
+            return false;
         }
         private void Delete()
         {
@@ -455,7 +456,7 @@ namespace www.Admin
                     }
                     // The list was edited in place. Reassigning stores the same instance again
                     // under the "Video" key.
-                    _cache["Video"] = rlVideos;
+                    _cache.Set("Video", rlVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     //load lai du lieu
                     LoadData();
                 }

@@ -231,12 +231,12 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
-                    // The controller delete uses the _id and iLanguageCode just stored above. The
-                    // item is then removed from the same list instance held in MemoryCache, so
-                    // every request sharing the cache sees the removal.
-                    DeleteLanguage(iLanguageCode);
+                    // The controller delete uses the _id and iLanguageCode just stored above. Once it
+                    // has deleted, the item is removed from the same list instance held in
+                    // MemoryCache, so every request sharing the cache sees the removal.
+                    if (!DeleteLanguage(iLanguageCode)) return;
                     lList.Remove(item);
-                    _cache["Video"] = lList;
+                    _cache.Set("Video", lList, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -444,7 +444,7 @@ namespace www.Admin
                 lListTemp.Add(item);
                 if (_videoController.Update(lListTemp))
                 {
-                    _cache["Video"] = lList;
+                    _cache.Set("Video", lList, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Sửa Thành Công !");
                     _id = 0;
                     iLanguageCode = 0;
@@ -468,15 +468,16 @@ namespace www.Admin
             LoadData();
         }
 
-        private void DeleteLanguage(int iLanguageCode)
+        private bool DeleteLanguage(int iLanguageCode)
         {
             // A language code of zero or below, or an _id of 0, means nothing is selected, and no
-            // delete is sent.
-            if (iLanguageCode <= 0) return;
+            // delete is sent; that gives false, as does a delete the controller reports failed.
+            if (iLanguageCode <= 0) return false;
             if (_id > 0)
             {
-                _videoController.Delete(new List<long> { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"]));
+                return _videoController.Delete(new List<long> { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"]));
             }
+            return false;
         }
 
         private void Delete()
@@ -517,9 +518,9 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    // The list is changed in place, and reassigning it here also replaces the
-                    // cache item without its original expiry policy.
-                    _cache["Video"] = lList;
+                    // The list is changed in place, and reassigning it here also gives the cache
+                    // item a new 27-hour expiry.
+                    _cache.Set("Video", lList, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
             }
