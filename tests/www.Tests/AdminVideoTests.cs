@@ -106,5 +106,37 @@ namespace www.Tests
             Assert.Equal(1, videos.Single(v => v.Name == mine).Active);
             Assert.Equal(0, videos.Single(v => v.Name == theirs).Active);
         }
+
+        [Fact]
+        public void An_edit_is_saved_to_its_video_while_another_admin_starts_a_new_one()
+        {
+            var name = Site.Unique("Edited");
+            var a = PostVideo(name, "https://www.youtube.com/watch?v=Edit1", true);
+            a.PostBack("__EVENTTARGET", P + "lbtback1");
+            a.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "8");
+            a.PostBack("__EVENTTARGET", Site.Target(a.FindRow("grid_PostConfide", name, P + "ddlCategory1", "8"), "lbtEdit"));
+            var b = Site.AdminLoggedIn();
+            b.Get("/Admin/PostVideo.aspx");
+            b.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            a.PostBack("__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "8", P + "txtname", name + " new", P + "txtUrl", "https://www.youtube.com/watch?v=Edit1", P + "txtord", "1");
+            Assert.Contains("Sửa Thành Công", a.Html);
+            Assert.Equal(new[] { name + " new" }, new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Name));
+        }
+
+        [Fact]
+        public void A_language_added_after_posting_joins_the_posted_video()
+        {
+            var name = Site.Unique("Added");
+            string url = "https://www.youtube.com/watch?v=Add1", en = "https://www.youtube.com/watch?v=Add2";
+            var site = PostVideo(name, url, true,
+                P + "ddlLanguage", "2", P + "txtName_Value", name + " en", P + "txtUrlValue", en, P + "btnThemValue", "Thêm ngôn ngữ");
+            var main = new[] { P + "ddlCategory", "8", P + "txtname", name, P + "txtUrl", url, P + "txtord", "1", P + "chkactive", "on" };
+            site.PostBack(main.Concat(new[] { P + "ddlLanguage", "3", P + "txtName_Value", name + " zh", P + "txtUrlValue", "https://www.youtube.com/watch?v=Add3", P + "btnThemValue", "Thêm ngôn ngữ" }).ToArray());
+            site.PostBack(main.Concat(new[] { "__EVENTTARGET", P + "lbtsave1" }).ToArray());
+
+            var rows = new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).OrderBy(v => v.Languagecode).ToList();
+            Assert.Equal(new long[] { 1, 2, 3 }, rows.Select(v => v.Languagecode));
+            Assert.Single(rows.Select(v => v.Id).Distinct());
+        }
     }
 }

@@ -26,10 +26,30 @@ namespace www.Admin
         private readonly CategoryController _categoryController = new CategoryController();
         private readonly VideoController _videoController = new VideoController();
         private readonly XMLClass _xmlClass = new XMLClass();
-        private static List<RelaxVideoDataContract> _lAdvertiseValue;
-        private static bool _insert = false;
-        private static int _id = 0;
-        private static bool _insertNew = false;
+        /// <summary>
+        /// Static, but backed by Session, so each user keeps their own edit state. A missing key
+        /// reads as null, false or 0.
+        /// </summary>
+        private static List<RelaxVideoDataContract> _lAdvertiseValue
+        {
+            get { return HttpContext.Current.Session["PostVideo._lAdvertiseValue"] as List<RelaxVideoDataContract>; }
+            set { HttpContext.Current.Session["PostVideo._lAdvertiseValue"] = value; }
+        }
+        private static bool _insert
+        {
+            get { var value = HttpContext.Current.Session["PostVideo._insert"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostVideo._insert"] = value; }
+        }
+        private static int _id
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["PostVideo._id"]); }
+            set { HttpContext.Current.Session["PostVideo._id"] = value; }
+        }
+        private static bool _insertNew
+        {
+            get { var value = HttpContext.Current.Session["PostVideo._insertNew"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostVideo._insertNew"] = value; }
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -154,9 +174,9 @@ namespace www.Admin
                         _insert = false;
                         break;
                     case "cmd_delete":
-                        DeleteLanguage(1);
+                        if (!DeleteLanguage(1)) break;
                         cacheVideo.Remove(vo);
-                        _cache["Video"] = cacheVideo;
+                        _cache.Set("Video", cacheVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Xóa Thành Công");
                         _id = 0;
@@ -165,7 +185,7 @@ namespace www.Admin
                     case "cmd_active":
                         vo.Active = vo.Active == 1 ? 0 : 1;
                         _videoController.Update(new List<RelaxVideoDataContract> { vo });
-                        _cache["Video"] = cacheVideo;
+                        _cache.Set("Video", cacheVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Cập nhật Thành Công");
                         _id = 0;
@@ -577,12 +597,12 @@ namespace www.Admin
             ddlLanguage.Value = avpl.Languagecode.ToString();
         }
 
-        private void DeleteLanguage(int iLanguageCode)
+        private bool DeleteLanguage(int iLanguageCode)
         {
-            if (iLanguageCode <= 0) return;
+            if (iLanguageCode <= 0) return false;
             if (_id > 0)
             {
-                _videoController.Delete(new List<long> { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"]));
+                if (!_videoController.Delete(new List<long> { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"]))) return false;
                 if (_lAdvertiseValue != null)
                 {
                     var avpl = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
@@ -608,6 +628,7 @@ namespace www.Admin
 
             grvNgonngu.DataSource = _lAdvertiseValue == null ? null : _lAdvertiseValue.Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Code }).ToList();
             grvNgonngu.DataBind();
+            return true;
         }
 
         //===SERVICESLAYERS==//
@@ -748,7 +769,7 @@ namespace www.Admin
                                 _xmlClass.WriteUrl(strUrl, DateTime.Now.ToShortDateString(), "hourly", "1");
                             }
                         }
-                        _cache["Video"] = cacheVideo;
+                        _cache.Set("Video", cacheVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("Sửa Thành Công !");
                         grvNgonngu.DataSource = null;
                         grvNgonngu.DataBind();
@@ -817,9 +838,14 @@ namespace www.Admin
                         }
                         if (cacheVideo == null) cacheVideo = new List<RelaxVideoDataContract>();
                         cacheVideo.AddRange(lAvco);
-                        _cache["Video"] = cacheVideo;
+                        _cache.Set("Video", cacheVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         grvNgonngu.DataSource = null;
                         grvNgonngu.DataBind();
+                        // The form goes on editing the video just added, so a language added next
+                        // joins it.
+                        _insert = false;
+                        _id = (int)lId;
+                        _lAdvertiseValue = null;
                         Message("Thêm Thành Công !");
                     }
                 }
@@ -886,7 +912,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["Video"] = cacheVideo;
+                    _cache.Set("Video", cacheVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
 
