@@ -109,5 +109,27 @@ namespace www.Tests
             Assert.Contains("Bạn phải chọn ảnh cần thêm", site.Html);
             Assert.Equal(before, new RageComic_MemeController().GetRagcomicMemeDataContracts().Count());
         }
+
+        [Fact]
+        public void RageComic1_saves_the_edit_and_new_image_to_the_meme_its_admin_chose_while_another_adds_one()
+        {
+            var a = Site.AdminLoggedIn();
+            var controller = new RageComic_MemeController();
+            var before = controller.GetRagcomicMemeDataContracts().Select(m => m.Id).ToList();
+            string content = Site.Unique("GIF89a"), changed = Site.Unique("GIF89a");
+            AddComic(a, "1", content);
+            var meme = controller.GetRagcomicMemeDataContracts().ToList().Where(m => !before.Contains(m.Id)).Single(m => new Site().Get("/" + m.Image) == content);
+            a.PostBack("__EVENTTARGET", P + "lbtback1");
+            a.PostBack("__EVENTTARGET", P + "ddlTypes", P + "ddlTypes", "1");
+            a.PostBack("__EVENTTARGET", Site.Target(a.FindRow("grid_Ragecomic", "src='../" + meme.Image + "'", P + "ddlTypes", "1"), "lbtedit"));
+            var b = Site.AdminLoggedIn();
+            b.Get("/Admin/RageComic1.aspx");
+            b.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            a.PostBackWithFile(P + "fufile", "comic.gif", Encoding.ASCII.GetBytes(changed), "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "1");
+
+            var saved = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().Single(m => m.Id == meme.Id);
+            Assert.Equal(0, saved.Active);
+            Assert.Equal(changed, new Site().Get("/" + saved.Image));
+        }
     }
 }

@@ -15,8 +15,20 @@ namespace www.Admin
         private readonly RageComic_MemeController _rageComicMemeController = new RageComic_MemeController();
         private readonly ObjectCache _cache = MemoryCache.Default;
 
-        private static bool _insert;
-        private static int _id;
+        /// <summary>
+        /// Static, but backed by Session, so each user keeps their own insert mode and edited
+        /// record. A missing key reads as false or 0.
+        /// </summary>
+        private static bool _insert
+        {
+            get { var value = System.Web.HttpContext.Current.Session["RageComic1._insert"]; return value is bool && (bool)value; }
+            set { System.Web.HttpContext.Current.Session["RageComic1._insert"] = value; }
+        }
+        private static int _id
+        {
+            get { return Convert.ToInt32(System.Web.HttpContext.Current.Session["RageComic1._id"]); }
+            set { System.Web.HttpContext.Current.Session["RageComic1._id"] = value; }
+        }
 
         #region <<-- Override Page -->>
 
@@ -104,7 +116,7 @@ namespace www.Admin
                         }
 
                         
-                        _cache["Meme"] = ragecomics;
+                        _cache.Set("Meme", ragecomics, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
                         Message("Có " + lid.Count + " bản ghi xóa thành công.");
                     }
@@ -328,7 +340,7 @@ namespace www.Admin
                     meme.Active = meme1.Active;
                     meme.Type = meme1.Type;
 
-                    _cache["Meme"] = ragcomics;
+                    _cache.Set("Meme", ragcomics, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
                     _id = 0;
 
@@ -358,7 +370,7 @@ namespace www.Admin
                         fufile.PostedFile.SaveAs(Server.MapPath("~/" + path));
                         meme.Id = id;
                         ragcomics.Add(meme);
-                        _cache["Meme"] = ragcomics;
+                        _cache.Set("Meme", ragcomics, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("1 bản ghi đã được thêm thành công.");
                     }
                 }
