@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,8 +14,16 @@ namespace www.Admin
     {
         private readonly global::Controllerss.AdvertiseController _advertiseControllers = new global::Controllerss.AdvertiseController();
         private readonly www.Controllerss.LanguageController _languageController = new www.Controllerss.LanguageController();
-        private static bool _insert = false;
-        private static int _id = 0;
+        private static bool _insert
+        {
+            get { var value = HttpContext.Current.Session["Advertise._insert"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["Advertise._insert"] = value; }
+        }
+        private static int _id
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["Advertise._id"]); }
+            set { HttpContext.Current.Session["Advertise._id"] = value; }
+        }
         private readonly System.Runtime.Caching.ObjectCache _cache = System.Runtime.Caching.MemoryCache.Default;
 
         protected void Page_Load(object sender, EventArgs e)
@@ -135,6 +144,7 @@ namespace www.Admin
             try
             {
                 _id = Convert.ToInt32(e.CommandArgument.ToString());
+                if (_cache["Advertise"] == null) LoadData();
                 var advertise = (List<RelaxAdvertiseDataContract>)_cache["Advertise"];
                 if (advertise == null) return;
                 RelaxAdvertiseDataContract item = advertise.FirstOrDefault(p => p.Id == _id && p.Languagecode == Convert.ToInt32(ddlLanguage1.SelectedValue));
@@ -241,6 +251,7 @@ namespace www.Admin
                     Message("Bạn phải nhập đầy đủ thông tin gợi ý trên");
                     return;
                 }
+                if (_cache["Advertise"] == null) LoadData();
                 var advertise = (List<RelaxAdvertiseDataContract>)_cache["Advertise"];
                 string path = "Images/Advertise/";
                 int active = chkactive.Checked ? 1 : 0;
@@ -248,6 +259,15 @@ namespace www.Admin
                 if (fsImgFile != null)
                 {
                     string imageChanged = System.IO.Path.GetFileName(fsImgFile.FileName);
+                    if (!String.IsNullOrEmpty(imageChanged))
+                    {
+                        if (!PostConfide.IsImageFile(fsImgFile, new System.IO.FileInfo(imageChanged).Extension))
+                        {
+                            Message("Bạn phải chọn ảnh !"); return;
+                        }
+                        // Another advert's image of the same name stays: this one is saved under a name of its own.
+                        if (System.IO.File.Exists(Server.MapPath("~/" + path + imageChanged))) imageChanged = DateTime.Now.Ticks + "_" + imageChanged;
+                    }
                     if (_insert == false)
                     {
                         var lAdvertises = new List<RelaxAdvertiseDataContract>();
@@ -392,6 +412,7 @@ namespace www.Admin
                     }
                 }
                 _advertiseControllers.Delete(l, Convert.ToInt32(ddlLanguage1.SelectedValue));
+                if (_cache["Advertise"] == null) LoadData();
                 var advertise = (List<RelaxAdvertiseDataContract>)_cache["Advertise"];
                 if (advertise != null && advertise.Any())
                 {
