@@ -16,9 +16,21 @@ namespace www.Admin
         readonly ContactController _contactControllers = new ContactController();
         readonly Utility _utility = new Utility();
         readonly ObjectCache _cache = MemoryCache.Default;
-        private static long _id = 0;
-        private static long _isanswer = 0;
-        private static bool _inserted = false;
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["Contact._id"]); }
+            set { HttpContext.Current.Session["Contact._id"] = value; }
+        }
+        private static long _isanswer
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["Contact._isanswer"]); }
+            set { HttpContext.Current.Session["Contact._isanswer"] = value; }
+        }
+        private static bool _inserted
+        {
+            get { var value = HttpContext.Current.Session["Contact._inserted"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["Contact._inserted"] = value; }
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Convert.ToInt32(Session["role"]) != 1 && Convert.ToInt32(Session["role"]) != 2)
