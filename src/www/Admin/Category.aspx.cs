@@ -19,20 +19,35 @@ namespace www.Admin
     public class Category : System.Web.UI.Page
     {
         /// <summary>
-        /// Static fields keep the edit state between postbacks. They are per application domain,
-        /// not per page instance, so every request sees the same values.
+        /// The edit state kept between postbacks, in the user's session, so each user has their own.
         /// </summary>
-        static bool _insert = false;
-        static int _id = 0;
-        static bool _insertNew = false;
+        static bool _insert
+        {
+            get { var value = HttpContext.Current.Session["Category._insert"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["Category._insert"] = value; }
+        }
+        static int _id
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["Category._id"]); }
+            set { HttpContext.Current.Session["Category._id"] = value; }
+        }
+        static bool _insertNew
+        {
+            get { var value = HttpContext.Current.Session["Category._insertNew"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["Category._insertNew"] = value; }
+        }
         private readonly ObjectCache _cache = MemoryCache.Default;
         readonly LanguageController _languageController = new LanguageController();
         readonly CategoryController _categoryController = new CategoryController();
         /// <summary>
         /// Translation rows (Languagecode other than 1) for the category being edited or added.
-        /// They are kept here until Save sends them with the primary row.
+        /// They are kept here, in the user's session, until Save sends them with the primary row.
         /// </summary>
-        private static List<RelaxCategoryDataContract> _lAdvertiseValue;
+        private static List<RelaxCategoryDataContract> _lAdvertiseValue
+        {
+            get { return HttpContext.Current.Session["Category._lAdvertiseValue"] as List<RelaxCategoryDataContract>; }
+            set { HttpContext.Current.Session["Category._lAdvertiseValue"] = value; }
+        }
         protected ScriptManager ScriptManager1;
         protected HtmlGenericControl pnviews;
         protected DropDownList ddlType1;
@@ -178,9 +193,9 @@ namespace www.Admin
                     txtord.Value = dataContract.Ord.ToString();
                     chkactive.Checked = dataContract.Active == 1;
                     ddlType.Value = dataContract.Type.ToString();
-                    var model1 = lAdvertiseValue.Where(p => p.Id == _id && p.Languagecode != 1).ToList();
-                    // Only the translation rows are kept for the language tab. The primary row is
-                    // edited through the main fields.
+                    var model1 = lAdvertiseValue.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => new RelaxCategoryDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
+                    // Only the translation rows are kept for the language tab, as copies, so edits
+                    // reach the cache only when saved. The primary row is edited through the main fields.
                     _lAdvertiseValue = model1;
                     var dataList = from c in model1
                                    select new
@@ -204,7 +219,7 @@ namespace www.Admin
                 {
                     // The category goes with every language (0) and its CATEGORY_REF row.
                     _categoryController.Delete(new List<long> { _id }, 0);
-                    lAdvertiseValue.Remove(dataContract);
+                    lAdvertiseValue.RemoveAll(p => p.Id == _id);
                     _cache["Category"] = lAdvertiseValue;
                     LoadData();
                     Message("Xóa Thành Công");
@@ -326,17 +341,16 @@ namespace www.Admin
         }
         private void InsertLanguageCode(IEnumerable<RelaxCategoryDataContract> lData, int iD = 0)
         {
-            // The "---Chọn---" item has the value "0", which is not empty, so it passes this
-            // check.
-            if (!string.IsNullOrEmpty(ddlLanguage.Value))
+            // The "---Chọn---" item has the value "0": no language is chosen.
+            if (!string.IsNullOrEmpty(ddlLanguage.Value) && Convert.ToInt32(ddlLanguage.Value) > 0)
             {
                 if (iD > 0)
                 {
                     if (_lAdvertiseValue == null)
                     {
-                        // Lazily built from the cache when the translation list was never loaded.
-                        // It excludes the primary language (1).
-                        if (lData != null) _lAdvertiseValue = lData.Where(p => p.Id == iD && p.Languagecode != 1).ToList();
+                        // Lazily built from copies of the cached rows when the translation list was never
+                        // loaded. It excludes the primary language (1).
+                        if (lData != null) _lAdvertiseValue = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => new RelaxCategoryDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
                         else _lAdvertiseValue = new List<RelaxCategoryDataContract>();
                     }
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
@@ -597,10 +611,13 @@ namespace www.Admin
                     lAdvertiseValue.AddRange(lData);
                     _cache["Category"] = lAdvertiseValue;
                     Message("Thêm Thành Công !");
+                    _insert = false;
                     _lAdvertiseValue = null;
                     grvNgonngu.DataSource = null;
                     grvNgonngu.DataBind();
+                    pncontrols.Visible = false; pnviews.Visible = true;
                     LoadCategoryType();
+                    LoadData();
                 }
             }
             catch (Exception ct)
@@ -647,10 +664,8 @@ namespace www.Admin
                 {
                     foreach (var iId in lAdd)
                     {
-                        // The deleted primary-language row is removed from the cache.
-                        var disPlayAdvertise = lAdvertiseValue.FirstOrDefault(p => p.Id == iId && p.Languagecode == 1);
-                        if (disPlayAdvertise != null)
-                            lAdvertiseValue.Remove(disPlayAdvertise);
+                        // The deleted category's rows, in every language, are removed from the cache.
+                        lAdvertiseValue.RemoveAll(p => p.Id == iId);
                         // num counts every selected id once the cached list is non-empty, whether
                         // or not a row for it was found.
                         num++;
