@@ -198,8 +198,9 @@ namespace www.Admin
             {
                 SaveMenu();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Message(ex.Message);
             }
         }
         protected void grid_advertise_PageIndexChanging(object sender, GridViewPageEventArgs e)
@@ -244,14 +245,17 @@ namespace www.Admin
                         txtLink.Value = iItemOne.Link;
                         txtName.Value = iItemOne.Name;
                         txtOrd.Value = iItemOne.Ord.ToString();
-                        ddlCategory.SelectedValue = iItemOne.CategoryId.ToString();
+                        // a category or parent missing from the lists (inactive, or another type's) leaves "---Chọn---"
+                        ddlCategory.SelectedIndex = ddlCategory.Items.IndexOf(ddlCategory.Items.FindByValue(iItemOne.CategoryId.ToString()));
                         ddlType.SelectedValue = iItemOne.Type.ToString();
-                        ddlParent.SelectedValue = iItemOne.Parent;
+                        AddListMenu(liMenuDataContractss);
+                        ddlParent.SelectedIndex = ddlParent.Items.IndexOf(ddlParent.Items.FindByValue(iItemOne.Parent ?? "0"));
                         ddlParent.Enabled = (iItemOne.Type != 2);
                         ddlTarget.SelectedValue = iItemOne.Target;
                         chkActive.Checked = (iItemOne.Active == 1);
 
-                        var liMenuDataContracts = liMenuDataContractss.Where(p => p.Id == _id && p.Languagecode != 1).ToList();
+                        // copies, so that translation edits reach the cache only when saved
+                        var liMenuDataContracts = liMenuDataContractss.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => new RelaxMenuDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
                         _lmMenuDataContracts = liMenuDataContracts;
                         grvNgonngu.DataSource = _lmMenuDataContracts;
                         grvNgonngu.DataBind();
@@ -526,9 +530,14 @@ namespace www.Admin
                         lstMenu.AddRange(lDataContracts);
                         _cache["Menu"] = lstMenu;
                         Message("Thêm thành công !");
+                        _insertNew = false;
+                        LoadData();
                         _lmMenuDataContracts = null;
                         grvNgonngu.DataSource = null;
                         grvNgonngu.DataBind();
+                        pnControl.Visible = false;
+                        pnwrapView.Visible = true;
+                        pnview.Visible = true;
                     }
                     else
                     {
@@ -605,7 +614,7 @@ namespace www.Admin
 
         private void InsertLanguageCode(IEnumerable<RelaxMenuDataContract> lData, long iD = 0)
         {
-            if (!string.IsNullOrEmpty(ddlLanguage.SelectedValue))
+            if (!string.IsNullOrEmpty(ddlLanguage.SelectedValue) && Convert.ToInt32(ddlLanguage.SelectedValue) > 0)
             {
                 if (iD > 0)
                 {
@@ -613,7 +622,7 @@ namespace www.Admin
                     {
                         if (lData != null)
                         {
-                            var liLanguageDataContracts = lData.Where(p => p.Id == iD && p.Languagecode != 1).ToList();
+                            var liLanguageDataContracts = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => new RelaxMenuDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
                             if (!liLanguageDataContracts.Any())
                                 liLanguageDataContracts = new List<RelaxMenuDataContract>();
                             _lmMenuDataContracts = liLanguageDataContracts;
@@ -891,7 +900,7 @@ namespace www.Admin
 
         private void Message(string str)
         {
-            Response.Write("<script>alert('" + str + "');</script>");
+            Response.Write("<script>alert('" + HttpUtility.JavaScriptStringEncode(str) + "');</script>");
         }
 
         private void Donew()
