@@ -65,7 +65,7 @@ namespace www.Admin
             if (!IsPostBack)
             {
                 // May be null if the language lookup returned nothing. In that case the language
-                // dropdown stays without items.
+                // dropdown holds only its placeholder.
                 var lango = (List<RelaxLanguageDataContract>)Cache["Language"];
                 if (lango != null)
                 {
@@ -73,6 +73,7 @@ namespace www.Admin
                     var lstVi = lango.Where(l => l.Type == 1);
                     Addlist(lstVi);
                 }
+                else Addlist(new List<RelaxLanguageDataContract>());
                 // The category dropdown must be filled before LoadData, because LoadData reads its
                 // selected value.
                 LoadCategory();
@@ -189,7 +190,7 @@ namespace www.Admin
         /// Builds the category dropdown from categories the logged-in staff member may manage. A
         /// category qualifies if it is active and in language 1, has an active menu in language 1,
         /// and that menu is assigned to the staff member in active state. If any of the three lists
-        /// is missing, the dropdown is left empty.
+        /// is missing, the dropdown holds only its placeholder.
         /// </summary>
         private void LoadCategory()
         {
@@ -197,6 +198,9 @@ namespace www.Admin
             var lMenuMemberDataContracts = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
             var lMenuDataContracts = (List<RelaxMenuDataContract>)_cache["Menu"];
             var lCategoryDataContracts = (List<RelaxCategoryDataContract>)_cache["Category"];
+            // The "0" placeholder is selected by default, so no branch in LoadData matches and the
+            // grid binds empty. It is there even when a list below is missing.
+            ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             if (lMenuDataContracts == null)
                 return;
             if (lMenuMemberDataContracts == null)
@@ -228,9 +232,6 @@ namespace www.Admin
                     menudata.Add(getitem);
                 }
             }
-            // The "0" placeholder is selected by default, so no branch in LoadData matches and the
-            // grid binds empty.
-            ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             // Type 0 marks a top-level category. Its children are the categories whose Type equals
             // the parent's Id, and they are listed under it with a "--" prefix. The children are
             // not limited by staff rights or Active.
