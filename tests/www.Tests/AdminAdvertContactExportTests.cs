@@ -59,6 +59,89 @@ namespace www.Tests
             Assert.DoesNotContain(new AdvertiseController().GetAdvertiseDataContracts().ToList(), a => a.Name == name);
         }
 
+        // Opens a new advert's form and saves it with this file; returns the advert's id, or 0 when none was added.
+        static long AddAdvert(Site site, string name, string file, byte[] content)
+        {
+            site.Get("/Admin/Advertise.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBackWithFile(P + "fuadvertise", file, content, AdvertFields(name));
+            var ad = new AdvertiseController().GetAdvertiseDataContracts().ToList().SingleOrDefault(a => a.Name == name);
+            return ad == null ? 0 : ad.Id;
+        }
+
+        // Lists group 4 in language 3 (where AdvertFields puts an advert) and opens the advert's row command.
+        static void AdvertRow(Site site, long id, string button)
+        {
+            site.PostBack("__EVENTTARGET", P + "lbtback1");
+            site.PostBack("__EVENTTARGET", P + "ddlLanguage1", P + "ddlgroups", "4", P + "ddlLanguage1", "3");
+            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), button));
+        }
+
+        [Fact]
+        public void Advert_upload_takes_only_an_image_and_leaves_another_adverts_image_of_the_same_name()
+        {
+            var site = Site.AdminLoggedIn();
+            string text = Site.Unique("Ad");
+            Assert.Equal(0, AddAdvert(site, text, text + ".txt", System.Text.Encoding.UTF8.GetBytes("plain text")));
+            Assert.Contains("Bạn phải chọn ảnh !", site.Html);
+
+            string file = Site.Unique("banner") + ".png";
+            long first = AddAdvert(site, Site.Unique("Ad"), file, Site.Png), second = AddAdvert(site, Site.Unique("Ad"), file, Site.Png);
+            var ads = new AdvertiseController().GetAdvertiseDataContracts().ToList();
+            string image = ads.Single(a => a.Id == first).Image;
+            Assert.NotEqual(image, ads.Single(a => a.Id == second).Image);
+            AdvertRow(site, second, "lbtdelete");
+            Assert.Contains("Xóa Thành Công", site.Html);
+            Assert.Equal(Site.Png, new HttpClient().GetByteArrayAsync(Site.Url + "/" + image).Result);
+            new AdvertiseController().Delete(new List<long> { first }, 3);
+        }
+
+        [Fact]
+        public void Two_admins_editing_two_adverts_each_save_their_own()
+        {
+            Site a = Site.AdminLoggedIn(), b = Site.AdminLoggedIn();
+            string nameA = Site.Unique("Ad"), nameB = Site.Unique("Ad");
+            long idA = AddAdvert(a, nameA, nameA + ".png", Site.Png), idB = AddAdvert(b, nameB, nameB + ".png", Site.Png);
+            AdvertRow(a, idA, "lbtedit");
+            AdvertRow(b, idB, "lbtedit");
+            a.PostBackWithFile(P + "fuadvertise", nameA + "-2.png", Site.Png, AdvertFields(nameA + "-2"));
+            Assert.Contains("Sửa Thành Công !", a.Html);
+            var ads = new AdvertiseController().GetAdvertiseDataContracts().ToList();
+            Assert.Equal(nameA + "-2", ads.Single(x => x.Id == idA).Name);
+            Assert.Equal(nameB, ads.Single(x => x.Id == idB).Name);
+            new AdvertiseController().Delete(new List<long> { idA, idB }, 3);
+        }
+
+        [Fact]
+        public void Two_admins_editing_two_contact_entries_each_save_their_own()
+        {
+            Site a = Site.AdminLoggedIn(), b = Site.AdminLoggedIn();
+            string titleA = Site.Unique("Info"), titleB = Site.Unique("Info");
+            long idA = AddContactInfo(a, titleA), idB = AddContactInfo(b, titleB);
+            a.PostBack("__EVENTTARGET", Site.Target(a.Row("_lblid\">" + idA + "<"), "lbtedit"));
+            b.PostBack("__EVENTTARGET", Site.Target(b.Row("_lblid\">" + idB + "<"), "lbtedit"));
+            a.PostBack(ContactInfoFields(titleA + "-2", "__EVENTTARGET", P + "lbtsaveinfo1"));
+            var contacts = new ContactController().GetContactDataContracts().ToList();
+            Assert.Equal(titleA + "-2", contacts.Single(c => c.Id == idA).Title);
+            Assert.Equal(titleB, contacts.Single(c => c.Id == idB).Title);
+            new ContactController().Delete(new List<long> { idA, idB });
+        }
+
+        static string[] ContactInfoFields(string title, params string[] more)
+        {
+            return new[] { P + "txttitleinfo", title, P + "txtcompanyinfo", "Relax", P + "txtdetailContact", "Hà Nội", P + "chkactiveinfo", "on" }.Concat(more).ToArray();
+        }
+
+        // Adds a contact information entry through the page and comes back to its list; returns its id.
+        static long AddContactInfo(Site site, string title)
+        {
+            site.Get("/Admin/Contact.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsertinfo1");
+            site.PostBack(ContactInfoFields(title, "__EVENTTARGET", P + "lbtsaveinfo1"));
+            site.PostBack("__EVENTTARGET", P + "lbtbackinfo1");
+            return new ContactController().GetContactDataContracts().ToList().Single(c => c.Title == title).Id;
+        }
+
         [Fact]
         public void Reply_to_an_enquiry_is_mailed_and_marks_it_answered()
         {
