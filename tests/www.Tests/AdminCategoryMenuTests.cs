@@ -29,12 +29,11 @@ namespace www.Tests
             return new CategoryController().GetCategoryDataContracts().Single(c => c.Name == vi).Id;
         }
 
-        // Shows group 5 in the list and opens the category's row command (cmd_edit / cmd_delete).
+        // Shows group 5 in the list (where a save leaves the page), paging to the category's row, and opens the category's row command (cmd_edit / cmd_delete).
         static void CategoryRow(Site site, long id, string button)
         {
-            site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlType1", P + "ddlType1", "5");
-            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), button));
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_Category", "_lblid\">" + id + "<", P + "ddlType1", "5"), button));
         }
 
         static Dictionary<long, string> CategoryNames(long id)
@@ -60,8 +59,7 @@ namespace www.Tests
             Assert.Contains("Sửa Thành Công", site.Html);
             Assert.Equal(en + "!", CategoryNames(id)[2]);
             // group 5 listed again, the row deleted with every language
-            site.PostBack("__EVENTTARGET", P + "ddlType1", P + "ddlType1", "5");
-            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), "lbtdelete"));
+            CategoryRow(site, id, "lbtdelete");
             Assert.Contains("Xóa Thành Công", site.Html);
             Assert.DoesNotContain(vi, site.Html);
             Assert.Empty(CategoryNames(id));
@@ -90,6 +88,109 @@ namespace www.Tests
         }
 
         [Fact]
+        public void Category_translation_changed_but_not_saved_stays_as_stored()
+        {
+            var site = Site.AdminLoggedIn();
+            string vi = Site.Unique("Danh mục"), en = Site.Unique("Category");
+            long id = AddCategory(site, vi, en);
+            CategoryRow(site, id, "lbtedit");
+            site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "grvNgonngu$ctl02$lbtedit"));
+            site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "2",
+                P + "txtName_Value", en + "!", P + "txtKeywordValue", "kw-en", P + "txtDecription_Value", "desc-en"));
+            site.PostBack("__EVENTTARGET", P + "lbtback1");
+            CategoryRow(site, id, "lbtedit");
+            Assert.Contains(en, site.Html);
+            Assert.DoesNotContain(en + "!", site.Html);
+            new CategoryController().Delete(new List<long> { id }, 0);
+        }
+
+        [Fact]
+        public void Category_saved_twice_after_adding_is_added_once()
+        {
+            var site = Site.AdminLoggedIn();
+            string vi = Site.Unique("Danh mục");
+            AddCategory(site, vi, Site.Unique("Category"));
+            site.PostBack(CategoryForm(vi, "desc-vi", "__EVENTTARGET", P + "lbtsave1"));
+            var ids = new CategoryController().GetCategoryDataContracts().Where(c => c.Name == vi).Select(c => c.Id).ToList();
+            Assert.Single(ids);
+            new CategoryController().Delete(ids, 0);
+        }
+
+        [Fact]
+        public void Category_translation_without_a_chosen_language_shows_its_message()
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/Category.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack("__EVENTTARGET", P + "btnThemValue", P + "ddlLanguage", "0", P + "txtName_Value", "Category",
+                P + "txtKeywordValue", "kw-en", P + "txtDecription_Value", "desc-en");
+            Assert.Contains("Bạn phải chọn ngôn ngữ.", site.Html);
+        }
+
+        [Fact]
+        public void Two_admins_editing_two_categories_each_save_their_own()
+        {
+            Site a = Site.AdminLoggedIn(), b = Site.AdminLoggedIn();
+            string viA = Site.Unique("Danh mục"), viB = Site.Unique("Danh mục");
+            long idA = AddCategory(a, viA, Site.Unique("Category")), idB = AddCategory(b, viB, Site.Unique("Category"));
+            CategoryRow(a, idA, "lbtedit");
+            CategoryRow(b, idB, "lbtedit");
+            a.PostBack(CategoryForm(viA + "!", "desc-vi", "__EVENTTARGET", P + "lbtsave1"));
+            Assert.Contains("Sửa Thành Công", a.Html);
+            Assert.Equal(viA + "!", CategoryNames(idA)[1]);
+            Assert.Equal(viB, CategoryNames(idB)[1]);
+            new CategoryController().Delete(new List<long> { idA, idB }, 0);
+        }
+
+        // From the list, opens the edit form of a seeded home-page menu (23 "Tin tức", under 22 "Trang chủ", with an English "News").
+        static void MenuEdit(Site site)
+        {
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_menu", "<td>23</td><td>Tin tức</td>"), "lbtedit"));
+        }
+
+        [Fact]
+        public void Menu_edit_opens_with_its_parent_after_the_form_showed_the_other_type()
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/Menu.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack("__EVENTTARGET", P + "ddlType", P + "ddlType", "2");
+            site.PostBack("__EVENTTARGET", P + "lbtback5");
+            MenuEdit(site);
+            Assert.Contains("value=\"Tin tức\"", site.Html);
+            Assert.Matches("<option selected=\"selected\" value=\"22\">Trang chủ</option>", site.Html);
+        }
+
+        [Fact]
+        public void Menu_translation_changed_but_not_saved_stays_as_stored()
+        {
+            var site = Site.AdminLoggedIn();
+            string en = Site.Unique("News");
+            site.Get("/Admin/Menu.aspx");
+            MenuEdit(site);
+            site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtedit");
+            site.PostBack("__EVENTTARGET", P + "btnThem", P + "ddlLanguage", "2", P + "txtNameValue", en, P + "txtKeywordValue", "", P + "txtDecriptionValue", "");
+            Assert.Contains("<td>" + en + "</td>", site.Html);
+            site.PostBack("__EVENTTARGET", P + "lbtback5");
+            MenuEdit(site);
+            Assert.Contains("<td>News</td>", site.Html);
+            Assert.DoesNotContain(en, site.Html);
+        }
+
+        [Fact]
+        public void Menu_save_that_the_database_refuses_shows_why()
+        {
+            var site = Site.AdminLoggedIn();
+            string vi = Site.Unique("Menu");
+            site.Get("/Admin/Menu.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack(P + "ddlType", "1", P + "ddlCategory", "11", P + "ddlParent", "22", P + "txtName", vi, P + "txtLink", "Home/Story/" + new string('a', 300),
+                P + "ddlTarget", "_self", P + "txtKeyword", "kw", P + "txtDecription", "d", P + "txtOrd", "3", "__EVENTTARGET", P + "lbtSave5");
+            Assert.Contains("Data too long", site.Html);
+            Assert.DoesNotContain("Thêm thành công", site.Html);
+        }
+
+        [Fact]
         public void Menu_with_two_languages_is_stored_and_listed_and_a_translation_delete_removes_the_menu_row()
         {
             var site = Site.AdminLoggedIn();
@@ -110,7 +211,6 @@ namespace www.Tests
             long id = rows[0].Id;
             Assert.All(rows, m => Assert.True(m.Id == id && m.Parent == parent && m.CategoryId == 11 && m.Target == "_blank"));
 
-            site.PostBack("__EVENTTARGET", P + "lbtback5");
             site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_menu", "<td>" + id + "</td><td>" + vi + "</td>"), "lbtedit"));
             Assert.Contains(en, site.Html);
             site.PostBack("__EVENTTARGET", P + "grvNgonngu$ctl02$lbtdelete");
