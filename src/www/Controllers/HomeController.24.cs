@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Caching;
 using System.Web.Mvc;
 using Core.Contract;
 using System.Collections.Concurrent;
@@ -18,11 +19,15 @@ namespace www.Controllers
             {
                 GetCulture(cul);
                 GetInfoBasic();
-                // A missing cache entry becomes an empty list, so the search returns no matches
-                // instead of failing.
+                // A missing cache entry is loaded and cached as the story pages do, so the search
+                // finds stories also before any of them has been opened.
                 List<RelaxStoryDataContract> temp = (List<RelaxStoryDataContract>)_cache["News"];
                 if (temp == null)
-                    temp = new List<RelaxStoryDataContract>();
+                {
+                    temp = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
+                    if (temp.Any())
+                        _cache.Set("News", temp, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                }
                 // A story matches if the keyword appears, ignoring case, in the title or
                 // description (as written or with accents removed) or in the tags. The highest Ids
                 // come first, capped at 100 for the page model.
