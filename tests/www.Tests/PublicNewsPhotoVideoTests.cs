@@ -91,6 +91,15 @@ namespace www.Tests
         }
 
         [Fact]
+        public void Photo_detail_shows_a_photo_outside_the_comic_and_sexy_categories()
+        {
+            string name = Site.Unique("Grouped");
+            long id = Site.Photo(name, 1);
+
+            Assert.Contains("<h1>" + name + "</h1>", Content(Site.Visit("/Home/PhotoDetail/vi-VN/" + id + "/t")));
+        }
+
+        [Fact]
         public void Video_list_and_detail_show_the_session_language_and_count_the_view()
         {
             string name = Site.Unique("Video"), english = Site.Unique("VideoEn");

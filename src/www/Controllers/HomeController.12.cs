@@ -49,8 +49,9 @@ namespace www.Controllers
                         await Task.Run(() => firstordefault.View++);
                         _cache["Photo"] = photos;
                         // Previous and next navigation only walks the session language's photos in
-                        // categories 6 and 7, in cached list order.
-                        var listPhoto = photos.Where(p => (p.CategoryId == 7 || p.CategoryId == 6) && p.Languagecode == firstordefault.Languagecode).ToList();
+                        // categories 6 and 7, in cached list order, and the shown photo itself, so it
+                        // is found in the walk whatever its category.
+                        var listPhoto = photos.Where(p => (p.CategoryId == 7 || p.CategoryId == 6 || p == firstordefault) && p.Languagecode == firstordefault.Languagecode).ToList();
                         int i = listPhoto.IndexOf(firstordefault);
                         // The index is clamped, so on the last photo Next points to the photo
                         // itself; Back does the same on the first.
