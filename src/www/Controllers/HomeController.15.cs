@@ -100,7 +100,8 @@ namespace www.Controllers
                         ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
                     }
 
-                    var relaxVideo = await Task.Run(() => _videoController.GeVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id && p.Languagecode == fistordefault.Languagecode));
+                    // When no video was found for this id and language, the view gets no model.
+                    var relaxVideo = fistordefault == null ? null : await Task.Run(() => _videoController.GeVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id && p.Languagecode == fistordefault.Languagecode));
                     return View(relaxVideo);
                 }
 
