@@ -144,6 +144,17 @@ namespace www.Tests
         }
 
         [Fact]
+        public void Contact_takes_a_phone_number_with_a_country_code_and_spaces()
+        {
+            string name = Site.Unique("Caller");
+            var site = new Site();
+            site.Get("/Home/Contact/en-US");
+            site.Post("/Home/Contact/en-US", new Dictionary<string, string> { { "txtName", name }, { "txtCompany", "C" },
+                { "txtAddress", "A" }, { "txtTel", "+84 90 123 4567" }, { "txtEmail", "v@visitor.vn" }, { "txtDetail", "Hello" } });
+            Assert.Equal("+84 90 123 4567", new ContactController().GetContactDataContracts().ToList().Single(c => c.Name == name).Tel);
+        }
+
+        [Fact]
         public void Feedback_is_stored_as_an_enquiry_and_mailed()
         {
             string content = Site.Unique("Feedback");

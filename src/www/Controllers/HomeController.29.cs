@@ -131,10 +131,10 @@ namespace www.Controllers
                     return await Contact((string)null);
                 }
 
-                int n;
-                // The phone must parse as an int, which rejects spaces, plus signs, and numbers
-                // beyond int range.
-                var isNumeric = int.TryParse(tel, out n);
+                long n;
+                // The phone must parse as a number once its spaces are taken out; a leading plus
+                // sign and numbers of up to 18 digits pass.
+                var isNumeric = long.TryParse(tel.Replace(" ", ""), out n);
                 if (!isNumeric)
                 {
                     Mesage(Utility.GetResource.GetResouceValue(Session["Culture"], "lblMessageContact"));
