@@ -96,6 +96,14 @@ namespace www.Tests
         }
 
         [Fact]
+        public void An_image_the_site_cannot_store_shows_that_nothing_was_posted()
+        {
+            var site = SignedIn(Site.Unique("longtitle"));
+            site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image"), "txtName", new string('a', 300), "Typeimage", "6");
+            Assert.Contains("Something went wrong; nothing was posted.", site.Html);
+        }
+
+        [Fact]
         public void Saved_account_settings_are_stored_and_shown_again()
         {
             var user = Site.Unique("settings");

@@ -108,6 +108,7 @@ namespace www.Controllers
 			}
 			catch (Exception)
 			{
+				ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
 			}
 			return View();
 		}
