@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
 using System.Text;
 using Xunit;
 
@@ -11,6 +15,19 @@ namespace www.Tests
         static Site SignedIn(string user)
         {
             return Site.VisitorSignedIn(user);
+        }
+
+        // the cookies the visitor's browser holds
+        static CookieContainer Cookies(Site site)
+        {
+            var http = typeof(Site).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site);
+            for (var type = http.GetType(); type != null; type = type.BaseType)
+                foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+                {
+                    var handler = field.GetValue(http) as HttpClientHandler;
+                    if (handler != null) return handler.CookieContainer;
+                }
+            return null;
         }
 
         static long VisitorId(string user)
@@ -101,6 +118,19 @@ namespace www.Tests
             var site = SignedIn(Site.Unique("longtitle"));
             site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image"), "txtName", new string('a', 300), "Typeimage", "6");
             Assert.Contains("Something went wrong; nothing was posted.", site.Html);
+        }
+
+        [Fact]
+        public void A_post_after_midnight_is_not_held_back_by_one_made_late_the_evening_before()
+        {
+            var site = SignedIn(Site.Unique("nightposter"));
+            // the posting page's cookie as a browser keeps it from a post made at a later time of day yesterday
+            var now = DateTime.Now;
+            Cookies(site).Add(new Uri(Site.Url), new Cookie("timepostNews", "times=1&hour=" + (now.Hour * 60 + now.Minute + 30) % 1440));
+            site.Get("/Home/PostNews");
+            site.PostBackWithFile("fufile", "s.jpg", Encoding.ASCII.GetBytes("image"), "__RequestVerificationToken", site.Token(),
+                "NewsType", "9", "txtName", Site.Unique("Night "), "txtSummary", "summary", "txtdetail", "<p>text</p>");
+            Assert.Contains("Posted; it is waiting for approval.", site.Html);
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace www.Controllers
                 if (reqCookies != null)
                 {
                     int time = Convert.ToInt32(reqCookies["times"]);
-                    double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
+                    double isHour = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
                     if (time > 7)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
@@ -189,7 +189,7 @@ namespace www.Controllers
             if (reqCookies != null)
             {
                 var time = Convert.ToInt32(reqCookies["times"]);
-                double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
+                double isHour = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
                 if (time > 3)
                 {
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");

@@ -44,7 +44,7 @@ namespace www.Controllers
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                         return View();
                     }
-                    if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) < 1)
+                    if ((((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440 < 1)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                         return View();
@@ -151,7 +151,7 @@ namespace www.Controllers
 						ViewBag.Message =  Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
 						return View();
 					}
-					if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) < 1)
+					if ((((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440 < 1)
 					{
 						ViewBag.Message =  Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
 						return View();

@@ -70,7 +70,7 @@ namespace www.Controllers
                         return View();
                     }
 
-                    if (DateTime.Now.Hour*60 + DateTime.Now.Minute - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
+                    if ((DateTime.Now.Hour*60 + DateTime.Now.Minute - Convert.ToInt32(reqCookies["hour"] ?? "0") + 1440) % 1440 < 1)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                         return View();

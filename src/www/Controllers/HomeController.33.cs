@@ -40,7 +40,7 @@ namespace www.Controllers
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                     return View();
                 }
-                if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
+                if ((((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") + 1440) % 1440 < 1)
                 {
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                     return View();
@@ -143,7 +143,7 @@ namespace www.Controllers
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                     return View();
                 }
-                if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") < 1)
+                if ((((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"] ?? "0") + 1440) % 1440 < 1)
                 {
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                     return View();
