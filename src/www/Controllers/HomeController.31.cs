@@ -80,7 +80,7 @@ namespace www.Controllers
 					var item = new RelaxPhotoDataContract()
 					{
 						Active = 1,
-						Image = "https://i.ytimg.com/vi/" + code + "/hqdefault.jpg&dur;=30",
+						Image = "https://i.ytimg.com/vi/" + code + "/hqdefault.jpg",
 						CategoryId = 0,
 						Date = DateTime.Now,
 						Languagecode = Convert.ToInt32(Session["LanguageCode"]),
@@ -98,7 +98,7 @@ namespace www.Controllers
                         lstPhoto.Add(item);
                         _cache["Photo"] = lstPhoto;
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
-                        HttpCookie aCookie = new HttpCookie("timepostImage");
+                        HttpCookie aCookie = new HttpCookie("timepostVideo");
                         aCookie["times"] = (Convert.ToInt32(reqCookies != null ? reqCookies["times"] ?? "0" : "0") + 1).ToString();
                         aCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
                         Response.Cookies.Add(aCookie);
@@ -143,7 +143,7 @@ namespace www.Controllers
 				lst2.Add(item4);
 				lst2.Add(item5);
 				ViewBag.category = new SelectList(lst2, "Value", "Text");
-				HttpCookie reqCookies = Request.Cookies["timepostVideo"];
+				HttpCookie reqCookies = Request.Cookies["timepostStory"];
 				if (reqCookies != null)
 				{
 					if (Convert.ToInt32(reqCookies["times"]) > 7)
