@@ -120,7 +120,7 @@ namespace www.Controllers
                             {
                                 var extensionName = GetImageExtension(file.FileName);
                                 var time1 = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
-                                var fileName = time1 + extensionName;
+                                var fileName = time1 + "_" + i + extensionName;
                                 file.SaveAs(Server.MapPath("~/" + url + fileName));
                                 detail += "<img src='/" + url + fileName + "' alt='" + title + "' /> <br />";
                             }
