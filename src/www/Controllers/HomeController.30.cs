@@ -33,7 +33,7 @@ namespace www.Controllers
                 if (reqCookies != null)
                 {
                     int time = Convert.ToInt32(reqCookies["times"]);
-                    double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
+                    double isHour = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
                     if (time > 7)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
@@ -120,7 +120,7 @@ namespace www.Controllers
                             {
                                 var extensionName = GetImageExtension(file.FileName);
                                 var time1 = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
-                                var fileName = time1 + extensionName;
+                                var fileName = time1 + "_" + i + extensionName;
                                 file.SaveAs(Server.MapPath("~/" + url + fileName));
                                 detail += "<img src='/" + url + fileName + "' alt='" + title + "' /> <br />";
                             }
@@ -164,6 +164,7 @@ namespace www.Controllers
             }
             catch (Exception)
             {
+                ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
             }
             return View();
         }
@@ -188,7 +189,7 @@ namespace www.Controllers
             if (reqCookies != null)
             {
                 var time = Convert.ToInt32(reqCookies["times"]);
-                double isHour = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]);
+                double isHour = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
                 if (time > 3)
                 {
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");

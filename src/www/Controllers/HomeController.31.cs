@@ -44,7 +44,7 @@ namespace www.Controllers
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                         return View();
                     }
-                    if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) < 1)
+                    if ((((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440 < 1)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                         return View();
@@ -80,7 +80,7 @@ namespace www.Controllers
 					var item = new RelaxPhotoDataContract()
 					{
 						Active = 1,
-						Image = "https://i.ytimg.com/vi/" + code + "/hqdefault.jpg&dur;=30",
+						Image = "https://i.ytimg.com/vi/" + code + "/hqdefault.jpg",
 						CategoryId = 0,
 						Date = DateTime.Now,
 						Languagecode = Convert.ToInt32(Session["LanguageCode"]),
@@ -98,7 +98,7 @@ namespace www.Controllers
                         lstPhoto.Add(item);
                         _cache["Photo"] = lstPhoto;
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
-                        HttpCookie aCookie = new HttpCookie("timepostImage");
+                        HttpCookie aCookie = new HttpCookie("timepostVideo");
                         aCookie["times"] = (Convert.ToInt32(reqCookies != null ? reqCookies["times"] ?? "0" : "0") + 1).ToString();
                         aCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
                         Response.Cookies.Add(aCookie);
@@ -108,6 +108,7 @@ namespace www.Controllers
 			}
 			catch (Exception)
 			{
+				ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblDecription");
 			}
 			return View();
 		}
@@ -142,7 +143,7 @@ namespace www.Controllers
 				lst2.Add(item4);
 				lst2.Add(item5);
 				ViewBag.category = new SelectList(lst2, "Value", "Text");
-				HttpCookie reqCookies = Request.Cookies["timepostVideo"];
+				HttpCookie reqCookies = Request.Cookies["timepostStory"];
 				if (reqCookies != null)
 				{
 					if (Convert.ToInt32(reqCookies["times"]) > 7)
@@ -150,7 +151,7 @@ namespace www.Controllers
 						ViewBag.Message =  Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
 						return View();
 					}
-					if (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) < 1)
+					if ((((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440 < 1)
 					{
 						ViewBag.Message =  Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
 						return View();
