@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using Xunit;
 
@@ -15,19 +13,6 @@ namespace www.Tests
         static Site SignedIn(string user)
         {
             return Site.VisitorSignedIn(user);
-        }
-
-        // the cookies the visitor's browser holds
-        static CookieContainer Cookies(Site site)
-        {
-            var http = typeof(Site).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site);
-            for (var type = http.GetType(); type != null; type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-                {
-                    var handler = field.GetValue(http) as HttpClientHandler;
-                    if (handler != null) return handler.CookieContainer;
-                }
-            return null;
         }
 
         static long VisitorId(string user)
@@ -126,7 +111,7 @@ namespace www.Tests
             var site = SignedIn(Site.Unique("nightposter"));
             // the posting page's cookie as a browser keeps it from a post made at a later time of day yesterday
             var now = DateTime.Now;
-            Cookies(site).Add(new Uri(Site.Url), new Cookie("timepostNews", "times=1&hour=" + (now.Hour * 60 + now.Minute + 30) % 1440));
+            site.Cookies.Add(new Uri(Site.Url), new Cookie("timepostNews", "times=1&hour=" + (now.Hour * 60 + now.Minute + 30) % 1440));
             site.Get("/Home/PostNews");
             site.PostBackWithFile("fufile", "s.jpg", Encoding.ASCII.GetBytes("image"), "__RequestVerificationToken", site.Token(),
                 "NewsType", "9", "txtName", Site.Unique("Night "), "txtSummary", "summary", "txtdetail", "<p>text</p>");

@@ -21,10 +21,12 @@ namespace www.Tests
         readonly HttpClient _http;
         public string Html { get; private set; }
         public Uri Location { get; private set; }
+        /// <summary>The cookies this browser holds.</summary>
+        public CookieContainer Cookies { get; } = new CookieContainer();
 
         public Site()
         {
-            _http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromMinutes(3) };
+            _http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { Timeout = TimeSpan.FromMinutes(3) };
         }
 
         public string Get(string path)
