@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using Core.Contract.DataContract;
 using Xunit;
 
 namespace www.Tests
@@ -14,6 +16,37 @@ namespace www.Tests
         static void Pick(Site site, string list, string value)
         {
             site.PostBack("__EVENTTARGET", P + list, P + list, value);
+        }
+
+        // Stories in category 12 in this language, waiting for approval (Active 2), posted and approved by login 1;
+        // the home page then reloads the shared list the admin pages read.
+        static void Pending(int language, params string[] names)
+        {
+            foreach (var name in names)
+                new www.Controllerss.StoryController().Add(new List<RelaxStoryDataContract>
+                {
+                    new RelaxStoryDataContract { Name = name, Tag = "t", Detail = "d", Image = "Images/News/none.png", Languagecode = language, CategoryId = 12, Date = DateTime.Now, Active = 2, Userid = 1, UserBrower = 1 }
+                });
+            new Site().Get("/Home/Index/vi-VN");
+        }
+
+        // A newly logged-in admin opens the story's edit form on this page, through its lists (staff 1, category 12, the language).
+        static Site Edit(string page, string name, int language = 1)
+        {
+            var site = Site.AdminLoggedIn();
+            site.Get("/Admin/" + page);
+            if (page.EndsWith("Admin.aspx")) Pick(site, "ddlStaff", "1");
+            Pick(site, "ddlCategory1", "12");
+            if (page != "PostConfide.aspx") Pick(site, "ddlLanguage", language.ToString());
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", name), page == "PostConfide.aspx" ? "lbtedit" : "lbtdetail"));
+            return site;
+        }
+
+        // Saves the open edit form under this name, with this file (by default none).
+        static string Save(Site site, string name, string file = "\"\"", byte[] content = null)
+        {
+            return site.PostBackWithFile(P + "fuUpload", file, content ?? new byte[0], "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "12", P + "txtname", name,
+                P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1");
         }
 
         [Fact]
@@ -113,6 +146,23 @@ namespace www.Tests
                 P + "txtname", name, P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>x</p>", P + "txtord", "1");
             Assert.Contains("Bạn phải chọn ảnh !", site.Html);
             Assert.DoesNotContain(new www.Controllerss.StoryController().GetStoryDataContract(), s => s.Name == name);
+        }
+
+        [Theory]
+        [InlineData("PostConfide.aspx")]
+        [InlineData("PostConfideAdmin.aspx")]
+        [InlineData("BrowerConfide.aspx")]
+        [InlineData("BrowerConfideAdmin.aspx")]
+        public void Two_admins_each_save_the_story_they_opened(string page)
+        {
+            string first = Site.Unique("First story"), second = Site.Unique("Second story");
+            Pending(1, first, second);
+            var admin = Edit(page, first);
+            Edit(page, second);
+            Assert.Contains("Sửa Thành Công !", Save(admin, first + " edited"));
+            var names = new www.Controllerss.StoryController().GetStoryDataContract().Select(s => s.Name).ToList();
+            Assert.Contains(first + " edited", names);
+            Assert.Contains(second, names);
         }
     }
 }

@@ -16,7 +16,12 @@ namespace www.Admin
     public partial class BrowerConfide : Page
     {
 
-        private static int iLanguageCode ;
+        // Static, but backed by Session, so each user keeps their own selection; a missing key reads as 0.
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["BrowerConfide.iLanguageCode"]); }
+            set { HttpContext.Current.Session["BrowerConfide.iLanguageCode"] = value; }
+        }
         private readonly ObjectCache _cache = MemoryCache.Default;
       
         private readonly StoryController _storyControllers = new StoryController();
@@ -433,7 +438,11 @@ namespace www.Admin
             LoadData();
         }
 
-        private static long _id ;
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["BrowerConfide._id"]); }
+            set { HttpContext.Current.Session["BrowerConfide._id"] = value; }
+        }
         private void DeleteLanguage(int iLanguagecode)
         {
             if (iLanguagecode > 0)

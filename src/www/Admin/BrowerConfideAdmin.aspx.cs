@@ -19,8 +19,17 @@ namespace www.Admin
     public partial class BrowerConfideAdmin : Page
     {
         private readonly ObjectCache _cache = MemoryCache.Default;
-        private static long _id = 0;
-        private static int iLanguageCode = 0;
+        // Static, but backed by Session, so each user keeps their own selection; a missing key reads as 0.
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["BrowerConfideAdmin._id"]); }
+            set { HttpContext.Current.Session["BrowerConfideAdmin._id"] = value; }
+        }
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["BrowerConfideAdmin.iLanguageCode"]); }
+            set { HttpContext.Current.Session["BrowerConfideAdmin.iLanguageCode"] = value; }
+        }
         private readonly LanguageController _languageController = new LanguageController();
         private readonly StaffController _staffController = new StaffController();
         private readonly LoginController _loginController = new LoginController();

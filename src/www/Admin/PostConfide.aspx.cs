@@ -30,10 +30,28 @@ namespace www.Admin
         readonly MenuController _menuController = new MenuController();
         readonly CategoryController _categoryController = new CategoryController();
         readonly XMLClass _xmlClass = new XMLClass();
-        private static List<RelaxStoryDataContract> _lAdvertiseValue;
-        static bool _insert = false;
-        static int _id = 0;
-        static bool _insertNew = false;
+        // Static, but backed by Session, so each user keeps their own edit state; a missing key
+        // reads as null, false or 0.
+        private static List<RelaxStoryDataContract> _lAdvertiseValue
+        {
+            get { return HttpContext.Current.Session["PostConfide._lAdvertiseValue"] as List<RelaxStoryDataContract>; }
+            set { HttpContext.Current.Session["PostConfide._lAdvertiseValue"] = value; }
+        }
+        static bool _insert
+        {
+            get { var value = HttpContext.Current.Session["PostConfide._insert"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostConfide._insert"] = value; }
+        }
+        static int _id
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["PostConfide._id"]); }
+            set { HttpContext.Current.Session["PostConfide._id"] = value; }
+        }
+        static bool _insertNew
+        {
+            get { var value = HttpContext.Current.Session["PostConfide._insertNew"]; return value is bool && (bool)value; }
+            set { HttpContext.Current.Session["PostConfide._insertNew"] = value; }
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {

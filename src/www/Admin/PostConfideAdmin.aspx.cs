@@ -26,8 +26,17 @@ namespace www.Admin
         private readonly MenuController _menuController = new MenuController();
         private readonly CategoryController _categoryController = new CategoryController();
         private readonly StoryController _storyController = new StoryController();
-        private static long _id = 0;
-        private static int iLanguageCode;
+        // Static, but backed by Session, so each user keeps their own selection; a missing key reads as 0.
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["PostConfideAdmin._id"]); }
+            set { HttpContext.Current.Session["PostConfideAdmin._id"] = value; }
+        }
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["PostConfideAdmin.iLanguageCode"]); }
+            set { HttpContext.Current.Session["PostConfideAdmin.iLanguageCode"] = value; }
+        }
 
         protected System.Web.UI.ScriptManager ScriptManager1;
         protected System.Web.UI.HtmlControls.HtmlGenericControl pnviews;
