@@ -164,5 +164,17 @@ namespace www.Tests
             Assert.Contains(first + " edited", names);
             Assert.Contains(second, names);
         }
+
+        [Theory]
+        [InlineData("PostConfideAdmin.aspx")]
+        [InlineData("BrowerConfide.aspx")]
+        [InlineData("BrowerConfideAdmin.aspx")]
+        public void An_edit_with_a_file_that_is_no_image_shows_its_message_and_keeps_the_image(string page)
+        {
+            string name = Site.Unique("Story with a note");
+            Pending(1, name);
+            Assert.Contains("Bạn phải chọn ảnh !", Save(Edit(page, name), name, name + ".txt", new byte[] { 1, 2, 3 }));
+            Assert.Equal("Images/News/none.png", new www.Controllerss.StoryController().GetStoryDataContract().Single(s => s.Name == name).Image);
+        }
     }
 }

@@ -318,6 +318,11 @@ namespace www.Admin
                 if (file != null)
                 {
                     var fileName = System.IO.Path.GetFileName(file.FileName);
+                    if (!string.IsNullOrEmpty(fileName) && !PostConfide.IsImageFile(file, new System.IO.FileInfo(fileName).Extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                     List<RelaxStoryDataContract> lists = new List<RelaxStoryDataContract>();
                     if (lListStory == null) return;
                     var first = lListStory.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);

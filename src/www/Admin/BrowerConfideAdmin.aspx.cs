@@ -371,6 +371,11 @@ namespace www.Admin
                 if (postedFile != null)
                 {
                     var strFile = Path.GetFileName(postedFile.FileName ?? string.Empty);
+                    if (!string.IsNullOrEmpty(strFile) && !PostConfide.IsImageFile(postedFile, new FileInfo(strFile).Extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                     List<RelaxStoryDataContract> lstory = new List<RelaxStoryDataContract>();
                     if (news == null)
                         return;

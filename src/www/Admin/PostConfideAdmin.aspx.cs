@@ -359,6 +359,11 @@ namespace www.Admin
                 if (file != null)
                 {
                     string filename = System.IO.Path.GetFileName(file.FileName);
+                    if (!string.IsNullOrEmpty(filename) && !PostConfide.IsImageFile(file, new System.IO.FileInfo(filename).Extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                 var lstConfideDataContracts = new List<RelaxStoryDataContract>();
                     if (lConfideDataContracts == null) return;
                 var lConfideDataContract =lConfideDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
