@@ -148,6 +148,24 @@ namespace www.Tests
             Assert.DoesNotContain(new www.Controllerss.StoryController().GetStoryDataContract(), s => s.Name == name);
         }
 
+        [Fact]
+        public void A_second_story_posted_from_the_same_form_takes_none_of_the_first_ones_languages()
+        {
+            var site = Site.AdminLoggedIn();
+            string name = Site.Unique("Story");
+            site.Get("/Admin/PostConfide.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBack(P + "ddlLanguage", "2", P + "txtName_Value", name + " EN", P + "txtKeywordValue", "k", P + "txtDecription_Value", "d",
+                P + "txtDetailValue", "<p>en</p>", P + "btnThemValue", "Thêm ngôn ngữ");
+            foreach (var title in new[] { name + " VI", name + " second" })
+                site.PostBackWithFile(P + "fuUpload", "story.png", Site.Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "15", P + "txtname", title,
+                    P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>vi</p>", P + "txtord", "1");
+            Assert.Contains("Thêm Thành Công !", site.Html);
+            var stories = new www.Controllerss.StoryController().GetStoryDataContract().ToList();
+            long second = stories.Single(s => s.Name == name + " second").Id;
+            Assert.Equal(new[] { 1L }, stories.Where(s => s.Id == second).Select(s => s.Languagecode));
+        }
+
         [Theory]
         [InlineData("PostConfide.aspx")]
         [InlineData("PostConfideAdmin.aspx")]

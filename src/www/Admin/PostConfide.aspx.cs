@@ -806,6 +806,7 @@ namespace www.Admin
                             fuUpload.PostedFile.SaveAs(Server.MapPath("~/" + path));
                             grvNgonngu.DataSource = null;
                             grvNgonngu.DataBind();
+                            _lAdvertiseValue = null;
                             Message("Thêm Thành Công !");
                         }
                     }
