@@ -194,5 +194,14 @@ namespace www.Tests
             Assert.Contains("Bạn phải chọn ảnh !", Save(Edit(page, name), name, name + ".txt", new byte[] { 1, 2, 3 }));
             Assert.Equal("Images/News/none.png", new www.Controllerss.StoryController().GetStoryDataContract().Single(s => s.Name == name).Image);
         }
+
+        [Fact]
+        public void A_story_only_in_English_is_saved_in_PostConfideAdmin()
+        {
+            string name = Site.Unique("English story");
+            Pending(2, name);
+            Assert.Contains("Sửa Thành Công !", Save(Edit("PostConfideAdmin.aspx", name, 2), name + " edited"));
+            Assert.Contains(new www.Controllerss.StoryController().GetStoryDataContract(), s => s.Name == name + " edited" && s.Languagecode == 2);
+        }
     }
 }

@@ -366,7 +366,7 @@ namespace www.Admin
                     }
                 var lstConfideDataContracts = new List<RelaxStoryDataContract>();
                     if (lConfideDataContracts == null) return;
-                var lConfideDataContract =lConfideDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                var lConfideDataContract =lConfideDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                     if (lConfideDataContract == null) return;
                     var files = lConfideDataContract.Image;
                 if (string.IsNullOrEmpty(filename)) str = lConfideDataContract.Image;
