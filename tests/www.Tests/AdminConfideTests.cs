@@ -107,7 +107,9 @@ namespace www.Tests
 
             site.Get("/Admin/BrowerConfideAdmin.aspx");
             Pick(site, "ddlStaff", "1");
+            // no staff chosen, no categories
             Pick(site, "ddlStaff", "0");
+            Assert.DoesNotContain("value=\"12\">Truyện ngắn<", site.Html);
             Pick(site, "ddlStaff", "1");
             Assert.Single(Regex.Matches(site.Html, "value=\"12\">Truyện ngắn<"));
             Pick(site, "ddlCategory1", "12");

@@ -256,6 +256,8 @@ namespace www.Admin
             var grantMenu = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
             var menus = (List<RelaxMenuDataContract>)_cache["Menu"];
             var categorys = (List<RelaxCategoryDataContract>)_cache["Category"];
+            var staff = ((List<RelaxStaffDataContract>)_cache["Employee"] ?? new List<RelaxStaffDataContract>()).FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
+            var loginId = staff == null ? 0 : staff.LoginId;
             if (menus == null)
                 return;
             if (grantMenu == null)
@@ -265,7 +267,7 @@ namespace www.Admin
             var categoryStaff = categorys.Where(p => p.Languagecode == 1 && p.Active == 1)
                 .Join(menus.Where(p => p.Languagecode == 1 && p.Active == 1), c => c.Id, m => m.CategoryId,
                     (c, m) => new { c, m })
-                .Join(grantMenu.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == 1),
+                .Join(grantMenu.Where(p => p.MemberId == loginId && p.Active == 1),
                     a => a.m.Id, s => s.MenuId, (a, s) => new
                     {
                         Id = a.c.Id,
