@@ -66,7 +66,7 @@ namespace www.Tests
 
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             Pick(site, "ddlCategory1", "15");
-            string row = site.Row(name + " VI");
+            string row = site.FindRow("grid_PostConfide", name + " VI");
             string image = Regex.Match(row, "<img src='\\.\\./([^']+)'").Groups[1].Value;
             site.PostBack("__EVENTTARGET", Site.Target(row, "lbtedit"));
             Assert.Contains("value=\"" + name + " VI\"", site.Html);
@@ -160,7 +160,7 @@ namespace www.Tests
             site.PostBack(P + "ddlLanguage", "2", P + "txtName_Value", name + " EN", P + "txtKeywordValue", "k", P + "txtDecription_Value", "d",
                 P + "txtDetailValue", "<p>en</p>", P + "btnThemValue", "Thêm ngôn ngữ");
             foreach (var title in new[] { name + " VI", name + " second" })
-                site.PostBackWithFile(P + "fuUpload", "story.png", Site.Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "15", P + "txtname", title,
+                site.PostBackWithFile(P + "fuUpload", "story.png", Site.Png, "__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "14", P + "txtname", title,
                     P + "txtKeyword", "k", P + "txtdecription", "d", P + "txtDetail", "<p>vi</p>", P + "txtord", "1");
             Assert.Contains("Thêm Thành Công !", site.Html);
             var stories = new www.Controllerss.StoryController().GetStoryDataContract().ToList();
