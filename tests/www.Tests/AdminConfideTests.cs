@@ -30,10 +30,11 @@ namespace www.Tests
             new Site().Get("/Home/Index/vi-VN");
         }
 
-        // A newly logged-in admin opens the story's edit form on this page, through its lists (staff 1, category 12, the language).
-        static Site Edit(string page, string name, int language = 1)
+        // A newly logged-in admin (by default the first) opens the story's edit form on this page, through its lists
+        // (staff 1, category 12, the language).
+        static Site Edit(string page, string name, int language = 1, string user = "admin", string password = "admin123")
         {
-            var site = Site.AdminLoggedIn();
+            var site = Site.AdminLoggedIn(user, password);
             site.Get("/Admin/" + page);
             if (page.EndsWith("Admin.aspx")) Pick(site, "ddlStaff", "1");
             Pick(site, "ddlCategory1", "12");
@@ -204,6 +205,21 @@ namespace www.Tests
             Pending(2, name);
             Assert.Contains("Sửa Thành Công !", Save(Edit("PostConfideAdmin.aspx", name, 2), name + " edited"));
             Assert.Contains(new www.Controllerss.StoryController().GetStoryDataContract(), s => s.Name == name + " edited" && s.Languagecode == 2);
+        }
+
+        [Fact]
+        public void A_story_edited_by_an_editor_in_PostConfideAdmin_keeps_its_poster()
+        {
+            string user = Site.Unique("ed"), name = Site.Unique("Story by admin");
+            var admin = Site.AdminLoggedIn();
+            admin.Get("/Admin/Staff.aspx");
+            admin.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            admin.PostBackWithFile(P + "fustaff", user + ".png", Site.Png, "__EVENTTARGET", P + "lbtsave1", P + "txtname", "Staff " + user, P + "txtbirthday", "1990-05-06",
+                P + "ddlgender", "1", P + "txtidentification", "1", P + "txttel", "0900000000", P + "txtemail", user + "@mail.com", P + "chkactive", "on",
+                P + "txtusername", user, P + "txtpassword", "secret1", P + "txtrepassword", "secret1", P + "ddlRole", "2");
+            Pending(1, name);
+            Assert.Contains("Sửa Thành Công !", Save(Edit("PostConfideAdmin.aspx", name, 1, user, "secret1"), name + " edited"));
+            Assert.Equal(1, new www.Controllerss.StoryController().GetStoryDataContract().Single(s => s.Name == name + " edited").Userid);
         }
     }
 }

@@ -386,7 +386,7 @@ namespace www.Admin
                         IsDefault = 0,
                         Image = str,
                         CategoryId = Convert.ToInt32(ddlCategory.Value),
-                        Userid = Convert.ToInt32(Session["StaffId"]),
+                        Userid = lConfideDataContract.Userid,
                         Date = lConfideDataContract.Date,
                         View = lConfideDataContract.View,
                         Report = lConfideDataContract.Report,
