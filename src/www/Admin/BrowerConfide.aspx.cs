@@ -16,7 +16,12 @@ namespace www.Admin
     public partial class BrowerConfide : Page
     {
 
-        private static int iLanguageCode ;
+        // Static, but backed by Session, so each user keeps their own selection; a missing key reads as 0.
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["BrowerConfide.iLanguageCode"]); }
+            set { HttpContext.Current.Session["BrowerConfide.iLanguageCode"] = value; }
+        }
         private readonly ObjectCache _cache = MemoryCache.Default;
       
         private readonly StoryController _storyControllers = new StoryController();
@@ -313,6 +318,11 @@ namespace www.Admin
                 if (file != null)
                 {
                     var fileName = System.IO.Path.GetFileName(file.FileName);
+                    if (!string.IsNullOrEmpty(fileName) && !PostConfide.IsImageFile(file, new System.IO.FileInfo(fileName).Extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                     List<RelaxStoryDataContract> lists = new List<RelaxStoryDataContract>();
                     if (lListStory == null) return;
                     var first = lListStory.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
@@ -433,7 +443,11 @@ namespace www.Admin
             LoadData();
         }
 
-        private static long _id ;
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["BrowerConfide._id"]); }
+            set { HttpContext.Current.Session["BrowerConfide._id"] = value; }
+        }
         private void DeleteLanguage(int iLanguagecode)
         {
             if (iLanguagecode > 0)

@@ -19,8 +19,17 @@ namespace www.Admin
     public partial class BrowerConfideAdmin : Page
     {
         private readonly ObjectCache _cache = MemoryCache.Default;
-        private static long _id = 0;
-        private static int iLanguageCode = 0;
+        // Static, but backed by Session, so each user keeps their own selection; a missing key reads as 0.
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["BrowerConfideAdmin._id"]); }
+            set { HttpContext.Current.Session["BrowerConfideAdmin._id"] = value; }
+        }
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["BrowerConfideAdmin.iLanguageCode"]); }
+            set { HttpContext.Current.Session["BrowerConfideAdmin.iLanguageCode"] = value; }
+        }
         private readonly LanguageController _languageController = new LanguageController();
         private readonly StaffController _staffController = new StaffController();
         private readonly LoginController _loginController = new LoginController();
@@ -247,6 +256,8 @@ namespace www.Admin
             var grantMenu = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
             var menus = (List<RelaxMenuDataContract>)_cache["Menu"];
             var categorys = (List<RelaxCategoryDataContract>)_cache["Category"];
+            var staff = ((List<RelaxStaffDataContract>)_cache["Employee"] ?? new List<RelaxStaffDataContract>()).FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
+            var loginId = staff == null ? 0 : staff.LoginId;
             if (menus == null)
                 return;
             if (grantMenu == null)
@@ -256,7 +267,7 @@ namespace www.Admin
             var categoryStaff = categorys.Where(p => p.Languagecode == 1 && p.Active == 1)
                 .Join(menus.Where(p => p.Languagecode == 1 && p.Active == 1), c => c.Id, m => m.CategoryId,
                     (c, m) => new { c, m })
-                .Join(grantMenu.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == 1),
+                .Join(grantMenu.Where(p => p.MemberId == loginId && p.Active == 1),
                     a => a.m.Id, s => s.MenuId, (a, s) => new
                     {
                         Id = a.c.Id,
@@ -362,6 +373,11 @@ namespace www.Admin
                 if (postedFile != null)
                 {
                     var strFile = Path.GetFileName(postedFile.FileName ?? string.Empty);
+                    if (!string.IsNullOrEmpty(strFile) && !PostConfide.IsImageFile(postedFile, new FileInfo(strFile).Extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                     List<RelaxStoryDataContract> lstory = new List<RelaxStoryDataContract>();
                     if (news == null)
                         return;

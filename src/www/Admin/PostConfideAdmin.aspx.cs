@@ -26,8 +26,17 @@ namespace www.Admin
         private readonly MenuController _menuController = new MenuController();
         private readonly CategoryController _categoryController = new CategoryController();
         private readonly StoryController _storyController = new StoryController();
-        private static long _id = 0;
-        private static int iLanguageCode;
+        // Static, but backed by Session, so each user keeps their own selection; a missing key reads as 0.
+        private static long _id
+        {
+            get { return Convert.ToInt64(HttpContext.Current.Session["PostConfideAdmin._id"]); }
+            set { HttpContext.Current.Session["PostConfideAdmin._id"] = value; }
+        }
+        private static int iLanguageCode
+        {
+            get { return Convert.ToInt32(HttpContext.Current.Session["PostConfideAdmin.iLanguageCode"]); }
+            set { HttpContext.Current.Session["PostConfideAdmin.iLanguageCode"] = value; }
+        }
 
         protected System.Web.UI.ScriptManager ScriptManager1;
         protected System.Web.UI.HtmlControls.HtmlGenericControl pnviews;
@@ -350,9 +359,14 @@ namespace www.Admin
                 if (file != null)
                 {
                     string filename = System.IO.Path.GetFileName(file.FileName);
+                    if (!string.IsNullOrEmpty(filename) && !PostConfide.IsImageFile(file, new System.IO.FileInfo(filename).Extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                 var lstConfideDataContracts = new List<RelaxStoryDataContract>();
                     if (lConfideDataContracts == null) return;
-                var lConfideDataContract =lConfideDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                var lConfideDataContract =lConfideDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                     if (lConfideDataContract == null) return;
                     var files = lConfideDataContract.Image;
                 if (string.IsNullOrEmpty(filename)) str = lConfideDataContract.Image;
@@ -372,7 +386,7 @@ namespace www.Admin
                         IsDefault = 0,
                         Image = str,
                         CategoryId = Convert.ToInt32(ddlCategory.Value),
-                        Userid = Convert.ToInt32(Session["StaffId"]),
+                        Userid = lConfideDataContract.Userid,
                         Date = lConfideDataContract.Date,
                         View = lConfideDataContract.View,
                         Report = lConfideDataContract.Report,
