@@ -192,12 +192,18 @@ namespace www.Tests
             Assert.Null(Stored(other));
         }
 
-        // Adds an active rage comic (type 0) or meme (type 1) through RageComic1, its file holding this content.
+        // A PNG image (Site.Png) with this content after its end, so that each test knows its own file.
+        internal static byte[] Comic(string content)
+        {
+            return Site.Png.Concat(Encoding.ASCII.GetBytes(content)).ToArray();
+        }
+
+        // Adds an active rage comic (type 0) or meme (type 1) through RageComic1, its file the PNG Comic(content).
         internal static void AddComic(Site admin, string type, string content)
         {
             admin.Get("/Admin/RageComic1.aspx");
             admin.PostBack("__EVENTTARGET", P + "lbtinsert1");
-            admin.PostBackWithFile(P + "fufile", "comic.gif", Encoding.ASCII.GetBytes(content),
+            admin.PostBackWithFile(P + "fufile", "comic.png", Comic(content),
                 "__EVENTTARGET", P + "lbtsave1", P + "ddlType", type, P + "chkactive", "on");
         }
 
@@ -205,7 +211,7 @@ namespace www.Tests
         public void RageComic1_adds_a_meme_and_saves_its_image()
         {
             var site = Site.AdminLoggedIn();
-            string content = Site.Unique("GIF89a");
+            string content = Site.Unique("comic");
             AddComic(site, "1", content);
             Assert.Contains("1 bản ghi đã được thêm thành công.", site.Html);
 
@@ -213,7 +219,7 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlTypes", P + "ddlTypes", "1");
             Assert.NotNull(site.FindRow("grid_Ragecomic", "src='../" + meme.Image + "'"));
-            Assert.Equal(content, new Site().Get("/" + meme.Image));
+            Assert.Equal(Comic(content), Bytes("/" + meme.Image));
         }
 
         [Fact]
@@ -235,20 +241,45 @@ namespace www.Tests
             var a = Site.AdminLoggedIn();
             var controller = new RageComic_MemeController();
             var before = controller.GetRagcomicMemeDataContracts().Select(m => m.Id).ToList();
-            string content = Site.Unique("GIF89a"), changed = Site.Unique("GIF89a");
+            string content = Site.Unique("comic"), changed = Site.Unique("comic");
             AddComic(a, "1", content);
-            var meme = controller.GetRagcomicMemeDataContracts().ToList().Where(m => !before.Contains(m.Id)).Single(m => new Site().Get("/" + m.Image) == content);
+            var meme = controller.GetRagcomicMemeDataContracts().ToList().Where(m => !before.Contains(m.Id)).Single(m => new Site().Get("/" + m.Image).EndsWith(content));
             a.PostBack("__EVENTTARGET", P + "lbtback1");
             a.PostBack("__EVENTTARGET", P + "ddlTypes", P + "ddlTypes", "1");
             a.PostBack("__EVENTTARGET", Site.Target(a.FindRow("grid_Ragecomic", "src='../" + meme.Image + "'", P + "ddlTypes", "1"), "lbtedit"));
             var b = Site.AdminLoggedIn();
             b.Get("/Admin/RageComic1.aspx");
             b.PostBack("__EVENTTARGET", P + "lbtinsert1");
-            a.PostBackWithFile(P + "fufile", "comic.gif", Encoding.ASCII.GetBytes(changed), "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "1");
+            a.PostBackWithFile(P + "fufile", "comic.png", Comic(changed), "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "1");
 
             var saved = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().Single(m => m.Id == meme.Id);
             Assert.Equal(0, saved.Active);
-            Assert.Equal(changed, new Site().Get("/" + saved.Image));
+            Assert.Equal(Comic(changed), Bytes("/" + saved.Image));
+        }
+
+        [Fact]
+        public void RageComic1_refuses_a_file_that_is_no_image_when_adding_and_when_editing()
+        {
+            var site = Site.AdminLoggedIn();
+            var controller = new RageComic_MemeController();
+            int before = controller.GetRagcomicMemeDataContracts().Count();
+            site.Get("/Admin/RageComic1.aspx");
+            site.PostBack("__EVENTTARGET", P + "lbtinsert1");
+            site.PostBackWithFile(P + "fufile", "notes.txt", Encoding.ASCII.GetBytes("some notes"), "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "1");
+            Assert.Contains("Bạn phải chọn ảnh !", site.Html);
+            Assert.Equal(before, controller.GetRagcomicMemeDataContracts().Count());
+
+            var ids = controller.GetRagcomicMemeDataContracts().Select(m => m.Id).ToList();
+            string content = Site.Unique("comic");
+            AddComic(site, "1", content);
+            var meme = controller.GetRagcomicMemeDataContracts().ToList().Where(m => !ids.Contains(m.Id)).Single(m => new Site().Get("/" + m.Image).EndsWith(content));
+            site.PostBack("__EVENTTARGET", P + "lbtback1");
+            site.PostBack("__EVENTTARGET", P + "ddlTypes", P + "ddlTypes", "1");
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_Ragecomic", "src='../" + meme.Image + "'", P + "ddlTypes", "1"), "lbtedit"));
+            site.PostBackWithFile(P + "fufile", "notes.txt", Encoding.ASCII.GetBytes("some notes"), "__EVENTTARGET", P + "lbtsave1", P + "ddlType", "1", P + "chkactive", "on");
+            Assert.Contains("Bạn phải chọn ảnh !", site.Html);
+            Assert.Equal(meme.Image, controller.GetRagcomicMemeDataContracts().ToList().Single(m => m.Id == meme.Id).Image);
+            Assert.Equal(Comic(content), Bytes("/" + meme.Image));
         }
     }
 }

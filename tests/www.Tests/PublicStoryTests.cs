@@ -115,14 +115,14 @@ namespace www.Tests
         [Fact]
         public void Downloading_a_comic_sends_its_file()
         {
-            string content = Site.Unique("GIF89a");
+            string content = Site.Unique("comic");
             AdminPhotoTests.AddComic(Site.AdminLoggedIn(), "0", content);
             var id = new RageComic_MemeController().GetRagcomicMemeDataContracts().ToList().Where(m => m.Type == 0).Max(m => m.Id);
 
             var response = new HttpClient().PostAsync(Site.Url + "/Home/DownLoadFile",
                 new FormUrlEncodedContent(new Dictionary<string, string> { { "id", id.ToString() } })).Result;
             Assert.Equal("attachment", response.Content.Headers.ContentDisposition.DispositionType);
-            Assert.Equal(content, response.Content.ReadAsStringAsync().Result);
+            Assert.Equal(AdminPhotoTests.Comic(content), response.Content.ReadAsByteArrayAsync().Result);
         }
 
         [Fact]

@@ -307,16 +307,23 @@ namespace www.Admin
                 if (string.IsNullOrEmpty(fufile.PostedFile.FileName)) path = meme.Image;
                 else
                 {
-                    var extension = new System.IO.FileInfo(fufile.PostedFile.FileName).Extension;
+                    // The client's name without its folders, so the saved file stays in Images/RagComic.
+                    var clientName = System.IO.Path.GetFileName(fufile.PostedFile.FileName);
+                    var extension = new System.IO.FileInfo(clientName).Extension;
+                    if (!PostConfide.IsImageFile(fufile.PostedFile, extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
                     var filename =
-                        fufile.PostedFile.FileName.Substring(0,
-                            fufile.PostedFile.FileName.IndexOf(extension, StringComparison.Ordinal));
+                        clientName.Substring(0,
+                            clientName.IndexOf(extension, StringComparison.Ordinal));
 
                     var name = Convert.ToString((Session["StaffId"])) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month +
                                "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" +
                                DateTime.Now.Second + "_" + DateTime.Now.Ticks;
 
-                    filename = fufile.PostedFile.FileName.Replace(filename, name);
+                    filename = clientName.Replace(filename, name);
 
                     path += filename;
                 }
@@ -356,7 +363,13 @@ namespace www.Admin
                 }
                 else
                 {
-                    path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + new System.IO.FileInfo(fufile.PostedFile.FileName).Extension;
+                    var extension = new System.IO.FileInfo(fufile.PostedFile.FileName).Extension;
+                    if (!PostConfide.IsImageFile(fufile.PostedFile, extension))
+                    {
+                        Message("Bạn phải chọn ảnh !");
+                        return;
+                    }
+                    path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + extension;
                     var meme = new RelaxRagcomicMemeDataContract
                     {
                         Active = chkactive.Checked ? 1 : 0,
