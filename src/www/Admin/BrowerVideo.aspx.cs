@@ -378,18 +378,20 @@ namespace www.Admin
                     lstVideos.Where(p => p.Id == _id && p.Languagecode == iLanguageCode)
                         .ToList();
                 if (!video.Any()) return;
-                foreach (var item in video)
-                {
-                    // Setting Active mutates the cached object itself. If Update then returns
-                    // false, the cache still shows the item as active.
-                    item.Active = 1;
-                    item.UserBrower = System.Convert.ToInt32(Session["StaffId"]);
-
-                }
-                lstVideoss.Add(video.FirstOrDefault());
+                // Update is sent a copy of the first match, marked Active = 1 and approved by the
+                // login in Session["StaffId"]; the cached objects, which every request reads, take
+                // the change only once Update has succeeded.
+                var oVideo = video.FirstOrDefault();
+                lstVideoss.Add(new RelaxVideoDataContract { Id = oVideo.Id, Name = oVideo.Name, Tag = oVideo.Tag, Code = oVideo.Code, Date = oVideo.Date, Priority = oVideo.Priority, CategoryId = oVideo.CategoryId, CategoryName = oVideo.CategoryName, IsDefault = oVideo.IsDefault, Active = 1, View = oVideo.View, UserName = oVideo.UserName, Userid = oVideo.Userid, Languagecode = oVideo.Languagecode, UserBrower = System.Convert.ToInt32(Session["StaffId"]), Report = oVideo.Report, Image = oVideo.Image, Like = oVideo.Like });
 
                 if (_videoController.Update(lstVideoss))
                 {
+                    foreach (var item in video)
+                    {
+                        item.Active = 1;
+                        item.UserBrower = System.Convert.ToInt32(Session["StaffId"]);
+
+                    }
                     var first = video.FirstOrDefault();
                     var link = string.Empty;
                     // The language segment maps code 1 to vi-VN and 2 to en-US; every other code

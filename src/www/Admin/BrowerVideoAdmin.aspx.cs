@@ -365,11 +365,12 @@ namespace www.Admin
                             p.Id == _id &&
                             p.Languagecode == iLanguageCode);
                 if (rVideo == null) return;
-                // Active 1 marks the video as approved; the cached object itself is changed.
-                rVideo.Active = 1;
-                rlVideoDs.Add(rVideo);
+                // Active 1 marks the video as approved; Update is sent a copy, and the cached
+                // object, which every request reads, is changed only once Update has succeeded.
+                rlVideoDs.Add(new RelaxVideoDataContract { Id = rVideo.Id, Name = rVideo.Name, Tag = rVideo.Tag, Code = rVideo.Code, Date = rVideo.Date, Priority = rVideo.Priority, CategoryId = rVideo.CategoryId, CategoryName = rVideo.CategoryName, IsDefault = rVideo.IsDefault, Active = 1, View = rVideo.View, UserName = rVideo.UserName, Userid = rVideo.Userid, Languagecode = rVideo.Languagecode, UserBrower = rVideo.UserBrower, Report = rVideo.Report, Image = rVideo.Image, Like = rVideo.Like });
                 if (_videoController.Update(rlVideoDs))
                 {
+                    rVideo.Active = 1;
                     _cache.Set("Video", rlVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Duyệt Thành Công !");
                     // Clearing the selection returns the page to the list view with nothing

@@ -437,13 +437,13 @@ namespace www.Admin
                 if (lList == null) return;
                 var item = lList.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                 if (item == null) return;
-                // This toggles Active between 1 and 0, and any other value becomes 1. The item is
-                // changed in place inside the cached list before Update is called, so the cache
-                // already holds the new value.
-                item.Active = item.Active == 1 ? 0 : 1;
-                lListTemp.Add(item);
+                // This toggles Active between 1 and 0, and any other value becomes 1. Update is sent
+                // a copy with the new value; the item inside the cached list takes it only once
+                // Update has succeeded.
+                lListTemp.Add(new RelaxVideoDataContract { Id = item.Id, Name = item.Name, Tag = item.Tag, Code = item.Code, Date = item.Date, Priority = item.Priority, CategoryId = item.CategoryId, CategoryName = item.CategoryName, IsDefault = item.IsDefault, Active = item.Active == 1 ? 0 : 1, View = item.View, UserName = item.UserName, Userid = item.Userid, Languagecode = item.Languagecode, UserBrower = item.UserBrower, Report = item.Report, Image = item.Image, Like = item.Like });
                 if (_videoController.Update(lListTemp))
                 {
+                    item.Active = lListTemp[0].Active;
                     _cache.Set("Video", lList, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Sửa Thành Công !");
                     _id = 0;

@@ -231,8 +231,10 @@ namespace www.Admin
 
                         if (memo != null)
                         {
-                            memo.Active = memo.Active == 1 ? 0 : 1;
-                            _rageComicMemeController.Update(memo);
+                            // Update is sent a copy with the flag switched; the cached meme, which
+                            // every request reads, changes only once Update has succeeded.
+                            if (_rageComicMemeController.Update(new RelaxRagcomicMemeDataContract { Id = memo.Id, Image = memo.Image, Type = memo.Type, Active = memo.Active == 1 ? 0 : 1 }))
+                                memo.Active = memo.Active == 1 ? 0 : 1;
                         }
                         break;
                 }
