@@ -198,6 +198,20 @@ namespace www.Tests
             Assert.Equal("Images/News/none.png", new www.Controllerss.StoryController().GetStoryDataContract().Single(s => s.Name == name).Image);
         }
 
+        [Theory]
+        [InlineData("PostConfideAdmin.aspx")]
+        [InlineData("BrowerConfideAdmin.aspx")]
+        public void A_story_deleted_from_its_detail_leaves_the_list(string page)
+        {
+            string name = Site.Unique("Deleted story");
+            Pending(1, name);
+            var site = Edit(page, name);
+            site.PostBack("__EVENTTARGET", P + "lbtdel3");
+            Assert.Contains("Xóa Thành Công", site.Html);
+            Assert.Null(site.FindRow("grid_PostConfide", name));
+            Assert.DoesNotContain(new www.Controllerss.StoryController().GetStoryDataContract(), s => s.Name == name);
+        }
+
         [Fact]
         public void A_story_only_in_English_is_saved_in_PostConfideAdmin()
         {

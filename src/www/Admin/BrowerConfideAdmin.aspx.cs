@@ -126,7 +126,20 @@ namespace www.Admin
         {
             try
             {
-                DeleteLanguage(iLanguageCode);
+                // The opened story goes as the grid's delete command takes it: the database row,
+                // then its cached entry (and its image with its last language), and the list is
+                // shown again.
+                if (!DeleteLanguage(iLanguageCode)) return;
+                var news = (List<RelaxStoryDataContract>)_cache["News"];
+                var story = news == null ? null : news.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
+                if (story != null)
+                {
+                    news.Remove(story);
+                    if (!news.Any(p => p.Id == story.Id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
+                    _cache.Set("News", news, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                }
+                Back();
+                Message("Xóa Thành Công");
             }
             catch (Exception)
             {
@@ -482,15 +495,16 @@ namespace www.Admin
             LoadData();
         }
 
-        private void DeleteLanguage(int iLanguagecode)
+        private bool DeleteLanguage(int iLanguagecode)
         {
             if (iLanguagecode > 0)
             {
                 if (_id > 0)
                 {
-                    _storyController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
+                    return _storyController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
                 }
             }
+            return false;
         }
 
         private void Delete()

@@ -153,7 +153,20 @@ namespace www.Admin
         {
             try
             {
-                DeleteLanguage(iLanguageCode);
+                // The opened story goes as the grid's delete command takes it: the database row,
+                // then its cached entry (and its image with its last language), and the list is
+                // shown again.
+                if (!DeleteLanguage(iLanguageCode)) return;
+                var lConfideDataContracts = (List<RelaxStoryDataContract>)_cache["News"];
+                var lNewDataContract = lConfideDataContracts == null ? null : lConfideDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
+                if (lNewDataContract != null)
+                {
+                    lConfideDataContracts.Remove(lNewDataContract);
+                    if (!lConfideDataContracts.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + lNewDataContract.Image));
+                    _cache.Set("News", lConfideDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                }
+                Back();
+                Message("Xóa Thành Công");
             }
             catch (Exception)
             {
@@ -463,13 +476,14 @@ namespace www.Admin
             iLanguageCode = 0;
             LoadData();
         }
-        private void DeleteLanguage(int iLanguagecode)
+        private bool DeleteLanguage(int iLanguagecode)
         {
-            if (iLanguagecode <= 0) return;
+            if (iLanguagecode <= 0) return false;
             if (_id > 0)
             {
-                _storyController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
+                return _storyController.Delete(new List<long> { _id }, iLanguagecode, Convert.ToInt32(Session["StaffId"]));
             }
+            return false;
         }
         private void Delete()
         {
