@@ -175,7 +175,7 @@ namespace www.Admin
                     Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                     // Xóa bản gốc
                     advertise.Remove(item);
-                    _cache["Advertise"] = advertise;
+                    _cache.Set("Advertise", advertise, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Xóa Thành Công"); _id = 0;
                 }
@@ -183,7 +183,7 @@ namespace www.Admin
                 {
                     item.Active = item.Active == 1 ? 0 : 1;
                     _advertiseControllers.Update(new List<RelaxAdvertiseDataContract> { item });
-                    _cache["Advertise"] = advertise;
+                    _cache.Set("Advertise", advertise, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Cập nhật Thành Công"); _id = 0;
                 }
@@ -325,7 +325,7 @@ namespace www.Admin
                                     item1.Active = lAdvertise.Active;
                                 }
                             }
-                            _cache["Advertise"] = advertise;
+                            _cache.Set("Advertise", advertise, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                             Message("Sửa Thành Công !"); _id = 0;
                             pncontrols.Visible = false; pnviews.Visible = true;
                         }
@@ -371,7 +371,7 @@ namespace www.Admin
 
                         if (advertise == null) advertise = new List<RelaxAdvertiseDataContract>();
                         advertise.AddRange(lAdvertises);
-                        _cache["Advertise"] = advertise;
+                        _cache.Set("Advertise", advertise, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                         // Save Ảnh
                         fsImgFile.SaveAs(Server.MapPath("~/" + path));
                         Message("Thêm Thành Công !");

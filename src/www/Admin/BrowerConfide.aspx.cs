@@ -146,7 +146,7 @@ namespace www.Admin
                         DeleteLanguage(iLanguageCode);
                         lstCat.Remove(item);
                         if (!lstCat.Any(p => p.Id == item.Id)) Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
-                        _cache["News"] = lstCat;
+                        _cache.Set("News", lstCat, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Xóa Thành Công");
                         _id = 0;
@@ -411,7 +411,7 @@ namespace www.Admin
                         }
                        
                      
-                        _cache["News"] = lListStory;
+                        _cache.Set("News", lListStory, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
                         Message("Sửa Thành Công !");
                         _id = 0;
@@ -500,7 +500,7 @@ namespace www.Admin
                         {
                             Message("Không có bản ghi nào được xóa !");
                         }
-                        _cache["News"] = lzStory;
+                        _cache.Set("News", lzStory, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
 
                     }

@@ -189,7 +189,7 @@ namespace www.Admin
                                 DeleteLanguage(iLanguageCode);
                                 news.Remove(story);
                                 if (!news.Any(p => p.Id == story.Id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
-                                _cache["News"] = news;
+                                _cache.Set("News", news, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 LoadData();
                                 Message("Xóa Thành Công");
                                 _id = 0;
@@ -465,7 +465,7 @@ namespace www.Admin
                                 news.Add(item);
                             }
                         }
-                        _cache["News"] = news;
+                        _cache.Set("News", news, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("Sửa Thành Công !");
                         _id = 0;
                         pncontrols.Visible = false;
@@ -549,7 +549,7 @@ namespace www.Admin
                         {
                             Message("Không có bản ghi nào được xóa !");
                         }
-                        _cache["News"] = news;
+                        _cache.Set("News", news, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                     }
                 }

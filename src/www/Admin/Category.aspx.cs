@@ -220,7 +220,7 @@ namespace www.Admin
                     // The category goes with every language (0) and its CATEGORY_REF row.
                     _categoryController.Delete(new List<long> { _id }, 0);
                     lAdvertiseValue.RemoveAll(p => p.Id == _id);
-                    _cache["Category"] = lAdvertiseValue;
+                    _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -233,7 +233,7 @@ namespace www.Admin
                     dataContract.Active = dataContract.Active == 1 ? 0 : 1;
                     if (_categoryController.Update(new List<RelaxCategoryDataContract> { dataContract }))
                     {
-                        _cache["Category"] = lAdvertiseValue;
+                        _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Cập nhật Thành Công");
                         _id = 0;
@@ -567,7 +567,7 @@ namespace www.Admin
                                 lAdvertiseValue.Add(item);
                             }
                         }
-                        _cache["Category"] = lAdvertiseValue;
+                        _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("Sửa Thành Công !");
                         _id = 0;
                         _lAdvertiseValue = null;
@@ -609,7 +609,7 @@ namespace www.Admin
                     // The new rows are appended to the cached list (or to a new list when the
                     // cache was empty) instead of reloading everything from the controller.
                     lAdvertiseValue.AddRange(lData);
-                    _cache["Category"] = lAdvertiseValue;
+                    _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Thêm Thành Công !");
                     _insert = false;
                     _lAdvertiseValue = null;

@@ -78,7 +78,7 @@ namespace www.Admin
                         if (update)
                         {
                             _cache.Remove("PasswordReset." + pass);
-                            _cache["Staff"] = listCache;
+                            _cache.Set("Staff", listCache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             Message("Thay đổi mật khẩu thành công.");
                             Response.Redirect("LoginAdmin.aspx");
                         }

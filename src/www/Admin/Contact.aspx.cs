@@ -80,7 +80,7 @@ namespace www.Admin
                         if (cate != null)
                         {
                             list.Remove(cate);
-                            _cache["Contact"] = list;
+                            _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         }
                         Loaddata();
                         Message("Có 1 bản ghi đã được xóa thành công !");
@@ -98,7 +98,7 @@ namespace www.Admin
                     {
                         item.Active = item.Active == 1 ? 0 : 1;
                         _contactControllers.Update(item);
-                        _cache["Contact"] = list;
+                        _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Loaddata();
                     }
                 }
@@ -214,7 +214,7 @@ namespace www.Admin
                         if (cate != null)
                         {
                             list.Remove(cate);
-                            _cache["Contact"] = list;
+                            _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         }
                         Loaddatainfo();
                         Message("Có 1 bản ghi đã được xóa thành công !");
@@ -231,7 +231,7 @@ namespace www.Admin
                     {
                         item.Active = item.Active == 1 ? 0 : 1;
                         _contactControllers.Update(item);
-                        _cache["Contact"] = list;
+                        _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Loaddatainfo();
                     }
                 }
@@ -374,7 +374,7 @@ namespace www.Admin
                                     list.Remove(cate);
                                 }
                             }
-                            _cache["Contact"] = list;
+                            _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             Message("Có " + listid.Count + " bản ghi đã được xóa thành công !");
                             Loaddata();
                         }
@@ -437,7 +437,7 @@ namespace www.Admin
                     {
                         item.IsAnswer = 1;
                         _contactControllers.Update(item);
-                        _cache["Contact"] = list;
+                        _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     }
                 }
             }
@@ -488,7 +488,7 @@ namespace www.Admin
                                     list.Remove(cate);
                                 }
                             }
-                            _cache["Contact"] = list;
+                            _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             pnMesageInfo.Visible = true;
                             lblMessageInfo.InnerText = "Có " + listid.Count + " bản ghi đã được xóa thành công !";
                             Loaddatainfo();
@@ -551,7 +551,7 @@ namespace www.Admin
                                 item.Active = conta.Active;
                                 item.Type = conta.Type;
                             }
-                            _cache["Contact"] = list;
+                            _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             lblMessageInfo.InnerText = "Có 1 bản ghi vừa được cập nhập thành công!";
                             pnMesageInfo.Visible = true;
 
@@ -572,7 +572,7 @@ namespace www.Admin
                         conta.Id = id;
                         if (list == null) list = new List<RelaxContactDataContract>();
                         list.Add(conta);
-                        _cache["Contact"] = list;
+                        _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         lblMessageInfo.InnerText = "Có 1 bản ghi vừa được Thêm thành công !";
                         pnMesageInfo.Visible = true;
                     }

@@ -111,7 +111,7 @@ namespace www.Admin
                             var lstmenu = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
                             if (lstmenu == null) lstmenu = new List<RelaxMenuMemberDataContract>();
                             lstmenu.AddRange(lstmenuMember);
-                            _cache["StaffMenu"] = lstmenu;
+                            _cache.Set("StaffMenu", lstmenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             LoadGrandRole(StaffId);
                         }
                         break;
@@ -147,7 +147,7 @@ namespace www.Admin
                         {
                             _menuMemberController.Delete(new List<long>() { menu.Id });
                             lstmenu.Remove(menu);
-                            _cache["StaffMenu"] = lstmenu;
+                            _cache.Set("StaffMenu", lstmenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             LoadGrandRole(StaffId);
                         }
                         break;
@@ -161,7 +161,7 @@ namespace www.Admin
                             temp.Active = menuMemberEntity.Active == 1 ? 0 : 1;
                             if (_menuMemberController.Update(menuMemberEntity))
                             {
-                                _cache["StaffMenu"] = mode;
+                                _cache.Set("StaffMenu", mode, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 LoadGrandRole(StaffId);
                             }
                         }
@@ -194,7 +194,7 @@ namespace www.Admin
                             if (_menuMemberController.Delete(new List<long>() { menu.Id }))
                             {
                                 lstmenu.Remove(menu);
-                                _cache["StaffMenu"] = lstmenu;
+                                _cache.Set("StaffMenu", lstmenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 LoadGrandRole(StaffId);
                             }
                         }

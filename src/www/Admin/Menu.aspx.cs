@@ -229,7 +229,7 @@ namespace www.Admin
                         item.Active = item.Active == 1 ? 0 : 1;
                         if (_menuController.Update(new List<RelaxMenuDataContract> { item }))
                         {
-                            _cache["Menu"] = lMenu;
+                            _cache.Set("Menu", lMenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             LoadData();
                             Message("Cập nhật Thành Công");
                         }
@@ -453,7 +453,7 @@ namespace www.Admin
                         foreach (var row in lstMenu.Where(p => p.Id == item.Id)) row.Ord = iOrd;
                         if (_menuController.Update(new List<RelaxMenuDataContract> { item }))
                         {
-                            _cache["Menu"] = lstMenu;
+                            _cache.Set("Menu", lstMenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             Message("Sắp xếp thành công.");
                         }
                     }
@@ -528,7 +528,7 @@ namespace www.Admin
                         }
                         if (lstMenu == null) lstMenu = new List<RelaxMenuDataContract>();
                         lstMenu.AddRange(lDataContracts);
-                        _cache["Menu"] = lstMenu;
+                        _cache.Set("Menu", lstMenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("Thêm thành công !");
                         _insertNew = false;
                         LoadData();
@@ -596,7 +596,7 @@ namespace www.Admin
                                 }
                             }
                             Message("Sửa thành công !");
-                            _cache["Menu"] = lstMenu;
+                            _cache.Set("Menu", lstMenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             LoadData();
                             _lmMenuDataContracts = null;
                             grvNgonngu.DataSource = null;

@@ -182,7 +182,7 @@ namespace www.Admin
                     DeleteLanguage(1);
                     cache.Remove(coppuonl);
                     if (!cache.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + coppuonl.Image));
-                    _cache["News"] = cache;
+                    _cache.Set("News", cache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -194,7 +194,7 @@ namespace www.Admin
                     coppuonl.Active = coppuonl.Active == 1 ? 0 : 1;
                     if (_storyController.Update(new List<RelaxStoryDataContract> { coppuonl }))
                     {
-                        _cache["News"] = cache;
+                        _cache.Set("News", cache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Cập nhật Thành Công");
                         _id = 0;
@@ -717,7 +717,7 @@ namespace www.Admin
                                 }
 
                             }
-                            _cache["News"] = cache;
+                            _cache.Set("News", cache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             Message("Sửa Thành Công !");
                             grvNgonngu.DataSource = null;
                             grvNgonngu.DataBind();
@@ -802,7 +802,7 @@ namespace www.Admin
                             if (cache == null) cache = new List<RelaxStoryDataContract>();
                             cache.AddRange(lResult);
 
-                            _cache["News"] = cache;
+                            _cache.Set("News", cache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             fuUpload.PostedFile.SaveAs(Server.MapPath("~/" + path));
                             grvNgonngu.DataSource = null;
                             grvNgonngu.DataBind();
@@ -894,7 +894,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["News"] = lCachchUser;
+                    _cache.Set("News", lCachchUser, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
 
                 }

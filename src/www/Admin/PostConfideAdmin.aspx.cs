@@ -214,7 +214,7 @@ namespace www.Admin
                     DeleteLanguage(iLanguageCode);
                     lConfideDataContracts.Remove(lNewDataContract);
                     if (!lConfideDataContracts.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + lNewDataContract.Image));
-                    _cache["News"] = lConfideDataContracts;
+                    _cache.Set("News", lConfideDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
@@ -450,7 +450,7 @@ namespace www.Admin
                                 lConfideDataContracts.Add(item);
                             }
                         }
-                        _cache["News"] = lConfideDataContracts;
+                        _cache.Set("News", lConfideDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("Sửa Thành Công !");
                         LoadData();
                         _id = 0;
@@ -524,7 +524,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache["News"] = lConfideDataContracts;
+                    _cache.Set("News", lConfideDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                 }
             }

@@ -158,12 +158,12 @@ namespace www.Admin
                             {
                                 _loginController.DeleteLogin(user.Id);
                                 list.Remove(user);
-                                _cache["Staff"] = list;
+                                _cache.Set("Staff", list, new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
                             }
                         }
                         Controllers.Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                         ls.Remove(item);
-                        _cache["Employee"] = ls;
+                        _cache.Set("Employee", ls, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Xóa Thành Công");
                         _id = 0;
@@ -177,7 +177,7 @@ namespace www.Admin
                 {
                     item.Active = item.Active == 1 ? 0 : 1;
                     _staffController.Update(item);
-                    _cache["Employee"] = ls;
+                    _cache.Set("Employee", ls, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Cập nhật Thành Công");
                     _id = 0;
@@ -276,7 +276,7 @@ namespace www.Admin
                                 user.Password = _utility.Encrypt("YOUR_ENCRYPTION_KEY", txtpassword.Value);
                                 user.Role = Convert.ToInt32(ddlRole.Value);
                                 _loginController.UpdateLogin(user);
-                                _cache["Staff"] = list;
+                                _cache.Set("Staff", list, new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
                             }
                             else{
                                 var loginStaff = new RelaxLoginsDataContract
@@ -293,7 +293,7 @@ namespace www.Admin
                                 loginStaff.Id = login;
 
                                 list.Add(loginStaff);
-                                _cache["Staff"] = list;
+                                _cache.Set("Staff", list, new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
                             }
                         }
                         var item = new RelaxStaffDataContract
@@ -344,7 +344,7 @@ namespace www.Admin
                                 updateitem.Salary = item.Salary;
                                 updateitem.SalaryRatio = item.SalaryRatio;
                             }
-                            _cache["Employee"] = ls;
+                            _cache.Set("Employee", ls, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             Message("Sửa Thành Công !");
                             _id = 0;
                             txtusername.Disabled = true;
@@ -433,10 +433,10 @@ namespace www.Admin
                             staff.LoginId = idLogin;
                             staff.UserName = login.UserName;
                             list.Add(login);
-                            _cache["Staff"] = list;
+                            _cache.Set("Staff", list, new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
                             if (ls == null) ls = new List<RelaxStaffDataContract>();
                             ls.Add(staff);
-                            _cache["Employee"] = ls;
+                            _cache.Set("Employee", ls, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             file.SaveAs(Server.MapPath("~/" + dir));
                             LoadData();
                             Message("Thêm Thành Công !");
@@ -518,7 +518,7 @@ namespace www.Admin
                             _loginController.DeleteLogin(item.Id);
                             list.Remove(item);
                         }
-                        _cache["Staff"] = list;
+                        _cache.Set("Staff", list, new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
                     }
 
                     var lsCouresRegistration = (List<RelaxStaffDataContract>)_cache["Employee"];

@@ -272,7 +272,7 @@ namespace www.Controllers
                                 {
                                     user.Id = idInsert;
                                     head.Add(user);
-                                    _cache["UserClient"] = head;
+                                    _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                     Session["Success"] = true;
                                     Session["Username"] = result.UserName;
                                     Session["UserId"] = idInsert;
@@ -315,7 +315,7 @@ namespace www.Controllers
                                 {
                                     user.Id = idInsert;
                                     head.Add(user);
-                                    _cache["UserClient"] = head;
+                                    _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                     Session["Success"] = true;
                                     Session["Username"] = spath;
                                     Session["Alt"] = result.ExtraData["name"];
@@ -346,7 +346,7 @@ namespace www.Controllers
                                 {
                                     user.Id = idInsert;
                                     head.Add(user);
-                                    _cache["UserClient"] = head;
+                                    _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                     Session["Success"] = true;
                                     Session["Username"] = null;
                                     Session["Alt"] = result.UserName;
@@ -386,7 +386,7 @@ namespace www.Controllers
                                 user.Id = idInsert;
                                 if (head == null) head = new List<RelaxLoginsDataContract>();
                                 head.Add(user);
-                                _cache["UserClient"] = head;
+                                _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 Session["Success"] = true;
                                 Session["Username"] = null;
                                 Session["Alt"] = result.UserName;
@@ -431,7 +431,7 @@ namespace www.Controllers
                                 user.Id = idInsert;
                                 if (head == null) head = new List<RelaxLoginsDataContract>();
                                 head.Add(user);
-                                _cache["UserClient"] = head;
+                                _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 Session["Success"] = true;
                                 Session["Username"] = spath;
                                 Session["Alt"] = result.ExtraData["name"];
@@ -464,7 +464,7 @@ namespace www.Controllers
                                 user.Id = idInsert;
                                 if (head == null) head = new List<RelaxLoginsDataContract>();
                                 head.Add(user);
-                                _cache["UserClient"] = head;
+                                _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 Session["Success"] = true;
                                 Session["Username"] = null;
                                 Session["Alt"] = result.UserName;

@@ -47,7 +47,7 @@ namespace www.Controllers
                         // The increment changes the photo object held in the cached list, so the
                         // new count is kept in memory without a service call.
                         await Task.Run(() => firstordefault.View++);
-                        _cache["Photo"] = photos;
+                        _cache.Set("Photo", photos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         // Previous and next navigation only walks the session language's photos in
                         // categories 6 and 7, in cached list order, and the shown photo itself, so it
                         // is found in the walk whatever its category.

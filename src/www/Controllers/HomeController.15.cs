@@ -72,7 +72,7 @@ namespace www.Controllers
                         // The cached object itself is bumped so the shown count matches the stored
                         // one without reloading the list.
                         fistordefault.View++;
-                        _cache["Video"] = lVideo;
+                        _cache.Set("Video", lVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
 
                         var lengthVideo = lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();

@@ -46,9 +46,9 @@ namespace www.Controllers
 
                 // set Title success
                 firsordefault.View += 1;
-                // The same list is stored again under "News" without the expiry policy, so the
-                // entry no longer ends after 27 hours.
-                _cache["News"] = model;
+                // The same list is stored again under "News", with the 27-hour expiry it is
+                // loaded with.
+                _cache.Set("News", model, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                 ViewBag.url = "http://stories.example/Home/StoryDetail/" + cul + "/" + firsordefault.CategoryId + "/" + firsordefault.Id + "/" + firsordefault.Tag;
                 ViewBag.Image = "http://stories.example/" + firsordefault.Image;
                 ViewBag.Title = firsordefault.Name;

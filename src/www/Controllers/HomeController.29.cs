@@ -51,7 +51,7 @@ namespace www.Controllers
                 // The view is counted in storage and then on the cached object itself, so the
                 // shown count goes up without reloading the list.
                 firsordefault.View = firsordefault.View + 1;
-                _cache["News"] = lsNew;
+                _cache.Set("News", lsNew, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                 // The share link is built from the route values cul, category, id and tag, so it
                 // follows the same segment order as this action's route.
                 ViewBag.url = "http://site.example/Home/AngleSaidDetail/" + cul + "/" + firsordefault.CategoryId + "/" + firsordefault.Id + "/" + firsordefault.Tag;
@@ -166,7 +166,7 @@ namespace www.Controllers
                         item.Id = id;
                         lscontact.Add(item);
 
-                        _cache["Contact"] = lscontact;
+                        _cache.Set("Contact", lscontact, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
                     }
                 };

@@ -299,7 +299,7 @@ namespace www.Controllers
                     user.Email = collection["Email"];
                     user.Password = collection["password"];
                     _loginController.Update(user);
-                    _cache["UserClient"] = _loginController.GetAllClientUser().ToList();
+                    _cache.Set("UserClient", _loginController.GetAllClientUser().ToList(), new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Session["Alt"] = user.MemberName;
 
                     HttpContext.Response.Write("<script>alert('" + Utility.GetResource.GetResouceValue(Session["Culture"], "lblChangeSuccess") + "');</script>");

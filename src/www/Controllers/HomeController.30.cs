@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Runtime.Caching;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
@@ -152,7 +153,7 @@ namespace www.Controllers
                         if (lstPhotosLast3 == null) lstPhotosLast3 = _photoController.GePhotoDataContracts().ToList();
                         else lstPhotosLast3.Add(relaxPhotoDataContracts);
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
-                        _cache["Photo"] = lstPhotosLast3;
+                        _cache.Set("Photo", lstPhotosLast3, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         var savedCookie = new HttpCookie("timepost");
                         savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();
                         savedCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
@@ -236,7 +237,7 @@ namespace www.Controllers
                     relaxVideoDataContracts.Id = idVideo;
                     if (idlastVideos == null) idlastVideos = _videoController.GeVideoDataContracts().ToList();
                     else idlastVideos.Add(relaxVideoDataContracts);
-                    _cache["Video"] = idlastVideos;
+                    _cache.Set("Video", idlastVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                     var savedCookie = new HttpCookie("timepostVideo");
                     savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();

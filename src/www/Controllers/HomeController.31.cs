@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Dynamic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Caching;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
@@ -96,7 +97,7 @@ namespace www.Controllers
                         if (lstPhoto == null) lstPhoto = new List<RelaxPhotoDataContract>();
                         item.Id = id;
                         lstPhoto.Add(item);
-                        _cache["Photo"] = lstPhoto;
+                        _cache.Set("Photo", lstPhoto, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                         HttpCookie aCookie = new HttpCookie("timepostVideo");
                         aCookie["times"] = (Convert.ToInt32(reqCookies != null ? reqCookies["times"] ?? "0" : "0") + 1).ToString();
@@ -230,7 +231,7 @@ namespace www.Controllers
 						if(lstOwnerStory==null) lstOwnerStory = new List<RelaxStoryDataContract>();
 						itemStory.Id = id;
 						lstOwnerStory.Add(itemStory);
-						_cache["News"] = lstOwnerStory;
+						_cache.Set("News", lstOwnerStory, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 						file.SaveAs(Server.MapPath("~/" + path + strNewFileName));
 						ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
 						var aCookie = new HttpCookie("timepostStory");

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Runtime.Caching;
 using System.Threading.Tasks;
 using System.Transactions;
 using System.Web;
@@ -154,7 +155,7 @@ namespace www.Controllers
                                 relaxStoryDataContract.Id = id;
                                 if (lstnew == null) lstnew = _storyController.GetStoryDataContracts().ToList();
                                 else lstnew.Add(relaxStoryDataContract);
-                                _cache["News"] = lstnew;
+                                _cache.Set("News", lstnew, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
                                 file.SaveAs(Server.MapPath("~/" + path + newFileName1));
                                 ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");

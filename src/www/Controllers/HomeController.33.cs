@@ -4,6 +4,7 @@ using System.IO;
 using System.Web;
 using System.Web.Mvc;
 using System.Linq;
+using System.Runtime.Caching;
 using System.Threading.Tasks;
 using Core.Contract.DataContract;
 
@@ -103,7 +104,7 @@ namespace www.Controllers
                             data.Id = i;
                             if (lData == null) lData = _storyController.GetStoryDataContracts().ToList();
                             else lData.Add(data);
-                            _cache["News"] = lData;
+                            _cache.Set("News", lData, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
                             ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                             HttpCookie myCookie = new HttpCookie("timepostAngleSaid");
@@ -205,7 +206,7 @@ namespace www.Controllers
                             data.Id = i;
                             if (lData == null) lData = _storyController.GetStoryDataContracts().ToList();
                             else lData.Add(data);
-                            _cache["News"] = lData;
+                            _cache.Set("News", lData, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
                             ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                             HttpCookie myCookie = new HttpCookie("timepostNews");
