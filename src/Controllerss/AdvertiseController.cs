@@ -34,10 +34,9 @@ namespace Controllerss
                     type = advertiseDataContract[0].Type
                 };
                 _advertiseBo.Add(adverRef);
-                var temp = _advertiseBo.GetDataItem().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (temp != null)
+                iId = Convert.ToInt32(adverRef.id);
+                if (iId > 0)
                 {
-                    iId = Convert.ToInt32(temp.Id);
                     foreach (var advertise in advertiseDataContract)
                     {
                         ADVERTISE_VALUE advertiseValue = new ADVERTISE_VALUE

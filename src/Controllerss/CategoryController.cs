@@ -35,10 +35,9 @@ namespace Controllerss
                     active = Convert.ToInt32(categoryDataContract[0].Active)
                 };
                 _categoryBo.Add(cateRef);
-                var temp = _categoryBo.GetCategoryDataContract().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (temp != null)
+                iId = Convert.ToInt32(cateRef.id);
+                if (iId > 0)
                 {
-                    iId = Convert.ToInt32(temp.Id);
                     foreach (var category in categoryDataContract)
                     {
                         CATEGORY_VALUE cateValue = new CATEGORY_VALUE

@@ -43,9 +43,7 @@ namespace Controllerss
                     active = contactDataContract.Active
                 };
                 _contactBo.Add(contact);
-                var temp = _contactBo.GetAllContactDataContracts().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (temp != null)
-                    iId = Convert.ToInt32(temp.Id);
+                iId = Convert.ToInt32(contact.id);
                 scope.Complete();
                 return iId;
             }

@@ -44,10 +44,9 @@ namespace Controllerss
                     active = linkDataContract[0].Active
                 };
                 _linkBo.Add(ref_link);
-                var result =_linkBo.GetLinkDataContracts().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (result != null)
+                i = Convert.ToInt32(ref_link.id);
+                if (i > 0)
                 {
-                     i= Convert.ToInt32(result.Id);
                     foreach (RelaxLinkDataContract linkDataContract_val in linkDataContract)
                     {
                         LINK_VALUE val_link = new LINK_VALUE()

@@ -86,15 +86,10 @@ namespace Controllerss
                 rel_login.Staffid = Convert.ToInt32(loginsDataContract.StaffId);
 
                 _memberBo.Add(rel_mb);
-                var mbresult = _memberBo.GetMbDataContracts().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (mbresult != null)
-                    rel_login.memberid = Convert.ToInt32(mbresult.Id);
+                rel_login.memberid = rel_mb.id;
                 _loginBo.Add(rel_login);
 
-                var result =_loginBo.GetAllUser().OrderByDescending(o => o.Id).FirstOrDefault();
-               
-                if (result != null)
-                     i= Convert.ToInt32(result.Id);
+                i = Convert.ToInt32(rel_login.id);
                 transactionScope.Complete();
                 return i;
             }
@@ -115,10 +110,7 @@ namespace Controllerss
                 };
                 _loginBo.Add(rel_login);
 
-                var result = _loginBo.GetAllUser().OrderByDescending(o => o.Id).FirstOrDefault();
-
-                if (result != null)
-                    id = Convert.ToInt32(result.Id);
+                id = Convert.ToInt32(rel_login.id);
                 transactionScope.Complete();
                 return id;
             }

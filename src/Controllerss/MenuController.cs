@@ -47,11 +47,9 @@ namespace Controllerss
                 ref_menu.categoryid = menuDataContract[0].CategoryId;
 
                 _menuBo.Add(ref_menu);
-                var result =_menuBo.GetMenuId().OrderByDescending(o => o.Id).FirstOrDefault();
-
-                if (result != null)
+                i = (long)ref_menu.id;
+                if (i > 0)
                 {
-                    i= result.Id;
                     foreach (RelaxMenuDataContract menuDataContract_val in menuDataContract)
                     {
                         MENU_VALUE val_menu = new MENU_VALUE()

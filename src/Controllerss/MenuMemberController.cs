@@ -42,11 +42,7 @@ namespace Controllerss
                     };
 
                     _menuMemberBo.Add(menuMember);
-                    var result =
-                        _menuMemberBo.GetMenuMemberDataContracts().OrderByDescending(o => o.Id).FirstOrDefault();
-
-                    if (result != null)
-                        lId.Add(Convert.ToInt32(result.Id)); 
+                    lId.Add(Convert.ToInt32(menuMember.id));
                 }
                 transactionScope.Complete();
                 return lId;

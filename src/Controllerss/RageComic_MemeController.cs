@@ -28,7 +28,7 @@ namespace Controllerss
         }
 
         /// <summary>
-        /// Returns the id of the newest meme after the insert, or 0 when none is found.
+        /// Returns the id of the meme just inserted.
         /// </summary>
         public long Add(RelaxRagcomicMemeDataContract ragcomicMeme)
         {
@@ -44,11 +44,8 @@ namespace Controllerss
                         active = ragcomicMeme.Active
                     };
                     _menuBo.Add(image);
-                    // The new id is taken as the highest id present, which holds only while no
-                    // other insert happens between the add and this read.
-                    var meme = _menuBo.GetRagcomicMemeDataContracts().OrderByDescending(o => o.Id).FirstOrDefault();
-                    if (meme != null)
-                        cmId = meme.Id;
+                    // The insert sets the new id on the entity.
+                    cmId = (long)image.id;
 
                    
                 transactionScope.Complete();

@@ -51,10 +51,7 @@ namespace Controllerss
                 };
                
                 _staffBo.Add(rel_Staff);
-                var result =_staffBo.GetStaffDataContract().OrderByDescending(o => o.Id).FirstOrDefault();
-               
-                if (result != null)
-                    i = Convert.ToInt32(result.Id);
+                i = Convert.ToInt32(rel_Staff.id);
                 transactionScope.Complete();
                 return i;
             }

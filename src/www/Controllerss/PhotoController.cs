@@ -50,12 +50,11 @@ namespace www.Controllerss
                 };
                 _photoReBo.Add(photo);
 
-                // The new id is taken as the highest id present, assuming no concurrent insert.
-                var p = _photoReBo.GetPhotoDataContract().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (p != null)
+                // The insert sets the new id on the entity; it is narrowed to int, and
+                // Convert.ToInt32 throws when it exceeds int range.
+                photoId = Convert.ToInt32(photo.id);
+                if (photoId > 0)
                 {
-                    // The id is narrowed to int; Convert.ToInt32 throws when it exceeds int range.
-                    photoId = Convert.ToInt32(p.Id);
                     // The member's post count rises once per photo, not once per language.
                     _loginBo.UpdateCountPost(photoDataContracts[0].Userid);
                     foreach (var photoDataContract in photoDataContracts)

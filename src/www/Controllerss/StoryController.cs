@@ -57,10 +57,9 @@ namespace www.Controllerss
                     view=storyDataContract[0].View
                 };
                 _storyBo.Add(ref_story);
-                var result = _storyBo.GetStoryId().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (result != null)
+                i = Convert.ToInt32(ref_story.id);
+                if (i > 0)
                 {
-                    i = Convert.ToInt32(result.Id);
                     _loginBo.UpdateCountPost(storyDataContract[0].Userid);
                     foreach (RelaxStoryDataContract storyDataContract_val in storyDataContract)
                     {

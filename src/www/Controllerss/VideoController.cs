@@ -49,13 +49,11 @@ namespace www.Controllerss
                 };
                 _videoRefBo.Add(video);
 
-                // The new id is read back as the highest id present, assuming no other insert in
-                // between.
-                var p = _videoRefBo.GetVideoDataContract().OrderByDescending(o => o.Id).FirstOrDefault();
-                if (p != null)
+                // The insert sets the new id on the entity; narrowed to int, an id beyond int
+                // range throws here.
+                videoId = Convert.ToInt32(video.id);
+                if (videoId > 0)
                 {
-                    // Narrowed to int; an id beyond int range throws here.
-                    videoId = Convert.ToInt32(p.Id);
                     // The post count rises once per video, not per language.
                     _loginBo.UpdateCountPost(videoDataContracts[0].Userid);
                     foreach (var videoDataContract in videoDataContracts)
