@@ -120,7 +120,7 @@ namespace Data.DAO
             RelaxLogin l = (from a in _context.RelaxLogins where a.id == id select a).FirstOrDefault();
             if (l != null)
             {
-                l.countdelete = l.countdelete + 1;
+                l.countdelete = (l.countdelete ?? 0) + 1;
                 _context.SubmitChanges();
             }
         }
@@ -130,7 +130,7 @@ namespace Data.DAO
             RelaxLogin l = (from a in _context.RelaxLogins where a.id == id select a).FirstOrDefault();
             if (l != null)
             {
-                l.countpost = l.countpost + 1;
+                l.countpost = (l.countpost ?? 0) + 1;
                 _context.SubmitChanges();
             }
         }
@@ -140,7 +140,7 @@ namespace Data.DAO
             RelaxLogin l = (from a in _context.RelaxLogins where a.id == id select a).FirstOrDefault();
             if (l != null)
             {
-                l.countbrower = l.countbrower + 1;
+                l.countbrower = (l.countbrower ?? 0) + 1;
                 _context.SubmitChanges();
             }
         }

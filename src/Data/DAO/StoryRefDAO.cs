@@ -99,9 +99,8 @@ namespace Data.DAO
             var oldStory = _context.NEWS_REFs.FirstOrDefault(p => p.id == id);
             if (oldStory != null)
             {
-                // A null view stays null after adding 1, so the count only starts once the column
-                // holds a number.
-                oldStory.view = oldStory.view + 1;
+                // A null view counts from 0.
+                oldStory.view = (oldStory.view ?? 0) + 1;
                 _context.SubmitChanges();
             }
         }

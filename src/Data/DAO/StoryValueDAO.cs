@@ -40,7 +40,7 @@ namespace Data.DAO
             var cv = _context.NEWS_VALUEs.FirstOrDefault(c => c.newid == id && c.languagecode == languageCode);
             if (cv != null)
             {
-                cv.report = cv.report + 1;
+                cv.report = (cv.report ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }
@@ -56,7 +56,7 @@ namespace Data.DAO
             var cv = _context.NEWS_VALUEs.FirstOrDefault(c => c.newid == id && c.languagecode == languageCode);
             if (cv != null)
             {
-                cv.like = cv.like + 1;
+                cv.like = (cv.like ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }

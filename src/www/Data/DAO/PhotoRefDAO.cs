@@ -87,8 +87,8 @@ namespace www.Data.DAO
             if (entity != null)
             {
                 // Read-then-write through the same context, so two requests counting the same
-                // photo at once can lose a view. A null view stays null under lifted ++.
-                entity.view++;
+                // photo at once can lose a view. A null view counts from 0.
+                entity.view = (entity.view ?? 0) + 1;
                 _context.SubmitChanges();
             }
         }

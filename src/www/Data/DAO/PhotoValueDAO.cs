@@ -48,7 +48,7 @@ namespace www.Data.DAO
             var cv = _context.PHOTO_VALUEs.FirstOrDefault(c => c.photoid == id && c.languagecode == languageCode);
             if (cv != null)
             {
-                cv.report = cv.report + 1;
+                cv.report = (cv.report ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }

@@ -107,7 +107,7 @@ namespace www.Data.DAO
             VIDEO_REF vRef = _context.VIDEO_REFs.FirstOrDefault(p => p.id == id);
             if (vRef != null)
             {
-                vRef.view = vRef.view + 1;
+                vRef.view = (vRef.view ?? 0) + 1;
                 _context.SubmitChanges();
             }
         } 

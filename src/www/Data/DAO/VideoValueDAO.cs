@@ -38,7 +38,7 @@ namespace www.Data.DAO
                                       select c).FirstOrDefault();
             if (videoValue != null)
             {
-                videoValue.report = videoValue.report + 1;
+                videoValue.report = (videoValue.report ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }
@@ -51,7 +51,7 @@ namespace www.Data.DAO
                                       select c).FirstOrDefault();
             if (videoValue != null)
             {
-                videoValue.like = videoValue.like + 1;
+                videoValue.like = (videoValue.like ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }
