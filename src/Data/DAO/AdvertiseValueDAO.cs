@@ -45,7 +45,7 @@ namespace Data.DAO
             var lst = _context.ADVERTISE_VALUEs.Where(a => a.advertiseid == iId);
             // Must be computed on the unfiltered query: with two translations and one deleted, the
             // count is 2, so the shared record stays.
-            var IsReset = (lst.Count() == 1 || iLanguageCode == 0);
+            var IsReset = (lst.Count() == 1 && lst.Any(p => p.languagecode == iLanguageCode) || iLanguageCode == 0);
             if (iLanguageCode != 0)
                 lst = lst.Where(p => p.languagecode == iLanguageCode);
             foreach (var item in lst)

@@ -36,9 +36,9 @@ namespace Data.DAO
         public void Delete(long iId, long iLanguageCode)
         {
             var lst = _context.CATEGORY_VALUEs.Where(c => c.categoryid == iId);
-            // Counted before the language filter is applied, so a count of 1 means the requested
-            // row is the only translation left.
-            var IsReset = (lst.Count() == 1 || iLanguageCode==0);
+            // Counted before the language filter is applied, so a count of 1 in the requested
+            // language means that row is the only translation left.
+            var IsReset = (lst.Count() == 1 && lst.Any(p => p.languagecode == iLanguageCode) || iLanguageCode==0);
             if(iLanguageCode != 0)
                 lst = lst.Where(p => p.languagecode == iLanguageCode);
             foreach (var item in lst)

@@ -42,9 +42,9 @@ namespace Data.DAO
         public void Delete(long iId, long iLanguageCode)
         {
             IQueryable<LINK_VALUE> linkValues = _context.LINK_VALUEs.Where(p => p.linkid == iId);
-            // Counted before narrowing to one language, so 1 means this is the entry's only
-            // version; code 0 removes every version.
-            bool DeleteLinkRefToo = linkValues.Count() == 1 || iLanguageCode == 0;
+            // Counted before narrowing to one language, so 1 in this language means this is the
+            // entry's only version; code 0 removes every version.
+            bool DeleteLinkRefToo = linkValues.Count() == 1 && linkValues.Any(p => p.languagecode == iLanguageCode) || iLanguageCode == 0;
             if (iLanguageCode != 0)
                 linkValues = linkValues.Where(p => p.languagecode == iLanguageCode);
             foreach (LINK_VALUE link in linkValues)

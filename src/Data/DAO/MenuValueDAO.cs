@@ -49,9 +49,9 @@ namespace Data.DAO
         public void Delete(long iId, long iLanguageCode)
         {
             IQueryable<MENU_VALUE> menuValues = _context.MENU_VALUEs.Where(m => m.menuid == iId);
-            // Counted over all languages before filtering; a single version or code 0 means the
-            // base menu record goes too.
-            bool DeleteMenuRefToo = menuValues.Count() == 1 || iLanguageCode == 0;
+            // Counted over all languages before filtering; a single version in this language or
+            // code 0 means the base menu record goes too.
+            bool DeleteMenuRefToo = menuValues.Count() == 1 && menuValues.Any(p => p.languagecode == iLanguageCode) || iLanguageCode == 0;
             if (iLanguageCode != 0)
                 menuValues = menuValues.Where(p => p.languagecode == iLanguageCode);
 

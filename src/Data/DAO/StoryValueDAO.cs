@@ -71,7 +71,7 @@ namespace Data.DAO
         {
             // Counted before any row is deleted; a code of 0 means every language, which always
             // removes the parent.
-            var result = _context.NEWS_VALUEs.Where(c => c.newid == iId).Count() == 1 || iLanguageCode == 0;
+            var result = _context.NEWS_VALUEs.Where(c => c.newid == iId).Count() == 1 && _context.NEWS_VALUEs.Any(c => c.newid == iId && c.languagecode == iLanguageCode) || iLanguageCode == 0;
             IQueryable<NEWS_VALUE> query = _context.NEWS_VALUEs.Where(c => c.newid == iId);
             if (iLanguageCode != 0)
                 query = query.Where(c => c.languagecode == iLanguageCode);

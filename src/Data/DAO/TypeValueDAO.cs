@@ -34,7 +34,7 @@ namespace Data.DAO
         {
             IQueryable<TYPE_VALUE> query = _context.TYPE_VALUEs.Where(p => p.typeid == iId);
             // Evaluated before the language filter so it counts every language row of the type.
-            var result = query.Count() == 1 || iLanguageCode == 0;
+            var result = query.Count() == 1 && query.Any(p => p.languagecode == iLanguageCode) || iLanguageCode == 0;
             if (iLanguageCode != 0)
                 query = query.Where(p => p.languagecode == iLanguageCode);
             foreach (TYPE_VALUE item in query)

@@ -74,7 +74,7 @@ namespace www.Data.DAO
             IQueryable<PHOTO_VALUE> query = _context.PHOTO_VALUEs.Where(p => p.photoid == iId);
             // The parent is removed when all languages go (code 0) or the only row left is
             // deleted; e.g. two rows and a language code deletes one row and keeps the parent.
-            var result = query.Count() == 1 || iLanguageCode == 0;
+            var result = query.Count() == 1 && query.Any(p => p.languagecode == iLanguageCode) || iLanguageCode == 0;
             if (iLanguageCode != 0)
                 query = query.Where(p => p.languagecode == iLanguageCode);
             foreach (PHOTO_VALUE item in query)

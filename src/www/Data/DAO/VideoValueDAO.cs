@@ -62,10 +62,10 @@ namespace www.Data.DAO
             var videoCurrent = from p in _context.VIDEO_VALUEs
                                where p.videoid == iId
                                select p;
-            // Computed before the language filter below narrows the query: true when this is the
-            // video's only translation or when every language is being deleted. Example: two rows,
-            // one language removed, gives false, so the parent stays.
-            bool status = videoCurrent.Count() == 1 || iLanguageCode == 0;
+            // Computed before the language filter below narrows the query: true when the language
+            // deleted is the video's only translation or when every language is being deleted.
+            // Example: two rows, one language removed, gives false, so the parent stays.
+            bool status = videoCurrent.Count() == 1 && videoCurrent.Any(p => p.languagecode == iLanguageCode) || iLanguageCode == 0;
             // Language code 0 means every translation of the video is deleted.
             if (iLanguageCode != 0)
             {
