@@ -20,10 +20,10 @@ namespace Data.DAO
                 select new RelaxMemberDataContract()
                 {
                     // The Convert calls are translated into SQL casts, and a database null in
-                    // birthday or a numeric column can fail at enumeration time rather than here.
+                    // active can fail at enumeration time rather than here.
                     Id = Convert.ToInt32(c.id),
-                    Gender = Convert.ToInt32(c.gender),
-                    Birthday = Convert.ToDateTime(c.birthday),
+                    Gender = Convert.ToInt32(c.gender ?? 0),
+                    Birthday = Convert.ToDateTime(c.birthday ?? DateTime.Now),
                     Hometown = c.hometown,
                     Degree = c.degree,
                     Email = c.mail,
@@ -51,8 +51,8 @@ namespace Data.DAO
                                                                MemberName = c.name,
                                                                UserName = u.username,
                                                                Password = u.password,
-                                                               Gender = Convert.ToInt32(c.gender),
-                                                               Birthday = Convert.ToDateTime(c.birthday),
+                                                               Gender = Convert.ToInt32(c.gender ?? 0),
+                                                               Birthday = Convert.ToDateTime(c.birthday ?? DateTime.Now),
                                                                Hometown = c.hometown,
                                                                Degree = c.degree,
                                                                Email = c.mail,
@@ -78,8 +78,8 @@ namespace Data.DAO
                                                                MemberName = c.name,
                                                                UserName = u.username,
                                                                Password = u.password,
-                                                               Gender = Convert.ToInt32(c.gender),
-                                                               Birthday = Convert.ToDateTime(c.birthday),
+                                                               Gender = Convert.ToInt32(c.gender ?? 0),
+                                                               Birthday = Convert.ToDateTime(c.birthday ?? DateTime.Now),
                                                                Hometown = c.hometown,
                                                                Degree = c.degree,
                                                                Email = c.mail,
