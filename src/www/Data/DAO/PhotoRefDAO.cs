@@ -35,6 +35,7 @@ namespace www.Data.DAO
                       Report = Convert.ToInt32(x.v.report ?? 0),
                       UserBrower = Convert.ToInt32(x.t.userbrower ?? (decimal)0),
                       Type = Convert.ToInt32(x.t.type ?? 0),
+                      Like = Convert.ToInt32(x.v.like),
                   }).Distinct().OrderBy(d => d.Priority);
         }
 
