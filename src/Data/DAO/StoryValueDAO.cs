@@ -40,7 +40,7 @@ namespace Data.DAO
             var cv = _context.NEWS_VALUEs.FirstOrDefault(c => c.newid == id && c.languagecode == languageCode);
             if (cv != null)
             {
-                cv.report = cv.report + 1;
+                cv.report = (cv.report ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }
@@ -56,7 +56,7 @@ namespace Data.DAO
             var cv = _context.NEWS_VALUEs.FirstOrDefault(c => c.newid == id && c.languagecode == languageCode);
             if (cv != null)
             {
-                cv.like = cv.like + 1;
+                cv.like = (cv.like ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }
@@ -71,7 +71,7 @@ namespace Data.DAO
         {
             // Counted before any row is deleted; a code of 0 means every language, which always
             // removes the parent.
-            var result = _context.NEWS_VALUEs.Where(c => c.newid == iId).Count() == 1 || iLanguageCode == 0;
+            var result = _context.NEWS_VALUEs.Where(c => c.newid == iId).Count() == 1 && _context.NEWS_VALUEs.Any(c => c.newid == iId && c.languagecode == iLanguageCode) || iLanguageCode == 0;
             IQueryable<NEWS_VALUE> query = _context.NEWS_VALUEs.Where(c => c.newid == iId);
             if (iLanguageCode != 0)
                 query = query.Where(c => c.languagecode == iLanguageCode);

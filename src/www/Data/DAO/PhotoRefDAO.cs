@@ -35,6 +35,7 @@ namespace www.Data.DAO
                       Report = Convert.ToInt32(x.v.report ?? 0),
                       UserBrower = Convert.ToInt32(x.t.userbrower ?? (decimal)0),
                       Type = Convert.ToInt32(x.t.type ?? 0),
+                      Like = Convert.ToInt32(x.v.like),
                   }).Distinct().OrderBy(d => d.Priority);
         }
 
@@ -87,8 +88,8 @@ namespace www.Data.DAO
             if (entity != null)
             {
                 // Read-then-write through the same context, so two requests counting the same
-                // photo at once can lose a view. A null view stays null under lifted ++.
-                entity.view++;
+                // photo at once can lose a view. A null view counts from 0.
+                entity.view = (entity.view ?? 0) + 1;
                 _context.SubmitChanges();
             }
         }

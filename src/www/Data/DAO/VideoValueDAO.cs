@@ -38,7 +38,7 @@ namespace www.Data.DAO
                                       select c).FirstOrDefault();
             if (videoValue != null)
             {
-                videoValue.report = videoValue.report + 1;
+                videoValue.report = (videoValue.report ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }
@@ -51,7 +51,7 @@ namespace www.Data.DAO
                                       select c).FirstOrDefault();
             if (videoValue != null)
             {
-                videoValue.like = videoValue.like + 1;
+                videoValue.like = (videoValue.like ?? 0) + 1;
                 _context.SubmitChanges();
                 return true;
             }
@@ -62,10 +62,10 @@ namespace www.Data.DAO
             var videoCurrent = from p in _context.VIDEO_VALUEs
                                where p.videoid == iId
                                select p;
-            // Computed before the language filter below narrows the query: true when this is the
-            // video's only translation or when every language is being deleted. Example: two rows,
-            // one language removed, gives false, so the parent stays.
-            bool status = videoCurrent.Count() == 1 || iLanguageCode == 0;
+            // Computed before the language filter below narrows the query: true when the language
+            // deleted is the video's only translation or when every language is being deleted.
+            // Example: two rows, one language removed, gives false, so the parent stays.
+            bool status = videoCurrent.Count() == 1 && videoCurrent.Any(p => p.languagecode == iLanguageCode) || iLanguageCode == 0;
             // Language code 0 means every translation of the video is deleted.
             if (iLanguageCode != 0)
             {
