@@ -30,6 +30,13 @@ namespace www.Tests
             site.PostBackWithFile(P + "fuUpload", "pic.png", Site.Png, With(Radios, "__EVENTTARGET",
                 P + "lbtsave1", P + "ddlCategory", "7", P + "txtname", vi, P + "txtord", "1", P + "chkactive", "on"));
             Assert.Contains("Thêm Thành Công !", site.Html);
+            // a second photo posted from the same form takes none of the first one's languages
+            string second = Site.Unique("Anh");
+            site.PostBackWithFile(P + "fuUpload", "pic.png", Site.Png, With(Radios, "__EVENTTARGET",
+                P + "lbtsave1", P + "ddlCategory", "7", P + "txtname", second, P + "txtord", "1", P + "chkactive", "on"));
+            var photos = new www.Controllerss.PhotoController().GePhotoDataContracts().ToList();
+            long id = photos.Single(p => p.Name == second).Id;
+            Assert.Equal(new[] { 1L }, photos.Where(p => p.Id == id).Select(p => p.Languagecode));
 
             site.PostBack(With(Radios, "__EVENTTARGET", P + "lbtback1"));
             site.PostBack("__EVENTTARGET", P + "ddlCategory1", P + "ddlCategory1", "7");

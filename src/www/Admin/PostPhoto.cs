@@ -915,6 +915,7 @@ namespace www.Admin
 
                     grvNgonngu.DataSource = null;
                     grvNgonngu.DataBind();
+                    _lAdvertiseValue = null;
 
                     Message("Thêm Thành Công !");
 
