@@ -186,7 +186,7 @@ namespace www.Admin
                             }
                             if (e.CommandName == "cmd_delete")
                             {
-                                DeleteLanguage(iLanguageCode);
+                                if (!DeleteLanguage(iLanguageCode)) return;
                                 news.Remove(story);
                                 if (!news.Any(p => p.Id == story.Id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                                 _cache.Set("News", news, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });

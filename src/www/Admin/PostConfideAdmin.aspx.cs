@@ -211,7 +211,7 @@ namespace www.Admin
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
-                    DeleteLanguage(iLanguageCode);
+                    if (!DeleteLanguage(iLanguageCode)) return;
                     lConfideDataContracts.Remove(lNewDataContract);
                     if (!lConfideDataContracts.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + lNewDataContract.Image));
                     _cache.Set("News", lConfideDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
