@@ -361,7 +361,10 @@ namespace www.Admin
                     lIList.Where(p => p.Id == _id && p.Languagecode == iLanguageCode).ToList();
                 if (!lGalleryDataContracts.Any()) return;
                 var oFirst = lGalleryDataContracts.FirstOrDefault();
-                lIList1.Add(new RelaxPhotoDataContract { Id = oFirst.Id, Languagecode = oFirst.Languagecode, Name = oFirst.Name, Tag = oFirst.Tag, Detail = oFirst.Detail, Image = oFirst.Image, Date = oFirst.Date, Priority = oFirst.Priority, CategoryId = oFirst.CategoryId, IsDefault = oFirst.IsDefault, Active = 1, View = oFirst.View, Userid = oFirst.Userid, UserBrower = Convert.ToInt32(Session["StaffId"]), Report = oFirst.Report, Type = oFirst.Type, Like = oFirst.Like });
+                var copy = oFirst.Copy();
+                copy.Active = 1;
+                copy.UserBrower = Convert.ToInt32(Session["StaffId"]);
+                lIList1.Add(copy);
                 if (_photoController.Update(lIList1))
                 {
                     foreach (var oItem in lGalleryDataContracts)

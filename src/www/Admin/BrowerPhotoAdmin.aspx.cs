@@ -451,7 +451,9 @@ namespace www.Admin
                 var item = lrelaxPhotoDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                 if (item == null) return;
 
-                values.Add(new RelaxPhotoDataContract { Id = item.Id, Languagecode = item.Languagecode, Name = item.Name, Tag = item.Tag, Detail = item.Detail, Image = item.Image, Date = item.Date, Priority = item.Priority, CategoryId = item.CategoryId, IsDefault = item.IsDefault, Active = 1, View = item.View, Userid = item.Userid, UserBrower = item.UserBrower, Report = item.Report, Type = item.Type, Like = item.Like });
+                var copy = item.Copy();
+                copy.Active = 1;
+                values.Add(copy);
                 // The cache and panel state change only when Update reports success. A thrown
                 // exception's message is shown as an alert.
                 if (_photoController.Update(values))

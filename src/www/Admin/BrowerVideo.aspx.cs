@@ -382,7 +382,10 @@ namespace www.Admin
                 // login in Session["StaffId"]; the cached objects, which every request reads, take
                 // the change only once Update has succeeded.
                 var oVideo = video.FirstOrDefault();
-                lstVideoss.Add(new RelaxVideoDataContract { Id = oVideo.Id, Name = oVideo.Name, Tag = oVideo.Tag, Code = oVideo.Code, Date = oVideo.Date, Priority = oVideo.Priority, CategoryId = oVideo.CategoryId, CategoryName = oVideo.CategoryName, IsDefault = oVideo.IsDefault, Active = 1, View = oVideo.View, UserName = oVideo.UserName, Userid = oVideo.Userid, Languagecode = oVideo.Languagecode, UserBrower = System.Convert.ToInt32(Session["StaffId"]), Report = oVideo.Report, Image = oVideo.Image, Like = oVideo.Like });
+                var copy = oVideo.Copy();
+                copy.Active = 1;
+                copy.UserBrower = System.Convert.ToInt32(Session["StaffId"]);
+                lstVideoss.Add(copy);
 
                 if (_videoController.Update(lstVideoss))
                 {

@@ -367,7 +367,9 @@ namespace www.Admin
                 if (rVideo == null) return;
                 // Active 1 marks the video as approved; Update is sent a copy, and the cached
                 // object, which every request reads, is changed only once Update has succeeded.
-                rlVideoDs.Add(new RelaxVideoDataContract { Id = rVideo.Id, Name = rVideo.Name, Tag = rVideo.Tag, Code = rVideo.Code, Date = rVideo.Date, Priority = rVideo.Priority, CategoryId = rVideo.CategoryId, CategoryName = rVideo.CategoryName, IsDefault = rVideo.IsDefault, Active = 1, View = rVideo.View, UserName = rVideo.UserName, Userid = rVideo.Userid, Languagecode = rVideo.Languagecode, UserBrower = rVideo.UserBrower, Report = rVideo.Report, Image = rVideo.Image, Like = rVideo.Like });
+                var copy = rVideo.Copy();
+                copy.Active = 1;
+                rlVideoDs.Add(copy);
                 if (_videoController.Update(rlVideoDs))
                 {
                     rVideo.Active = 1;

@@ -193,7 +193,7 @@ namespace www.Admin
                     txtord.Value = dataContract.Ord.ToString();
                     chkactive.Checked = dataContract.Active == 1;
                     ddlType.Value = dataContract.Type.ToString();
-                    var model1 = lAdvertiseValue.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => new RelaxCategoryDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
+                    var model1 = lAdvertiseValue.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => p.Copy()).ToList();
                     // Only the translation rows are kept for the language tab, as copies, so edits
                     // reach the cache only when saved. The primary row is edited through the main fields.
                     _lAdvertiseValue = model1;
@@ -350,7 +350,7 @@ namespace www.Admin
                     {
                         // Lazily built from copies of the cached rows when the translation list was never
                         // loaded. It excludes the primary language (1).
-                        if (lData != null) _lAdvertiseValue = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => new RelaxCategoryDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
+                        if (lData != null) _lAdvertiseValue = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => p.Copy()).ToList();
                         else _lAdvertiseValue = new List<RelaxCategoryDataContract>();
                     }
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);

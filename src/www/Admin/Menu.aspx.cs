@@ -255,7 +255,7 @@ namespace www.Admin
                         chkActive.Checked = (iItemOne.Active == 1);
 
                         // copies, so that translation edits reach the cache only when saved
-                        var liMenuDataContracts = liMenuDataContractss.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => new RelaxMenuDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
+                        var liMenuDataContracts = liMenuDataContractss.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => p.Copy()).ToList();
                         _lmMenuDataContracts = liMenuDataContracts;
                         grvNgonngu.DataSource = _lmMenuDataContracts;
                         grvNgonngu.DataBind();
@@ -622,7 +622,7 @@ namespace www.Admin
                     {
                         if (lData != null)
                         {
-                            var liLanguageDataContracts = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => new RelaxMenuDataContract { Id = p.Id, Languagecode = p.Languagecode, Name = p.Name, Tag = p.Tag, Keyword = p.Keyword, Decription = p.Decription }).ToList();
+                            var liLanguageDataContracts = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => p.Copy()).ToList();
                             if (!liLanguageDataContracts.Any())
                                 liLanguageDataContracts = new List<RelaxMenuDataContract>();
                             _lmMenuDataContracts = liLanguageDataContracts;

@@ -259,7 +259,8 @@ namespace www.Admin
                 {
                     // Update is sent a copy with the flag switched (it throws when it fails), so the
                     // cached object, which every request reads, changes only after it succeeds.
-                    var advertiseActive = new RelaxPhotoDataContract { Id = advertiseDataContract.Id, Languagecode = advertiseDataContract.Languagecode, Name = advertiseDataContract.Name, Tag = advertiseDataContract.Tag, Detail = advertiseDataContract.Detail, Image = advertiseDataContract.Image, Date = advertiseDataContract.Date, Priority = advertiseDataContract.Priority, CategoryId = advertiseDataContract.CategoryId, IsDefault = advertiseDataContract.IsDefault, Active = (advertiseDataContract.Active == 1) ? 0 : 1, View = advertiseDataContract.View, Userid = advertiseDataContract.Userid, UserBrower = advertiseDataContract.UserBrower, Report = advertiseDataContract.Report, Type = advertiseDataContract.Type, Like = advertiseDataContract.Like };
+                    var advertiseActive = advertiseDataContract.Copy();
+                    advertiseActive.Active = (advertiseDataContract.Active == 1) ? 0 : 1;
                     _photoController.Update(new List<RelaxPhotoDataContract> { advertiseActive });
                     advertiseDataContract.Active = advertiseActive.Active;
                     _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });

@@ -413,7 +413,9 @@ namespace www.Admin
                 if (photo == null) return;
                 // Update is sent a copy with the flag switched; the cached object, which every
                 // request reads, takes the new state only once Update has succeeded.
-                lPhotoDataContracts.Add(new www.Core.Contract.DataContract.RelaxPhotoDataContract { Id = photo.Id, Languagecode = photo.Languagecode, Name = photo.Name, Tag = photo.Tag, Detail = photo.Detail, Image = photo.Image, Date = photo.Date, Priority = photo.Priority, CategoryId = photo.CategoryId, IsDefault = photo.IsDefault, Active = photo.Active == 1 ? 0 : 1, View = photo.View, Userid = photo.Userid, UserBrower = photo.UserBrower, Report = photo.Report, Type = photo.Type, Like = photo.Like });
+                var copy = photo.Copy();
+                copy.Active = photo.Active == 1 ? 0 : 1;
+                lPhotoDataContracts.Add(copy);
                 if (_photoController.Update(lPhotoDataContracts))
                 {
                     photo.Active = lPhotoDataContracts[0].Active;

@@ -185,7 +185,8 @@ namespace www.Admin
                     case "cmd_active":
                         // Update is sent a copy with the flag switched (it throws when it fails), so
                         // the cached object, which every request reads, changes only after it succeeds.
-                        var voActive = new RelaxVideoDataContract { Id = vo.Id, Name = vo.Name, Tag = vo.Tag, Code = vo.Code, Date = vo.Date, Priority = vo.Priority, CategoryId = vo.CategoryId, CategoryName = vo.CategoryName, IsDefault = vo.IsDefault, Active = vo.Active == 1 ? 0 : 1, View = vo.View, UserName = vo.UserName, Userid = vo.Userid, Languagecode = vo.Languagecode, UserBrower = vo.UserBrower, Report = vo.Report, Image = vo.Image, Like = vo.Like };
+                        var voActive = vo.Copy();
+                        voActive.Active = vo.Active == 1 ? 0 : 1;
                         _videoController.Update(new List<RelaxVideoDataContract> { voActive });
                         vo.Active = voActive.Active;
                         _cache.Set("Video", cacheVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });

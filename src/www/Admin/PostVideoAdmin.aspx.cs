@@ -440,7 +440,9 @@ namespace www.Admin
                 // This toggles Active between 1 and 0, and any other value becomes 1. Update is sent
                 // a copy with the new value; the item inside the cached list takes it only once
                 // Update has succeeded.
-                lListTemp.Add(new RelaxVideoDataContract { Id = item.Id, Name = item.Name, Tag = item.Tag, Code = item.Code, Date = item.Date, Priority = item.Priority, CategoryId = item.CategoryId, CategoryName = item.CategoryName, IsDefault = item.IsDefault, Active = item.Active == 1 ? 0 : 1, View = item.View, UserName = item.UserName, Userid = item.Userid, Languagecode = item.Languagecode, UserBrower = item.UserBrower, Report = item.Report, Image = item.Image, Like = item.Like });
+                var copy = item.Copy();
+                copy.Active = item.Active == 1 ? 0 : 1;
+                lListTemp.Add(copy);
                 if (_videoController.Update(lListTemp))
                 {
                     item.Active = lListTemp[0].Active;

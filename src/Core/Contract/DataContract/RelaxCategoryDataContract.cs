@@ -35,5 +35,11 @@ namespace Core.Contract.DataContract
 
         [DataMember]
         public int Active;
+
+        /// <summary>A copy of this item: changes to it leave the original as it is.</summary>
+        public RelaxCategoryDataContract Copy()
+        {
+            return (RelaxCategoryDataContract)MemberwiseClone();
+        }
     }
 }

@@ -47,5 +47,11 @@ namespace Core.Contract.DataContract
 
         [DataMember]
         public long Languagecode;
+
+        /// <summary>A copy of this item: changes to it leave the original as it is.</summary>
+        public RelaxMenuDataContract Copy()
+        {
+            return (RelaxMenuDataContract)MemberwiseClone();
+        }
     }
 }

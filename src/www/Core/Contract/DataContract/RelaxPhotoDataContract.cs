@@ -72,5 +72,11 @@ namespace www.Core.Contract.DataContract
 
         [DataMember]
         public int Like;
+
+        /// <summary>A copy of this item: changes to it leave the original as it is.</summary>
+        public RelaxPhotoDataContract Copy()
+        {
+            return (RelaxPhotoDataContract)MemberwiseClone();
+        }
     }
 }

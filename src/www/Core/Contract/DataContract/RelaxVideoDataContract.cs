@@ -65,5 +65,11 @@ namespace www.Core.Contract.DataContract
 
         [DataMember]
         public int Like;
+
+        /// <summary>A copy of this item: changes to it leave the original as it is.</summary>
+        public RelaxVideoDataContract Copy()
+        {
+            return (RelaxVideoDataContract)MemberwiseClone();
+        }
     }
 }
