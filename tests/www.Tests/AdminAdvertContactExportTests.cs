@@ -174,7 +174,7 @@ namespace www.Tests
         {
             string name = Site.Unique("Clip");
             var site = AdminVideoTests.PostVideo(name, "https://www.youtube.com/watch?v=Exp1", true);
-            var video = new www.Controllerss.VideoController().GeVideoDataContracts().ToList().Single(v => v.Name == name);
+            var video = new www.Controllerss.VideoController().GetVideoDataContracts().ToList().Single(v => v.Name == name);
 
             site.Get("/Admin/ExportLink.aspx");
             site.PostBack("__EVENTTARGET", P + "ddlLanguage", P + "ddlCategory1", "8", P + "ddlLanguage", "1");

@@ -34,7 +34,7 @@ namespace www.Tests
             string second = Site.Unique("Anh");
             site.PostBackWithFile(P + "fuUpload", "pic.png", Site.Png, With(Radios, "__EVENTTARGET",
                 P + "lbtsave1", P + "ddlCategory", "7", P + "txtname", second, P + "txtord", "1", P + "chkactive", "on"));
-            var photos = new www.Controllerss.PhotoController().GePhotoDataContracts().ToList();
+            var photos = new www.Controllerss.PhotoController().GetPhotoDataContracts().ToList();
             long id = photos.Single(p => p.Name == second).Id;
             Assert.Equal(new[] { 1L }, photos.Where(p => p.Id == id).Select(p => p.Languagecode));
 
@@ -104,7 +104,7 @@ namespace www.Tests
         // The stored photo of this name, or null.
         static RelaxPhotoDataContract Stored(string name)
         {
-            return new www.Controllerss.PhotoController().GePhotoDataContracts().ToList().FirstOrDefault(p => p.Name == name);
+            return new www.Controllerss.PhotoController().GetPhotoDataContracts().ToList().FirstOrDefault(p => p.Name == name);
         }
 
         // The admin, signed in on a new session, opens this photo on the page, listed in category 7 in Vietnamese (for staff 1 where the page asks).

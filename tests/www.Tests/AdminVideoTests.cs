@@ -30,7 +30,7 @@ namespace www.Tests
                 P + "ddlLanguage", "2", P + "txtName_Value", name + " en", P + "txtUrlValue", "https://www.youtube.com/watch?v=EnCode2", P + "btnThemValue", "Thêm ngôn ngữ");
             Assert.Contains("Thêm Thành Công", site.Html);
 
-            var rows = new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).OrderBy(v => v.Languagecode).ToList();
+            var rows = new VideoController().GetVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).OrderBy(v => v.Languagecode).ToList();
             Assert.Equal(new[] { "ViCode1", "EnCode2" }, rows.Select(v => v.Code));
             Assert.Equal(new[] { name, name + " en" }, rows.Select(v => v.Name));
             var thumb = new HttpClient().GetByteArrayAsync(Site.Url + "/" + rows[0].Image).Result;
@@ -47,7 +47,7 @@ namespace www.Tests
             site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_PostConfide", name), "lbtDetail"));
             site.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Duyệt Thành Công", site.Html);
-            var video = new VideoController().GeVideoDataContracts().ToList().Single(v => v.Name == name);
+            var video = new VideoController().GetVideoDataContracts().ToList().Single(v => v.Name == name);
             Assert.Equal(1, video.Active);
             Assert.Equal(1, video.UserBrower);
 
@@ -65,7 +65,7 @@ namespace www.Tests
             var name = Site.Unique("NoLink");
             var site = PostVideo(name, "", true);
             Assert.Contains("Bạn phải nhập đầy đủ thông tin gợi ý trên", site.Html);
-            Assert.DoesNotContain(new VideoController().GeVideoDataContracts().ToList(), v => v.Name == name);
+            Assert.DoesNotContain(new VideoController().GetVideoDataContracts().ToList(), v => v.Name == name);
         }
 
         [Fact]
@@ -82,7 +82,7 @@ namespace www.Tests
             site.PostBack(filter.Concat(new[] { "__EVENTTARGET", P + "lbtdel1", Site.Target(row, "chkselect"), "on" }).ToArray());
             Assert.Contains("Xóa Thành Công", site.Html);
             Assert.DoesNotContain(name + " en", site.Html);
-            Assert.Equal(new long[] { 1 }, new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Languagecode).ToArray());
+            Assert.Equal(new long[] { 1 }, new VideoController().GetVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Languagecode).ToArray());
         }
 
         [Fact]
@@ -102,7 +102,7 @@ namespace www.Tests
             b.PostBack("__EVENTTARGET", Site.Target(b.FindRow("grid_PostConfide", theirs, filter), "lbtDetail"));
             a.PostBack("__EVENTTARGET", P + "lbtsave1");
             Assert.Contains("Duyệt Thành Công", a.Html);
-            var videos = new VideoController().GeVideoDataContracts().ToList();
+            var videos = new VideoController().GetVideoDataContracts().ToList();
             Assert.Equal(1, videos.Single(v => v.Name == mine).Active);
             Assert.Equal(0, videos.Single(v => v.Name == theirs).Active);
         }
@@ -120,7 +120,7 @@ namespace www.Tests
             b.PostBack("__EVENTTARGET", P + "lbtinsert1");
             a.PostBack("__EVENTTARGET", P + "lbtsave1", P + "ddlCategory", "8", P + "txtname", name + " new", P + "txtUrl", "https://www.youtube.com/watch?v=Edit1", P + "txtord", "1");
             Assert.Contains("Sửa Thành Công", a.Html);
-            Assert.Equal(new[] { name + " new" }, new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Name));
+            Assert.Equal(new[] { name + " new" }, new VideoController().GetVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).Select(v => v.Name));
         }
 
         [Fact]
@@ -134,7 +134,7 @@ namespace www.Tests
             site.PostBack(main.Concat(new[] { P + "ddlLanguage", "3", P + "txtName_Value", name + " zh", P + "txtUrlValue", "https://www.youtube.com/watch?v=Add3", P + "btnThemValue", "Thêm ngôn ngữ" }).ToArray());
             site.PostBack(main.Concat(new[] { "__EVENTTARGET", P + "lbtsave1" }).ToArray());
 
-            var rows = new VideoController().GeVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).OrderBy(v => v.Languagecode).ToList();
+            var rows = new VideoController().GetVideoDataContracts().ToList().Where(v => v.Name.StartsWith(name)).OrderBy(v => v.Languagecode).ToList();
             Assert.Equal(new long[] { 1, 2, 3 }, rows.Select(v => v.Languagecode));
             Assert.Single(rows.Select(v => v.Id).Distinct());
         }

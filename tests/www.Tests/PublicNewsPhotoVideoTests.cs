@@ -109,7 +109,7 @@ namespace www.Tests
             Assert.Contains(name, html); Assert.DoesNotContain(english, html);
             html = Content(Site.Visit("/Home/VideoDetail/vi-VN/" + id + "/t"));
             Assert.Contains("<h1>" + name + "</h1>", html);
-            Assert.Equal(1, new VideoController().GeVideoDataContracts().First(p => p.Id == id).View);
+            Assert.Equal(1, new VideoController().GetVideoDataContracts().First(p => p.Id == id).View);
         }
 
         [Fact]

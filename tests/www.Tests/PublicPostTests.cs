@@ -71,8 +71,8 @@ namespace www.Tests
             }
 
             long id = VisitorId(user);
-            var p = new www.Controllerss.PhotoController().GePhotoDataContracts().ToList().Single(x => x.Name == photo);
-            var v = new www.Controllerss.VideoController().GeVideoDataContracts().ToList().Single(x => x.Name == video);
+            var p = new www.Controllerss.PhotoController().GetPhotoDataContracts().ToList().Single(x => x.Name == photo);
+            var v = new www.Controllerss.VideoController().GetVideoDataContracts().ToList().Single(x => x.Name == video);
             Assert.Equal(new object[] { 2L, 7L, id, 2L, 8L, id, "Code1" }, new object[] { (long)p.Active, p.CategoryId, p.Userid, (long)v.Active, v.CategoryId, v.Userid, v.Code });
             Assert.StartsWith("Images/ImgComic/", p.Image);
             Assert.Equal("image " + photo, site.Get("/" + p.Image));
@@ -94,7 +94,7 @@ namespace www.Tests
             site.PostBackWithFile("files", "a.png", Encoding.ASCII.GetBytes("image"), "txtName", "", "Typeimage", "6");
             Assert.Contains("Please enter a title.", site.Html);
             long id = VisitorId(user);
-            Assert.DoesNotContain(new www.Controllerss.PhotoController().GePhotoDataContracts().ToList(), x => x.Userid == id);
+            Assert.DoesNotContain(new www.Controllerss.PhotoController().GetPhotoDataContracts().ToList(), x => x.Userid == id);
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Data.BO
         //Get
         public IQueryable<RelaxContactDataContract> GetAllContactDataContracts()
         {
-            return _contactDao.GeContactDataContracts();
+            return _contactDao.GetContactDataContracts();
         }
 
         //Add

@@ -10,16 +10,12 @@ using www.Models;
 namespace Data.BO
 {
     /// <summary>
-    /// Passes content type requests to TypeRefDAO unchanged, keeping the method names the callers
-    /// already use.
+    /// Passes content type requests to TypeRefDAO unchanged.
     /// </summary>
     public class TypeRefBO
     {
         private readonly TypeRefDAO _typeDao = new TypeRefDAO();
-        /// <summary>
-        /// The name GeTypeDataContracts is kept as it stands because callers bind to it.
-        /// </summary>
-        public IQueryable<RelaxTypeDataContract> GeTypeDataContracts()
+        public IQueryable<RelaxTypeDataContract> GetTypeDataContracts()
         {
             return _typeDao.GetTypeDataContracts();
         }

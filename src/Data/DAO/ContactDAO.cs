@@ -17,7 +17,7 @@ namespace Data.DAO
             _context = new RelaxDataContext();
         }
 
-        public IQueryable<RelaxContactDataContract> GeContactDataContracts()
+        public IQueryable<RelaxContactDataContract> GetContactDataContracts()
         {
             // The query is deferred and runs each time the result is enumerated, reading from the
             // context this instance owns.

@@ -485,7 +485,7 @@ namespace www.Admin
             grid_PostConfide.DataSourceID = null;
             if (_cache["Photo"] == null)
             {
-                var lIQueryable = _photoController.GePhotoDataContracts();
+                var lIQueryable = _photoController.GetPhotoDataContracts();
                 if (lIQueryable.Any())
                 {
                     var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };

@@ -566,7 +566,7 @@ namespace www.Admin
             #region [Photo]
             if (_cache["Photo"] == null)
             {
-                var relaxPhotoDataContracts = _photoController.GePhotoDataContracts();
+                var relaxPhotoDataContracts = _photoController.GetPhotoDataContracts();
                 if (relaxPhotoDataContracts.Any())
                 {
                     var policy = new System.Runtime.Caching.CacheItemPolicy

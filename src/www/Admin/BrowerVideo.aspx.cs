@@ -521,7 +521,7 @@ namespace www.Admin
 
             if (_cache["Video"] == null)
             {
-                var lstVideos = _videoController.GeVideoDataContracts();
+                var lstVideos = _videoController.GetVideoDataContracts();
 
                 if (lstVideos.Any())
                 {

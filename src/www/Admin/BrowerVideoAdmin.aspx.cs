@@ -475,7 +475,7 @@ namespace www.Admin
             grid_PostConfide.DataSourceID = null;
             if (_cache["Video"] == null)
             {
-                var rlVideos = _videoController.GeVideoDataContracts();
+                var rlVideos = _videoController.GetVideoDataContracts();
                 if (rlVideos.Any())
                 {
                     var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };

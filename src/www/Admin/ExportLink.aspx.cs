@@ -296,7 +296,7 @@ namespace www.Admin
             {
                 if (_cache["Photo"] == null)
                 {
-                    var lPhotoDataContracts = _photoController.GePhotoDataContracts();
+                    var lPhotoDataContracts = _photoController.GetPhotoDataContracts();
                     if (lPhotoDataContracts.Any())
                     {
                         var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
@@ -325,7 +325,7 @@ namespace www.Admin
             {
                 if (_cache["Video"] == null)
                 {
-                    var lVideoDataContracts = _videoController.GeVideoDataContracts();
+                    var lVideoDataContracts = _videoController.GetVideoDataContracts();
                     if (lVideoDataContracts.Any())
                     {
                         var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };

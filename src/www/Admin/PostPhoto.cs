@@ -994,7 +994,7 @@ namespace www.Admin
             grid_PostConfide.DataSourceID = null;
             if (_cache["Photo"] == null)
             {
-                var lAvertiseDatacontracts = _photoController.GePhotoDataContracts();
+                var lAvertiseDatacontracts = _photoController.GetPhotoDataContracts();
                 if (lAvertiseDatacontracts.Any())
                 {
                     var policy = new CacheItemPolicy

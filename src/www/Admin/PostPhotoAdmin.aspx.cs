@@ -516,7 +516,7 @@ namespace www.Admin
         {
             if (_cache["Photo"] == null)
             {
-                var photos = _photoController.GePhotoDataContracts();
+                var photos = _photoController.GetPhotoDataContracts();
                 if (photos.Any())
                 {
                     var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };

@@ -933,7 +933,7 @@ namespace www.Admin
 
             if (_cache["Video"] == null)
             {
-                var lLanguage = _videoController.GeVideoDataContracts();
+                var lLanguage = _videoController.GetVideoDataContracts();
                 if (lLanguage.Any())
                 {
                     var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };

@@ -539,7 +539,7 @@ namespace www.Admin
             #region Get Video
             if (_cache["Video"] == null)
             {
-                var lVideoDataContracts = _videoController.GeVideoDataContracts();
+                var lVideoDataContracts = _videoController.GetVideoDataContracts();
                 if (lVideoDataContracts.Any())
                 {
                     var cachepolicy = new CacheItemPolicy

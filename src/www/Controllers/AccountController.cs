@@ -82,7 +82,7 @@ namespace www.Controllers
             ViewBag.RelaxAdvertiseDataContracts = adv;
             if (listVideo == null)
             {
-                listVideo = _videoController.GeVideoDataContracts().ToList();
+                listVideo = _videoController.GetVideoDataContracts().ToList();
                 if (listVideo.Any())
                 {
                     cip = new CacheItemPolicy

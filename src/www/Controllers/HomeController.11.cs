@@ -26,7 +26,7 @@ namespace www.Controllers
                 photos = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 if (photos == null)
                 {
-                    photos = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
+                    photos = await Task.Run(() => _photoController.GetPhotoDataContracts().ToList());
                     // An empty result is not cached, so the next request asks the backend again.
                     if (photos.Any())
                     {
@@ -70,7 +70,7 @@ namespace www.Controllers
                 photos = (List<RelaxPhotoDataContract>)_cache["Photo"];
                 if (photos == null)
                 {
-                    photos = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
+                    photos = await Task.Run(() => _photoController.GetPhotoDataContracts().ToList());
                     if (photos.Any())
                     {
                         var policy = new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
@@ -103,7 +103,7 @@ namespace www.Controllers
             GetCulture(cul);
             GetInfoBasic();
             if (_cache["Photo"] == null)
-                _cache.Set("Photo", _photoController.GePhotoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                _cache.Set("Photo", _photoController.GetPhotoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
             ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageSexy");
             return View(await Task.Run(() => GetPaginatedPhotoSexy(1)));
         }

@@ -28,7 +28,7 @@ namespace www.Controllers
                     var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
                     if (photos == null)
                     {
-                        var lstPhoto = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
+                        var lstPhoto = await Task.Run(() => _photoController.GetPhotoDataContracts().ToList());
                         // An empty result is not cached, so the next request queries the service
                         // again.
                         if (lstPhoto.Any())
@@ -70,7 +70,7 @@ namespace www.Controllers
                     }
                     // The model passed to the view comes from the service, not from the cached
                     // list, in the session's language.
-                    var photo = await Task.Run(() => _photoController.GePhotoDataContracts().FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])));
+                    var photo = await Task.Run(() => _photoController.GetPhotoDataContracts().FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])));
                     return View(photo);
                 }
                 // Ids of zero or less go back to the home page.
@@ -91,7 +91,7 @@ namespace www.Controllers
                 var photos = _cache["Photo"] as List<RelaxPhotoDataContract>;
                 if (photos == null)
                 {
-                    var lstPhoto = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
+                    var lstPhoto = await Task.Run(() => _photoController.GetPhotoDataContracts().ToList());
                     if (lstPhoto.Any())
                     {
                         var cacheExpiration = new CacheItemPolicy

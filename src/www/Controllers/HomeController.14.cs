@@ -42,7 +42,7 @@ namespace www.Controllers
                 // again on every request rather than held for 27 hours.
                 if (lVideo == null)
                 {
-                    lVideo = await Task.Run(() => _videoController.GeVideoDataContracts().ToList());
+                    lVideo = await Task.Run(() => _videoController.GetVideoDataContracts().ToList());
                     if (lVideo.Any())
                     {
                         // Absolute expiry of 27 hours from now, so the list is reloaded on that

@@ -47,7 +47,7 @@ namespace www.Controllers
                             .Take(5)
                             .ToList();
 
-                    var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => _videoController.GeVideoDataContracts().ToList());
+                    var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => _videoController.GetVideoDataContracts().ToList());
 
                     // The list is cached only when it is non-empty, so an empty load is not kept
                     // and the next request queries the repository again.
@@ -101,7 +101,7 @@ namespace www.Controllers
                     }
 
                     // When no video was found for this id and language, the view gets no model.
-                    var relaxVideo = fistordefault == null ? null : await Task.Run(() => _videoController.GeVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id && p.Languagecode == fistordefault.Languagecode));
+                    var relaxVideo = fistordefault == null ? null : await Task.Run(() => _videoController.GetVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id && p.Languagecode == fistordefault.Languagecode));
                     return View(relaxVideo);
                 }
 
@@ -128,7 +128,7 @@ namespace www.Controllers
                 GetCulture(cul);
                 GetInfoBasic();
 
-                var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => _videoController.GeVideoDataContracts().ToList());
+                var lVideo = (List<RelaxVideoDataContract>)_cache["Video"] ?? await Task.Run(() => _videoController.GetVideoDataContracts().ToList());
 
 
                 if (!_cache.Contains("Video") && lVideo.Any())

@@ -150,7 +150,7 @@ namespace www.Controllers
                     {
                         var lstPhotosLast3 = (List<RelaxPhotoDataContract>)_cache["Photo"];
                         relaxPhotoDataContracts.Id = idPhoto;
-                        if (lstPhotosLast3 == null) lstPhotosLast3 = _photoController.GePhotoDataContracts().ToList();
+                        if (lstPhotosLast3 == null) lstPhotosLast3 = _photoController.GetPhotoDataContracts().ToList();
                         else lstPhotosLast3.Add(relaxPhotoDataContracts);
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                         _cache.Set("Photo", lstPhotosLast3, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
@@ -235,7 +235,7 @@ namespace www.Controllers
                 {
                     var idlastVideos = (List<RelaxVideoDataContract>)_cache["Video"];
                     relaxVideoDataContracts.Id = idVideo;
-                    if (idlastVideos == null) idlastVideos = _videoController.GeVideoDataContracts().ToList();
+                    if (idlastVideos == null) idlastVideos = _videoController.GetVideoDataContracts().ToList();
                     else idlastVideos.Add(relaxVideoDataContracts);
                     _cache.Set("Video", idlastVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");

@@ -30,7 +30,7 @@ namespace www.Controllers
         /// fetch. Filters that follow run in memory over that copy.
         /// </summary>
         private List<RelaxPhotoDataContract> GetPhotoList1()
-        { return _photoController.GePhotoDataContracts().ToList(); }
+        { return _photoController.GetPhotoDataContracts().ToList(); }
         private bool IsActivePhotoInCategories6And7_1(RelaxPhotoDataContract p)
         { return p.Active == 1 && (p.CategoryId == 6 || p.CategoryId == 7) && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]); }
         private static Int64 SelectPhotoId1(RelaxPhotoDataContract o) { return o.Id; }
@@ -41,7 +41,7 @@ namespace www.Controllers
         private List<RelaxStoryDataContract> GetStoryList1()
         { return _storyController.GetStoryDataContracts().ToList(); }
         private List<RelaxPhotoDataContract> GetPhotoList2()
-        { return _photoController.GePhotoDataContracts().ToList(); }
+        { return _photoController.GetPhotoDataContracts().ToList(); }
         private bool IsActivePhotoInCategories6And7_2(RelaxPhotoDataContract p)
         { return p.Active == 1 && (p.CategoryId == 6 || p.CategoryId == 7) && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]); }
         private static Int64 SelectPhotoId2(RelaxPhotoDataContract o) { return o.Id; }
@@ -51,7 +51,7 @@ namespace www.Controllers
         { return _storyController.GetStoryDataContracts().ToList(); }
         private static Int64 SelectStoryId2(RelaxStoryDataContract o) { return o.Id; }
         private List<RelaxPhotoDataContract> GetPhotoList3()
-        { return _photoController.GePhotoDataContracts().ToList(); }
+        { return _photoController.GetPhotoDataContracts().ToList(); }
         /// <summary>
         /// Active and session-language check with no category limit. An item with Active other than
         /// 1, including 0 or any flag value, is excluded.
@@ -66,21 +66,21 @@ namespace www.Controllers
         private static bool IsPhotoInCategory7_1(RelaxPhotoDataContract p)
         { return p.CategoryId == 7; }
         private List<RelaxPhotoDataContract> GetPhotoList4()
-        { return _photoController.GePhotoDataContracts().ToList(); }
+        { return _photoController.GetPhotoDataContracts().ToList(); }
         private bool IsActiveLanguagePhoto2(RelaxPhotoDataContract p)
         { return p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]); }
         private static Int64 SelectPhotoId4(RelaxPhotoDataContract o) { return o.Id; }
         private static bool IsPhotoInCategory7_2(RelaxPhotoDataContract p)
         { return p.CategoryId == 7; }
         private List<RelaxPhotoDataContract> GetPhotoList5()
-        { return _photoController.GePhotoDataContracts().ToList(); }
+        { return _photoController.GetPhotoDataContracts().ToList(); }
         private bool IsActiveLanguagePhoto3(RelaxPhotoDataContract p)
         { return p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]); }
         private static Int64 SelectPhotoId5(RelaxPhotoDataContract o) { return o.Id; }
         private static bool IsPhotoInCategory6(RelaxPhotoDataContract p)
         { return p.CategoryId == 6; }
         private List<RelaxPhotoDataContract> GetPhotoList6()
-        { return _photoController.GePhotoDataContracts().ToList(); }
+        { return _photoController.GetPhotoDataContracts().ToList(); }
         private bool IsActiveLanguagePhoto4(RelaxPhotoDataContract p)
         { return p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]); }
         private bool IsActiveLanguagePhoto5(RelaxPhotoDataContract p)
@@ -107,7 +107,7 @@ namespace www.Controllers
         /// happens afterwards in memory.
         /// </summary>
         private List<RelaxVideoDataContract> GetVideoList1()
-        { return _videoController.GeVideoDataContracts().ToList(); }
+        { return _videoController.GetVideoDataContracts().ToList(); }
         private bool IsLanguageStoryInCategories14And15_2(RelaxStoryDataContract p)
         { return p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && (p.CategoryId == 14 || p.CategoryId == 15); }
         private static Int64 SelectStoryId4(RelaxStoryDataContract d) { return d.Id; }
@@ -115,7 +115,7 @@ namespace www.Controllers
         { return p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.Image != null && (p.CategoryId == 6 || p.CategoryId == 7); }
         private static Int64 SelectPhotoId9(RelaxPhotoDataContract o) { return o.Id; }
         private List<RelaxVideoDataContract> GetVideoList2()
-        { return _videoController.GeVideoDataContracts().ToList(); }
+        { return _videoController.GetVideoDataContracts().ToList(); }
         /// <summary>
         /// Applies the same Active and session-language rule used for stories and photos to videos.
         /// </summary>

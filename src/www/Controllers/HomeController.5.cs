@@ -72,7 +72,7 @@ namespace www.Controllers
 
             if (_videoFetching == null)
             {
-                _videoFetching = _videoController.GeVideoDataContracts().ToList();
+                _videoFetching = _videoController.GetVideoDataContracts().ToList();
                 if (_videoFetching.Count() > 0)
                 {
                     var slidingOptions = new CacheItemPolicy

@@ -36,7 +36,7 @@ namespace www.Controllers
                 // Set wins.
                 if (lData is null)
                 {
-                    lData = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
+                    lData = await Task.Run(() => _photoController.GetPhotoDataContracts().ToList());
 
                     // An empty result is not cached, so the service is called again on the next
                     // request rather than holding an empty list for hours.

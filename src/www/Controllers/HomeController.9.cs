@@ -28,7 +28,7 @@ namespace www.Controllers
 
                 if (lData == null)
                 {
-                    lData = await Task.Run(() => _photoController.GePhotoDataContracts().ToList());
+                    lData = await Task.Run(() => _photoController.GetPhotoDataContracts().ToList());
                     // An empty result is not cached, so the store is queried again on every
                     // request until it returns photos.
                     if (lData.Any())

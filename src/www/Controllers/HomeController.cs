@@ -237,8 +237,8 @@ namespace www.Controllers
             const string description = "Relax.VN – Hài hước thả ga, mọi lúc mọi nơi!";
             /* Get all data to cache */
             var url = Url.Content("~/");
-            _cache.Set("Photo", _photoController.GePhotoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
-            _cache.Set("Video", _videoController.GeVideoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
+            _cache.Set("Photo", _photoController.GetPhotoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
+            _cache.Set("Video", _videoController.GetVideoDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
             // Stories are stored under "News", the key every story and news reader
             // uses.
             _cache.Set("News", _storyController.GetStoryDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());

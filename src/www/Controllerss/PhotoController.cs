@@ -15,7 +15,7 @@ namespace www.Controllerss
         private readonly PhotoValueBO _photoValueBo = new PhotoValueBO();
         private readonly LoginBO _loginBo = new LoginBO();
 
-        public IQueryable<RelaxPhotoDataContract> GePhotoDataContracts()
+        public IQueryable<RelaxPhotoDataContract> GetPhotoDataContracts()
         {
             using (var transactionScope = new TransactionScope())
             {

@@ -15,7 +15,7 @@ namespace www.Controllerss
         private readonly VideoValueBO _videoValueBo = new VideoValueBO();
         private readonly LoginBO _loginBo = new LoginBO();
 
-        public IQueryable<RelaxVideoDataContract> GeVideoDataContracts()
+        public IQueryable<RelaxVideoDataContract> GetVideoDataContracts()
         {
             using (var transactionScope = new TransactionScope())
             {
