@@ -10,7 +10,7 @@ namespace Controllerss
 {
     public class RageComic_MemeController
     {
-        private readonly RageComic_MemeBO _menuBo = new RageComic_MemeBO();
+        private readonly RageComic_MemeBO _rageComicMemeBo = new RageComic_MemeBO();
 
         /// <summary>
         /// The query is returned unexecuted, so it runs when enumerated, after the transaction
@@ -20,10 +20,10 @@ namespace Controllerss
         {
             using (var transactionScope = new TransactionScope())
             {
-                var menuBos = _menuBo.GetRagcomicMemeDataContracts();
+                var memes = _rageComicMemeBo.GetRagcomicMemeDataContracts();
                 transactionScope.Complete();
 
-                return menuBos;
+                return memes;
             }
         }
 
@@ -34,18 +34,18 @@ namespace Controllerss
         {
             using (var transactionScope = new TransactionScope())
             {
-                var cmId = (long)0;
+                long cmId = 0;
 
 
-                    var image = new MEME_RAGCOMIC()
+                    var meme = new MEME_RAGCOMIC()
                     {
                         image = ragcomicMeme.Image,
                         type = ragcomicMeme.Type,
                         active = ragcomicMeme.Active
                     };
-                    _menuBo.Add(image);
+                    _rageComicMemeBo.Add(meme);
                     // The insert sets the new id on the entity.
-                    cmId = (long)image.id;
+                    cmId = (long)meme.id;
 
                    
                 transactionScope.Complete();
@@ -57,14 +57,14 @@ namespace Controllerss
         {
             using (var transactionScope = new TransactionScope())
             {
-                var image = new MEME_RAGCOMIC()
+                var meme = new MEME_RAGCOMIC()
                 {
                     id = ragcomicMeme.Id,
                     image = ragcomicMeme.Image,
                     type = ragcomicMeme.Type,
                     active = ragcomicMeme.Active
                   };
-                _menuBo.Update(image);
+                _rageComicMemeBo.Update(meme);
                 transactionScope.Complete();
                 return true;
             }
@@ -80,7 +80,7 @@ namespace Controllerss
             {
                 foreach (var id in lId)
                 {
-                    _menuBo.Delete(id);
+                    _rageComicMemeBo.Delete(id);
                    }
                 transactionScope.Complete();
                 return true;

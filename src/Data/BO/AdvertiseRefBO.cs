@@ -11,12 +11,12 @@ namespace Data.BO
     /// </summary>
     public class AdvertiseRefBO
     {
-        private readonly AdvertiseRefDAO DAO = new AdvertiseRefDAO();
+        private readonly AdvertiseRefDAO _advertiseRefDao = new AdvertiseRefDAO();
 
         //Get
         public IQueryable<RelaxAdvertiseDataContract> GetAdvertiseDataContracts()
         {
-            return DAO.GetData();
+            return _advertiseRefDao.GetData();
         }
 
         /// <summary>
@@ -24,25 +24,25 @@ namespace Data.BO
         /// </summary>
         public IQueryable<RelaxAdvertiseDataContract> GetDataItem()
         {
-            return DAO.GetDataItem();
+            return _advertiseRefDao.GetDataItem();
         }
 
         //Add
         public void Add(ADVERTISE_REF advertise)
         {
-            DAO.Add(advertise);
+            _advertiseRefDao.Add(advertise);
         }
 
         //Update
         public void Update(ADVERTISE_REF advertise)
         {
-            DAO.Update(advertise);
+            _advertiseRefDao.Update(advertise);
         }
 
         //Delete
         public void Delete(int iId)
         {
-            DAO.Delete(iId);
+            _advertiseRefDao.Delete(iId);
         }
     }
 }

@@ -8,25 +8,25 @@ namespace Data.BO
     /// </summary>
     public class AdvertiseValueBO
     {
-        private readonly AdvertiseValueDAO DAO = new AdvertiseValueDAO();
+        private readonly AdvertiseValueDAO _advertiseValueDao = new AdvertiseValueDAO();
 
 
         //Add
         public void Add(ADVERTISE_VALUE advertise)
         {
-            DAO.Add(advertise);
+            _advertiseValueDao.Add(advertise);
         }
 
         //Update
         public bool Update(ADVERTISE_VALUE advertise)
         {
-            return DAO.Update(advertise);
+            return _advertiseValueDao.Update(advertise);
         }
 
         //Delete
         public void Delete(long iId, long iLanguageCode)
         {
-            DAO.Delete(iId, iLanguageCode);
+            _advertiseValueDao.Delete(iId, iLanguageCode);
         }
     }
 }

@@ -10,36 +10,36 @@ namespace Data.BO
     /// </summary>
     public class CategoryRefBO
     {
-        private readonly CategoryRefDAO _category = new CategoryRefDAO();
+        private readonly CategoryRefDAO _categoryRefDao = new CategoryRefDAO();
 
         //Get
         public IQueryable<RelaxCategoryDataContract> GetCategoryDataContracts()
         {
-            return _category.GetCategoryDataContracts();
+            return _categoryRefDao.GetCategoryDataContracts();
         }
 
         //Get
         public IQueryable<RelaxCategoryDataContract> GetCategoryDataContract()
         {
-            return _category.GetCategoryDataContract();
+            return _categoryRefDao.GetCategoryDataContract();
         }
 
         //Add
         public void Add(CATEGORY_REF category)
         {
-            _category.Add(category);
+            _categoryRefDao.Add(category);
         }
 
         //Update
         public void Update(CATEGORY_REF category)
         {
-            _category.Update(category);
+            _categoryRefDao.Update(category);
         }
 
         //Delete
         public void Delete(int iId)
         {
-            _category.Delete(iId);
+            _categoryRefDao.Delete(iId);
         }
     }
 }

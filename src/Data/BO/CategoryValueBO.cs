@@ -8,24 +8,24 @@ namespace Data.BO
     /// </summary>
     public class CategoryValueBO
     {
-        private readonly CategoryValueDAO _category = new CategoryValueDAO();
+        private readonly CategoryValueDAO _categoryValueDao = new CategoryValueDAO();
 
         //Add
         public void Add(CATEGORY_VALUE category)
         {
-            _category.Add(category);
+            _categoryValueDao.Add(category);
         }
 
         //Update
         public bool Update(CATEGORY_VALUE category)
         {
-            return _category.Update(category);
+            return _categoryValueDao.Update(category);
         }
 
         //Delete
         public void Delete(long iId, long iLanguageCode)
         {
-            _category.Delete(iId, iLanguageCode);
+            _categoryValueDao.Delete(iId, iLanguageCode);
         }
     }
 }

@@ -8,25 +8,25 @@ namespace Data.BO
     /// </summary>
     public class LinkValueBO
     {
-        private readonly LinkValueDAO _linkDao = new LinkValueDAO();
+        private readonly LinkValueDAO _linkValueDao = new LinkValueDAO();
 
 
         //Add
         public void Add(LINK_VALUE link)
         {
-            _linkDao.Add(link);
+            _linkValueDao.Add(link);
         }
 
         //Update
         public bool Update(LINK_VALUE link)
         {
-            return _linkDao.Update(link);
+            return _linkValueDao.Update(link);
         }
 
         //Delete
         public void Delete(long iId, long iLanguageCode)
         {
-            _linkDao.Delete(iId, iLanguageCode);
+            _linkValueDao.Delete(iId, iLanguageCode);
         }
     }
 }

@@ -12,26 +12,26 @@ namespace Data.BO
     /// </summary>
     public class MenuMemberBO
     {
-        private readonly MenuMemberDAO _memberDao = new MenuMemberDAO();
+        private readonly MenuMemberDAO _menuMemberDao = new MenuMemberDAO();
        public IQueryable<RelaxMenuMemberDataContract> GetMenuMemberDataContracts()
         {
-            return _memberDao.GetModulDataContracts();
+            return _menuMemberDao.GetModulDataContracts();
         }
 
         public void Add(RelaxMenu_ManagerMember menuManagerMember)
         {
-            _memberDao.Add(menuManagerMember);
+            _menuMemberDao.Add(menuManagerMember);
         }
         public void Update(RelaxMenu_ManagerMember menuManagerMember)
         {
-            _memberDao.Update(menuManagerMember);
+            _menuMemberDao.Update(menuManagerMember);
         }
         /// <summary>
         /// Takes a long id, while the menu BO deletes by int.
         /// </summary>
         public void Delete(long iId)
         {
-            _memberDao.Delete(iId);
+            _menuMemberDao.Delete(iId);
         }
     }
 }

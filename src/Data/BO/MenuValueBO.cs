@@ -8,24 +8,24 @@ namespace Data.BO
     /// </summary>
     public class MenuValueBO
     {
-        private readonly MenuValueDAO _menuDao = new MenuValueDAO();
+        private readonly MenuValueDAO _menuValueDao = new MenuValueDAO();
 
         //Add
         public void Add(MENU_VALUE menu)
         {
-            _menuDao.Add(menu);
+            _menuValueDao.Add(menu);
         }
 
         //Update
         public bool Update(MENU_VALUE menu)
         {
-            return _menuDao.Update(menu);
+            return _menuValueDao.Update(menu);
         }
 
         //Delete
         public void Delete(long iId, long iLanguageCode)
         {
-            _menuDao.Delete(iId, iLanguageCode);
+            _menuValueDao.Delete(iId, iLanguageCode);
         }
     }
 }

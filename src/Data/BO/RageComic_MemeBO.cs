@@ -10,30 +10,30 @@ namespace Data.BO
     /// </summary>
     public class RageComic_MemeBO
     {
-        private readonly RageComic_MemeDAO _memberDao = new RageComic_MemeDAO();
+        private readonly RageComic_MemeDAO _rageComicMemeDao = new RageComic_MemeDAO();
 
         //Get
         public IQueryable<RelaxRagcomicMemeDataContract> GetRagcomicMemeDataContracts()
         {
-            return _memberDao.GetRelaxRagcomicMemeDataContracts();
+            return _rageComicMemeDao.GetRelaxRagcomicMemeDataContracts();
         }
 
         //Add
         public void Add(MEME_RAGCOMIC memeRagcomic)
         {
-            _memberDao.Add(memeRagcomic);
+            _rageComicMemeDao.Add(memeRagcomic);
         }
 
         //Update
         public void Update(MEME_RAGCOMIC memeRagcomic)
         {
-            _memberDao.Update(memeRagcomic);
+            _rageComicMemeDao.Update(memeRagcomic);
         }
 
         //Delete
         public void Delete(long iId)
         {
-            _memberDao.Delete(iId);
+            _rageComicMemeDao.Delete(iId);
         }
 
     }

@@ -13,10 +13,10 @@ namespace Data.BO
     /// </summary>
     public class StaffBO
     {
-        private readonly StaffDAO _staffRefDao = new StaffDAO();
+        private readonly StaffDAO _staffDao = new StaffDAO();
         public IQueryable<RelaxStaffDataContract> GetStaffDataContracts()
         {
-            return _staffRefDao.GetStaffDataContracts();
+            return _staffDao.GetStaffDataContracts();
         }
 
         /// <summary>
@@ -25,19 +25,19 @@ namespace Data.BO
         /// </summary>
         public IQueryable<RelaxStaffDataContract> GetStaffDataContract()
         {
-            return _staffRefDao.GetStaffDataContract();
+            return _staffDao.GetStaffDataContract();
         }
         public void Add(RelaxManagerMember staff)
         {
-            _staffRefDao.Add(staff);
+            _staffDao.Add(staff);
         }
         public void Update(RelaxManagerMember staff)
         {
-            _staffRefDao.Update(staff);
+            _staffDao.Update(staff);
         }
         public void Delete(long iId)
         {
-            _staffRefDao.Delete(iId);
+            _staffDao.Delete(iId);
         }
     }
 }

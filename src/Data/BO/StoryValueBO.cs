@@ -8,36 +8,36 @@ namespace Data.BO
     /// </summary>
     public class StoryValueBO
     {
-        private readonly StoryValueDAO _newRefDao = new StoryValueDAO();
+        private readonly StoryValueDAO _storyValueDao = new StoryValueDAO();
         
         //Add
         public void Add(NEWS_VALUE story)
         {
-            _newRefDao.Add(story);
+            _storyValueDao.Add(story);
         }
 
         //Update
         public bool Update(NEWS_VALUE story)
         {
-            return _newRefDao.Update(story);
+            return _storyValueDao.Update(story);
         }
 
         //Update
         public bool UpdateReport(long id, long languageCode)
         {
-            return _newRefDao.UpdateReport(id, languageCode);
+            return _storyValueDao.UpdateReport(id, languageCode);
         }
 
         //Update
         public bool UpdateLike(long id, long languageCode)
         {
-            return _newRefDao.UpdateLike(id, languageCode);
+            return _storyValueDao.UpdateLike(id, languageCode);
         }
 
         //Delete
         public void Delete(long iId, long iLanguageCode)
         {
-            _newRefDao.Delete(iId, iLanguageCode);
+            _storyValueDao.Delete(iId, iLanguageCode);
         }
     }
 }

@@ -8,24 +8,24 @@ namespace Data.BO
     /// </summary>
     public class TypeValueBO
     {
-        private readonly TypeValueDAO _typeDao = new TypeValueDAO();
+        private readonly TypeValueDAO _typeValueDao = new TypeValueDAO();
 
         //Add
         public void Add(TYPE_VALUE type)
         {
-            _typeDao.Add(type);
+            _typeValueDao.Add(type);
         }
 
         //Update
         public bool Update(TYPE_VALUE type)
         {
-            return _typeDao.Update(type);
+            return _typeValueDao.Update(type);
         }
 
         //Delete
         public void Delete(long iId, long iLanguageCode)
         {
-            _typeDao.Delete(iId, iLanguageCode);
+            _typeValueDao.Delete(iId, iLanguageCode);
         }
     }
 }

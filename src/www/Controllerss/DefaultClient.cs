@@ -30,11 +30,11 @@ namespace www.Controllerss
                 lVideoDataContracts = _videoRef.GetVideoDataContracts();
                 lMenuDataContracts = _menuRef.GetAllMenuDataContracts();
                 lAdvertiseDataContracts = _advertiseRef.GetAdvertiseDataContracts();
-                var storyBos = _storyRef.GetStoryDataContracts();
+                var stories = _storyRef.GetStoryDataContracts();
 
                 transactionScope.Complete();
 
-                return storyBos;
+                return stories;
             }
         }
     }

@@ -20,10 +20,10 @@ namespace www.Controllerss
         {
             using (var transactionScope = new TransactionScope())
             {
-                var languageBos = _languageBo.GetLanguageDataContracts();
+                var languages = _languageBo.GetLanguageDataContracts();
                 transactionScope.Complete();
 
-                return languageBos;
+                return languages;
             }
         }
         #endregion

@@ -9,24 +9,24 @@ namespace www.Data.BO
 {
     public class VideoRefBO
     {
-        private readonly www.Data.DAO.VideoRefDAO _photoRefDao = new www.Data.DAO.VideoRefDAO();
+        private readonly www.Data.DAO.VideoRefDAO _videoRefDao = new www.Data.DAO.VideoRefDAO();
         public IQueryable<www.Core.Contract.DataContract.RelaxVideoDataContract> GetVideoDataContracts()
         {
-            return _photoRefDao.GetVideoDataContracts();
+            return _videoRefDao.GetVideoDataContracts();
         }
 
 
         public IQueryable<www.Core.Contract.DataContract.RelaxVideoDataContract> GetVideoDataContract()
         {
-            return _photoRefDao.GetVideoDataContract();
+            return _videoRefDao.GetVideoDataContract();
         }
         public void Add(VIDEO_REF videoRef)
         {
-            _photoRefDao.Add(videoRef);
+            _videoRefDao.Add(videoRef);
         }
         public void Update(VIDEO_REF videoRef)
         {
-            _photoRefDao.Update(videoRef);
+            _videoRefDao.Update(videoRef);
         }
 
         /// <summary>
@@ -35,11 +35,11 @@ namespace www.Data.BO
         /// </summary>
         public void UpdateView(long id)
         {
-            _photoRefDao.UpdateView(id);
+            _videoRefDao.UpdateView(id);
         }
         public void Delete(int iId)
         {
-            _photoRefDao.Delete(iId);
+            _videoRefDao.Delete(iId);
         }
     }
 }

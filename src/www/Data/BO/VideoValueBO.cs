@@ -11,11 +11,11 @@ namespace www.Data.BO
     /// </summary>
     public class VideoValueBO
     {
-        private readonly www.Data.DAO.VideoValueDAO _photoValueDao = new www.Data.DAO.VideoValueDAO();
+        private readonly www.Data.DAO.VideoValueDAO _videoValueDao = new www.Data.DAO.VideoValueDAO();
 
         public void Add(VIDEO_VALUE videoValue)
         {
-            _photoValueDao.Add(videoValue);
+            _videoValueDao.Add(videoValue);
         }
         /// <summary>
         /// The bool result comes from the DAO and is passed back unchanged for the caller to act
@@ -23,21 +23,21 @@ namespace www.Data.BO
         /// </summary>
         public bool Update(VIDEO_VALUE videoValue)
         {
-            return _photoValueDao.Update(videoValue);
+            return _videoValueDao.Update(videoValue);
         }
         public bool UpdateReport(long id, long languageCode)
         {
-            return _photoValueDao.UpdateReport(id, languageCode);
+            return _videoValueDao.UpdateReport(id, languageCode);
         }
 
         public bool UpdateLike(long id, long languageCode)
         {
-            return _photoValueDao.UpdateLike(id, languageCode);
+            return _videoValueDao.UpdateLike(id, languageCode);
         }
 
         public void Delete(long iId, long iLanguageCode)
         {
-            _photoValueDao.Delete(iId, iLanguageCode);
+            _videoValueDao.Delete(iId, iLanguageCode);
         }
     }
 }
