@@ -27,9 +27,9 @@ namespace Data.DAO
                                     Link = v.link,
                                     Target = v.target,
                                     Decription = v.decription,
-                                    Ord = Convert.ToInt32((object)a.ord),
-                                    Active = Convert.ToInt32((object)v.active),
-                                    Type = Convert.ToInt32((object)a.type),
+                                    Ord = Convert.ToInt32(a.ord),
+                                    Active = Convert.ToInt32(v.active),
+                                    Type = Convert.ToInt32(a.type),
                                     Price = Convert.ToDouble(v.Price),
                                     FromDate = Convert.ToDateTime(v.FromDate),
                                     ToDate = Convert.ToDateTime(v.ToDate),
@@ -48,7 +48,7 @@ namespace Data.DAO
                 new RelaxAdvertiseDataContract
                 {
                     Id = Convert.ToInt32(a.id),
-                    Ord = Convert.ToInt32((object)a.ord),
+                    Ord = Convert.ToInt32(a.ord),
                 });
             return data;
         }

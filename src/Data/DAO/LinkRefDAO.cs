@@ -18,15 +18,15 @@ namespace Data.DAO
                          join v in _context.LINK_VALUEs on l.id equals v.linkid
                          select new RelaxLinkDataContract
                          {
-                             Id = (int)System.Convert.ToInt32(l.id),
+                             Id = System.Convert.ToInt32(l.id),
                              Name = v.name,
                              Keyword = v.keyword,
                              Decription = v.decription,
                              Link = l.link,
                              Target = l.target,
-                             Ord = (int)System.Convert.ToInt32(l.ord),
-                             Active = (int)System.Convert.ToInt32(l.active),
-                             Languagecode = (int)System.Convert.ToInt32(v.languagecode),
+                             Ord = System.Convert.ToInt32(l.ord),
+                             Active = System.Convert.ToInt32(l.active),
+                             Languagecode = System.Convert.ToInt32(v.languagecode),
                          });
             // Zero or a negative count returns every joined row unordered; a positive count keeps
             // the highest ids, so with 5 it yields the five newest rows.

@@ -49,12 +49,12 @@ namespace Data.DAO
                     new RelaxMenuDataContract
                     {
                         Id = Convert.ToInt32(m.id),
-                        Active = Convert.ToInt32((object)m.active),
-                        Ord = Convert.ToInt32((object)m.ord),
+                        Active = Convert.ToInt32(m.active),
+                        Ord = Convert.ToInt32(m.ord),
                         Parent = m.parent,
                         CategoryId = Convert.ToInt32(m.categoryid ?? 0),
                         Target = m.target,
-                        Type = Convert.ToInt32((object)m.type)
+                        Type = Convert.ToInt32(m.type)
                     }
                 );
             return _list;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Linq;
 using www.Models;
 using Core.Contract.DataContract;
 namespace Data.DAO
@@ -20,11 +19,11 @@ namespace Data.DAO
                    {
                        // Convert.ToInt32 narrows each id and count to int before widening to long,
                        // so a value outside the int range fails rather than being carried through.
-                       Id= (long)Convert.ToInt32(c.id),
+                       Id= Convert.ToInt32(c.id),
                        Image = c.image,
                        Date = Convert.ToDateTime(c.date),
-                       Priority = (long)Convert.ToInt32(c.priority),
-                       CategoryId = (long)Convert.ToInt32(c.categoryId),
+                       Priority = Convert.ToInt32(c.priority),
+                       CategoryId = Convert.ToInt32(c.categoryId),
                        Active = Convert.ToInt32(c.active),
                        IsDefault = Convert.ToInt32(c.isdefault),
                        Name = v.name,
@@ -32,12 +31,12 @@ namespace Data.DAO
                        Keyword = v.keyword,
                        Decription = v.decription,
                        Detail = v.detail,
-                       View = (long)Convert.ToInt32(c.view??0),
-                       Userid = (long)Convert.ToInt32(c.userId??0),
+                       View = Convert.ToInt32(c.view??0),
+                       Userid = Convert.ToInt32(c.userId??0),
                        UserName = l.displayname,
-                       Languagecode = (long)Convert.ToInt32(v.languagecode),
+                       Languagecode = Convert.ToInt32(v.languagecode),
                        Report = Convert.ToInt32(v.report??0),
-                       UserBrower = (long)Convert.ToInt32(c.userbrower??0),
+                       UserBrower = Convert.ToInt32(c.userbrower??0),
                        Like = Convert.ToInt32(v.like??0)
                    }).Distinct();
         }
@@ -57,15 +56,15 @@ namespace Data.DAO
             return from c in _context.NEWS_REFs
                    select new RelaxStoryDataContract
                    {
-                       Id = (long)Convert.ToInt32(c.id),
+                       Id = Convert.ToInt32(c.id),
                        Image = c.image,
                        Date = Convert.ToDateTime(c.date),
-                       Priority = (long)Convert.ToInt32(c.priority),
-                       CategoryId = (long)Convert.ToInt32(c.categoryId),
+                       Priority = Convert.ToInt32(c.priority),
+                       CategoryId = Convert.ToInt32(c.categoryId),
                        Active = Convert.ToInt32(c.active),
                        IsDefault = Convert.ToInt32(c.isdefault),
-                       View = (long)Convert.ToInt32(c.view??0),
-                       Userid = (long)Convert.ToInt32(c.userId ?? 0),
+                       View = Convert.ToInt32(c.view??0),
+                       Userid = Convert.ToInt32(c.userId ?? 0),
                    };
         }
         public void Add(NEWS_REF story)

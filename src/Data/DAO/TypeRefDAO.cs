@@ -27,7 +27,7 @@ namespace Data.DAO
                               Name = v.name,
                               Tag = v.tag,
                               Active = Convert.ToInt32(t.active),
-                              Ord = (int)Convert.ToInt32(t.ord),
+                              Ord = Convert.ToInt32(t.ord),
                               Decription = v.decription,
                               Languagecode = Convert.ToInt32(v.languagecode)
                           }
@@ -45,7 +45,7 @@ namespace Data.DAO
                    {
                        Id = Convert.ToInt32(t.id),
                        Active = Convert.ToInt32(t.active),
-                       Ord = (int)Convert.ToInt32(t.ord)
+                       Ord = Convert.ToInt32(t.ord)
                    }
                           );
             return relaxTypes;
