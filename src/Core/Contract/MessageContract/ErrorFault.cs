@@ -11,10 +11,10 @@ namespace Core.Contract.MessageContract
         /// <summary>
         /// Parameter order is code then message, reversed from the member order.
         /// </summary>
-        public ErrorFault(string erroCode, string message)
+        public ErrorFault(string errorCode, string message)
         {
             Message = message;
-            Code = erroCode;
+            Code = errorCode;
         }
 
         [DataMember]

@@ -19,7 +19,7 @@ namespace www.Data.DAO
         /// </summary>
         public IQueryable<RelaxLanguageDataContract> GetLanguageDataContracts()
         {
-            var lst = _context.LANGUAGE_REFs.Join(_context.LANGUAGE_VALUEs, c => (decimal?)c.id, v => v.languagecode,
+            var lst = _context.LANGUAGE_REFs.Join(_context.LANGUAGE_VALUEs, c => c.id, v => v.languagecode,
                          (c, v) => new RelaxLanguageDataContract
                          {
                              Id = Convert.ToInt32(c.id),

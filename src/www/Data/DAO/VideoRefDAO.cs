@@ -23,7 +23,7 @@ namespace www.Data.DAO
             // fields are all equal.
             var query = (from t in _context.VIDEO_REFs
                          join v in _context.VIDEO_VALUEs on t.id equals v.videoid
-                         join l in _context.RelaxLogins on t.userId equals (decimal?)l.id
+                         join l in _context.RelaxLogins on t.userId equals l.id
                          select new RelaxVideoDataContract
                          {
                              
