@@ -24,7 +24,7 @@ namespace www.Controllers
                 GetCulture(cul);
                 GetInfoBasic();
                 // Null when the entry is absent or has expired.
-                var lData = (List<global::Core.Contract.DataContract.RelaxStoryDataContract>)_cache["News"];
+                var lData = (List<RelaxStoryDataContract>)_cache["News"];
                 if (lData == null)
                 {
                     lData = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
@@ -35,8 +35,8 @@ namespace www.Controllers
                     {
                         // Absolute expiry: an entry cached at 10:00 is dropped at 13:00 the next
                         // day, however often it is read.
-                        var offSet = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
-                        _cache.Set("News", lData, offSet);
+                        var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
+                        _cache.Set("News", lData, policy);
                     }
                 }
 
@@ -63,7 +63,7 @@ namespace www.Controllers
 
         public async Task<ActionResult> AngleSaidLovePartial(int page)
         {
-            // Page size is fixed at 16 here, separate from DefaultPageSize.
+            // Category 16 (love advice).
             var lData = await Task.Run(() => GetPaginatedAngleSaid(page, 16));
 
             return PartialView("AngleSaidLovePartial", lData);

@@ -15,7 +15,7 @@ namespace www.Controllers
 {
     public partial class HomeController : Controller
     {
-        #region Refactor GetTop5ComicRedisHandle
+        #region Comic photo partials
         /// <summary>
         /// Always returns the first page of comics.
         /// </summary>
@@ -72,8 +72,8 @@ namespace www.Controllers
                 // The language filter reads Session["LanguageCode"], which GetCulture is expected
                 // to set first; the call order above matters.
                 ViewBag.RelaxStoryDataContracts = lData.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])
-                                                             && (p.CategoryId == Convert.ToInt64(EnumRelaxCategory.Entertainment)
-                                                             || p.CategoryId == Convert.ToInt64(EnumRelaxCategory.Culture))).OrderByDescending(o => o.Date)
+                                                             && (p.CategoryId == (long)EnumRelaxCategory.Entertainment
+                                                             || p.CategoryId == (long)EnumRelaxCategory.Culture)).OrderByDescending(o => o.Date)
                                                 .Skip(0).Take(DefaultPageSize).ToList();
 
                 ViewBag.url = "http://comics.example/Home/News/" + cul;
@@ -86,8 +86,8 @@ namespace www.Controllers
                 // Unlike the sidebar list, this list filters on category ids 9 and 10 and orders
                 // by Id, newest first.
                 List<RelaxStoryDataContract> lDataNews = await Task.Run(() => lData.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])
-                                                             && (p.CategoryId == 9
-                                                             || p.CategoryId == 10)).OrderByDescending(o => o.Id)
+                                                             && (p.CategoryId == (long)EnumRelaxCategory.Entertainment
+                                                             || p.CategoryId == (long)EnumRelaxCategory.Culture)).OrderByDescending(o => o.Id)
                                                 .Take(DefaultPageSize).ToList());
 
                 return View(lDataNews);
@@ -103,9 +103,9 @@ namespace www.Controllers
         [CustomOutputCache(CacheProfile = "ClientCache")]
         public async Task<ActionResult> _AjaxNewsList(int page)
         {
-            List<global::Core.Contract.DataContract.RelaxStoryDataContract> lFeedback =
+            List<RelaxStoryDataContract> news =
                                                 await Task.Run(() => GetPaginatedNews(page));
-            return PartialView("_AjaxNewsList", lFeedback);
+            return PartialView("_AjaxNewsList", news);
         }
     }
 }

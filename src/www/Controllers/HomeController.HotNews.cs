@@ -20,7 +20,7 @@ namespace www.Controllers
     public partial class HomeController : Controller
     {
         /// <summary>
-        /// Renders the home page for culture cul: featured photos go in ViewBag and the newest hot
+        /// Renders the hot-news page for culture cul: featured photos go in ViewBag and the newest hot
         /// news is the model. Any exception is swallowed and the view is rendered with no model.
         /// </summary>
         public async Task<ActionResult> HotNews(string cul)

@@ -22,11 +22,11 @@ namespace www.Controllers
         /// </summary>
         public async Task<ActionResult> GetPhotoSexyDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedPhotoSexy(page));
+            var items = await Task.Run(() => GetPaginatedPhotoSexy(page));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -38,11 +38,11 @@ namespace www.Controllers
         {
             // Returns one page of 20 news items from categories 9 and 10 in the same { content: ... }
             // shape as the other feeds.
-            var brokeness = await Task.Run(() => GetPaginatedNews(page));
+            var items = await Task.Run(() => GetPaginatedNews(page));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -52,11 +52,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetHotNewsDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedHotNews(page));
+            var items = await Task.Run(() => GetPaginatedHotNews(page));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -67,11 +67,11 @@ namespace www.Controllers
         public async Task<ActionResult> GetTechnologyNewsDataContract(int page)
         {
             // Returns one page of 20 items from category 10.
-            var brokeness = await Task.Run(() => GetPaginatedTechnologyNews(page));
+            var items = await Task.Run(() => GetPaginatedTechnologyNews(page));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -82,11 +82,11 @@ namespace www.Controllers
         public async Task<ActionResult> GetVideooDataContract(int page)
         {
             // Returns one page of 20 videos from category 8.
-            var brokeness = await Task.Run(() => GetPaginatedVideo(page));
+            var items = await Task.Run(() => GetPaginatedVideo(page));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -100,11 +100,11 @@ namespace www.Controllers
         /// </summary>
         public async Task<ActionResult> GetStoryComicDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedStory(page, 13));
+            var items = await Task.Run(() => GetPaginatedStory(page, 13));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -114,11 +114,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetStoryLoveDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedStory(page, 11));
+            var items = await Task.Run(() => GetPaginatedStory(page, 11));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -130,11 +130,11 @@ namespace www.Controllers
 
         public async Task<ActionResult> GetStoryShortDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedStory(page, 12));
+            var items = await Task.Run(() => GetPaginatedStory(page, 12));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -144,11 +144,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetStoryVovaDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedStory(page, 14));
+            var items = await Task.Run(() => GetPaginatedStory(page, 14));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -158,11 +158,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetStoryGhostDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedStory(page, 15));
+            var items = await Task.Run(() => GetPaginatedStory(page, 15));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -172,11 +172,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetAngleSaidLoveDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedAngleSaid(page, 16));
+            var items = await Task.Run(() => GetPaginatedAngleSaid(page, 16));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -186,11 +186,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetAngleSaidFamilyDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedAngleSaid(page, 17));
+            var items = await Task.Run(() => GetPaginatedAngleSaid(page, 17));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -200,11 +200,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetAngleSaidWorkplaceDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedAngleSaid(page, 18));
+            var items = await Task.Run(() => GetPaginatedAngleSaid(page, 18));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",
@@ -214,11 +214,11 @@ namespace www.Controllers
         }
         public async Task<ActionResult> GetAngleSaidPregnancyDataContract(int page)
         {
-            var brokeness = await Task.Run(() => GetPaginatedAngleSaid(page, 19));
+            var items = await Task.Run(() => GetPaginatedAngleSaid(page, 19));
             return Json(
                new
                {
-                   content = brokeness,
+                   content = items,
                },
 
                "application/json; charset=utf-8",

@@ -30,61 +30,61 @@ namespace www.Controllers
         /// </summary>
         private void GetInfoBasic()
         {
-            var _menuFetching = (List<RelaxMenuDataContract>)_cache["Menu"];
-            var _advertiseFetching = (List<RelaxAdvertiseDataContract>)_cache["Advertise"];
-            var _videoFetching = (List<RelaxVideoDataContract>)_cache["Video"];
+            var menus = (List<RelaxMenuDataContract>)_cache["Menu"];
+            var adverts = (List<RelaxAdvertiseDataContract>)_cache["Advertise"];
+            var videos = (List<RelaxVideoDataContract>)_cache["Video"];
 
-            if (_menuFetching == null)
+            if (menus == null)
             {
                 // The menu cache holds every menu (the admin pages share the "Menu" key); the site's
                 // menus are those of type 1 in the session language, newest Id first.
-                _menuFetching = _menuController.GetMenuDataContracts().ToList();
-                if (_menuFetching.Count() > 0)
+                menus = _menuController.GetMenuDataContracts().ToList();
+                if (menus.Count() > 0)
                 {
-                    // This is an absolute expiry despite the variable name. The entry is dropped
-                    // 27 hours after it was set, whether or not it is read in the meantime.
-                    var slidingOptions = new CacheItemPolicy
+                    // The entry is dropped 27 hours after it was set, whether or not it is read in
+                    // the meantime.
+                    var policy = new CacheItemPolicy
                     {
                         AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
                     };
 
-                    _cache.Set("Menu", _menuFetching, slidingOptions);
+                    _cache.Set("Menu", menus, policy);
                 }
             }
             // Filtering a cached list with Where builds a new list, so the cached entry itself is
             // not narrowed.
-            ViewBag.RelaxMenuDataContracts = _menuFetching.Where(p => p.Active == 1 && p.Type == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Id).ToList();
+            ViewBag.RelaxMenuDataContracts = menus.Where(p => p.Active == 1 && p.Type == (int)typeMenu.TopMenu && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Id).ToList();
 
-            if (_advertiseFetching == null)
+            if (adverts == null)
             {
-                _advertiseFetching = _advertiseController.GetAdvertiseDataContracts().ToList();
-                if (_advertiseFetching.Count() > 0)
+                adverts = _advertiseController.GetAdvertiseDataContracts().ToList();
+                if (adverts.Count() > 0)
                 {
-                    var slidingOptions = new CacheItemPolicy
+                    var policy = new CacheItemPolicy
                     {
                         AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
                     };
 
-                    _cache.Set("Advertise", _advertiseFetching, slidingOptions);
+                    _cache.Set("Advertise", adverts, policy);
                 }
             }
-            ViewBag.RelaxAdvertiseDataContracts = _advertiseFetching.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
+            ViewBag.RelaxAdvertiseDataContracts = adverts.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
 
-            if (_videoFetching == null)
+            if (videos == null)
             {
-                _videoFetching = _videoController.GetVideoDataContracts().ToList();
-                if (_videoFetching.Count() > 0)
+                videos = _videoController.GetVideoDataContracts().ToList();
+                if (videos.Count() > 0)
                 {
-                    var slidingOptions = new CacheItemPolicy
+                    var policy = new CacheItemPolicy
                     {
                         AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
                     };
 
-                    _cache.Set("Video", _videoFetching, slidingOptions);
+                    _cache.Set("Video", videos, policy);
                 }
             }
             // Skip(0) has no effect. The view gets the six active videos with the highest Id.
-            ViewBag.RelaxVideoDataContracts = _videoFetching.Where(p => p.Active == 1).OrderByDescending(o => o.Id).Skip(0).Take(6).ToList();
+            ViewBag.RelaxVideoDataContracts = videos.Where(p => p.Active == 1).OrderByDescending(o => o.Id).Skip(0).Take(6).ToList();
         }
         #region Method
 
@@ -97,13 +97,13 @@ namespace www.Controllers
 
             // Paging is done in memory after the full story list is fetched.
             // IndexOfPage(pageIndex) supplies the skip count; page 1 holds the newest stories.
-            var _dataFetching = _defaultClient.GetDefaultDataContracts(ref photoDataContracts, ref videoDataContracts, ref menuDataContracts, ref advertiseDataContracts)
+            var stories = _defaultClient.GetDefaultDataContracts(ref photoDataContracts, ref videoDataContracts, ref menuDataContracts, ref advertiseDataContracts)
                     .Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && (p.CategoryId == 11 || p.CategoryId == 13))
                     .OrderByDescending(o => o.Id).Skip(IndexOfPage(pageIndex)).Take(DefaultPageSize).ToList();
 
             var fetching = new
             {
-                _dataContracts = _dataFetching
+                _dataContracts = stories
             };
             return Json(fetching, JsonRequestBehavior.AllowGet);
         }
@@ -124,23 +124,23 @@ namespace www.Controllers
         {
             const string mailSender = "reply@mail.example";
             string mailReceiver = "hello@mail.example";
-            const string sDisplay = "Relax - feedback";
+            const string title = "Relax - feedback";
 
-            var feedbackDataContracts = new RelaxContactDataContract
+            var feedback = new RelaxContactDataContract
             {
                 Name = FullName,
                 Email = Email,
-                Title = sDisplay,
+                Title = title,
                 Detail = HttpUtility.HtmlEncode(Content),
                 Date = DateTime.Now,
                 Type = 2,
                 Active = 0,
                 IsAnswer = 0
             };
-            var flag = await Task.Run(() => _contactController.Add(feedbackDataContracts));
-            var lscontact = (List<RelaxContactDataContract>)_cache["Contact"];
-            feedbackDataContracts.Id = flag;
-            if (flag > 0 && lscontact != null) lscontact.Add(feedbackDataContracts);
+            var flag = await Task.Run(() => _contactController.Add(feedback));
+            var contacts = (List<RelaxContactDataContract>)_cache["Contact"];
+            feedback.Id = flag;
+            if (flag > 0 && contacts != null) contacts.Add(feedback);
 
             // Send Email
             String path = Server.MapPath("~/Scripts/Templates/feedback.html");

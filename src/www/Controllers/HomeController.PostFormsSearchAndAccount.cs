@@ -9,6 +9,7 @@ using System.Web.Mvc;
 using Core.Contract.DataContract;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
+using www.Models;
 
 namespace www.Controllers
 {
@@ -32,7 +33,7 @@ namespace www.Controllers
         {
             try
             {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 1; return RedirectToAction("Login", "Account"); }
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.Post; return RedirectToAction("Login", "Account"); }
                 GetCulture(cul);
                 GetInfoBasic();
                 ViewBag.Typeimage = new List<SelectListItem>
@@ -53,15 +54,15 @@ namespace www.Controllers
         {
             try
             {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 2; return RedirectToAction("Login", "Account"); }
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.PostVideo; return RedirectToAction("Login", "Account"); }
                 
                 GetCulture(cul);
                 GetInfoBasic();
 
-                var listRelax = (List<RelaxPhotoDataContract>)_cache["Photo"];
-                if (listRelax == null) { listRelax = new List<RelaxPhotoDataContract>(); }
+                var photos = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                if (photos == null) { photos = new List<RelaxPhotoDataContract>(); }
 
-                ViewBag.PhotoComic = listRelax.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && (p.CategoryId == 6 || p.CategoryId == 7))
+                ViewBag.PhotoComic = photos.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && (p.CategoryId == 6 || p.CategoryId == 7))
                                                               .OrderByDescending(o => o.Id).ToList();
             }
             catch (Exception ex) { }
@@ -75,7 +76,7 @@ namespace www.Controllers
         {
             try
             {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 3; return RedirectToAction("Login", "Account"); }
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.PostStory; return RedirectToAction("Login", "Account"); }
  
                 GetCulture(cul);
                 GetInfoBasic();
@@ -99,7 +100,7 @@ namespace www.Controllers
         {
             try
             {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 4; return RedirectToAction("Login", "Account"); }
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.PostThinking; return RedirectToAction("Login", "Account"); }
                
 
                 GetCulture(cul);
@@ -124,7 +125,7 @@ namespace www.Controllers
         {
             try
             {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 5; return RedirectToAction("Login", "Account"); }
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.PostNews; return RedirectToAction("Login", "Account"); }
                 
                 GetCulture(cul);
                 GetInfoBasic();
@@ -142,26 +143,26 @@ namespace www.Controllers
         #region RageComic
         public async Task<ActionResult> GetRagcomicDataContract(int page)
         {
-            var listPqr = await Task.Run(() => GetPaginatedRagcomic(page, 0));
+            var comics = await Task.Run(() => GetPaginatedRagcomic(page, 0));
 
-            return Json(new { Ragcomic = listPqr, Success = true }, JsonRequestBehavior.DenyGet);
+            return Json(new { Ragcomic = comics, Success = true }, JsonRequestBehavior.DenyGet);
         }
 
         [HttpPost]
         public async Task<ActionResult> DownLoadFile(long id)
         {
-            var listPqr = await Task.Run(() => _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Id == id).FirstOrDefault());
-            if (listPqr != null)
+            var meme = await Task.Run(() => _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Id == id).FirstOrDefault());
+            if (meme != null)
             {
-                string phtsavePath = Server.MapPath("~/" + listPqr.Image);
-                System.IO.FileInfo file = new System.IO.FileInfo(phtsavePath);
+                string filePath = Server.MapPath("~/" + meme.Image);
+                System.IO.FileInfo file = new System.IO.FileInfo(filePath);
                 if (file.Exists)
                 {
                     Response.Clear();
                     Response.AddHeader("Content-Disposition", "attachment;filename=" + file.Name);
                     Response.AddHeader("Content-Length", file.Length.ToString());
                     Response.ContentType = "application/octet-stream";
-                    Response.WriteFile(phtsavePath);
+                    Response.WriteFile(filePath);
                     Response.End();
                     return new EmptyResult();
                 }
@@ -172,9 +173,9 @@ namespace www.Controllers
         #region Meme
         public async Task<ActionResult> GetMemeDataContract(int page)
         {
-            var listPqr = await Task.Run(() => GetPaginatedRagcomic(page, 1));
+            var memes = await Task.Run(() => GetPaginatedRagcomic(page, 1));
 
-            return Json(new { Meme = listPqr, Success = true }, JsonRequestBehavior.DenyGet);
+            return Json(new { Meme = memes, Success = true }, JsonRequestBehavior.DenyGet);
         }
 
         #endregion

@@ -68,8 +68,8 @@ namespace www.Controllers
                 ViewBag.Title = Utility.GetResource.GetResouceValue(Session["Culture"], "lblTitleTechnologyNews");
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblDecriptionTechlonogyNews");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblKeywordTechlonogyNews");
-                // Page 0 is the first page; _AjaxNewsList loads later pages through the same
-                // method.
+                // Page 0 is the first page; _AjaxTechnologyNewsList loads later pages through the
+                // same method.
                 var data = await Task.Run(() => GetPaginatedTechnologyNews(0));
                 return View(data);
             }
@@ -109,29 +109,29 @@ namespace www.Controllers
             }
 
             ViewBag.RelaxNewsDataContracts = dataNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == catId && p.Id != id).OrderByDescending(p => p.Id).Take(DefaultPageSize).ToList();
-            var firsordefault =
+            var story =
                 dataNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == catId).OrderByDescending(p => p.Priority).ToList().FirstOrDefault
                     (l => l.Active == 1 && l.Id == id && l.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
 
-            if (firsordefault != null)
+            if (story != null)
             {
                 // The view count is raised on the cached object itself, so the cached list shows
                 // the new count without a reload; UpdateView(id) persists it separately.
-                firsordefault.View = firsordefault.View + 1;
+                story.View = story.View + 1;
                 await Task.Run(() => _storyController.UpdateView(id));
-                return View(firsordefault);
+                return View(story);
             }
 
             // Fallback when the requested id is not found in this category and language: show the
             // highest-priority active story of the same category instead.
-            firsordefault =
+            story =
                dataNews.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]) && p.CategoryId == catId).OrderByDescending(p => p.Priority).ToList().FirstOrDefault();
 
-            if (firsordefault != null)
+            if (story != null)
             {
-                firsordefault.View = firsordefault.View + 1;
-                await Task.Run(() => _storyController.UpdateView(firsordefault.Id));
-                return View(firsordefault);
+                story.View = story.View + 1;
+                await Task.Run(() => _storyController.UpdateView(story.Id));
+                return View(story);
             }
 
             // No active story exists for this category and language, so the news list is shown

@@ -245,11 +245,11 @@ namespace www.Controllers
             _cache.Set("Meme", _rageComicMemeController.GetRagcomicMemeDataContracts().ToList(), new System.Runtime.Caching.CacheItemPolicy());
             // The "Language" session value is read as a dictionary keyed by culture string; when
             // it is absent the title stays empty.
-            dynamic dyp = HttpContext.Session["Language"];
-            if (dyp != null)
+            dynamic languageTitles = HttpContext.Session["Language"];
+            if (languageTitles != null)
             {
-                Object keyValuePairTitle = dyp[Convert.ToString(Session["Culture"])];
-                title = string.Format("{0} - {1}", "Home", keyValuePairTitle);
+                Object languageTitle = languageTitles[Convert.ToString(Session["Culture"])];
+                title = string.Format("{0} - {1}", "Home", languageTitle);
             }
             ViewBag.Title = title;
             ViewBag.Domain = url;
