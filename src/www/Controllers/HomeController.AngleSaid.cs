@@ -12,7 +12,7 @@ namespace www.Controllers
     public partial class HomeController : Controller
     {
         /// <summary>
-        /// Builds the story page for the culture in cul. Any exception is swallowed, so the view is
+        /// Builds the advice page for the culture in cul. Any exception is swallowed, so the view is
         /// still returned, with whatever ViewBag values were set before the failure.
         /// </summary>
         public async Task<ActionResult> AngleSaid(string cul)
@@ -22,8 +22,7 @@ namespace www.Controllers
                 GetCulture(cul);
                 GetInfoBasic();
 
-                // The "News" entry is shared across all languages and platforms. Whichever request
-                // fills it decides the platform variant that everyone is served until it expires.
+                // The "News" entry is shared across all languages.
                 var lData = ((List<RelaxStoryDataContract>)_cache["News"]);
                 if (lData == null)
                 {

@@ -22,43 +22,41 @@ namespace www.Controllers
             GetInfoBasic();
            // The "News" entry holds the whole story list and is shared by every request, so
            // changes made here reach all readers of the cache.
-           var lsNew = (List<RelaxStoryDataContract>) _cache["News"];
+           var stories = (List<RelaxStoryDataContract>) _cache["News"];
     
-            if (lsNew == null)
+            if (stories == null)
             {
-                Func<List<RelaxStoryDataContract>> lam = () => _storyController.GetStoryDataContracts().ToList();
-                lsNew = await Task.Run(lam);
+                stories = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                 // An empty result is not cached, so the next request queries the stories again
                 // instead of holding an empty list for 27 hours.
-                if (lsNew.Any())
+                if (stories.Any())
                 {
-                    var cache = new System.Runtime.Caching.CacheItemPolicy
+                    var policy = new System.Runtime.Caching.CacheItemPolicy
                     {
                         AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27)
                     };
-                    _cache.Set("News", lsNew, cache);
+                    _cache.Set("News", stories, policy);
                 }
             }
-            ViewBag.AngleSaidCategory = lsNew.Where(p => p.CategoryId == catId && p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Id).Skip(0).Take((int) DefaultPageSize).ToList();
+            ViewBag.AngleSaidCategory = stories.Where(p => p.CategoryId == catId && p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).OrderByDescending(p => p.Id).Skip(0).Take(DefaultPageSize).ToList();
             // Page metadata comes only from the cached list; a story missing from it still has its
             // detail loaded below, but gets the generic title.
-            var firsordefault = lsNew.FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
+            var cachedStory = stories.FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
 
-            if (firsordefault != null)
+            if (cachedStory != null)
             {
-                Action lam0 =() => _storyController.UpdateView(id);
-                await Task.Run(lam0);
+                await Task.Run(() => _storyController.UpdateView(id));
                 // The view is counted in storage and then on the cached object itself, so the
                 // shown count goes up without reloading the list.
-                firsordefault.View = firsordefault.View + 1;
-                _cache.Set("News", lsNew, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                cachedStory.View = cachedStory.View + 1;
+                _cache.Set("News", stories, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                 // The share link is built from the route values cul, category, id and tag, so it
                 // follows the same segment order as this action's route.
-                ViewBag.url = "http://site.example/Home/AngleSaidDetail/" + cul + "/" + firsordefault.CategoryId + "/" + firsordefault.Id + "/" + firsordefault.Tag;
-                ViewBag.Image = "http://site.example/" + firsordefault.Image;
-                ViewBag.Title = firsordefault.Name;
-                ViewBag.Decription = firsordefault.Decription;
-                ViewBag.Keyword = firsordefault.Keyword;
+                ViewBag.url = "http://site.example/Home/AngleSaidDetail/" + cul + "/" + cachedStory.CategoryId + "/" + cachedStory.Id + "/" + cachedStory.Tag;
+                ViewBag.Image = "http://site.example/" + cachedStory.Image;
+                ViewBag.Title = cachedStory.Name;
+                ViewBag.Decription = cachedStory.Decription;
+                ViewBag.Keyword = cachedStory.Keyword;
             }
             else
             {
@@ -77,19 +75,18 @@ namespace www.Controllers
             {
                 GetCulture(cul);
                 GetInfoBasic();
-                Func<IQueryable<RelaxContactDataContract>> lam3 = () => _contactController.GetContactDataContracts();
                 // Contact rows are cached for 27 hours only when at least one exists; any failure
                 // while loading is swallowed and the page falls back to no details.
                 if (_cache["Contact"] == null)
                 {
-                    var datas = await Task.Run(lam3);
+                    var datas = await Task.Run(() => _contactController.GetContactDataContracts());
                     if (datas.Any())
                     {
-                        var cache = new System.Runtime.Caching.CacheItemPolicy
+                        var policy = new System.Runtime.Caching.CacheItemPolicy
                         {
                             AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27)
                         };
-                        _cache.Set("Contact", datas.ToList(), cache);
+                        _cache.Set("Contact", datas.ToList(), policy);
                     }
                 }
             }
@@ -99,16 +96,15 @@ namespace www.Controllers
             }
 
 
-            var lData1 = (List<RelaxContactDataContract>) _cache["Contact"];
+            var contacts = (List<RelaxContactDataContract>) _cache["Contact"];
 
             // With nothing cached the view gets a null model, because FirstOrDefault on an empty
             // list returns null.
-            if (lData1 == null) lData1 = new List<RelaxContactDataContract>();
+            if (contacts == null) contacts = new List<RelaxContactDataContract>();
             // Type 1 with Active 1 marks the site's own contact details; visitor enquiries are
             // saved as Type 2 and Active 0, so they never match.
-            Func<RelaxContactDataContract> lam4 =() => lData1.FirstOrDefault(p => p.Type == 1 && p.Active == 1);
-            var firsordefault = await Task.Run(lam4);
-            return View(firsordefault);
+            var contact = await Task.Run(() => contacts.FirstOrDefault(p => p.Type == 1 && p.Active == 1));
+            return View(contact);
         }
 
         [ValidateInput(false)]
@@ -161,12 +157,12 @@ namespace www.Controllers
                     if (id > 0)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceValue(Session["Culture"], "lblSendInfo");
-                        var lscontact = (List<RelaxContactDataContract>) _cache["Contact"];
-                        if (lscontact == null) lscontact = new List<RelaxContactDataContract>();
+                        var contacts = (List<RelaxContactDataContract>) _cache["Contact"];
+                        if (contacts == null) contacts = new List<RelaxContactDataContract>();
                         item.Id = id;
-                        lscontact.Add(item);
+                        contacts.Add(item);
 
-                        _cache.Set("Contact", lscontact, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                        _cache.Set("Contact", contacts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
                     }
                 };

@@ -62,7 +62,7 @@ namespace www.Controllers
 		[AcceptVerbs("POST")]
 		public async Task<ActionResult> AngleSaidPregnancyPartial(int page)
 		{
-			// Pages for this partial hold 19 stories.
+			// Category 19.
 			var result = await Task.Run(() => this.GetPaginatedAngleSaid(page, 19));
 			return PartialView("AngleSaidPregnancyPartial", result);
 		}

@@ -21,24 +21,24 @@ namespace www.Controllers
                 GetInfoBasic();
                 // A missing cache entry is loaded and cached as the story pages do, so the search
                 // finds stories also before any of them has been opened.
-                List<RelaxStoryDataContract> temp = (List<RelaxStoryDataContract>)_cache["News"];
-                if (temp == null)
+                List<RelaxStoryDataContract> stories = (List<RelaxStoryDataContract>)_cache["News"];
+                if (stories == null)
                 {
-                    temp = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
-                    if (temp.Any())
-                        _cache.Set("News", temp, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                    stories = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
+                    if (stories.Any())
+                        _cache.Set("News", stories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                 }
                 // A story matches if the keyword appears, ignoring case, in the title or
                 // description (as written or with accents removed) or in the tags. The highest Ids
                 // come first, capped at 100 for the page model.
-                List<RelaxStoryDataContract> lst = temp.Where(o => (o.Name ?? "").ToLower().Contains(keySearch.ToLower())
+                List<RelaxStoryDataContract> matches = stories.Where(o => (o.Name ?? "").ToLower().Contains(keySearch.ToLower())
                 || (Utility.ConvertToUnSign(o.Name ?? "")).ToLower().Contains(keySearch.ToLower())
                 || (Utility.ConvertToUnSign(o.Decription ?? "")).ToLower().Contains(keySearch.ToLower())
                 || (o.Decription ?? "").ToLower().Contains(keySearch.ToLower())
                 || (o.Keyword ?? "").ToLower().Contains(keySearch.ToLower())).OrderByDescending(o => o.Id).Skip(0).Take(100).ToList();
                 // The same filter, capped at 30 newest, goes to the view separately from the
                 // model.
-                ViewBag.StorySearch = temp.Where(o => (o.Name ?? "").ToLower().Contains(keySearch.ToLower())
+                ViewBag.StorySearch = stories.Where(o => (o.Name ?? "").ToLower().Contains(keySearch.ToLower())
                 || (Utility.ConvertToUnSign(o.Name ?? "")).ToLower().Contains(keySearch.ToLower())
                 || (Utility.ConvertToUnSign(o.Decription ?? "")).ToLower().Contains(keySearch.ToLower())
                 || (o.Decription ?? "").ToLower().Contains(keySearch.ToLower())
@@ -48,8 +48,7 @@ namespace www.Controllers
                 ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryDecription");
                 ViewBag.Keyword = Utility.GetResource.GetResouceValue(Session["Culture"], "lblStoryKeyword");
                 // The list is already built; this only awaits a finished copy of it.
-                List<RelaxStoryDataContract> temp1 = await Task.Run(() => lst);
-                return View(temp1);
+                return View(await Task.Run(() => matches));
             }
             catch (Exception)
             { return View(); }

@@ -41,27 +41,27 @@ namespace www.Controllers
                         }
                         photos = lstPhoto;
                     }
-                    var firstordefault = photos.FirstOrDefault(x => x.Id == id && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
-                    if (firstordefault is RelaxPhotoDataContract)
+                    var cachedPhoto = photos.FirstOrDefault(x => x.Id == id && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
+                    if (cachedPhoto is RelaxPhotoDataContract)
                     {
                         // The increment changes the photo object held in the cached list, so the
                         // new count is kept in memory without a service call.
-                        await Task.Run(() => firstordefault.View++);
+                        await Task.Run(() => cachedPhoto.View++);
                         _cache.Set("Photo", photos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         // Previous and next navigation only walks the session language's photos in
                         // categories 6 and 7, in cached list order, and the shown photo itself, so it
                         // is found in the walk whatever its category.
-                        var listPhoto = photos.Where(p => (p.CategoryId == 7 || p.CategoryId == 6 || p == firstordefault) && p.Languagecode == firstordefault.Languagecode).ToList();
-                        int i = listPhoto.IndexOf(firstordefault);
+                        var listPhoto = photos.Where(p => (p.CategoryId == 7 || p.CategoryId == 6 || p == cachedPhoto) && p.Languagecode == cachedPhoto.Languagecode).ToList();
+                        int i = listPhoto.IndexOf(cachedPhoto);
                         // The index is clamped, so on the last photo Next points to the photo
                         // itself; Back does the same on the first.
                         ViewBag.Next = listPhoto[i >= listPhoto.Count - 1 ? i : i + 1];
                         ViewBag.Back = listPhoto[i <= 0 ? i : i - 1];
-                        ViewBag.url = "http://photosite.example/Home/PhotoDetail/" + cul + "/" + firstordefault.Id + "/" + firstordefault.Tag;
-                        ViewBag.Image = "http://photosite.example/" + firstordefault.Image;
-                        ViewBag.Title = firstordefault.Name;
+                        ViewBag.url = "http://photosite.example/Home/PhotoDetail/" + cul + "/" + cachedPhoto.Id + "/" + cachedPhoto.Tag;
+                        ViewBag.Image = "http://photosite.example/" + cachedPhoto.Image;
+                        ViewBag.Title = cachedPhoto.Name;
                         ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblDecriptionPhoto");
-                        ViewBag.Keyword = firstordefault.Name;
+                        ViewBag.Keyword = cachedPhoto.Name;
 
                     }
                     else
@@ -109,9 +109,9 @@ namespace www.Controllers
 
                 // Photos already matched are left out, so none appears twice; the rest of
                 // categories 6 and 7 follow the matches.
-                var lsRelaxPhotoDataContract = photos.Where(p => !data.Select(d => d.Id).Contains(p.Id)
+                var otherPhotos = photos.Where(p => !data.Select(d => d.Id).Contains(p.Id)
                 && (p.CategoryId == 6 || p.CategoryId == 7)).ToList();
-                data = data.Concat(lsRelaxPhotoDataContract).ToList();
+                data = data.Concat(otherPhotos).ToList();
                 ViewBag.KeySearch = keySearch;
                 return View(await Task.Run(() => data));
 

@@ -60,7 +60,7 @@ namespace www.Controllers
 
         public async Task<ActionResult> StoryComicPartial(int page)
         {
-            // Pages requested here hold 13 stories each.
+            // Category 13 (comic stories).
             var list = await Task.Run(() => GetPaginatedStory(page, 13));
             return PartialView("StoryComicPartial", list);
         }

@@ -12,7 +12,7 @@ namespace www.Controllers
     {
         public async Task<ActionResult> StoryDetail(string cul, long catId, long id)
         {
-            var model = new List<global::Core.Contract.DataContract.RelaxStoryDataContract>();
+            var stories = new List<global::Core.Contract.DataContract.RelaxStoryDataContract>();
             // A non-positive id redirects before the culture and cache are touched.
             if (id <= 0)
                 return RedirectToAction("Index", "Home", new { cul = Session["Culture"] });
@@ -20,40 +20,40 @@ namespace www.Controllers
             GetInfoBasic();
             // The cached list is shared by all requests, so edits to its items (the View increment
             // below) reach every reader until the entry expires after 27 hours.
-            model = (List<global::Core.Contract.DataContract.RelaxStoryDataContract>)_cache["News"];
-            if (model == null)
+            stories = (List<global::Core.Contract.DataContract.RelaxStoryDataContract>)_cache["News"];
+            if (stories == null)
             {
-                model = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
+                stories = await Task.Run(() => _storyController.GetStoryDataContracts().ToList());
                 // An empty result is not cached, so each request reloads until some stories exist.
-                if (model.Any())
+                if (stories.Any())
                 {
                     CacheItemPolicy expiry;
                     expiry = new CacheItemPolicy();
                     expiry.AbsoluteExpiration = DateTimeOffset.Now.AddHours(27);
-                    _cache.Set("News", model, expiry);
+                    _cache.Set("News", stories, expiry);
                 }
             }
             // Only active stories in this category and the session language, newest Id first,
             // capped at DefaultPageSize. If Session["LanguageCode"] is null, Convert.ToInt32 gives
             // 0.
-            ViewBag.StoryCategory = model.Where(x => x.Active == 1 && x.CategoryId == catId && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]))
+            ViewBag.StoryCategory = stories.Where(x => x.Active == 1 && x.CategoryId == catId && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]))
                 .OrderByDescending(x => x.Id).Skip(0).Take(DefaultPageSize).ToList();                     
-            var firsordefault = model.FirstOrDefault(x => x.Id == id && x.Active == 1 && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
-            if (firsordefault != null)
+            var cachedStory = stories.FirstOrDefault(x => x.Id == id && x.Active == 1 && x.Languagecode == Convert.ToInt32(Session["LanguageCode"]));
+            if (cachedStory != null)
             {
                 // Cap nhat luot xem
                 await Task.Run(() => _storyController.UpdateView(id));
 
                 // set Title success
-                firsordefault.View += 1;
+                cachedStory.View += 1;
                 // The same list is stored again under "News", with the 27-hour expiry it is
                 // loaded with.
-                _cache.Set("News", model, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
-                ViewBag.url = "http://stories.example/Home/StoryDetail/" + cul + "/" + firsordefault.CategoryId + "/" + firsordefault.Id + "/" + firsordefault.Tag;
-                ViewBag.Image = "http://stories.example/" + firsordefault.Image;
-                ViewBag.Title = firsordefault.Name;
-                ViewBag.Decription = firsordefault.Decription;
-                ViewBag.Keyword = firsordefault.Keyword;
+                _cache.Set("News", stories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                ViewBag.url = "http://stories.example/Home/StoryDetail/" + cul + "/" + cachedStory.CategoryId + "/" + cachedStory.Id + "/" + cachedStory.Tag;
+                ViewBag.Image = "http://stories.example/" + cachedStory.Image;
+                ViewBag.Title = cachedStory.Name;
+                ViewBag.Decription = cachedStory.Decription;
+                ViewBag.Keyword = cachedStory.Keyword;
             }
             else
             {

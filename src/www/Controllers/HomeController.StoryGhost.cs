@@ -70,7 +70,7 @@ namespace www.Controllers
           
         }
 
-        #region GetPaginatedStory
+        #region StoryVovaAndGhostPartial
         /// <summary>
         /// Returns one more page of ghost stories (category 15) for the reader to browse.
         /// </summary>

@@ -56,7 +56,7 @@ namespace www.Controllers
             return View();
         }
         /// <summary>
-        /// cul is not used here; page passes straight to GetPaginatedStory with a fixed size of 11.
+        /// cul is not used here; page passes straight to GetPaginatedStory with category 11.
         /// </summary>
         public async Task<ActionResult> StoryLovePartial(string cul, int page)
         {

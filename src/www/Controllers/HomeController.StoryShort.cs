@@ -63,7 +63,7 @@ namespace www.Controllers
         }
 
         /// <summary>
-        /// Page numbers use the same page size of 12 as the first page.
+        /// Same category (12) as the first page.
         /// </summary>
         public async Task<ActionResult> StoryShortPartial(int page)
         {

@@ -64,35 +64,35 @@ namespace www.Controllers
 
                     // A video is found only if it is active and in the session language; any other
                     // id falls through to the default title.
-                    var fistordefault = lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).FirstOrDefault(p => p.Id == id);
+                    var video = lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).FirstOrDefault(p => p.Id == id);
 
-                    if (fistordefault != null)
+                    if (video != null)
                     {
-                        await Task.Run(() => _videoController.UpdateView(fistordefault.Id));
+                        await Task.Run(() => _videoController.UpdateView(video.Id));
                         // The cached object itself is bumped so the shown count matches the stored
                         // one without reloading the list.
-                        fistordefault.View++;
+                        video.View++;
                         _cache.Set("Video", lVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
 
-                        var lengthVideo = lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
+                        var activeVideos = lVideo.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
 
                         // The found item comes from the same list, so IndexOf locates it in the
                         // filtered copy.
-                        var indexVideo = lengthVideo.IndexOf(fistordefault);
+                        var indexVideo = activeVideos.IndexOf(video);
 
                         // The index is clamped at both ends. With 5 videos, index 4 links Next to
                         // itself and index 0 links Back to itself.
-                        ViewBag.Next = lengthVideo[indexVideo >= lengthVideo.Count - 1 ? indexVideo : indexVideo + 1];
-                        ViewBag.Back = lengthVideo[indexVideo <= 0 ? indexVideo : indexVideo - 1];
+                        ViewBag.Next = activeVideos[indexVideo >= activeVideos.Count - 1 ? indexVideo : indexVideo + 1];
+                        ViewBag.Back = activeVideos[indexVideo <= 0 ? indexVideo : indexVideo - 1];
 
-                        ViewBag.url = "http://www.site.example/Home/VideoDetail/" + cul + "/" + fistordefault.Id + "/" +
-                                      fistordefault.Tag;
-                        ViewBag.Image = "http://www.site.example/" + fistordefault.Image;
-                        ViewBag.Title = fistordefault.Name;
+                        ViewBag.url = "http://www.site.example/Home/VideoDetail/" + cul + "/" + video.Id + "/" +
+                                      video.Tag;
+                        ViewBag.Image = "http://www.site.example/" + video.Image;
+                        ViewBag.Title = video.Name;
                         ViewBag.Decription = Utility.GetResource.GetResouceValue(Session["Culture"], "lblVideoDecription");
 
-                        ViewBag.Keyword = fistordefault.Name;
+                        ViewBag.Keyword = video.Name;
                     }
                     else
                     {
@@ -101,7 +101,7 @@ namespace www.Controllers
                     }
 
                     // When no video was found for this id and language, the view gets no model.
-                    var relaxVideo = fistordefault == null ? null : await Task.Run(() => _videoController.GetVideoDataContracts().FirstOrDefault(p => p.Id == fistordefault.Id && p.Languagecode == fistordefault.Languagecode));
+                    var relaxVideo = video == null ? null : await Task.Run(() => _videoController.GetVideoDataContracts().FirstOrDefault(p => p.Id == video.Id && p.Languagecode == video.Languagecode));
                     return View(relaxVideo);
                 }
 
@@ -164,7 +164,7 @@ namespace www.Controllers
                        .ToList();
 
 
-                return View((Object)list);
+                return View(list);
             }
             catch (Exception e)
             {
