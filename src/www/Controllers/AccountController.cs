@@ -36,13 +36,13 @@ namespace www.Controllers
             {
                 var languageCode = _utilities.GetLanguageCode();
                 Session["LanguageCode"] = languageCode;
-                Session["Culture"] = languageCode == (int)LanguageCode.Vietnam ? "vi-VN" : languageCode == 3 ? "zh-CN" : "en-US";
+                Session["Culture"] = languageCode == (int)LanguageCode.Vietnam ? "vi-VN" : languageCode == (int)LanguageCode.China ? "zh-CN" : "en-US";
             }
             else
             {
-                var str = Convert.ToString(cul ?? Session["Culture"]);
-                Session["LanguageCode"] = str == "vi-VN" ? 1 : str == "zh-CN" ? 3 : 2;
-                Session["Culture"] = str;
+                var culture = Convert.ToString(cul ?? Session["Culture"]);
+                Session["LanguageCode"] = culture == "vi-VN" ? 1 : culture == "zh-CN" ? 3 : 2;
+                Session["Culture"] = culture;
             }
         }
 
@@ -78,8 +78,7 @@ namespace www.Controllers
                     _cache.Set("Advertise", listAdvert, cip);
                 }
             }
-            var adv = listAdvert.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
-            ViewBag.RelaxAdvertiseDataContracts = adv;
+            ViewBag.RelaxAdvertiseDataContracts = listAdvert.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"])).ToList();
             if (listVideo == null)
             {
                 listVideo = _videoController.GetVideoDataContracts().ToList();
@@ -231,7 +230,7 @@ namespace www.Controllers
                     return RedirectToAction("ExternalLoginFailure");
                 }
 
-                bool check = false;
+                bool signedIn = false;
                 await Task.Run(() =>
                 {
                     // a returning visitor is looked up in the stored visitors, also when the list is not loaded yet
@@ -240,16 +239,16 @@ namespace www.Controllers
                     if (_cache["UserClient"] != null)
                     {
 
-                        var head = (List<RelaxLoginsDataContract>)_cache["UserClient"];
+                        var users = (List<RelaxLoginsDataContract>)_cache["UserClient"];
 
-                        var headOld = head.FirstOrDefault(p => p.UserName == result.UserName);
-                        if (headOld != null)
+                        var existingUser = users.FirstOrDefault(p => p.UserName == result.UserName);
+                        if (existingUser != null)
                         {
                             Session["Success"] = true;
-                            Session["Username"] = headOld.Image;
-                            Session["Alt"] = headOld.MemberName;
-                            Session["UserId"] = headOld.Id;
-                            check = true;
+                            Session["Username"] = existingUser.Image;
+                            Session["Alt"] = existingUser.MemberName;
+                            Session["UserId"] = existingUser.Id;
+                            signedIn = true;
                         }
                         else
                         {
@@ -271,13 +270,13 @@ namespace www.Controllers
                                 if (Convert.ToInt32(idInsert) > 0)
                                 {
                                     user.Id = idInsert;
-                                    head.Add(user);
-                                    _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                    users.Add(user);
+                                    _cache.Set("UserClient", users, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                     Session["Success"] = true;
                                     Session["Username"] = result.UserName;
                                     Session["UserId"] = idInsert;
                                     Session["Alt"] = result.UserName;
-                                    check = true;
+                                    signedIn = true;
                                 }
                                 else
                                 {
@@ -289,11 +288,11 @@ namespace www.Controllers
                             {
 
                                 string pictureUrl = GetPictureUrl(result.ExtraData["id"]);
-                                string spath = "Images/u/" + result.ExtraData["id"] + ".jpg";
+                                string imagePath = "Images/u/" + result.ExtraData["id"] + ".jpg";
                                 //save image from facebook
                                 using (WebClient webClient = new WebClient())
                                 {
-                                    webClient.DownloadFile(pictureUrl, Server.MapPath("~/" + spath));
+                                    webClient.DownloadFile(pictureUrl, Server.MapPath("~/" + imagePath));
                                 }
 
                                 RelaxLoginsDataContract user = new RelaxLoginsDataContract()
@@ -305,7 +304,7 @@ namespace www.Controllers
                                     Email = result.UserName,
                                     Birthday = DateTime.Now,
                                     Password = result.ExtraData["id"],
-                                    Image = spath,
+                                    Image = imagePath,
                                     Role = (int)RoleUser.User,
                                     DisplayName = result.ExtraData["name"]
 
@@ -314,13 +313,13 @@ namespace www.Controllers
                                 if (Convert.ToInt32(idInsert) > 0)
                                 {
                                     user.Id = idInsert;
-                                    head.Add(user);
-                                    _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                    users.Add(user);
+                                    _cache.Set("UserClient", users, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                     Session["Success"] = true;
-                                    Session["Username"] = spath;
+                                    Session["Username"] = imagePath;
                                     Session["Alt"] = result.ExtraData["name"];
                                     Session["UserId"] = idInsert;
-                                    check = true;
+                                    signedIn = true;
                                 }
                                 else
                                 {
@@ -345,13 +344,13 @@ namespace www.Controllers
                                 if (Convert.ToInt32(idInsert) > 0)
                                 {
                                     user.Id = idInsert;
-                                    head.Add(user);
-                                    _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                    users.Add(user);
+                                    _cache.Set("UserClient", users, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                     Session["Success"] = true;
                                     Session["Username"] = null;
                                     Session["Alt"] = result.UserName;
                                     Session["UserId"] = idInsert;
-                                    check = true;
+                                    signedIn = true;
                                 }
                                 else
                                 {
@@ -382,16 +381,16 @@ namespace www.Controllers
                             var idInsert = _loginController.Add(user);
                             if (Convert.ToInt32(idInsert) > 0)
                             {
-                                var head = (List<RelaxLoginsDataContract>)_cache["UserClient"];
+                                var users = (List<RelaxLoginsDataContract>)_cache["UserClient"];
                                 user.Id = idInsert;
-                                if (head == null) head = new List<RelaxLoginsDataContract>();
-                                head.Add(user);
-                                _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                if (users == null) users = new List<RelaxLoginsDataContract>();
+                                users.Add(user);
+                                _cache.Set("UserClient", users, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 Session["Success"] = true;
                                 Session["Username"] = null;
                                 Session["Alt"] = result.UserName;
                                 Session["UserId"] = idInsert;
-                                check = true;
+                                signedIn = true;
                             }
                             else
                             {
@@ -403,11 +402,11 @@ namespace www.Controllers
                         {
 
                             string pictureUrl = GetPictureUrl(result.ExtraData["id"]);
-                            string spath = "Images/u/" + result.ExtraData["id"] + ".jpg";
+                            string imagePath = "Images/u/" + result.ExtraData["id"] + ".jpg";
                             //save image from facebook
                             using (WebClient webClient = new WebClient())
                             {
-                                webClient.DownloadFile(pictureUrl, Server.MapPath("~/" + spath));
+                                webClient.DownloadFile(pictureUrl, Server.MapPath("~/" + imagePath));
                             }
 
                             RelaxLoginsDataContract user = new RelaxLoginsDataContract()
@@ -419,7 +418,7 @@ namespace www.Controllers
                                 Active = (int)Active.Actived,
                                 Birthday = DateTime.Now,
                                 Password = result.ExtraData["id"],
-                                Image = spath,
+                                Image = imagePath,
                                 Role = (int)RoleUser.User,
                                 DisplayName = result.ExtraData["name"]
 
@@ -427,16 +426,16 @@ namespace www.Controllers
                             var idInsert = _loginController.Add(user);
                             if (Convert.ToInt32(idInsert) > 0)
                             {
-                                var head = (List<RelaxLoginsDataContract>)_cache["UserClient"];
+                                var users = (List<RelaxLoginsDataContract>)_cache["UserClient"];
                                 user.Id = idInsert;
-                                if (head == null) head = new List<RelaxLoginsDataContract>();
-                                head.Add(user);
-                                _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                if (users == null) users = new List<RelaxLoginsDataContract>();
+                                users.Add(user);
+                                _cache.Set("UserClient", users, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 Session["Success"] = true;
-                                Session["Username"] = spath;
+                                Session["Username"] = imagePath;
                                 Session["Alt"] = result.ExtraData["name"];
                                 Session["UserId"] = idInsert;
-                                check = true;
+                                signedIn = true;
                             }
                             else
                             {
@@ -460,16 +459,16 @@ namespace www.Controllers
                             var idInsert = _loginController.Add(user);
                             if (Convert.ToInt32(idInsert) > 0)
                             {
-                                var head = (List<RelaxLoginsDataContract>)_cache["UserClient"];
+                                var users = (List<RelaxLoginsDataContract>)_cache["UserClient"];
                                 user.Id = idInsert;
-                                if (head == null) head = new List<RelaxLoginsDataContract>();
-                                head.Add(user);
-                                _cache.Set("UserClient", head, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                if (users == null) users = new List<RelaxLoginsDataContract>();
+                                users.Add(user);
+                                _cache.Set("UserClient", users, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 Session["Success"] = true;
                                 Session["Username"] = null;
                                 Session["Alt"] = result.UserName;
                                 Session["UserId"] = idInsert;
-                                check = true;
+                                signedIn = true;
                             }
                             else
                             {
@@ -479,12 +478,12 @@ namespace www.Controllers
                         }
                     }
                 });
-                if (check)
+                if (signedIn)
                 {
                     if (Session["check"] != null)
                     {
-                        var check1 = Convert.ToInt32(Session["check"]);
-                        switch (check1)
+                        var postPage = Convert.ToInt32(Session["check"]);
+                        switch (postPage)
                         {
                             case (int)checkStory.Post:
                                 return RedirectToAction("PostImage", "Home");

@@ -7,6 +7,8 @@ using System.Linq;
 using System.Runtime.Caching;
 using System.Threading.Tasks;
 using Core.Contract.DataContract;
+using www.Core.Entity.Data;
+using www.Models;
 
 
 namespace www.Controllers
@@ -17,20 +19,20 @@ namespace www.Controllers
         [HttpPost]
         public async Task<ActionResult> PostAngleSaid(FormCollection collection)
         {
-            if (System.Convert.ToBoolean(Session["Success"]) == false)
+            if (!Convert.ToBoolean(Session["Success"]))
             {
-                Session["check"] = 4;
+                Session["check"] = (int)checkStory.PostThinking;
                 return RedirectToAction("Login", "Account");
             }
 
             GetCulture();
             GetInfoBasic();
-            List<SelectListItem> lData = new List<SelectListItem>();
-            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidLove"), Value = "16", Selected = true });
-            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidFamily"), Value = "17" });
-            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidWorkplace"), Value = "18" });
-            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidPregnancy"), Value = "19" });
-            ViewBag.AngleSaidType = lData;
+            List<SelectListItem> angleSaidTypes = new List<SelectListItem>();
+            angleSaidTypes.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidLove"), Value = "16", Selected = true });
+            angleSaidTypes.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidFamily"), Value = "17" });
+            angleSaidTypes.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidWorkplace"), Value = "18" });
+            angleSaidTypes.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblAngleSaidPregnancy"), Value = "19" });
+            ViewBag.AngleSaidType = angleSaidTypes;
 
 
             var reqCookies = Request.Cookies["timepostAngleSaid"];
@@ -76,9 +78,9 @@ namespace www.Controllers
 
                         String newName = Session["UserId"] + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
                         String fileName = newName + (file.FileName.ToLower().Contains(".jpg") ? ".jpg" : ".png");
-                        RelaxStoryDataContract data = new RelaxStoryDataContract()
+                        RelaxStoryDataContract story = new RelaxStoryDataContract()
                         {
-                            Active = 2,
+                            Active = (int)ActiveType.NoAction,
                             Name = name,
                             Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
                             Decription = summary,
@@ -97,13 +99,13 @@ namespace www.Controllers
                             Like = 0
                         };
 
-                        long i = _storyController.Add(new List<RelaxStoryDataContract>() { data });
-                        if (i > 0)
+                        long id = _storyController.Add(new List<RelaxStoryDataContract>() { story });
+                        if (id > 0)
                         {
                             var lData = (List<RelaxStoryDataContract>)_cache["News"];
-                            data.Id = i;
+                            story.Id = id;
                             if (lData == null) lData = _storyController.GetStoryDataContracts().ToList();
-                            else lData.Add(data);
+                            else lData.Add(story);
                             _cache.Set("News", lData, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
                             ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
@@ -127,14 +129,14 @@ namespace www.Controllers
         [HttpPost]
         public async Task<ActionResult> PostNews(FormCollection collection)
         {
-            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 5; return RedirectToAction("Login", "Account"); }
+            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.PostNews; return RedirectToAction("Login", "Account"); }
 
             GetCulture();
             GetInfoBasic();
-            List<SelectListItem> lData = new List<SelectListItem>();
-            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsHot"), Value = "9", Selected = true });
-            lData.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsTechnology"), Value = "10" });
-            ViewBag.NewsType = lData;
+            List<SelectListItem> newsTypes = new List<SelectListItem>();
+            newsTypes.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsHot"), Value = "9", Selected = true });
+            newsTypes.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblNewsTechnology"), Value = "10" });
+            ViewBag.NewsType = newsTypes;
 
             var reqCookies = Request.Cookies["timepostNews"];
             if (reqCookies != null)
@@ -178,9 +180,9 @@ namespace www.Controllers
                         String fileName = Session["UserId"] + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
                         fileName = fileName + (file.FileName.ToLower().Contains(".jpg") ? ".jpg" : ".png");
 
-                        RelaxStoryDataContract data = new RelaxStoryDataContract()
+                        RelaxStoryDataContract story = new RelaxStoryDataContract()
                         {
-                            Active = 2,
+                            Active = (int)ActiveType.NoAction,
                             Name = name,
                             Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
                             Decription = summary,
@@ -199,13 +201,13 @@ namespace www.Controllers
                             Like = 0
                         };
 
-                        long i = _storyController.Add(new List<RelaxStoryDataContract>() { data });
-                        if (i > 0)
+                        long id = _storyController.Add(new List<RelaxStoryDataContract>() { story });
+                        if (id > 0)
                         {
                             var lData = (List<RelaxStoryDataContract>)_cache["News"];
-                            data.Id = i;
+                            story.Id = id;
                             if (lData == null) lData = _storyController.GetStoryDataContracts().ToList();
-                            else lData.Add(data);
+                            else lData.Add(story);
                             _cache.Set("News", lData, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             file.SaveAs(Server.MapPath("~/" + path + fileName));
                             ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");

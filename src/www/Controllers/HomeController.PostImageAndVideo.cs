@@ -9,6 +9,8 @@ using System.Web.Mvc;
 using System.Web.WebPages;
 using www.Core.Contract;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
+using www.Models;
 
 namespace www.Controllers
 {
@@ -21,26 +23,25 @@ namespace www.Controllers
         {
             try
             {
-                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 1; return RedirectToAction("Login", "Account"); }
+                if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.Post; return RedirectToAction("Login", "Account"); }
                 GetCulture(null);
                 GetInfoBasic();
                 var listType = new List<SelectListItem>();
                 listType.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageComic"), Value = "6", Selected = true });
                 listType.Add(new SelectListItem() { Text = Utility.GetResource.GetResouceValue(Session["Culture"], "lblImageSexy"), Value = "7" });
-                var lstCategoryI = listType;
-                ViewBag.Typeimage = lstCategoryI;
+                ViewBag.Typeimage = listType;
 
                 var reqCookies = Request.Cookies["timepost"];
                 if (reqCookies != null)
                 {
-                    int time = Convert.ToInt32(reqCookies["times"]);
-                    double isHour = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
-                    if (time > 7)
+                    int postCount = Convert.ToInt32(reqCookies["times"]);
+                    double minutesSinceLastPost = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
+                    if (postCount > 7)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                         return View();
                     }
-                    if (isHour < 1)
+                    if (minutesSinceLastPost < 1)
                     {
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                         return View();
@@ -53,7 +54,7 @@ namespace www.Controllers
                     return View();
                 }
                 string title = collection["txtName"];
-                Action DoAsyncWork = () =>
+                Action savePost = () =>
                 {
                     if (string.IsNullOrEmpty(title))
                     {
@@ -81,8 +82,8 @@ namespace www.Controllers
                                 ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                                 return;
                             }
-                            var time1 = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
-                            var fileName = time1 + extensionName;
+                            var fileStamp = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                            var fileName = fileStamp + extensionName;
                             image = url + fileName;
                             file.SaveAs(Server.MapPath("~/" + image));
                         }
@@ -95,7 +96,7 @@ namespace www.Controllers
                     }
                     else if (files.Count > 1)
                     {
-                        double maxLength = 0;
+                        double totalLength = 0;
                         for (var i = 0; i < files.Count; i++)
                         {
                             var file = files[i];
@@ -106,10 +107,10 @@ namespace www.Controllers
                                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblMessagePostImage");
                                     return;
                                 }
-                                maxLength = maxLength + file.ContentLength;
+                                totalLength = totalLength + file.ContentLength;
                             }
                         }
-                        if (maxLength > 5242880)
+                        if (totalLength > 5242880)
                         {
                             ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblImagelengh");
                             return;
@@ -120,16 +121,16 @@ namespace www.Controllers
                             if (file != null)
                             {
                                 var extensionName = GetImageExtension(file.FileName);
-                                var time1 = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
-                                var fileName = time1 + "_" + i + extensionName;
+                                var fileStamp = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
+                                var fileName = fileStamp + "_" + i + extensionName;
                                 file.SaveAs(Server.MapPath("~/" + url + fileName));
                                 detail += "<img src='/" + url + fileName + "' alt='" + title + "' /> <br />";
                             }
                         }
                     }
-                    var relaxPhotoDataContracts = new RelaxPhotoDataContract()
+                    var photo = new RelaxPhotoDataContract()
                     {
-                        Active = 2,
+                        Active = (int)ActiveType.NoAction,
                         Name = title,
                         Tag = Utility.ConvertToUnSign(title).Replace("'", "").Replace(".", "").Replace(' ', '-'),
                         Priority = 1,
@@ -145,22 +146,22 @@ namespace www.Controllers
                         UserBrower = 0,
                         Like = 0
                     };
-                    var idPhoto = _photoController.Add(new List<RelaxPhotoDataContract>() { relaxPhotoDataContracts });
+                    var idPhoto = _photoController.Add(new List<RelaxPhotoDataContract>() { photo });
                     if (idPhoto > 0)
                     {
-                        var lstPhotosLast3 = (List<RelaxPhotoDataContract>)_cache["Photo"];
-                        relaxPhotoDataContracts.Id = idPhoto;
-                        if (lstPhotosLast3 == null) lstPhotosLast3 = _photoController.GetPhotoDataContracts().ToList();
-                        else lstPhotosLast3.Add(relaxPhotoDataContracts);
+                        var photos = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                        photo.Id = idPhoto;
+                        if (photos == null) photos = _photoController.GetPhotoDataContracts().ToList();
+                        else photos.Add(photo);
                         ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
-                        _cache.Set("Photo", lstPhotosLast3, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                        _cache.Set("Photo", photos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         var savedCookie = new HttpCookie("timepost");
                         savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();
                         savedCookie["hour"] = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute).ToString();
                         Response.Cookies.Add(savedCookie);
                     }
                 };
-                await Task.Run(DoAsyncWork);
+                await Task.Run(savePost);
 
             }
             catch (Exception)
@@ -185,25 +186,25 @@ namespace www.Controllers
         [HttpPost]
         public async Task<ActionResult> PostVideo(FormCollection collection)
         {
-            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 2; return RedirectToAction("Login", "Account"); }
+            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.PostVideo; return RedirectToAction("Login", "Account"); }
             var reqCookies = Request.Cookies["timepostVideo"];
             if (reqCookies != null)
             {
-                var time = Convert.ToInt32(reqCookies["times"]);
-                double isHour = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
-                if (time > 3)
+                var postCount = Convert.ToInt32(reqCookies["times"]);
+                double minutesSinceLastPost = (((DateTime.Now.Hour * 60) + DateTime.Now.Minute) - Convert.ToInt32(reqCookies["hour"]) + 1440) % 1440;
+                if (postCount > 3)
                 {
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblmaxPost");
                     return View();
                 }
-                if (isHour < 1)
+                if (minutesSinceLastPost < 1)
                 {
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblspacehour");
                     return View();
                 }
             }
 
-            Action doAsyncWork = () =>
+            Action savePost = () =>
             {
                 var code = collection["code"].IndexOf('&') > 0 ? collection["code"].Substring(0, collection["code"].IndexOf('&')) : collection["code"];
                 var name = collection["name"];
@@ -213,9 +214,9 @@ namespace www.Controllers
                 url = url + Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
                 client.DownloadFile(new Uri(Request.Url, string.Format(System.Configuration.ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + url));
                 client.Dispose();
-                var relaxVideoDataContracts = new RelaxVideoDataContract()
+                var video = new RelaxVideoDataContract()
                 {
-                    Active = 2,
+                    Active = (int)ActiveType.NoAction,
                     Priority = 1,
                     Name = name,
                     Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
@@ -230,14 +231,14 @@ namespace www.Controllers
                     Image = url,
                     Like = 0
                 };
-                var idVideo = _videoController.Add(new List<RelaxVideoDataContract>() { relaxVideoDataContracts });
+                var idVideo = _videoController.Add(new List<RelaxVideoDataContract>() { video });
                 if (idVideo > 0)
                 {
-                    var idlastVideos = (List<RelaxVideoDataContract>)_cache["Video"];
-                    relaxVideoDataContracts.Id = idVideo;
-                    if (idlastVideos == null) idlastVideos = _videoController.GetVideoDataContracts().ToList();
-                    else idlastVideos.Add(relaxVideoDataContracts);
-                    _cache.Set("Video", idlastVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                    var videos = (List<RelaxVideoDataContract>)_cache["Video"];
+                    video.Id = idVideo;
+                    if (videos == null) videos = _videoController.GetVideoDataContracts().ToList();
+                    else videos.Add(video);
+                    _cache.Set("Video", videos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
                     var savedCookie = new HttpCookie("timepostVideo");
                     savedCookie["times"] = ((Convert.ToInt32(reqCookies == null ? "0" : reqCookies["times"])) + 1).ToString();
@@ -245,7 +246,7 @@ namespace www.Controllers
                     Response.Cookies.Add(savedCookie);
                 }
             };
-            await Task.Run(doAsyncWork);
+            await Task.Run(savePost);
             return View();
         }
         #endregion

@@ -10,6 +10,8 @@ using System.Web.Mvc;
 using System.Web.UI.WebControls;
 using Microsoft.CSharp.RuntimeBinder;
 using Core.Contract.DataContract;
+using www.Core.Entity.Data;
+using www.Models;
 using HttpCookie = System.Web.HttpCookie;
 
 namespace www.Controllers
@@ -22,14 +24,14 @@ namespace www.Controllers
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> PostStory(FormCollection collection)
         {
-            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = 3; return RedirectToAction("Login", "Account"); }
+            if (!Convert.ToBoolean(Session["Success"])) { Session["check"] = (int)checkStory.PostStory; return RedirectToAction("Login", "Account"); }
             GetCulture();
             GetInfoBasic();
 
-            List<SelectListItem> myCbolist;
+            List<SelectListItem> storyTypes;
             try
             {
-                myCbolist = new List<SelectListItem>
+                storyTypes = new List<SelectListItem>
                 {
                     new SelectListItem()
                     {
@@ -59,7 +61,7 @@ namespace www.Controllers
                         Value = "15"
                     }
                 };  
-                ViewBag.StoryType = myCbolist;
+                ViewBag.StoryType = storyTypes;
           
                 //kiểm tra spam
                 var reqCookies = Request.Cookies["timepostStory"];
@@ -110,9 +112,9 @@ namespace www.Controllers
                     name = name.Replace("'", "");
                     //chỉnh sửa tên File để không bị trùng
                     var extension = (new FileInfo(file.FileName)).Extension;
-                    var newFileName1 = file.FileName.Substring(0,
+                    var newFileName = file.FileName.Substring(0,
                         file.FileName.IndexOf(extension, StringComparison.Ordinal));
-                    var newFileName2 = Convert.ToString(Session["UserId"]) + "_"
+                    var uniqueName = Convert.ToString(Session["UserId"]) + "_"
                                        + DateTime.Now.Year + "_"
                                        + DateTime.Now.Month + "_"
                                        + DateTime.Now.Day + "_"
@@ -120,11 +122,11 @@ namespace www.Controllers
                                        + DateTime.Now.Minute + "_" +
                                        DateTime.Now.Second + "_" +
                                        DateTime.Now.Ticks;
-                    newFileName1 = file.FileName.Replace(newFileName1, newFileName2);
+                    newFileName = file.FileName.Replace(newFileName, uniqueName);
                     //tạo đối tượng RelaxStory
                     var relaxStoryDataContract = new RelaxStoryDataContract
                     {
-                        Active = 2,
+                        Active = (int)ActiveType.NoAction,
                         Name = name,
                         Tag =Utility.ConvertToUnSign(name).Replace("'","").Replace(".","").Replace(' ', '-'),
                         Decription = summary,
@@ -134,7 +136,7 @@ namespace www.Controllers
                         Detail = HttpUtility.HtmlEncode(detail),
                         IsDefault = 0,
                         View = 0,
-                        Image = path + newFileName1,
+                        Image = path + newFileName,
                         Date = DateTime.Now,
                         CategoryId = Convert.ToInt32(categoryId),
                         Userid = Convert.ToInt32(Session["UserId"]),
@@ -151,13 +153,13 @@ namespace www.Controllers
                             var id = _storyController.Add(new List<RelaxStoryDataContract>() {relaxStoryDataContract});
                             if (id > 0)
                             {
-                                var lstnew = (List<RelaxStoryDataContract>) _cache["News"];
+                                var stories = (List<RelaxStoryDataContract>) _cache["News"];
                                 relaxStoryDataContract.Id = id;
-                                if (lstnew == null) lstnew = _storyController.GetStoryDataContracts().ToList();
-                                else lstnew.Add(relaxStoryDataContract);
-                                _cache.Set("News", lstnew, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                if (stories == null) stories = _storyController.GetStoryDataContracts().ToList();
+                                else stories.Add(relaxStoryDataContract);
+                                _cache.Set("News", stories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 
-                                file.SaveAs(Server.MapPath("~/" + path + newFileName1));
+                                file.SaveAs(Server.MapPath("~/" + path + newFileName));
                                 ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
 
                                 scope.Complete();

@@ -23,19 +23,16 @@ namespace www.Controllers
                 // it goes to login.
                 if (!Convert.ToBoolean(Session["Success"]))
                 {
-                    // Index stores 6 here. Download compares Session["check"] as the string "6" to
-                    // choose Ragecomic over Meme.
-                    Session["check"] = 6;
+                    // Ragecomic stores 6 here. ExternalLoginCallback compares Session["check"] as an int
+                    // against checkStory to choose Ragecomic over Meme.
+                    Session["check"] = (int)checkStory.PostRageComic;
                     return RedirectToAction("Login", "Account");
                 }
                 GetCulture(cul);
                 GetInfoBasic();
                 if (_cache["Meme"] == null)
                 {
-                    var query = await System.Threading.Tasks.Task.Run(() => {
-                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1);
-                        return q;
-                    });
+                    var query = await System.Threading.Tasks.Task.Run(() => _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1));
                     // The list is cached only when the query has rows. An empty result leaves
                     // "Meme" unset, so the next request queries the database again.
                     if (query.Any())
@@ -51,10 +48,10 @@ namespace www.Controllers
                 }
                 // The entry may be missing or expired by now. The empty list keeps the view model
                 // non-null.
-                List<RelaxRagcomicMemeDataContract> lData1 = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
+                List<RelaxRagcomicMemeDataContract> memes = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
                 var lData = await System.Threading.Tasks.Task.Run(() => {
                     // This is the first page only, as ComicPartial pages them: the highest Ids, newest first.
-                    return lData1.Where(p => p.Active == 1 && p.Type == 0).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
+                    return memes.Where(p => p.Active == 1 && p.Type == 0).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
                 });
                 return View(lData);
             }
@@ -85,18 +82,15 @@ namespace www.Controllers
             {
                 if (!Convert.ToBoolean(Session["Success"]))
                 {
-                    // Meme stores 7, so Download sends this visitor back to Meme.
-                    Session["check"] = 7;
+                    // Meme stores 7, so ExternalLoginCallback sends this visitor back to Meme.
+                    Session["check"] = (int)checkStory.PostMeme;
                     return RedirectToAction("Login", "Account");
                 }
                 GetCulture(cul);
                 GetInfoBasic();
                 if (_cache["Meme"] == null)
                 {
-                    var query = await System.Threading.Tasks.Task.Run(() => {
-                        IQueryable<RelaxRagcomicMemeDataContract> q = _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1);
-                        return q;
-                    });
+                    var query = await System.Threading.Tasks.Task.Run(() => _rageComicMemeController.GetRagcomicMemeDataContracts().Where(p => p.Active == 1));
                     if (query.Any())
                     {
                         CacheItemPolicy policy = new CacheItemPolicy
@@ -106,9 +100,9 @@ namespace www.Controllers
                         _cache.Set("Meme", query.ToList(), policy);
                     }
                 }
-                List<RelaxRagcomicMemeDataContract> lData1 = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
+                List<RelaxRagcomicMemeDataContract> memes = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
                 var lData = await System.Threading.Tasks.Task.Run(() => {
-                    return lData1.Where(p => p.Active == 1 && p.Type == 1).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
+                    return memes.Where(p => p.Active == 1 && p.Type == 1).OrderByDescending(o => o.Id).Skip(0).Take(DefaultPageSize).ToList();
                 });
                 return View(lData);
             }

@@ -14,6 +14,7 @@ using System.Web.UI;
 using Core.Contract.DataContract;
 using www.Core.Contract;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -32,9 +33,9 @@ namespace www.Controllers
 				GetCulture(null);
 				GetInfoBasic();
 
-				List<RelaxPhotoDataContract> lstOwnerStory = (List<RelaxPhotoDataContract>)_cache["Photo"];
-				if (lstOwnerStory == null) lstOwnerStory = new List<RelaxPhotoDataContract>();
-				ViewBag.PhotoComic = lstOwnerStory
+				List<RelaxPhotoDataContract> photos = (List<RelaxPhotoDataContract>)_cache["Photo"];
+				if (photos == null) photos = new List<RelaxPhotoDataContract>();
+				ViewBag.PhotoComic = photos
 									.Where(p => p.Active == 1 && p.Languagecode == Convert.ToInt32(Session["LanguageCode"]))
 									.OrderByDescending(p => p.Id).ToList();
                 HttpCookie reqCookies = Request.Cookies["timepostVideo"];
@@ -117,8 +118,7 @@ namespace www.Controllers
 		{
 				GetCulture(null);
 				GetInfoBasic();
-				List<SelectListItem> lst1 = new List<SelectListItem>();
-				List<SelectListItem> lst2 = new List<SelectListItem>();
+				List<SelectListItem> categories = new List<SelectListItem>();
 				SelectListItem item1 = new SelectListItem();
 				item1.Text = "Business people";
 				item1.Value = "1";
@@ -138,12 +138,12 @@ namespace www.Controllers
 				SelectListItem item5 = new SelectListItem();
 				item5.Text = "Political organization";
 				item5.Value = "5";
-				lst2.Add(item1);
-				lst2.Add(item2);
-				lst2.Add(item3);
-				lst2.Add(item4);
-				lst2.Add(item5);
-				ViewBag.category = new SelectList(lst2, "Value", "Text");
+				categories.Add(item1);
+				categories.Add(item2);
+				categories.Add(item3);
+				categories.Add(item4);
+				categories.Add(item5);
+				ViewBag.category = new SelectList(categories, "Value", "Text");
 				HttpCookie reqCookies = Request.Cookies["timepostStory"];
 				if (reqCookies != null)
 				{
@@ -196,9 +196,9 @@ namespace www.Controllers
 				await Task.Run(() =>
 				{
 					name = name.Replace("'", "");
-					var obj = new System.IO.FileInfo(System.IO.Path.GetFileName(file.FileName));
+					var fileInfo = new System.IO.FileInfo(System.IO.Path.GetFileName(file.FileName));
 
-					var strExtension = obj.Extension;
+					var strExtension = fileInfo.Extension;
 					var strUniqueName = Convert.ToString(Session["UserId"]) + "_" + DateTime.Now.Year + "_" +
 									  DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour
 									  + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" +
@@ -206,7 +206,7 @@ namespace www.Controllers
 					var strNewFileName = strUniqueName + strExtension;
 					var itemStory = new RelaxStoryDataContract()
 					{
-						Active = 2,
+						Active = (int)ActiveType.NoAction,
 						Name = name,
 						Tag = Utility.ConvertToUnSign(name).Replace("'", "").Replace(".", "").Replace(' ', '-'),
 						Decription = summary,
@@ -227,11 +227,11 @@ namespace www.Controllers
 					var id = _storyController.Add(new List<RelaxStoryDataContract>() {itemStory});
 					if (id > 0)
 					{
-						var lstOwnerStory = (List<RelaxStoryDataContract>)_cache["News"];
-						if(lstOwnerStory==null) lstOwnerStory = new List<RelaxStoryDataContract>();
+						var stories = (List<RelaxStoryDataContract>)_cache["News"];
+						if(stories==null) stories = new List<RelaxStoryDataContract>();
 						itemStory.Id = id;
-						lstOwnerStory.Add(itemStory);
-						_cache.Set("News", lstOwnerStory, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+						stories.Add(itemStory);
+						_cache.Set("News", stories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
 						file.SaveAs(Server.MapPath("~/" + path + strNewFileName));
 						ViewBag.Message = Utility.GetResource.GetResouceMessage(Session["Culture"], "lblPostSuccess");
 						var aCookie = new HttpCookie("timepostStory");

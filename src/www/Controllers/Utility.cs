@@ -111,8 +111,7 @@ namespace www.Controllers
             var cspCrypter = new TripleDESCryptoServiceProvider { Key = securityKeyArray, Mode = CipherMode.ECB, Padding = PaddingMode.PKCS7 };
             var objTransform = cspCrypter.CreateDecryptor();
             var resultArray = objTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-            var results = Encoding.UTF8.GetString(resultArray);
-            return results;
+            return Encoding.UTF8.GetString(resultArray);
         }
         public static string ConvertToUnSign(string text)
         {
@@ -149,10 +148,10 @@ namespace www.Controllers
                 try
                 {
                     culture = culture ?? "vi-VN";
-                    var rmFilename = "www.Resource." + culture.ToString().Trim();
+                    var rmFilename = Constant.ResourceFile.Resource + culture.ToString().Trim();
                     var rm = new ResourceManager(rmFilename, Assembly.GetExecutingAssembly());
-                    var rsArticles = rm.GetResourceSet(System.Globalization.CultureInfo.CurrentCulture, true, true);
-                    return rsArticles.GetString(colName);
+                    var resourceSet = rm.GetResourceSet(System.Globalization.CultureInfo.CurrentCulture, true, true);
+                    return resourceSet.GetString(colName);
                 }
                 catch (Exception)
                 {
@@ -167,8 +166,8 @@ namespace www.Controllers
                     culture = culture ?? "vi-VN";
                     var rmFilename = Constant.ResourceFile.Message + culture.ToString().Trim();
                     var rm = new ResourceManager(rmFilename, Assembly.GetExecutingAssembly());
-                    var rsArticles = rm.GetResourceSet(System.Globalization.CultureInfo.CurrentCulture, true, true);
-                    return rsArticles.GetString(colName);
+                    var resourceSet = rm.GetResourceSet(System.Globalization.CultureInfo.CurrentCulture, true, true);
+                    return resourceSet.GetString(colName);
                 }
                 catch (Exception)
                 {
