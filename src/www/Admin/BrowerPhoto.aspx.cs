@@ -295,8 +295,7 @@ namespace www.Admin
             // ids [5,5,7] become [7,5].
             foreach (var item in lLijs1)
             {
-                var item1 = item;
-                var lLis = lLijs.Where(p => p.Id == item1.Id).ToList();
+                var lLis = lLijs.Where(p => p.Id == item.Id).ToList();
                 if (lLis.Count > 1)
                 {
                     var olLi = lLis.FirstOrDefault();
@@ -362,14 +361,14 @@ namespace www.Admin
                 if (!lGalleryDataContracts.Any()) return;
                 var oFirst = lGalleryDataContracts.FirstOrDefault();
                 var copy = oFirst.Copy();
-                copy.Active = 1;
+                copy.Active = (int)ActiveType.Actived;
                 copy.UserBrower = Convert.ToInt32(Session["StaffId"]);
                 lIList1.Add(copy);
                 if (_photoController.Update(lIList1))
                 {
                     foreach (var oItem in lGalleryDataContracts)
                     {
-                        oItem.Active = 1;
+                        oItem.Active = (int)ActiveType.Actived;
                         oItem.UserBrower = Convert.ToInt32(Session["StaffId"]);
                     }
                     var oPhotoDataContract = lGalleryDataContracts.FirstOrDefault();
@@ -397,9 +396,9 @@ namespace www.Admin
                     LoadData();
                 }
             }
-            catch (Exception obje)
+            catch (Exception ex)
             {
-                Message(obje.Message);
+                Message(ex.Message);
             }
         }
 

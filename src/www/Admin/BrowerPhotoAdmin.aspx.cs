@@ -7,6 +7,7 @@ using Core.Contract.DataContract;
 using www.Controllers;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 
 // ReSharper disable once CheckNamespace
 namespace www.Admin
@@ -85,14 +86,14 @@ namespace www.Admin
             }
             if (_cache["UserClient"] == null)
             {
-                var relaxStaffDataContracts = _loginController.GetAllClientUser();
-                if (relaxStaffDataContracts.Any())
+                var clientLogins = _loginController.GetAllClientUser();
+                if (clientLogins.Any())
                 {
                     var policy = new System.Runtime.Caching.CacheItemPolicy
                     {
                         AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
                     };
-                    _cache.Set("UserClient", relaxStaffDataContracts.ToList(), policy);
+                    _cache.Set("UserClient", clientLogins.ToList(), policy);
                 }
             }
             #endregion
@@ -306,14 +307,14 @@ namespace www.Admin
             // category join in LoadCategory.
             if (_cache["StaffMenu"] == null)
             {
-                var lrelaxStaffDataContracts = _menuMemberController.GetMenuMemberDataContracts();
-                if (lrelaxStaffDataContracts.Any())
+                var lrelaxMenuMemberDataContracts = _menuMemberController.GetMenuMemberDataContracts();
+                if (lrelaxMenuMemberDataContracts.Any())
                 {
                     var policy = new System.Runtime.Caching.CacheItemPolicy
                     {
                         AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
                     };
-                    _cache.Set("StaffMenu", lrelaxStaffDataContracts.ToList(), policy);
+                    _cache.Set("StaffMenu", lrelaxMenuMemberDataContracts.ToList(), policy);
                 }
             }
             if (_cache["Menu"] == null)
@@ -344,14 +345,14 @@ namespace www.Admin
         private void LoadCategory()
         {
             LoadStaffMenu();
-            var lrelaxStaffDataContracts = (List<global::Core.Contract.DataContract.RelaxMenuMemberDataContract>)_cache["StaffMenu"];
+            var lrelaxMenuMemberDataContracts = (List<global::Core.Contract.DataContract.RelaxMenuMemberDataContract>)_cache["StaffMenu"];
             var relaxMenuDataContractsCache = (List<global::Core.Contract.DataContract.RelaxMenuDataContract>)_cache["Menu"];
             var relaxCategoryDataContractsCache = (List<global::Core.Contract.DataContract.RelaxCategoryDataContract>)_cache["Category"];
             var staff = (List<global::Core.Contract.DataContract.RelaxStaffDataContract>)_cache["Employee"];
             ddlCategory1.Items.Clear();
             // If any of the lists is missing, the category list is left empty.
             if (relaxMenuDataContractsCache == null) return;
-            if (lrelaxStaffDataContracts == null) return;
+            if (lrelaxMenuMemberDataContracts == null) return;
             if (relaxCategoryDataContractsCache == null) return;
             if (staff == null) return;
             var login = staff.FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
@@ -360,23 +361,23 @@ namespace www.Admin
             // then to the active menu assignments of the selected staff member. The result is the
             // set of categories that member may see. A category reached through several menus
             // appears once per menu.
-            var listData = relaxCategoryDataContractsCache.Where(p => p.Languagecode == 1 && p.Active == 1).Join(relaxMenuDataContractsCache.Where(p => p.Languagecode == 1  && p.Active == 1), c => c.Id,
+            var listData = relaxCategoryDataContractsCache.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived).Join(relaxMenuDataContractsCache.Where(p => p.Languagecode == 1  && p.Active == (int)ActiveType.Actived), c => c.Id,
                 m => m.CategoryId,
                 (c, m) => new
                 {
                     c,
                     m
-                }).Join(lrelaxStaffDataContracts.Where(p => p.MemberId == loginId && p.Active == 1), a => a.m.Id, s => s.MenuId, (a, s) => new
+                }).Join(lrelaxMenuMemberDataContracts.Where(p => p.MemberId == loginId && p.Active == (int)ActiveType.Actived), a => a.m.Id, s => s.MenuId, (a, s) => new
                 {
                     a.c.Id,
                     a.c.Name,
                     a.c.Type
                 }).ToList();
-            var item = listData.ToList();
+            var listCopy = listData.ToList();
             // This removes duplicate ids, keeping the first row. For example, rows
             // (5,A),(5,A),(7,B) become (7,B),(5,A): all rows for 5 are removed and one is re-added
             // at the end, so a later pass over id 5 finds a single row and skips it.
-            foreach (var t in item)
+            foreach (var t in listCopy)
             {
                 var list = listData.Where(p => p.Id == t.Id).ToList();
                 if (list.Count <= 1) continue;
@@ -392,7 +393,7 @@ namespace www.Admin
             // A Type of 0 marks a top-level category. Children are those whose Type equals the
             // parent's Id and are listed with a "--" prefix. If there are no top-level entries,
             // the flat list is shown instead.
-            var listparent = listData.Where(p => p.Type == 0).ToList();
+            var listparent = listData.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (listparent.Any())
             {
                 foreach (var t in listparent)
@@ -452,14 +453,14 @@ namespace www.Admin
                 if (item == null) return;
 
                 var copy = item.Copy();
-                copy.Active = 1;
+                copy.Active = (int)ActiveType.Actived;
                 values.Add(copy);
                 // The cache and panel state change only when Update reports success. A thrown
                 // exception's message is shown as an alert.
                 if (_photoController.Update(values))
                 {
                     // Gán thong tin
-                    item.Active = 1;
+                    item.Active = (int)ActiveType.Actived;
                     _cache.Set("Photo", lrelaxPhotoDataContracts, new System.Runtime.Caching.CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Sửa Thành Công !");
                     _id = 0;
@@ -508,8 +509,8 @@ namespace www.Admin
                 var ids = new List<long>();
                 for (int i = 0; i < grid_PostConfide.Rows.Count; i++)
                 {
-                    bool checkcheck = ((CheckBox)grid_PostConfide.Rows[i].FindControl("chkselect")).Checked;
-                    if (checkcheck)
+                    bool isChecked = ((CheckBox)grid_PostConfide.Rows[i].FindControl("chkselect")).Checked;
+                    if (isChecked)
                     {
                         string str_id = ((Label)grid_PostConfide.Rows[i].FindControl("lblId")).Text;
                         // Convert.ToInt32 on the label text throws for non-numeric text. The catch

@@ -11,6 +11,7 @@ using System.Data;
 using System.Web.Configuration;
 using System.Runtime.Caching;
 using Controllerss;
+using www.Core.Entity.Data;
 namespace www.Admin
 {
     public partial class PostPhotoAdmin : System.Web.UI.Page
@@ -78,11 +79,11 @@ namespace www.Admin
             }
             if (_cache["Staff"] == null)
             {
-                var logincontroller = _loginController.GetAllUser();
-                if (logincontroller.Any())
+                var logins = _loginController.GetAllUser();
+                if (logins.Any())
                 {
                     var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
-                    _cache.Set("Staff", logincontroller.ToList(), policy);
+                    _cache.Set("Staff", logins.ToList(), policy);
                 }
             }
            
@@ -193,12 +194,12 @@ namespace www.Admin
             try
             {
 
-                string[] commandName = e.CommandArgument.ToString().Split('_');
+                string[] args = e.CommandArgument.ToString().Split('_');
                 // CommandArgument is expected as "<id>_<languagecode>"; any value without an
                 // underscore is ignored.
-                if (commandName.Length <= 1) return;
-                _id = Convert.ToInt32(commandName[0]);
-                iLanguageCode = Convert.ToInt32(commandName[1]);
+                if (args.Length <= 1) return;
+                _id = Convert.ToInt32(args[0]);
+                iLanguageCode = Convert.ToInt32(args[1]);
                 // The photo is looked up in the cached list, so a photo added since the cache was
                 // filled cannot be opened or deleted until the entry expires.
                 var photos = (List<www.Core.Contract.DataContract.RelaxPhotoDataContract>)_cache["Photo"];
@@ -320,11 +321,11 @@ namespace www.Admin
 
             // Categories reach the list only through an active language-1 menu that this login is
             // assigned to, so one category appears once for each such menu.
-            var t = (from c in lCategoryDataContracts.Where(p => p.Languagecode == 1 && p.Active ==1)
-                     join m in lMenuDataContracts.Where(p => p.Languagecode == 1 && p.Active == 1) on c.Id equals m.CategoryId
+            var t = (from c in lCategoryDataContracts.Where(p => p.Languagecode == 1 && p.Active ==(int)ActiveType.Actived)
+                     join m in lMenuDataContracts.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived) on c.Id equals m.CategoryId
                      select new { c, m }
                      into x
-                     join s in lStaffMenuDataContracts.Where(p => p.MemberId == userId && p.Active==1) on x.m.Id equals s.MenuId
+                     join s in lStaffMenuDataContracts.Where(p => p.MemberId == userId && p.Active==(int)ActiveType.Actived) on x.m.Id equals s.MenuId
                      select new
                      {
                          Id = x.c.Id,
@@ -351,7 +352,7 @@ namespace www.Admin
             ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             // Type 0 marks a top-level category. Any other Type value is the Id of a parent, and
             // those children are listed below each parent with a "--" prefix.
-            var list = t.Where(p => p.Type == 0).ToList();
+            var list = t.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (list.Any())
             {
                 foreach (var item in list)
@@ -465,10 +466,10 @@ namespace www.Admin
                     bool ChkBoxRows = ((CheckBox)grid_PostConfide.Rows[i].FindControl("chkselect")).Checked;
                     if (ChkBoxRows)
                     {
-                        var lId = ((Label)grid_PostConfide.Rows[i].FindControl("lblId")).Text;
+                        var id = ((Label)grid_PostConfide.Rows[i].FindControl("lblId")).Text;
                         // Convert.ToInt32 throws on a non-numeric label; the outer catch then
                         // drops the whole delete without a message.
-                        ids.Add(Convert.ToInt32(lId));
+                        ids.Add(Convert.ToInt32(id));
                     }
                 }
                  
@@ -532,8 +533,8 @@ namespace www.Admin
             var loginnames = (List<global::Core.Contract.DataContract.RelaxLoginsDataContract>)_cache["Staff"];
             if (loginnames != null)
             {
-                var statitem = loginnames.FirstOrDefault(p => p.StaffId == Convert.ToInt32(ddlStaff.SelectedValue));
-                if (statitem != null) userId = statitem.Id;
+                var login = loginnames.FirstOrDefault(p => p.StaffId == Convert.ToInt32(ddlStaff.SelectedValue));
+                if (login != null) userId = login.Id;
             }
             var photos2 = (List<www.Core.Contract.DataContract.RelaxPhotoDataContract>)_cache["Photo"];
             if (photos2 != null)

@@ -105,10 +105,9 @@ namespace www.Admin
 
                         var ragecomics = (List<RelaxRagcomicMemeDataContract>)_cache["Meme"] ?? new List<RelaxRagcomicMemeDataContract>();
 
-                        foreach (var sp in lid)
+                        foreach (var id in lid)
                         {
-                            var ragecomic1 = sp;
-                            var ragecomic = ragecomics.FirstOrDefault(p => p.Id == ragecomic1);
+                            var ragecomic = ragecomics.FirstOrDefault(p => p.Id == id);
                             if (ragecomic == null) continue;
                             
                             Utilities.DeleteFile(Server.MapPath("~/" + ragecomic.Image));
@@ -211,8 +210,8 @@ namespace www.Admin
                         pnviews.Visible = false;
                         break;
                     case "cmd_delete":
-                        var memd = listMeme.FirstOrDefault(p => p.Id == id);
-                        if (memd == null)
+                        var deleted = listMeme.FirstOrDefault(p => p.Id == id);
+                        if (deleted == null)
                         {
                             Message("Không có bản ghi nào được xóa.");
                             break;
@@ -220,21 +219,21 @@ namespace www.Admin
 
                         Delete(id);
 
-                        Utilities.DeleteFile(Server.MapPath("~/" + memd.Image));
+                        Utilities.DeleteFile(Server.MapPath("~/" + deleted.Image));
 
-                        listMeme.Remove(memd);
+                        listMeme.Remove(deleted);
 
                         LoadData();
                         break;
                     case "cmd_active":
-                        var memo = listMeme.FirstOrDefault(p => p.Id == id);
+                        var toggled = listMeme.FirstOrDefault(p => p.Id == id);
 
-                        if (memo != null)
+                        if (toggled != null)
                         {
                             // Update is sent a copy with the flag switched; the cached meme, which
                             // every request reads, changes only once Update has succeeded.
-                            if (_rageComicMemeController.Update(new RelaxRagcomicMemeDataContract { Id = memo.Id, Image = memo.Image, Type = memo.Type, Active = memo.Active == 1 ? 0 : 1 }))
-                                memo.Active = memo.Active == 1 ? 0 : 1;
+                            if (_rageComicMemeController.Update(new RelaxRagcomicMemeDataContract { Id = toggled.Id, Image = toggled.Image, Type = toggled.Type, Active = toggled.Active == 1 ? 0 : 1 }))
+                                toggled.Active = toggled.Active == 1 ? 0 : 1;
                         }
                         break;
                 }
@@ -272,8 +271,8 @@ namespace www.Admin
                 ragcomics = _rageComicMemeController.GetRagcomicMemeDataContracts().ToList();
                 if (ragcomics.Any())
                 {
-                    var cachde = new CacheItemPolicy {AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)};
-                    _cache.Set("Meme", ragcomics, cachde);
+                    var policy = new CacheItemPolicy {AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)};
+                    _cache.Set("Meme", ragcomics, policy);
                 }
                 else ragcomics = new List<RelaxRagcomicMemeDataContract>();
             }

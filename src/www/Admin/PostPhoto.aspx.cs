@@ -13,6 +13,7 @@ using System.IO;
 using System.Runtime.Caching;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using www;
 using www.Controllers;
 namespace www.Admin
@@ -87,7 +88,7 @@ namespace www.Admin
             get { return Convert.ToInt32(HttpContext.Current.Session["PostPhoto._id"]); }
             set { HttpContext.Current.Session["PostPhoto._id"] = value; }
         }
-        private static List<RelaxPhotoDataContract> _lAdvertiseValue
+        private static List<RelaxPhotoDataContract> _translations
         {
             get { return HttpContext.Current.Session["PostPhoto._lAdvertiseValue"] as List<RelaxPhotoDataContract>; }
             set { HttpContext.Current.Session["PostPhoto._lAdvertiseValue"] = value; }
@@ -146,7 +147,7 @@ namespace www.Admin
             Donew();
             _insert = true;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
             grvNgonngu.DataSource = null;
             grvNgonngu.DataBind();
         }
@@ -217,26 +218,26 @@ namespace www.Admin
             {
 
                 _id = Convert.ToInt32(e.CommandArgument);
-                var lAdvertiseDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
-                if (lAdvertiseDataContracts == null) return;
-                var advertiseDataContract = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
-                if (advertiseDataContract == null) return;
+                var lPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                if (lPhotoDataContracts == null) return;
+                var photoDataContract = lPhotoDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                if (photoDataContract == null) return;
                 if (e.CommandName == "cmd_edit")
                 {
-                    txtname.Value = advertiseDataContract.Name;
-                    txtord.Value = advertiseDataContract.Priority.ToString();
-                    chkactive.Checked = advertiseDataContract.Active == 1;
-                    ddlCategory.Value = advertiseDataContract.CategoryId.ToString();
-                    txtDetail.Value = HttpUtility.HtmlDecode(advertiseDataContract.Detail);
-                    radSingleSelect.Checked = !string.IsNullOrEmpty(advertiseDataContract.Image);
+                    txtname.Value = photoDataContract.Name;
+                    txtord.Value = photoDataContract.Priority.ToString();
+                    chkactive.Checked = photoDataContract.Active == 1;
+                    ddlCategory.Value = photoDataContract.CategoryId.ToString();
+                    txtDetail.Value = HttpUtility.HtmlDecode(photoDataContract.Detail);
+                    radSingleSelect.Checked = !string.IsNullOrEmpty(photoDataContract.Image);
                     radMultiSelect.Checked = !string.IsNullOrEmpty(txtDetail.Value);
                     selectSingle.Visible = radSingleSelect.Checked;
                     selectMulti.Visible = radMultiSelect.Checked;
 
-                    var lAdvertise = (from p in lAdvertiseDataContracts where p.Id == _id && p.Languagecode != 1 select p).ToList();
-                    _lAdvertiseValue = lAdvertise;
-                    var adsnew = from c in lAdvertise select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid };
-                    grvNgonngu.DataSource = adsnew.ToList();
+                    var lTranslations = (from p in lPhotoDataContracts where p.Id == _id && p.Languagecode != 1 select p).ToList();
+                    _translations = lTranslations;
+                    var translationRows = from c in lTranslations select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid };
+                    grvNgonngu.DataSource = translationRows.ToList();
                     grvNgonngu.DataBind();
 
                     pncontrols.Visible = true;
@@ -248,30 +249,30 @@ namespace www.Admin
                     //Xóa hình ảnh
                     this.DeleteLanguage(1);
 
-                    lAdvertiseDataContracts.Remove(advertiseDataContract);
-                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
+                    lPhotoDataContracts.Remove(photoDataContract);
+                    _cache.Set("Photo", lPhotoDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
-                    _lAdvertiseValue = null;
+                    _translations = null;
                 }
                 else if (e.CommandName == "cmd_active")
                 {
                     // Update is sent a copy with the flag switched (it throws when it fails), so the
                     // cached object, which every request reads, changes only after it succeeds.
-                    var advertiseActive = advertiseDataContract.Copy();
-                    advertiseActive.Active = (advertiseDataContract.Active == 1) ? 0 : 1;
-                    _photoController.Update(new List<RelaxPhotoDataContract> { advertiseActive });
-                    advertiseDataContract.Active = advertiseActive.Active;
-                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
+                    var toggled = photoDataContract.Copy();
+                    toggled.Active = (photoDataContract.Active == 1) ? 0 : 1;
+                    _photoController.Update(new List<RelaxPhotoDataContract> { toggled });
+                    photoDataContract.Active = toggled.Active;
+                    _cache.Set("Photo", lPhotoDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                     LoadData();
                     Message("Cập nhật Thành Công");
                     _id = 0;
-                    _lAdvertiseValue = null;
+                    _translations = null;
                 }
                 else if (e.CommandName == "cmd_Detail")
                 {
-                    frmDetail.DataSource = (from c in new List<RelaxPhotoDataContract>{advertiseDataContract} 
+                    frmDetail.DataSource = (from c in new List<RelaxPhotoDataContract>{photoDataContract} 
                                             select new { c.Active, c.CategoryId, c.CategoryName, c.Date, c.Detail, c.Id, c.Image, c.IsDefault, c.Languagecode, c.Name, c.Priority, c.Report, c.Tag, c.Type, c.UserBrower, c.UserName, c.Userid }).ToList();
                     frmDetail.DataBind();
                     pnDetail.Visible = true;
@@ -361,8 +362,8 @@ namespace www.Admin
         {
             try
             {
-                var lAdvertiseDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
-                this.InsertLanguageCode(lAdvertiseDataContracts, _id);
+                var lPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                this.InsertLanguageCode(lPhotoDataContracts, _id);
                 txtName_Value.Value = txtDetailValue.Value = string.Empty;
                 _insertNew = false;
             }
@@ -453,7 +454,7 @@ namespace www.Admin
             if (lStaffMenu == null) return;
             if (lCategories == null) return;
 
-            var lCategoriesIntersect = (from c in lCategories where c.Languagecode == 1 && c.Active == 1 select c).Join(from m in lMenuParent where m.Languagecode == 1 && m.Active == 1 select m, c => c.Id, m => m.CategoryId, (c, m) => new { c, m }).Join(from s in lStaffMenu where s.MemberId == Convert.ToInt32(Session["StaffId"]) && s.Active == 1 select s, a => a.m.Id, s => s.MenuId, (a, s) => new { a.c.Id, a.c.Name, a.c.Type }).ToList();
+            var lCategoriesIntersect = (from c in lCategories where c.Languagecode == 1 && c.Active == (int)ActiveType.Actived select c).Join(from m in lMenuParent where m.Languagecode == 1 && m.Active == (int)ActiveType.Actived select m, c => c.Id, m => m.CategoryId, (c, m) => new { c, m }).Join(from s in lStaffMenu where s.MemberId == Convert.ToInt32(Session["StaffId"]) && s.Active == (int)ActiveType.Actived select s, a => a.m.Id, s => s.MenuId, (a, s) => new { a.c.Id, a.c.Name, a.c.Type }).ToList();
 
             var upLstItem = lCategoriesIntersect.ToList();
             foreach (var item in upLstItem)
@@ -471,7 +472,7 @@ namespace www.Admin
             ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
 
-            var lCategoriesParent = lCategoriesIntersect.Where(p => p.Type == 0).ToList();
+            var lCategoriesParent = lCategoriesIntersect.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (lCategoriesParent.Any())
             {
                 foreach (var item in lCategoriesParent)
@@ -522,45 +523,45 @@ namespace www.Admin
                 var path = "Images/ImgComic/";
                 if (iD > 0)
                 {
-                    //Nếu là update, nếu _lAdvertiseValue == null hoặc _lAdvertiseValue rỗng
-                    if (_lAdvertiseValue == null)
+                    //Nếu là update, nếu _translations == null hoặc _translations rỗng
+                    if (_translations == null)
                     {
                         //Kiểm tra lại hiện tại trong csdl, có đa ngôn ngữ hay ko
                         if (lData != null)
                         {
-                            var lAdvertiseDataContract = lData.Where(p => p.Id == iD && !(p.Languagecode == 1)).ToList();
-                            if (!lAdvertiseDataContract.Any())
-                                lAdvertiseDataContract = new List<RelaxPhotoDataContract>();
+                            var lStored = lData.Where(p => p.Id == iD && !(p.Languagecode == 1)).ToList();
+                            if (!lStored.Any())
+                                lStored = new List<RelaxPhotoDataContract>();
 
-                            _lAdvertiseValue = lAdvertiseDataContract;
+                            _translations = lStored;
                         }
-                        else _lAdvertiseValue = new List<RelaxPhotoDataContract>();
+                        else _translations = new List<RelaxPhotoDataContract>();
                     }
 
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
-                    var lAdvertise = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+                    var lTranslations = _translations.Where(p => p.Languagecode == languageCode).ToList();
 
                     //Nếu ngôn ngữ đã tồn tại thì hiển thị thông tin lên
-                    if (lAdvertise.Any())
+                    if (lTranslations.Any())
                     {
                         if (_insertNew)
                         {
-                            var advertise = lAdvertise.FirstOrDefault();
-                            if (advertise != null)
+                            var translation = lTranslations.FirstOrDefault();
+                            if (translation != null)
                             {
                                 //Xóa hình lưu trên server.
                                 if (file != null && !string.IsNullOrEmpty(file.FileName))
                                 {
-                                    var imageDel = advertise.Image;
+                                    var imageDel = translation.Image;
                                     path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
-                                    advertise.Image = path;
+                                    translation.Image = path;
                                     file.SaveAs(Server.MapPath("~/" + path));
                                     Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
                                 }
-                                advertise.Languagecode = languageCode;
-                                advertise.Name = txtName_Value.Value.Replace("'", "");
-                                advertise.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(' ', '-');
-                                advertise.Detail = HttpUtility.HtmlEncode(txtDetailValue.Value);
+                                translation.Languagecode = languageCode;
+                                translation.Name = txtName_Value.Value.Replace("'", "");
+                                translation.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(' ', '-');
+                                translation.Detail = HttpUtility.HtmlEncode(txtDetailValue.Value);
                             }
                         }
                         else
@@ -572,7 +573,7 @@ namespace www.Admin
                     }
                     else
                     {
-                        var lAdvertiseDataContractTmp = new RelaxPhotoDataContract
+                        var translation = new RelaxPhotoDataContract
                                                     {
                                                         Id = _id,
                                                         Languagecode = languageCode,
@@ -586,36 +587,36 @@ namespace www.Admin
                         if (file != null && !string.IsNullOrEmpty(file.FileName))
                         {
                             path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
-                            lAdvertiseDataContractTmp.Image = path;
+                            translation.Image = path;
                             file.SaveAs(Server.MapPath("~/" + path));
                         }
-                        _lAdvertiseValue.Add(lAdvertiseDataContractTmp);
+                        _translations.Add(translation);
                     }
 
                 }
                 else
                 {
-                    if (_lAdvertiseValue == null) _lAdvertiseValue = new List<RelaxPhotoDataContract>();
+                    if (_translations == null) _translations = new List<RelaxPhotoDataContract>();
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
-                    var lAdvertise = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+                    var lTranslations = _translations.Where(p => p.Languagecode == languageCode).ToList();
                     //Nếu ngôn ngữ đã tồn tại thì hiển thị thông tin lên
-                    if (lAdvertise.Any())
+                    if (lTranslations.Any())
                     {
                         if (_insertNew)
                         {
-                            var advertise = lAdvertise.FirstOrDefault();
-                            if (advertise != null)
+                            var translation = lTranslations.FirstOrDefault();
+                            if (translation != null)
                             {
-                                advertise.Languagecode = languageCode;
-                                advertise.Name = txtName_Value.Value.Replace("'", "");
-                                advertise.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-');
-                                advertise.Detail = HttpUtility.HtmlEncode(txtDetailValue.Value);
+                                translation.Languagecode = languageCode;
+                                translation.Name = txtName_Value.Value.Replace("'", "");
+                                translation.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-');
+                                translation.Detail = HttpUtility.HtmlEncode(txtDetailValue.Value);
                                 //Xóa hình lưu trên server.
                                 if (file != null && !string.IsNullOrEmpty(file.FileName))
                                 {
-                                    var imageDel = advertise.Image;
+                                    var imageDel = translation.Image;
                                     path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
-                                    advertise.Image = path;
+                                    translation.Image = path;
                                     file.SaveAs(Server.MapPath("~/" + path));
                                     Utilities.DeleteFile(Server.MapPath("~/" + imageDel));
                                 }
@@ -630,7 +631,7 @@ namespace www.Admin
                     }
                     else
                     {
-                        var lAdvertiseDataContractTmp = new RelaxPhotoDataContract
+                        var translation = new RelaxPhotoDataContract
                                                     {
 
                                                         Languagecode = languageCode,
@@ -644,13 +645,13 @@ namespace www.Admin
                         if (file != null && !string.IsNullOrEmpty(file.FileName))
                         {
                             path += Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Ticks + "_" + Path.GetFileName(file.FileName);
-                            lAdvertiseDataContractTmp.Image = path;
+                            translation.Image = path;
                             file.SaveAs(Server.MapPath("~/" + path));
                         }
-                        _lAdvertiseValue.Add(lAdvertiseDataContractTmp);
+                        _translations.Add(translation);
                     }
                 }
-                grvNgonngu.DataSource = (from c in _lAdvertiseValue select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid }).ToList();
+                grvNgonngu.DataSource = (from c in _translations select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid }).ToList();
                 grvNgonngu.DataBind();
             }
             else
@@ -663,16 +664,16 @@ namespace www.Admin
         {
             if (iLanguageCode > 0)
             {
-                var lAdvertiseDataContractTmp = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-                if (lAdvertiseDataContractTmp != null)
+                var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                if (translation != null)
                 {
-                    txtName_Value.Value = lAdvertiseDataContractTmp.Name;
-                    txtDetailValue.Value = HttpUtility.HtmlDecode(lAdvertiseDataContractTmp.Detail);
-                    radSingleSelectValue.Checked = !string.IsNullOrEmpty(lAdvertiseDataContractTmp.Image);
+                    txtName_Value.Value = translation.Name;
+                    txtDetailValue.Value = HttpUtility.HtmlDecode(translation.Detail);
+                    radSingleSelectValue.Checked = !string.IsNullOrEmpty(translation.Image);
                     radMultiSelectValue.Checked = !string.IsNullOrEmpty(txtDetailValue.Value);
                     imgSingleValue.Visible = radSingleSelectValue.Checked;
                     imgMultiValue.Visible = radMultiSelectValue.Checked;
-                    ddlLanguage.Value = lAdvertiseDataContractTmp.Languagecode.ToString();
+                    ddlLanguage.Value = translation.Languagecode.ToString();
                 }
             }
         }
@@ -685,31 +686,31 @@ namespace www.Admin
                 {
                     if (_photoController.Delete(new List<long> { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"])))
                     {
-                        if (_lAdvertiseValue != null)
+                        if (_translations != null)
                         {
-                            var lAdvertiseDataContractTmp = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-                            if (lAdvertiseDataContractTmp != null)
+                            var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                            if (translation != null)
                             {
-                                Utilities.DeleteFile(Server.MapPath("~/" + lAdvertiseDataContractTmp.Image));
-                                _lAdvertiseValue.Remove(lAdvertiseDataContractTmp);
+                                Utilities.DeleteFile(Server.MapPath("~/" + translation.Image));
+                                _translations.Remove(translation);
                             }
                         }
                     }
                 }
                 else
                 {
-                    if (_lAdvertiseValue != null)
+                    if (_translations != null)
                     {
-                        var lAdvertiseDataContractTmp = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-                        if (lAdvertiseDataContractTmp != null)
+                        var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                        if (translation != null)
                         {
-                            Utilities.DeleteFile(Server.MapPath("~/" + lAdvertiseDataContractTmp.Image));
-                            _lAdvertiseValue.Remove(lAdvertiseDataContractTmp);
+                            Utilities.DeleteFile(Server.MapPath("~/" + translation.Image));
+                            _translations.Remove(translation);
                         }
                     }
 
                 }
-                grvNgonngu.DataSource = (_lAdvertiseValue ?? new List<RelaxPhotoDataContract>()).Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid }).ToList();
+                grvNgonngu.DataSource = (_translations ?? new List<RelaxPhotoDataContract>()).Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Detail, c.Userid }).ToList();
                 grvNgonngu.DataBind();
             }
         }
@@ -728,7 +729,7 @@ namespace www.Admin
                     Message("Bạn phải chọn Danh mục.");
                     return;
                 }
-                var lAdvertiseDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
+                var lPhotoDataContracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
 
                 var active = chkactive.Checked ? 1 : 0;
 
@@ -738,15 +739,15 @@ namespace www.Admin
                 if (!_insert)
                 {
                     var lAdd = new List<RelaxPhotoDataContract>();
-                    if (lAdvertiseDataContracts == null) return;
-                    var advertiseDataContract = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                    if (lPhotoDataContracts == null) return;
+                    var photoDataContract = lPhotoDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
 
-                    if (advertiseDataContract == null) return;
-                    var image = advertiseDataContract.Image;
+                    if (photoDataContract == null) return;
+                    var image = photoDataContract.Image;
 
                     if (file != null)
                     {
-                        if (string.IsNullOrEmpty(file.FileName)) path = advertiseDataContract.Image;
+                        if (string.IsNullOrEmpty(file.FileName)) path = photoDataContract.Image;
                         else
                         {
                             var fileName = Path.GetFileName(file.FileName);
@@ -758,7 +759,7 @@ namespace www.Admin
                             path += lstr;
                         }
                     }
-                    var advertiseDataContractNew = new RelaxPhotoDataContract
+                    var photoDataContractNew = new RelaxPhotoDataContract
                                                {
                                                    Id = _id,
                                                    Active = active,
@@ -771,17 +772,17 @@ namespace www.Admin
                                                    Image = path,
                                                    CategoryId = Convert.ToInt32(ddlCategory.Value),
                                                    Userid = Convert.ToInt32(Session["StaffId"]),
-                                                   Date = advertiseDataContract.Date,
-                                                   View = advertiseDataContract.View,
-                                                   Report = advertiseDataContract.Report,
-                                                   UserBrower = advertiseDataContract.UserBrower,
-                                                   Like = advertiseDataContract.Like
+                                                   Date = photoDataContract.Date,
+                                                   View = photoDataContract.View,
+                                                   Report = photoDataContract.Report,
+                                                   UserBrower = photoDataContract.UserBrower,
+                                                   Like = photoDataContract.Like
                                                };
-                    lAdd.Add(advertiseDataContractNew);
+                    lAdd.Add(photoDataContractNew);
 
-                    if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                    if (_translations != null && _translations.Count > 0)
                     {
-                        lAdd.AddRange(_lAdvertiseValue);
+                        lAdd.AddRange(_translations);
                     }
 
                     if (_photoController.Update(lAdd))
@@ -797,23 +798,23 @@ namespace www.Admin
                         var isInsert = false;
                         foreach (var item in lAdd)
                         {
-                            var adtmp = lAdvertiseDataContracts.FirstOrDefault(p => p.Id == item.Id && p.Languagecode == item.Languagecode);
+                            var cached = lPhotoDataContracts.FirstOrDefault(p => p.Id == item.Id && p.Languagecode == item.Languagecode);
                             isInsert = false;
-                            if (adtmp != null)
+                            if (cached != null)
                             {
-                                adtmp.Name = item.Name;
-                                adtmp.Tag = item.Tag;
-                                adtmp.Image = item.Image;
-                                adtmp.Priority = lAdd[0].Priority;
-                                adtmp.Active = lAdd[0].Active;
-                                adtmp.Detail = item.Detail;
-                                adtmp.Userid = lAdd[0].Userid;
-                                adtmp.IsDefault = lAdd[0].IsDefault;
-                                adtmp.CategoryId = lAdd[0].CategoryId;
-                                adtmp.Date = lAdd[0].Date;
-                                adtmp.View = lAdd[0].View;
-                                adtmp.UserBrower = lAdd[0].UserBrower;
-                                adtmp.Report = item.Report;
+                                cached.Name = item.Name;
+                                cached.Tag = item.Tag;
+                                cached.Image = item.Image;
+                                cached.Priority = lAdd[0].Priority;
+                                cached.Active = lAdd[0].Active;
+                                cached.Detail = item.Detail;
+                                cached.Userid = lAdd[0].Userid;
+                                cached.IsDefault = lAdd[0].IsDefault;
+                                cached.CategoryId = lAdd[0].CategoryId;
+                                cached.Date = lAdd[0].Date;
+                                cached.View = lAdd[0].View;
+                                cached.UserBrower = lAdd[0].UserBrower;
+                                cached.Report = item.Report;
                             }
                             else
                             {
@@ -825,7 +826,7 @@ namespace www.Admin
                                 item.Date = lAdd[0].Date;
                                 item.View = lAdd[0].View;
                                 item.UserBrower = lAdd[0].UserBrower;
-                                lAdvertiseDataContracts.Add(item);
+                                lPhotoDataContracts.Add(item);
                                 isInsert = true;
                             }
                             lSrt = "http://photos.example/Home/PhotoDetail/" + (item.Languagecode == 1 ? "vi-VN" : (item.Languagecode == 2 ? "en-US" : "zh-CN")) + "/" + item.Id + "/" + item.Tag;
@@ -835,13 +836,13 @@ namespace www.Admin
                                 _xmlClass.WriteUrl(lSrt, DateTime.Now.ToShortDateString(), "hourly", "1");
                             }
                         }
-                        _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
+                        _cache.Set("Photo", lPhotoDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
                         Message("Sửa Thành Công !");
                         grvNgonngu.DataSource = null;
                         grvNgonngu.DataBind();
                         LoadData();
                         _id = 0;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                         pncontrols.Visible = false;
                         pnDetail.Visible = false;
                         pnviews.Visible = true;
@@ -850,7 +851,7 @@ namespace www.Admin
                 else
                 {
                     var lAdd = new List<RelaxPhotoDataContract>();
-                    var advertiseDataContractNew = new RelaxPhotoDataContract
+                    var photoDataContractNew = new RelaxPhotoDataContract
                                                {
                                                    Active = active,
                                                    Name = txtname.Value.Replace("'", ""),
@@ -877,13 +878,13 @@ namespace www.Admin
                         var lstrnew = Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks;
                         lstr = fileName.Replace(lstr, lstrnew);
                         path += lstr;
-                        advertiseDataContractNew.Image = path;
+                        photoDataContractNew.Image = path;
                     }
 
-                    lAdd.Add(advertiseDataContractNew);
-                    if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                    lAdd.Add(photoDataContractNew);
+                    if (_translations != null && _translations.Count > 0)
                     {
-                        lAdd.AddRange(_lAdvertiseValue);
+                        lAdd.AddRange(_translations);
                     }
                     var lInsertId = _photoController.Add(lAdd);
 
@@ -905,9 +906,9 @@ namespace www.Admin
                         _xmlClass.WriteUrl(lSrt, DateTime.Now.ToShortDateString(), "hourly", "1");
                         pnLink.Visible = true;
                     }
-                    if (lAdvertiseDataContracts == null) lAdvertiseDataContracts = new List<RelaxPhotoDataContract>();
-                    lAdvertiseDataContracts.AddRange(lAdd);
-                    _cache.Set("Photo", lAdvertiseDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
+                    if (lPhotoDataContracts == null) lPhotoDataContracts = new List<RelaxPhotoDataContract>();
+                    lPhotoDataContracts.AddRange(lAdd);
+                    _cache.Set("Photo", lPhotoDataContracts, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
 
                     if (file != null && !string.IsNullOrEmpty(file.FileName)) {
 
@@ -916,7 +917,7 @@ namespace www.Admin
 
                     grvNgonngu.DataSource = null;
                     grvNgonngu.DataBind();
-                    _lAdvertiseValue = null;
+                    _translations = null;
 
                     Message("Thêm Thành Công !");
 
@@ -935,7 +936,7 @@ namespace www.Admin
             this.pnDetail.Visible = false;
             _insert = false;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
             _insertNew = false;
             LoadData();
         }
@@ -994,26 +995,26 @@ namespace www.Admin
             grid_PostConfide.DataSourceID = null;
             if (_cache["Photo"] == null)
             {
-                var lAvertiseDatacontracts = _photoController.GetPhotoDataContracts();
-                if (lAvertiseDatacontracts.Any())
+                var lPhotoDataContracts = _photoController.GetPhotoDataContracts();
+                if (lPhotoDataContracts.Any())
                 {
                     var policy = new CacheItemPolicy
                     {
                         AbsoluteExpiration = DateTimeOffset.Now.AddHours(1)
                     };
-                    _cache.Set("Photo", lAvertiseDatacontracts.ToList(), policy);
+                    _cache.Set("Photo", lPhotoDataContracts.ToList(), policy);
                 }
             }
 
             var lDatacontracts = (List<RelaxPhotoDataContract>)_cache["Photo"];
             if (lDatacontracts != null)
             {
-                var lAvertis = from c in lDatacontracts
+                var rows = from c in lDatacontracts
                                where
                                    c.Languagecode == 1 && c.Userid == Convert.ToInt32(Session["StaffId"]) && c.CategoryId == Convert.ToInt32(String.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue)
                                select new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Date, c.Userid };
 
-                grid_PostConfide.DataSource = lAvertis.Distinct().ToList();
+                grid_PostConfide.DataSource = rows.Distinct().ToList();
             }
             grid_PostConfide.DataBind();
         }
