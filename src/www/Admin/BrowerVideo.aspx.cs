@@ -4,6 +4,7 @@ using System.Web.UI;
 using www.Controllerss;
 using www.Controllers;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 
 namespace www.Admin
 {
@@ -64,12 +65,12 @@ namespace www.Admin
 
             if (!IsPostBack)
             {
-                var ddllang = (List<RelaxLanguageDataContract>)Cache["Language"];
+                var languages = (List<RelaxLanguageDataContract>)Cache["Language"];
 
-                if (ddllang != null)
+                if (languages != null)
                 {
-                    var lisVietnamese = ddllang.Where(l => l.Type == 1);
-                    Addlist(lisVietnamese);
+                    var lLanguages = languages.Where(l => l.Type == 1);
+                    Addlist(lLanguages);
                 }
 
                 LoadCategory();
@@ -234,15 +235,15 @@ namespace www.Admin
         {
             if (_cache["StaffMenu"] == null)
             {
-                var lstStaff = _menuMemberController.GetMenuMemberDataContracts();
-                if (lstStaff.Any())
+                var lstMenuMember = _menuMemberController.GetMenuMemberDataContracts();
+                if (lstMenuMember.Any())
                 {
                     var cachepoli = new System.Runtime.Caching.CacheItemPolicy
                     {
                         AbsoluteExpiration = System.DateTimeOffset.Now.AddHours(27)
                     };
 
-                    _cache.Set("StaffMenu", lstStaff.ToList(), cachepoli);
+                    _cache.Set("StaffMenu", lstMenuMember.ToList(), cachepoli);
                 }
             }
 
@@ -291,12 +292,12 @@ namespace www.Admin
 
             // This keeps active language-1 categories that have an active language-1 menu the
             // current staff member is granted. A missing StaffId in session converts to 0.
-            var s = lstCategory.Where(p => p.Languagecode == 1 && p.Active == 1)
-                .Join(lstMenu.Where(p => p.Languagecode == 1 && p.Active == 1), c => c.Id, m => m.CategoryId,
+            var s = lstCategory.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived)
+                .Join(lstMenu.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived), c => c.Id, m => m.CategoryId,
                     (c, m) => new { c, m })
                 .Join(
                     lstMenuStaff.Where(
-                        p => p.MemberId == System.Convert.ToInt32(Session["StaffId"]) && p.Active == 1), a => a.m.Id,
+                        p => p.MemberId == System.Convert.ToInt32(Session["StaffId"]) && p.Active == (int)ActiveType.Actived), a => a.m.Id,
                     s => s.MenuId, (a, s) => new { a.c.Id, a.c.Name, a.c.Type }).ToList();
 
             var ss1 = s.ToList();
@@ -324,7 +325,7 @@ namespace www.Admin
             // Type 0 marks a top-level entry. Child categories are those whose Type equals the
             // parent's Id, and they are listed with a "--" prefix. The granted set is shown flat
             // only when no top-level entry is granted.
-            var ssMenu = s.Where(p => p.Type == 0).ToList();
+            var ssMenu = s.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (ssMenu.Any())
             {
                 foreach (var item in ssMenu)
@@ -383,7 +384,7 @@ namespace www.Admin
                 // the change only once Update has succeeded.
                 var oVideo = video.FirstOrDefault();
                 var copy = oVideo.Copy();
-                copy.Active = 1;
+                copy.Active = (int)ActiveType.Actived;
                 copy.UserBrower = System.Convert.ToInt32(Session["StaffId"]);
                 lstVideoss.Add(copy);
 
@@ -391,7 +392,7 @@ namespace www.Admin
                 {
                     foreach (var item in video)
                     {
-                        item.Active = 1;
+                        item.Active = (int)ActiveType.Actived;
                         item.UserBrower = System.Convert.ToInt32(Session["StaffId"]);
 
                     }
@@ -446,8 +447,7 @@ namespace www.Admin
             if (iLanguageCode <= 0) return false;
             if (_id > 0)
             {
-                var ss = new List<long> { _id };
-                return _videoController.Delete(ss, iLanguageCode, System.Convert.ToInt32(Session["StaffId"]));
+                return _videoController.Delete(new List<long> { _id }, iLanguageCode, System.Convert.ToInt32(Session["StaffId"]));
             }
             return false;
         }
@@ -537,7 +537,7 @@ namespace www.Admin
                 // Both filters must match. With the language or category left at "0", the grid
                 // shows only videos whose code is literally 0. Distinct drops rows that are equal
                 // across the projected fields.
-                var language = lst.Where(p => p.Languagecode == System.Convert.ToInt32(ddlLanguage.SelectedValue) && p.CategoryId == System.Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue))
+                var videos = lst.Where(p => p.Languagecode == System.Convert.ToInt32(ddlLanguage.SelectedValue) && p.CategoryId == System.Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue))
                     .Select(c => new
                     {
                         c.Active,
@@ -551,7 +551,7 @@ namespace www.Admin
                         c.Code
                     }).Distinct().ToList();
 
-                grid_PostConfide.DataSource = language;
+                grid_PostConfide.DataSource = videos;
 
             }
             grid_PostConfide.DataBind();

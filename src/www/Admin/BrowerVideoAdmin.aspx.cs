@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using Controllerss;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using System.Runtime.Caching;
 
 namespace www.Admin
@@ -253,13 +254,13 @@ namespace www.Admin
             // Uses only active categories and menus of language 1. It joins categories to menus,
             // then to the active menu memberships of the selected staff member, giving one row per
             // menu that grants the category.
-            var rlMenuCategories = ((from c in rlCategorys.Where(p => p.Languagecode == 1 && p.Active == 1)
-                                     join m in rlMenus.Where(p => p.Languagecode == 1 && p.Active == 1)
+            var rlMenuCategories = ((from c in rlCategorys.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived)
+                                     join m in rlMenus.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived)
                                          on c.Id equals m.CategoryId
                                      select new { c, m })
                                     .Join(rlMenuMembers.Where(p =>
                                     p.MemberId == loginId
-                                    && p.Active == 1),
+                                    && p.Active == (int)ActiveType.Actived),
                                         a => a.m.Id,
                                         s => s.MenuId,
                                         (a, s) => new
@@ -273,17 +274,17 @@ namespace www.Admin
             // Iterates over a copy because rlMenuCategories is changed inside the loop. A category
             // reached through several menus appears once per menu. All its rows are removed and
             // the first is appended at the end, so e.g. rows [A, B, A] become [B, A].
-            var rlCategoriesOrderByDesc = rlMenuCategories.ToList();
-            foreach (var i in rlCategoriesOrderByDesc)
+            var rlMenuCategoriesCopy = rlMenuCategories.ToList();
+            foreach (var i in rlMenuCategoriesCopy)
             {
 
                 //ds group bảng mẹ
-                var getrlParents = rlMenuCategories.Where(p => p.Id == i.Id).ToList();
+                var duplicates = rlMenuCategories.Where(p => p.Id == i.Id).ToList();
 
                 //  xử lý bảng mẹ
-                if (getrlParents.Count <= 1) continue;
-                var first = getrlParents.FirstOrDefault();
-                foreach (var item in getrlParents)
+                if (duplicates.Count <= 1) continue;
+                var first = duplicates.FirstOrDefault();
+                foreach (var item in duplicates)
                 {
                     rlMenuCategories.Remove(item);
                 }
@@ -296,7 +297,7 @@ namespace www.Admin
             // Type 0 marks a top-level category. A subcategory stores its parent's Id in Type and
             // is listed under that parent with a "--" prefix. If the staff member has no top-level
             // category, the rows are listed flat instead.
-            var rCategoryMains = rlMenuCategories.Where(p => p.Type == 0).ToList();
+            var rCategoryMains = rlMenuCategories.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (rCategoryMains.Any())
             {
                 
@@ -368,11 +369,11 @@ namespace www.Admin
                 // Active 1 marks the video as approved; Update is sent a copy, and the cached
                 // object, which every request reads, is changed only once Update has succeeded.
                 var copy = rVideo.Copy();
-                copy.Active = 1;
+                copy.Active = (int)ActiveType.Actived;
                 rlVideoDs.Add(copy);
                 if (_videoController.Update(rlVideoDs))
                 {
-                    rVideo.Active = 1;
+                    rVideo.Active = (int)ActiveType.Actived;
                     _cache.Set("Video", rlVideos, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Duyệt Thành Công !");
                     // Clearing the selection returns the page to the list view with nothing
@@ -432,9 +433,8 @@ namespace www.Admin
                     var rlVideos = (List<RelaxVideoDataContract>)_cache["Video"];
                     if (rlVideos.Any())
                     {
-                        foreach (var item in ids)
+                        foreach (var id in ids)
                         {
-                            var id = item;
                             var rVideo =
                                 rlVideos.FirstOrDefault(
                                     p =>
@@ -484,12 +484,12 @@ namespace www.Admin
             }
             // Stays 0 when the selected staff member has no login, so only videos whose
             // UserBrower is 0 are shown.
-            var userId = (long)0;
-            var rlLogins = (List<RelaxStaffDataContract>)_cache["Employee"];
-            if (rlLogins != null)
+            long userId = 0;
+            var rlStaffs = (List<RelaxStaffDataContract>)_cache["Employee"];
+            if (rlStaffs != null)
             {
-                var rLogin = rlLogins.FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
-                if (rLogin != null) userId = rLogin.LoginId;
+                var rStaff = rlStaffs.FirstOrDefault(p => p.Id == Convert.ToInt32(ddlStaff.SelectedValue));
+                if (rStaff != null) userId = rStaff.LoginId;
             }
             //đổ dữ liệu vào bảng
             var rlVideo = (List<RelaxVideoDataContract>)_cache["Video"];

@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using www.Controllerss;
 using www.Controllers;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using Controllerss;
 using System.Net;
 using System.Configuration;
@@ -30,7 +31,7 @@ namespace www.Admin
         /// Static, but backed by Session, so each user keeps their own edit state. A missing key
         /// reads as null, false or 0.
         /// </summary>
-        private static List<RelaxVideoDataContract> _lAdvertiseValue
+        private static List<RelaxVideoDataContract> _translations
         {
             get { return HttpContext.Current.Session["PostVideo._lAdvertiseValue"] as List<RelaxVideoDataContract>; }
             set { HttpContext.Current.Session["PostVideo._lAdvertiseValue"] = value; }
@@ -95,7 +96,7 @@ namespace www.Admin
             Donew();
             _insert = true;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
         }
 
         protected void lbtback_Click(object sender, EventArgs e)
@@ -165,7 +166,7 @@ namespace www.Admin
                         chkactive.Checked = vo.Active == 1;
                         ddlCategory.Value = vo.CategoryId.ToString();
                         var listValue = cacheVideo.Where(p => p.Id == _id && p.Languagecode != 1).ToList();
-                        _lAdvertiseValue = listValue;
+                        _translations = listValue;
                         var lValue = listValue.Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Code });
                         grvNgonngu.DataSource = lValue.ToList();
                         grvNgonngu.DataBind();
@@ -180,7 +181,7 @@ namespace www.Admin
                         LoadData();
                         Message("Xóa Thành Công");
                         _id = 0;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                         break;
                     case "cmd_active":
                         // Update is sent a copy with the flag switched (it throws when it fails), so
@@ -193,7 +194,7 @@ namespace www.Admin
                         LoadData();
                         Message("Cập nhật Thành Công");
                         _id = 0;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                         break;
                     case "cmd_Detail":
                         frmDetail.DataSource = new List<RelaxVideoDataContract> { vo }.Select(c => new { c.Active, c.CategoryId, c.CategoryName, c.Code, c.Date, c.Id, c.IsDefault, c.Languagecode, c.Name, c.Priority, c.Report, c.Tag, c.UserBrower, c.UserName, c.Userid }).ToList();
@@ -284,8 +285,8 @@ namespace www.Admin
         {
             try
             {
-                var lAdvertiseData = (List<RelaxVideoDataContract>)_cache["Video"];
-                InsertLanguageCode(lAdvertiseData, _id);
+                var lVideos = (List<RelaxVideoDataContract>)_cache["Video"];
+                InsertLanguageCode(lVideos, _id);
                 txtName_Value.Value = txtUrlValue.Value = string.Empty;
                 _insertNew = false;
             }
@@ -349,11 +350,11 @@ namespace www.Admin
             if (lStaffMenu == null) return;
             if (lCate == null) return;
             var lCategory = (from c in lCate
-                             where c.Languagecode == 1L && c.Active == 1
+                             where c.Languagecode == 1L && c.Active == (int)ActiveType.Actived
                              join m in lMenu
-                                 on (long)c.Id equals m.CategoryId
-                             where m.Languagecode == 1L && m.Active == 1
-                             select new { c, m }).Join(lStaffMenu.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == 1), a => a.m.Id, s => s.MenuId,
+                                 on c.Id equals m.CategoryId
+                             where m.Languagecode == 1L && m.Active == (int)ActiveType.Actived
+                             select new { c, m }).Join(lStaffMenu.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == (int)ActiveType.Actived), a => a.m.Id, s => s.MenuId,
                                     (a, s) => new { cateid = a.c.Id, catename = a.c.Name, type = a.c.Type }).ToList();
 
             var lDistinctCate = lCategory.ToList();
@@ -362,8 +363,7 @@ namespace www.Admin
             var list = lDistinctCate.ToList();
             foreach (var item in list)
             {
-                var item1 = item;
-                var lDistinct = lCategory.Where(p => p.cateid == item1.cateid).ToList();
+                var lDistinct = lCategory.Where(p => p.cateid == item.cateid).ToList();
                 if (lDistinct.Count <= 1) continue;
                 var cate = lDistinct.FirstOrDefault();
                 foreach (var c in lDistinct)
@@ -377,7 +377,7 @@ namespace www.Admin
 
             ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
-            var lSub = lCategory.Where(p => p.type == 0).ToList();
+            var lSub = lCategory.Where(p => p.type == (int)MenuType.Html).ToList();
             if (lSub.Any())
             {
                 foreach (var item in lSub)
@@ -451,43 +451,43 @@ namespace www.Admin
                 if (iD > 0)
                 {
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
-                    if (_lAdvertiseValue == null)
+                    if (_translations == null)
                     {
                         if (lData != null)
                         {
                             var lLanguage = lData.Where(p => p.Id == iD && p.Languagecode != 1L).ToList();
                             if (!lLanguage.Any()) lLanguage = new List<RelaxVideoDataContract>();
-                            _lAdvertiseValue = lLanguage;
+                            _translations = lLanguage;
                         }
-                        else _lAdvertiseValue = new List<RelaxVideoDataContract>();
+                        else _translations = new List<RelaxVideoDataContract>();
                     }
-                    var lLanguageValue = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+                    var lLanguageValue = _translations.Where(p => p.Languagecode == languageCode).ToList();
                     if (lLanguageValue.Any())
                     {
                         if (_insertNew)
                         {
-                            var advertiseValue = lLanguageValue.FirstOrDefault();
-                            if (advertiseValue != null)
+                            var translation = lLanguageValue.FirstOrDefault();
+                            if (translation != null)
                             {
                                 var image = "Images/Video/";
-                                if (code != advertiseValue.Code)
+                                if (code != translation.Code)
                                 {
                                     using (WebClient client = new WebClient())
                                     {
                                         image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
                                         client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
-                                        Utilities.DeleteFile(Server.MapPath("~/" + advertiseValue.Image));
+                                        Utilities.DeleteFile(Server.MapPath("~/" + translation.Image));
                                     }
                                 }
                                 else
                                 {
-                                    image = advertiseValue.Image;
+                                    image = translation.Image;
                                 }
-                                advertiseValue.Languagecode = languageCode;
-                                advertiseValue.Name = txtName_Value.Value.Replace("'", "");
-                                advertiseValue.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-');
-                                advertiseValue.Code = code;
-                                advertiseValue.Image = image;
+                                translation.Languagecode = languageCode;
+                                translation.Name = txtName_Value.Value.Replace("'", "");
+                                translation.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-');
+                                translation.Code = code;
+                                translation.Image = image;
                             }
                         }
                         else
@@ -504,7 +504,7 @@ namespace www.Admin
                             image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
                             client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                         }
-                        var avpl = new RelaxVideoDataContract
+                        var translation = new RelaxVideoDataContract
                         {
                             Id = _id,
                             Languagecode = languageCode,
@@ -515,40 +515,40 @@ namespace www.Admin
                             Image = image,
                             Like = 0
                         };
-                        _lAdvertiseValue.Add(avpl);
+                        _translations.Add(translation);
                     }
                 }
                 else
                 {
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
-                    if (_lAdvertiseValue == null) _lAdvertiseValue = new List<RelaxVideoDataContract>();
-                    var lLanguageValue = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+                    if (_translations == null) _translations = new List<RelaxVideoDataContract>();
+                    var lLanguageValue = _translations.Where(p => p.Languagecode == languageCode).ToList();
                     if (lLanguageValue.Any())
                     {
                         if (_insertNew)
                         {
-                            var advertiseValue = lLanguageValue.FirstOrDefault();
-                            if (advertiseValue != null)
+                            var translation = lLanguageValue.FirstOrDefault();
+                            if (translation != null)
                             {
                                 var image = "Images/Video/";
-                                if (code != advertiseValue.Code)
+                                if (code != translation.Code)
                                 {
                                     using (WebClient client = new WebClient())
                                     {
                                         image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
                                         client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
-                                        Utilities.DeleteFile(Server.MapPath("~/" + advertiseValue.Image));
+                                        Utilities.DeleteFile(Server.MapPath("~/" + translation.Image));
                                     }
                                 }
                                 else
                                 {
-                                    image = advertiseValue.Image;
+                                    image = translation.Image;
                                 }
-                                advertiseValue.Languagecode = languageCode;
-                                advertiseValue.Name = txtName_Value.Value.Replace("'", "");
-                                advertiseValue.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-');
-                                advertiseValue.Code = code;
-                                advertiseValue.Image = image;
+                                translation.Languagecode = languageCode;
+                                translation.Name = txtName_Value.Value.Replace("'", "");
+                                translation.Tag = Utility.ConvertToUnSign(txtName_Value.Value).Replace("'", "").Replace(".", "").Replace(' ', '-');
+                                translation.Code = code;
+                                translation.Image = image;
                             }
                         }
                         else
@@ -565,7 +565,7 @@ namespace www.Admin
                             image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
                             client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                         }
-                        var avpl = new RelaxVideoDataContract
+                        var translation = new RelaxVideoDataContract
                         {
                             Languagecode = languageCode,
                             Name = txtName_Value.Value.Replace("'", ""),
@@ -575,14 +575,14 @@ namespace www.Admin
                             Image = image,
                             Like = 0
                         };
-                        _lAdvertiseValue.Add(avpl);
+                        _translations.Add(translation);
                     }
 
                 }
 
                 #endregion
 
-                grvNgonngu.DataSource = _lAdvertiseValue.Select(c => new { c.Active, c.CategoryId, c.CategoryName, c.Code, c.Date, c.Id, c.IsDefault, c.Languagecode, c.Name, c.Priority, c.Report, c.Tag, c.UserBrower, c.UserName, c.Userid, c.View }).ToList();
+                grvNgonngu.DataSource = _translations.Select(c => new { c.Active, c.CategoryId, c.CategoryName, c.Code, c.Date, c.Id, c.IsDefault, c.Languagecode, c.Name, c.Priority, c.Report, c.Tag, c.UserBrower, c.UserName, c.Userid, c.View }).ToList();
                 grvNgonngu.DataBind();
             }
             else
@@ -594,11 +594,11 @@ namespace www.Admin
         private void EditLanguage(int iLanguageCode)
         {
             if (iLanguageCode <= 0) return;
-            var avpl = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-            if (avpl == null) return;
-            txtName_Value.Value = avpl.Name;
-            txtUrlValue.Value = "https://www.youtube.com/watch?v=" + avpl.Code;
-            ddlLanguage.Value = avpl.Languagecode.ToString();
+            var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+            if (translation == null) return;
+            txtName_Value.Value = translation.Name;
+            txtUrlValue.Value = "https://www.youtube.com/watch?v=" + translation.Code;
+            ddlLanguage.Value = translation.Languagecode.ToString();
         }
 
         private bool DeleteLanguage(int iLanguageCode)
@@ -607,30 +607,30 @@ namespace www.Admin
             if (_id > 0)
             {
                 if (!_videoController.Delete(new List<long> { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"]))) return false;
-                if (_lAdvertiseValue != null)
+                if (_translations != null)
                 {
-                    var avpl = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-                    if (avpl != null)
+                    var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                    if (translation != null)
                     {
-                        Utilities.DeleteFile(Server.MapPath("~/" + avpl.Image));
-                        _lAdvertiseValue.Remove(avpl);
+                        Utilities.DeleteFile(Server.MapPath("~/" + translation.Image));
+                        _translations.Remove(translation);
                     }
                 }
             }
             else
             {
-                if (_lAdvertiseValue != null)
+                if (_translations != null)
                 {
-                    var avpl = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-                    if (avpl != null)
+                    var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                    if (translation != null)
                     {
-                        Utilities.DeleteFile(Server.MapPath("~/" + avpl.Image));
-                        _lAdvertiseValue.Remove(avpl);
+                        Utilities.DeleteFile(Server.MapPath("~/" + translation.Image));
+                        _translations.Remove(translation);
                     }
                 }
             }
 
-            grvNgonngu.DataSource = _lAdvertiseValue == null ? null : _lAdvertiseValue.Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Code }).ToList();
+            grvNgonngu.DataSource = _translations == null ? null : _translations.Select(c => new { c.Active, c.Id, c.Languagecode, c.Name, c.Priority, c.Tag, c.Code }).ToList();
             grvNgonngu.DataBind();
             return true;
         }
@@ -684,7 +684,7 @@ namespace www.Admin
 
                 if (!_insert)
                 {
-                    var lAvco = new List<RelaxVideoDataContract>();
+                    var lVideos = new List<RelaxVideoDataContract>();
                     if (cacheVideo == null) return;
                     var videoInfo = cacheVideo.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
                     if (videoInfo == null) return;
@@ -724,16 +724,16 @@ namespace www.Admin
                         Image = image,
                         Like = videoInfo.Like
                     };
-                    lAvco.Add(post);
-                    if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                    lVideos.Add(post);
+                    if (_translations != null && _translations.Count > 0)
                     {
-                        lAvco.AddRange(_lAdvertiseValue);
+                        lVideos.AddRange(_translations);
                     }
-                    if (_videoController.Update(lAvco))
+                    if (_videoController.Update(lVideos))
                     {
                         var strUrl = string.Empty;
                         var isAdd = false;
-                        foreach (var item in lAvco)
+                        foreach (var item in lVideos)
                         {
                             isAdd = false;
                             var vo = cacheVideo.FirstOrDefault(p => p.Id == item.Id && p.Languagecode == item.Languagecode);
@@ -742,27 +742,27 @@ namespace www.Admin
                                 vo.Name = item.Name;
                                 vo.Tag = item.Tag;
                                 vo.Code = item.Code;
-                                vo.Priority = lAvco[0].Priority;
-                                vo.Active = lAvco[0].Active;
-                                vo.Userid = lAvco[0].Userid;
-                                vo.IsDefault = lAvco[0].IsDefault;
-                                vo.CategoryId = lAvco[0].CategoryId;
-                                vo.View = lAvco[0].View;
-                                vo.Date = lAvco[0].Date;
-                                vo.UserBrower = lAvco[0].UserBrower;
+                                vo.Priority = lVideos[0].Priority;
+                                vo.Active = lVideos[0].Active;
+                                vo.Userid = lVideos[0].Userid;
+                                vo.IsDefault = lVideos[0].IsDefault;
+                                vo.CategoryId = lVideos[0].CategoryId;
+                                vo.View = lVideos[0].View;
+                                vo.Date = lVideos[0].Date;
+                                vo.UserBrower = lVideos[0].UserBrower;
                                 vo.Report = item.Report;
                                 vo.Image = item.Image;
                             }
                             else
                             {
-                                item.Priority = lAvco[0].Priority;
-                                item.Active = lAvco[0].Active;
-                                item.Userid = lAvco[0].Userid;
-                                item.IsDefault = lAvco[0].IsDefault;
-                                item.CategoryId = lAvco[0].CategoryId;
-                                item.View = lAvco[0].View;
-                                item.Date = lAvco[0].Date;
-                                item.UserBrower = lAvco[0].UserBrower;
+                                item.Priority = lVideos[0].Priority;
+                                item.Active = lVideos[0].Active;
+                                item.Userid = lVideos[0].Userid;
+                                item.IsDefault = lVideos[0].IsDefault;
+                                item.CategoryId = lVideos[0].CategoryId;
+                                item.View = lVideos[0].View;
+                                item.Date = lVideos[0].Date;
+                                item.UserBrower = lVideos[0].UserBrower;
                                 cacheVideo.Add(item);
                                 isAdd = true;
                             }
@@ -779,7 +779,7 @@ namespace www.Admin
                         grvNgonngu.DataBind();
                         LoadData();
                         _id = 0;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                         pncontrols.Visible = false;
                         pnviews.Visible = true;
                     }
@@ -795,7 +795,7 @@ namespace www.Admin
                         image = image + Convert.ToString(Session["StaffId"]) + "_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + "_" + DateTime.Now.Ticks + ".jpg";
                         client.DownloadFile(new Uri(Request.Url, string.Format(ConfigurationManager.AppSettings["VideoThumbUrl"], code)), Server.MapPath("~/" + image));
                     }
-                    var lAvco = new List<RelaxVideoDataContract>();
+                    var lVideos = new List<RelaxVideoDataContract>();
                     var post = new RelaxVideoDataContract
                     {
 
@@ -815,33 +815,33 @@ namespace www.Admin
                         Image = image,
                         Like = 0
                     };
-                    lAvco.Add(post);
-                    if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                    lVideos.Add(post);
+                    if (_translations != null && _translations.Count > 0)
                     {
-                        lAvco.AddRange(_lAdvertiseValue);
+                        lVideos.AddRange(_translations);
                     }
-                    var lId = _videoController.Add(lAvco);
+                    var lId = _videoController.Add(lVideos);
                     if (lId > 0)
                     {
                         var strUrl = string.Empty;
-                        foreach (var item in lAvco)
+                        foreach (var item in lVideos)
                         {
-                            item.Priority = lAvco[0].Priority;
-                            item.Active = lAvco[0].Active;
-                            item.Userid = lAvco[0].Userid;
-                            item.IsDefault = lAvco[0].IsDefault;
-                            item.CategoryId = lAvco[0].CategoryId;
+                            item.Priority = lVideos[0].Priority;
+                            item.Active = lVideos[0].Active;
+                            item.Userid = lVideos[0].Userid;
+                            item.IsDefault = lVideos[0].IsDefault;
+                            item.CategoryId = lVideos[0].CategoryId;
                             item.Id = lId;
-                            item.View = lAvco[0].View;
-                            item.Date = lAvco[0].Date;
-                            item.UserBrower = lAvco[0].UserBrower;
+                            item.View = lVideos[0].View;
+                            item.Date = lVideos[0].Date;
+                            item.UserBrower = lVideos[0].UserBrower;
                             strUrl = "http://videoportal-alt.example/Home/VideoDetail/" + (item.Languagecode == 1 ? "vi-VN" : item.Languagecode == 2 ? "en-US" : "zh-CN") + "/" + item.Id + "/" + item.Tag;
                             lblMessageLink.InnerHtml += "<div>" + HttpUtility.HtmlEncode(strUrl) + "</div>";
                             _xmlClass.WriteUrl(strUrl, DateTime.Now.ToShortDateString(), "hourly", "1");
                             pnLink.Visible = true;
                         }
                         if (cacheVideo == null) cacheVideo = new List<RelaxVideoDataContract>();
-                        cacheVideo.AddRange(lAvco);
+                        cacheVideo.AddRange(lVideos);
                         _cache.Set("Video", cacheVideo, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         grvNgonngu.DataSource = null;
                         grvNgonngu.DataBind();
@@ -849,7 +849,7 @@ namespace www.Admin
                         // joins it.
                         _insert = false;
                         _id = (int)lId;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                         Message("Thêm Thành Công !");
                     }
                 }
@@ -869,7 +869,7 @@ namespace www.Admin
             pnDetail.Visible = false;
             _insert = false;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
             _insertNew = false;
             LoadData();
 
@@ -883,8 +883,8 @@ namespace www.Admin
                 var ids = new List<long>();
                 for (int i = 0; i < grid_PostConfide.Rows.Count; i++)
                 {
-                    bool ochose = ((CheckBox)(grid_PostConfide.Rows[i].FindControl("chkselect"))).Checked;
-                    if (ochose == true)
+                    bool isChecked = ((CheckBox)(grid_PostConfide.Rows[i].FindControl("chkselect"))).Checked;
+                    if (isChecked == true)
                     {
 
                         string sid = ((Label)(grid_PostConfide.Rows[i].FindControl("lblId"))).Text;
@@ -933,11 +933,11 @@ namespace www.Admin
 
             if (_cache["Video"] == null)
             {
-                var lLanguage = _videoController.GetVideoDataContracts();
-                if (lLanguage.Any())
+                var lVideoDataContracts = _videoController.GetVideoDataContracts();
+                if (lVideoDataContracts.Any())
                 {
                     var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
-                    _cache.Set("Video", lLanguage.ToList(), policy);
+                    _cache.Set("Video", lVideoDataContracts.ToList(), policy);
                 }
             }
 

@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using Controllerss;
 using Core.Contract.DataContract;
 using ObjectCache = System.Runtime.Caching.ObjectCache;
@@ -119,12 +120,12 @@ namespace www.Admin
             // are built only on the first load so that their selections survive postbacks.
             if (IsPostBack) return;
 
-            var city = (List<RelaxLanguageDataContract>)Cache["Language"];
-            if (city != null)
+            var languages = (List<RelaxLanguageDataContract>)Cache["Language"];
+            if (languages != null)
             {
                 // Only languages with Type 1 are offered in the language list.
-                var lProvinces = city.Where(l => l.Type == 1);
-                Addlist(lProvinces);
+                var lLanguages = languages.Where(l => l.Type == 1);
+                Addlist(lLanguages);
             }
             LoadStaff();
             LoadCategory();
@@ -272,14 +273,14 @@ namespace www.Admin
             // empty, so an empty list stays cached for 27 hours.
             if (_cache["StaffMenu"] == null)
             {
-                var lLoginsDataContracts = _menuMemberController.GetMenuMemberDataContracts();
-                if (lLoginsDataContracts.Any())
+                var lMenuMemberDataContracts = _menuMemberController.GetMenuMemberDataContracts();
+                if (lMenuMemberDataContracts.Any())
                 {
                     var cachepolicy = new CacheItemPolicy
                     {
                         AbsoluteExpiration = DateTimeOffset.Now.AddHours(27)
                     };
-                    _cache.Set("StaffMenu", lLoginsDataContracts.ToList(), cachepolicy);
+                    _cache.Set("StaffMenu", lMenuMemberDataContracts.ToList(), cachepolicy);
                 }
             }
             #endregion
@@ -316,13 +317,13 @@ namespace www.Admin
         private void LoadCategory()
         {
             LoadStaffMenu();
-            var lstmc = ((List<RelaxMenuMemberDataContract>)_cache["StaffMenu"]);
+            var lStaffMenus = ((List<RelaxMenuMemberDataContract>)_cache["StaffMenu"]);
             var lMenuDataContracts = ((List<RelaxMenuDataContract>)_cache["Menu"]);
             var lCategories = ((List<RelaxCategoryDataContract>)_cache["Category"]);
             var lStaffs = ((List<RelaxLoginsDataContract>)_cache["Staff"]);
             // Any missing cached list leaves the category drop-down unchanged.
             if (lMenuDataContracts == null) return;
-            if (lstmc == null) return;
+            if (lStaffMenus == null) return;
             if (lCategories == null) return;
             // ddlStaff holds staff Ids. The matching login is found through StaffId, and that
             // login's Id is the value compared with MenuMember.MemberId here and with Video.Userid
@@ -333,19 +334,19 @@ namespace www.Admin
             // Only language-1, active categories and menus are joined, and only menu assignments
             // that are active for this login.
             var query = (from c in lCategories
-                         where c.Languagecode == 1 && c.Active == 1
+                         where c.Languagecode == 1 && c.Active == (int)ActiveType.Actived
                          join m in lMenuDataContracts
                          on c.Id equals m.CategoryId
-                         where m.Languagecode == 1 && m.Active == 1
+                         where m.Languagecode == 1 && m.Active == (int)ActiveType.Actived
                          select new
                          {
                              c,
                              m
                          }
                              into a
-                             join s in lstmc
+                             join s in lStaffMenus
                                  on a.m.Id equals s.MenuId
-                             where s.MemberId == userId && s.Active == 1
+                             where s.MemberId == userId && s.Active == (int)ActiveType.Actived
                              select new
                              {
                                  CategoryId = a.c.Id,
@@ -362,9 +363,9 @@ namespace www.Admin
                 if (items.Count > 1)
                 {
                     var item = items.FirstOrDefault();
-                    foreach (var temtitem in items)
+                    foreach (var duplicate in items)
                     {
-                        query.Remove(temtitem);
+                        query.Remove(duplicate);
                     }
                     query.Add(item);
                 }
@@ -375,18 +376,18 @@ namespace www.Admin
             // Type 0 marks a top-level category. Its children are the categories whose Type equals
             // the parent's Id, listed after it with a "--" prefix. When no top-level entry exists,
             // the list is shown flat.
-            var lProvinces = query.Where(p => p.CategoryType == 0).ToList();
-            if (lProvinces.Any())
+            var lTopCategories = query.Where(p => p.CategoryType == (int)MenuType.Html).ToList();
+            if (lTopCategories.Any())
             {
-                foreach (var item in lProvinces)
+                foreach (var item in lTopCategories)
                 {
                     ddlCategory1.Items.Add(new ListItem(item.CategoryName, item.CategoryId.ToString()));
-                    var lDistricts = lCategories.Where(p => p.Type == item.CategoryId && p.Languagecode == 1).ToList();
-                    if (lDistricts.Any())
+                    var lChildCategories = lCategories.Where(p => p.Type == item.CategoryId && p.Languagecode == 1).ToList();
+                    if (lChildCategories.Any())
                     {
-                        foreach (var district in lDistricts)
+                        foreach (var child in lChildCategories)
                         {
-                            ddlCategory1.Items.Add(new ListItem("--" + district.Name, district.Id.ToString()));
+                            ddlCategory1.Items.Add(new ListItem("--" + child.Name, child.Id.ToString()));
                         }
                     }
                 }
