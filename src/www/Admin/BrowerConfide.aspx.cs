@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using www.Controllers;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using Controllerss;
 using Core.Contract.DataContract;
 
@@ -56,8 +57,8 @@ namespace www.Admin
                 var lists = (List<RelaxLanguageDataContract>)Cache["Language"];
                 if (lists != null)
                 {
-                    var newd = lists.Where(l => l.Type == 1);
-                    Addlist(newd);
+                    var languages = lists.Where(l => l.Type == 1);
+                    Addlist(languages);
                 }
                 LoadCategory();
                 LoadData();
@@ -227,18 +228,18 @@ namespace www.Admin
         {
             LoadStaffMenu();
             var liststaff = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
-            var listmemnu = (List<RelaxMenuDataContract>)_cache["Menu"];
+            var listmenu = (List<RelaxMenuDataContract>)_cache["Menu"];
             var lstCategory = (List<RelaxCategoryDataContract>)_cache["Category"];
            
-            if (listmemnu == null) return;
+            if (listmenu == null) return;
             if (liststaff == null) return;
             if (lstCategory == null) return;
             var lstcate = (from c in lstCategory
-                           where c.Languagecode == 1 && c.Active==1
-                           join m in listmemnu.Where(p => p.Languagecode==1 && p.Active==1) on c.Id equals m.CategoryId
+                           where c.Languagecode == 1 && c.Active==(int)ActiveType.Actived
+                           join m in listmenu.Where(p => p.Languagecode==1 && p.Active==(int)ActiveType.Actived) on c.Id equals m.CategoryId
                            select new { c, m }
                 into a
-                           join s in liststaff.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == 1) on a.m.Id equals s.MenuId
+                           join s in liststaff.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == (int)ActiveType.Actived) on a.m.Id equals s.MenuId
                            select new { a.c.Id, a.c.Name, a.c.Type }).ToList();
             var listLoop = lstcate.ToList();
             foreach (var item in listLoop)
@@ -256,7 +257,7 @@ namespace www.Admin
             }
             ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
-            var lstParent = lstcate.Where(p => p.Type == 0).ToList();
+            var lstParent = lstcate.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (lstParent.Any())
             {
                 foreach (var item in lstParent)
@@ -472,22 +473,22 @@ namespace www.Admin
                         var chkselect = ((CheckBox)grid_PostConfide.Rows[i].FindControl("chkselect")).Checked;
                         if (chkselect)
                         {
-                            var lblImageUrlName = ((Label)grid_PostConfide.Rows[i].FindControl("lblId")).Text;
-                            ids.Add(Convert.ToInt32(lblImageUrlName));
+                            var id = ((Label)grid_PostConfide.Rows[i].FindControl("lblId")).Text;
+                            ids.Add(Convert.ToInt32(id));
                         }
                     }
                     if (_storyControllers.Delete(ids, Convert.ToInt32(ddlLanguage.SelectedValue),Convert.ToInt32( Session["StaffId"])))
                     {
-                        var lzStory = (List<RelaxStoryDataContract>)_cache["News"];
-                        if (lzStory.Any())
+                        var stories = (List<RelaxStoryDataContract>)_cache["News"];
+                        if (stories.Any())
                         {
                             foreach (var i in ids)
                             {
-                                var item = lzStory.FirstOrDefault(p => p.Id == i && p.Languagecode == Convert.ToInt32(ddlLanguage.SelectedValue));
+                                var item = stories.FirstOrDefault(p => p.Id == i && p.Languagecode == Convert.ToInt32(ddlLanguage.SelectedValue));
                                 if (item != null)
                                 {
-                                    lzStory.Remove(item);
-                                    if (!lzStory.Any(p => p.Id == i)) Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
+                                    stories.Remove(item);
+                                    if (!stories.Any(p => p.Id == i)) Utilities.DeleteFile(Server.MapPath("~/" + item.Image));
                                 }
                                 count ++;
                             }
@@ -500,7 +501,7 @@ namespace www.Admin
                         {
                             Message("Không có bản ghi nào được xóa !");
                         }
-                        _cache.Set("News", lzStory, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                        _cache.Set("News", stories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
 
                     }
@@ -527,8 +528,8 @@ namespace www.Admin
             var lList = (List<RelaxStoryDataContract>)_cache["News"];
             if (lList != null)
             {
-                var lListwz = lList.Where(p => p.Languagecode == Convert.ToInt32(ddlLanguage.SelectedValue) && p.CategoryId == Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue) && p.Active == 2);
-                var data = lListwz.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Date, c.Userid }).Distinct().ToList();
+                var lListFiltered = lList.Where(p => p.Languagecode == Convert.ToInt32(ddlLanguage.SelectedValue) && p.CategoryId == Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue) && p.Active == (int)ActiveType.NoAction);
+                var data = lListFiltered.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Date, c.Userid }).Distinct().ToList();
                 grid_PostConfide.DataSource = data;
             }
 

@@ -13,6 +13,7 @@ using www.Controllers;
 using www.Controllerss;
 using Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 
 namespace www.Admin
 {
@@ -61,11 +62,11 @@ namespace www.Admin
             }
             if (_cache["UserClient"] == null)
             {
-                var staffData = _loginController.GetAllClientUser();
-                if (staffData.Any())
+                var clientLogins = _loginController.GetAllClientUser();
+                if (clientLogins.Any())
                 {
                       CacheItemPolicy policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
-                      _cache.Set("UserClient", staffData.ToList(), policy);
+                      _cache.Set("UserClient", clientLogins.ToList(), policy);
                 }
             }
             if (!IsPostBack)
@@ -211,14 +212,14 @@ namespace www.Admin
                 string userId = ((Label)e.Row.FindControl("lblUserId")).Text;
                 if (!string.IsNullOrEmpty(userId))
                 {
-                    var lblUsuerName = (Label)e.Row.FindControl("lblUserName");
+                    var lblUserName = (Label)e.Row.FindControl("lblUserName");
                     var staffs = (List<RelaxStaffDataContract>)_cache["Employee"];
                     if (staffs != null)
                     {
                         var user = staffs.FirstOrDefault(p => p.LoginId == Convert.ToInt32(userId));
                         if (user != null)
                         {
-                            lblUsuerName.Text = user.UserName;
+                            lblUserName.Text = user.UserName;
                         }
                     }
                 }
@@ -277,10 +278,10 @@ namespace www.Admin
                 return;
             if (categorys == null)
                 return;
-            var categoryStaff = categorys.Where(p => p.Languagecode == 1 && p.Active == 1)
-                .Join(menus.Where(p => p.Languagecode == 1 && p.Active == 1), c => c.Id, m => m.CategoryId,
+            var categoryStaff = categorys.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived)
+                .Join(menus.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived), c => c.Id, m => m.CategoryId,
                     (c, m) => new { c, m })
-                .Join(grantMenu.Where(p => p.MemberId == loginId && p.Active == 1),
+                .Join(grantMenu.Where(p => p.MemberId == loginId && p.Active == (int)ActiveType.Actived),
                     a => a.m.Id, s => s.MenuId, (a, s) => new
                     {
                         Id = a.c.Id,
@@ -306,7 +307,7 @@ namespace www.Admin
             ddlCategory.Items.Clear();
             ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
-            var parent = categoryStaff.ToList().Where(p => p.Type == 0);
+            var parent = categoryStaff.ToList().Where(p => p.Type == (int)MenuType.Html);
             if (parent.Any())
             {
                 foreach (var cat in parent)
@@ -380,7 +381,7 @@ namespace www.Admin
                     return;
                 }
                 var news = (List<RelaxStoryDataContract>)_cache["News"];
-                var chkselect = chkactive.Checked ? 1 : 0;
+                var active = chkactive.Checked ? 1 : 0;
                 var serialImage = "Images/News/";
                 var postedFile = this.fuUpload.PostedFile;
                 if (postedFile != null)
@@ -407,7 +408,7 @@ namespace www.Admin
                     RelaxStoryDataContract newStory = new RelaxStoryDataContract
                     {
                         Id = _id,
-                        Active = chkselect,
+                        Active = active,
                         Priority = string.IsNullOrEmpty(txtord.Value) ? 0 : Convert.ToInt32(txtord.Value),
                         Keyword = txtKeyword.Value,
                         Name = txtname.Value,

@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Runtime.Caching;
 using www.Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using LoginController = Controllerss.LoginController;
 using MenuMemberController = Controllerss.MenuMemberController;
 using MenuController = Controllerss.MenuController;
@@ -66,12 +67,12 @@ namespace www.Admin
             {
                 // May be null if the language lookup returned nothing. In that case the language
                 // dropdown holds only its placeholder.
-                var lango = (List<RelaxLanguageDataContract>)Cache["Language"];
-                if (lango != null)
+                var languages = (List<RelaxLanguageDataContract>)Cache["Language"];
+                if (languages != null)
                 {
                     // Only languages with Type 1 are offered in the dropdown.
-                    var lstVi = lango.Where(l => l.Type == 1);
-                    Addlist(lstVi);
+                    var lLanguages = languages.Where(l => l.Type == 1);
+                    Addlist(lLanguages);
                 }
                 else Addlist(new List<RelaxLanguageDataContract>());
                 // The category dropdown must be filled before LoadData, because LoadData reads its
@@ -209,10 +210,10 @@ namespace www.Admin
                 return;
             // Convert.ToInt32 of a missing Session["StaffId"] gives 0, which matches only menu
             // members with MemberId 0.
-            var menudata = (from c in lCategoryDataContracts.Where(p => p.Languagecode == 1 && p.Active == 1)
-                            join m in lMenuDataContracts.Where(p => p.Languagecode == 1 && p.Active == 1) on c.Id equals m.CategoryId
+            var menudata = (from c in lCategoryDataContracts.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived)
+                            join m in lMenuDataContracts.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived) on c.Id equals m.CategoryId
                             select new { c, m } into a
-                            join s in lMenuMemberDataContracts.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == 1) on a.m.Id equals s.MenuId
+                            join s in lMenuMemberDataContracts.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == (int)ActiveType.Actived) on a.m.Id equals s.MenuId
                             select new { a.c.Id, a.c.Name, a.c.Type }).ToList();
             // Iterates over a copy so that menudata can be changed inside the loop.
             var listnew = menudata.ToList();
@@ -235,7 +236,7 @@ namespace www.Admin
             // Type 0 marks a top-level category. Its children are the categories whose Type equals
             // the parent's Id, and they are listed under it with a "--" prefix. The children are
             // not limited by staff rights or Active.
-            var lst = menudata.Where(p => p.Type == 0).ToList();
+            var lst = menudata.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (lst.Any())
             {
                 foreach (var item in lst)
@@ -316,7 +317,7 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new { Link = "http://media-portal.example/Home/PhotoDetail/" + culture + "/" + c.Id + "/" + c.Tag }).Distinct();
                     grid_PostConfide.DataSource = lPhotoCharactor.ToList();
                 }
@@ -343,7 +344,7 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new { Link = "http://media-portal.example/Home/VideoDetail/" + culture + "/" + c.Id + "/" + c.Tag }).Distinct();
                     grid_PostConfide.DataSource = lVideoCharactor.ToList();
                 }
@@ -374,7 +375,7 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new { Link = "http://media-portal.example/Home/NewsDetail/" + culture + "/" + c.CategoryId + "/" + c.Id + "/" + c.Tag }).Distinct();
                     grid_PostConfide.DataSource = lNewsCharactor.ToList();
                 }
@@ -403,7 +404,7 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new { Link = "http://media-portal.example/Home/StoryDetail/" + culture + "/" + c.CategoryId + "/" + c.Id + "/" + c.Tag }).
                             Distinct();
                     grid_PostConfide.DataSource = lNewsCharactor.ToList();
@@ -432,7 +433,7 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new { Link = "http://media-portal.example/Home/AngleSaidDetail/" + culture + "/" + c.CategoryId + "/" + c.Id + "/" + c.Tag }).
                             Distinct();
                     grid_PostConfide.DataSource = lNewsCharactor.ToList();
@@ -468,14 +469,13 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new ExportExcel { Link = "http://media-portal-net.example/Home/PhotoDetail/" + culture + "/" + c.Id + "/" + c.Tag }).Distinct();
 
                     var lstPhoto = lPhotoCharactor.ToList();
                     foreach (var p in lstPhoto)
                     {
-                        var l = p;
-                        lList.Add(l.Link);
+                        lList.Add(p.Link);
                     }
                 }
             }
@@ -492,14 +492,13 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new ExportExcel { Link = "http://media-portal-net.example/Home/VideoDetail/" + culture + "/" + c.Id + "/" + c.Tag }).Distinct();
 
                     var lstVideo = lVideoCharactor.ToList();
                     foreach (var p in lstVideo)
                     {
-                        var l = p;
-                        lList.Add(l.Link);
+                        lList.Add(p.Link);
                     }
                 }
             }
@@ -516,14 +515,13 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new ExportExcel { Link = "http://media-portal-net.example/Home/NewsDetail/" + culture + "/" + c.CategoryId + "/" + c.Id + "/" + c.Tag }).Distinct();
 
                     var lvalueNews = lNewsCharactor.ToList();
                     foreach (var p in lvalueNews)
                     {
-                        var l = p;
-                        lList.Add(l.Link);
+                        lList.Add(p.Link);
                     }
                 }
             }
@@ -542,15 +540,14 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new ExportExcel { Link = "http://media-portal-net.example/Home/StoryDetail/" + culture + "/" + c.CategoryId + "/" + c.Id + "/" + c.Tag }).
                             Distinct();
 
                     var lvalueNews = lNewsCharactor.ToList();
                     foreach (var p in lvalueNews)
                     {
-                        var l = p;
-                        lList.Add(l.Link);
+                        lList.Add(p.Link);
                     }
                 }
             }
@@ -568,15 +565,14 @@ namespace www.Admin
                                 Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue)
                                     ? "0"
                                     : ddlCategory1.SelectedValue) &&
-                                p.Active == 1).
+                                p.Active == (int)ActiveType.Actived).
                             Select(c => new ExportExcel { Link = "http://media-portal-net.example/Home/AngleSaidDetail/" + culture + "/" + c.CategoryId + "/" + c.Id + "/" + c.Tag }).
                             Distinct();
 
                     var lvalueNews = lNewsCharactor.ToList();
                     foreach (var p in lvalueNews)
                     {
-                        var l = p;
-                        lList.Add(l.Link);
+                        lList.Add(p.Link);
                     }
                 }
             }

@@ -11,6 +11,7 @@ using www.Controllerss;
 using Core.Contract.DataContract;
 using Controllerss;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using System.Data;
 using System.IO;
 
@@ -32,7 +33,7 @@ namespace www.Admin
         readonly XMLClass _xmlClass = new XMLClass();
         // Static, but backed by Session, so each user keeps their own edit state; a missing key
         // reads as null, false or 0.
-        private static List<RelaxStoryDataContract> _lAdvertiseValue
+        private static List<RelaxStoryDataContract> _translations
         {
             get { return HttpContext.Current.Session["PostConfide._lAdvertiseValue"] as List<RelaxStoryDataContract>; }
             set { HttpContext.Current.Session["PostConfide._lAdvertiseValue"] = value; }
@@ -103,7 +104,7 @@ namespace www.Admin
             Donew();
             _insert = true;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
         }
         protected void lbtback_Click(object sender, EventArgs e)
         {
@@ -155,22 +156,22 @@ namespace www.Admin
                 _id = Convert.ToInt32(e.CommandArgument);
                 var cache = (List<RelaxStoryDataContract>)_cache["News"];
                 if (cache == null) return;
-                var coppuonl = cache.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
-                if (coppuonl == null) return;
+                var story = cache.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                if (story == null) return;
                 if (e.CommandName == "cmd_edit")
                 {
-                    txtname.Value = coppuonl.Name;
-                    txtdecription.Value = coppuonl.Decription;
-                    txtKeyword.Value = coppuonl.Keyword;
-                    txtord.Value = coppuonl.Priority.ToString();
-                    chkactive.Checked = coppuonl.Active == 1;
-                    ddlCategory.Value = coppuonl.CategoryId.ToString();
-                    txtDetail.Value = HttpUtility.HtmlDecode(coppuonl.Detail);
+                    txtname.Value = story.Name;
+                    txtdecription.Value = story.Decription;
+                    txtKeyword.Value = story.Keyword;
+                    txtord.Value = story.Priority.ToString();
+                    chkactive.Checked = story.Active == 1;
+                    ddlCategory.Value = story.CategoryId.ToString();
+                    txtDetail.Value = HttpUtility.HtmlDecode(story.Detail);
 
                     var lLanguage = cache.Where(p => p.Id == _id && p.Languagecode != 1).ToList();
-                    _lAdvertiseValue = lLanguage;
-                    var coppuonldata = lLanguage.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag });
-                    grvNgonngu.DataSource = coppuonldata.ToList();
+                    _translations = lLanguage;
+                    var translationRows = lLanguage.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag });
+                    grvNgonngu.DataSource = translationRows.ToList();
                     grvNgonngu.DataBind();
 
                     pncontrols.Visible = true;
@@ -180,31 +181,31 @@ namespace www.Admin
                 else if (e.CommandName == "cmd_delete")
                 {
                     DeleteLanguage(1);
-                    cache.Remove(coppuonl);
-                    if (!cache.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + coppuonl.Image));
+                    cache.Remove(story);
+                    if (!cache.Any(p => p.Id == _id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                     _cache.Set("News", cache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
-                    _lAdvertiseValue = null;
+                    _translations = null;
                 }
 
                 else if (e.CommandName == "cmd_active")
                 {
-                    coppuonl.Active = coppuonl.Active == 1 ? 0 : 1;
-                    if (_storyController.Update(new List<RelaxStoryDataContract> { coppuonl }))
+                    story.Active = story.Active == 1 ? 0 : 1;
+                    if (_storyController.Update(new List<RelaxStoryDataContract> { story }))
                     {
                         _cache.Set("News", cache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Cập nhật Thành Công");
                         _id = 0;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                     }
                 }
                 else if (e.CommandName == "cmd_Detail")
                 {
 
-                    frmDetail.DataSource = new List<RelaxStoryDataContract>() { coppuonl }.Select(c => new { c.Active, c.CategoryId, c.CategoryName, c.Date, c.Decription, c.Detail, c.Id, c.Image, c.IsDefault, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Report, c.Tag, c.UserBrower, c.UserName, c.Userid, c.View }).ToList();
+                    frmDetail.DataSource = new List<RelaxStoryDataContract>() { story }.Select(c => new { c.Active, c.CategoryId, c.CategoryName, c.Date, c.Decription, c.Detail, c.Id, c.Image, c.IsDefault, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Report, c.Tag, c.UserBrower, c.UserName, c.Userid, c.View }).ToList();
                     frmDetail.DataBind();
 
 
@@ -343,9 +344,9 @@ namespace www.Admin
             if (lCategoryDataContracts == null) return;
 
             var query = from c in lCategoryDataContracts
-                        where c.Languagecode == 1 && c.Active == 1
-                        join m in lMenuDataContracts.Where(p => p.Languagecode == 1 && p.Active == 1) on c.Id equals m.CategoryId
-                        join s in lStaffMenuDataContracts.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == 1) on m.Id equals s.MenuId
+                        where c.Languagecode == 1 && c.Active == (int)ActiveType.Actived
+                        join m in lMenuDataContracts.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived) on c.Id equals m.CategoryId
+                        join s in lStaffMenuDataContracts.Where(p => p.MemberId == Convert.ToInt32(Session["StaffId"]) && p.Active == (int)ActiveType.Actived) on m.Id equals s.MenuId
                         select new { Id = c.Id, Name = c.Name, Type = c.Type };
             var lResult = query.ToList();
 
@@ -366,7 +367,7 @@ namespace www.Admin
             }
             ddlCategory1.Items.Add(new ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
-            var lS = l.Where(p => p.Type == 0).ToList();
+            var lS = l.Where(p => p.Type == (int)MenuType.Html).ToList();
             if (lS.Any())
             {
                 foreach (var item in lS)
@@ -411,20 +412,20 @@ namespace www.Admin
 
                 if (iD > 0)//Insert nhiều ngôn ngữ của 1 tin
                 {
-                    if (_lAdvertiseValue == null)
+                    if (_translations == null)
                     {
                         if (lData != null)
                         {
                             var lResult = lData.Where(p => p.Id == iD && p.Languagecode != 1).ToList();
                             if (!lResult.Any()) lResult = new List<RelaxStoryDataContract>();
-                            _lAdvertiseValue = lResult;
+                            _translations = lResult;
                         }
-                        else _lAdvertiseValue = new List<RelaxStoryDataContract>();
+                        else _translations = new List<RelaxStoryDataContract>();
                     }
 
 
                     var iLanguageCode = Convert.ToInt32(ddlLanguage.Value);
-                    var query = (from p in _lAdvertiseValue where p.Languagecode == iLanguageCode select p).ToList();
+                    var query = (from p in _translations where p.Languagecode == iLanguageCode select p).ToList();
                     if (query.Any()) // thêm nhưng ngôn ngữ dã có => edit
                     {
                         if (_insertNew)
@@ -460,15 +461,15 @@ namespace www.Admin
                             Report = 0,
                             Like = 0
                         };
-                        _lAdvertiseValue.Add(insert);
+                        _translations.Add(insert);
                     }
 
                 }
                 else//Insert 1 ngôn ngữ của 1 cái tin
                 {
-                    if (_lAdvertiseValue == null) _lAdvertiseValue = new List<RelaxStoryDataContract>();
+                    if (_translations == null) _translations = new List<RelaxStoryDataContract>();
                     var iLanguageCode = Convert.ToInt32(ddlLanguage.Value);
-                    var query = (from p in _lAdvertiseValue where p.Languagecode == iLanguageCode select p).ToList();
+                    var query = (from p in _translations where p.Languagecode == iLanguageCode select p).ToList();
                     if (query.Any()) // thêm nhưng ngôn ngữ dã có => edit
                     {
                         if (_insertNew)
@@ -505,10 +506,10 @@ namespace www.Admin
                             Report = 0,
                             Like = 0
                         };
-                        _lAdvertiseValue.Add(insert);
+                        _translations.Add(insert);
                     }
                 }
-                grvNgonngu.DataSource = _lAdvertiseValue.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag }).ToList();
+                grvNgonngu.DataSource = _translations.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag }).ToList();
                 grvNgonngu.DataBind();
             }
             else
@@ -519,7 +520,7 @@ namespace www.Admin
         void EditLanguage(int iLanguageCode)
         {
             if (iLanguageCode <= 0) return;
-            var lResult = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+            var lResult = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
             if (lResult != null)
             {
                 txtName_Value.Value = lResult.Name;
@@ -539,29 +540,29 @@ namespace www.Admin
                 _storyController.Delete(new List<long>() { _id }, iLanguageCode, Convert.ToInt32(Session["StaffId"]));
                 var cache = (List<RelaxStoryDataContract>)_cache["News"];
                 if (cache != null) cache.RemoveAll(p => p.Id == _id && p.Languagecode == iLanguageCode);
-                if (_lAdvertiseValue != null)
+                if (_translations != null)
                 {
-                    var lResult = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                    var lResult = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
                     if (lResult != null)
                     {
-                        _lAdvertiseValue.Remove(lResult);
+                        _translations.Remove(lResult);
                     }
                 }
             }
             else
             {
-                if (_lAdvertiseValue != null)
+                if (_translations != null)
                 {
-                    var lResult = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                    var lResult = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
                     if (lResult != null)
                     {
                         Utilities.DeleteFile(Server.MapPath("~/" + lResult.Image));
-                        _lAdvertiseValue.Remove(lResult);
+                        _translations.Remove(lResult);
                     }
                 }
             }
 
-            grvNgonngu.DataSource = _lAdvertiseValue == null ? null : _lAdvertiseValue.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag }).ToList();
+            grvNgonngu.DataSource = _translations == null ? null : _translations.Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag }).ToList();
             grvNgonngu.DataBind();
 
 
@@ -611,7 +612,7 @@ namespace www.Admin
                         if (cache == null) return;
                         var store = cache.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
                         if (store == null) return;
-                        var str = store.Image;
+                        var oldImage = store.Image;
 
                         if (string.IsNullOrEmpty(filename))
                         {
@@ -645,16 +646,16 @@ namespace www.Admin
                         };
                         lResult.Add(obj);
 
-                        if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                        if (_translations != null && _translations.Count > 0)
                         {
-                            lResult.AddRange(_lAdvertiseValue);
+                            lResult.AddRange(_translations);
                         }
 
                         if (_storyController.Update(lResult))
                         {
                             if (!string.IsNullOrEmpty(filename))
                             {
-                                Utilities.DeleteFile(Server.MapPath("~/" + str));
+                                Utilities.DeleteFile(Server.MapPath("~/" + oldImage));
                                 fuUpload.PostedFile.SaveAs(Server.MapPath("~/" + path));
                             }
                             string urlLink = string.Empty;
@@ -723,7 +724,7 @@ namespace www.Admin
                             grvNgonngu.DataBind();
                             LoadData();
                             _id = 0;
-                            _lAdvertiseValue = null;
+                            _translations = null;
                             pncontrols.Visible = false;
                             pnviews.Visible = true;
                         }
@@ -759,9 +760,9 @@ namespace www.Admin
                         };
                         lResult.Add(obj);
 
-                        if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0)
+                        if (_translations != null && _translations.Count > 0)
                         {
-                            lResult.AddRange(_lAdvertiseValue);
+                            lResult.AddRange(_translations);
                         }
                         var iD = _storyController.Add(lResult);
                         if (iD > 0)
@@ -806,7 +807,7 @@ namespace www.Admin
                             fuUpload.PostedFile.SaveAs(Server.MapPath("~/" + path));
                             grvNgonngu.DataSource = null;
                             grvNgonngu.DataBind();
-                            _lAdvertiseValue = null;
+                            _translations = null;
                             Message("Thêm Thành Công !");
                         }
                     }
@@ -848,7 +849,7 @@ namespace www.Admin
             pnDetail.Visible = false;
             _insert = false;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
             _insertNew = false;
             LoadData();
         }
@@ -869,16 +870,16 @@ namespace www.Admin
                 }
                 if (_storyController.Delete(lResult, 1, Convert.ToInt32(Session["StaffId"])))
                 {
-                    var lCachchUser = (List<RelaxStoryDataContract>)(_cache["News"]);
-                    if (lCachchUser.Any())
+                    var stories = (List<RelaxStoryDataContract>)(_cache["News"]);
+                    if (stories.Any())
                     {
                         foreach (var id in lResult)
                         {
-                            var story = lCachchUser.FirstOrDefault(p => p.Id == id && p.Languagecode == 1);
+                            var story = stories.FirstOrDefault(p => p.Id == id && p.Languagecode == 1);
                             if (story != null)
                             {
-                                lCachchUser.Remove(story);
-                                if (!lCachchUser.Any(p => p.Id == id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
+                                stories.Remove(story);
+                                if (!stories.Any(p => p.Id == id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
 
                             }
                             iTotal++;
@@ -894,7 +895,7 @@ namespace www.Admin
                     {
                         Message("Không có bản ghi nào được xóa !");
                     }
-                    _cache.Set("News", lCachchUser, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                    _cache.Set("News", stories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
 
                 }
@@ -919,10 +920,10 @@ namespace www.Admin
                     _cache.Set("News", lNewsDataContracts.ToList(), cachePolicy);
                 }
             }
-            var lCachchUser = (List<RelaxStoryDataContract>)(_cache["News"]);
-            if (lCachchUser != null)
+            var stories = (List<RelaxStoryDataContract>)(_cache["News"]);
+            if (stories != null)
             {
-                var lResult = lCachchUser.Where(p => p.Languagecode == 1 && p.Userid == Convert.ToInt32(Session["StaffId"]) && p.CategoryId == Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue)).Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Date, c.Userid }).Distinct();
+                var lResult = stories.Where(p => p.Languagecode == 1 && p.Userid == Convert.ToInt32(Session["StaffId"]) && p.CategoryId == Convert.ToInt32(string.IsNullOrEmpty(ddlCategory1.SelectedValue) ? "0" : ddlCategory1.SelectedValue)).Select(c => new { c.Active, c.Decription, c.Id, c.Keyword, c.Languagecode, c.Name, c.Priority, c.Tag, c.Image, c.Date, c.Userid }).Distinct();
                 grid_PostConfide.DataSource = lResult.ToList();
             }
 

@@ -8,6 +8,7 @@ using Controllerss;
 using FredCK.FCKeditorV2;
 using www.Controllers;
 using www.Core.Contract.DataContract;
+using www.Core.Entity.Data;
 using Convert = System.Convert;
 
 namespace www.Admin
@@ -277,12 +278,12 @@ namespace www.Admin
             var lLogin = lLoginDataContracts.FirstOrDefault(p => p.StaffId == Convert.ToInt32(ddlStaff.SelectedValue));
             if (lLogin == null) return;
             long userId = lLogin.Id;
-            var result = lCategories.Where(p => p.Languagecode == 1 && p.Active == 1).Join(
-                                                                                   lMenus.Where(p => p.Languagecode == 1 && p.Active == 1),
+            var result = lCategories.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived).Join(
+                                                                                   lMenus.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived),
                                                                                    c => c.Id,
                                                                                    m => m.CategoryId,
                                                                                    (c, m) => new { c, m })
-                                          .Join(lStaffMenus.Where(p => p.MemberId == userId && p.Active == 1),
+                                          .Join(lStaffMenus.Where(p => p.MemberId == userId && p.Active == (int)ActiveType.Actived),
                                                 a => a.m.Id,
                                                 s => s.MenuId,
                                                 (a, s) => new { a.c.Id, a.c.Name, a.c.Type })
@@ -304,7 +305,7 @@ namespace www.Admin
             ddlCategory1.Items.Add(new System.Web.UI.WebControls.ListItem("---Chọn---", "0"));
             ddlCategory.Items.Add(new System.Web.UI.WebControls.ListItem("---Chọn---", "0"));
 
-            var lCategory0 = result.Where(p => p.Type == 0).ToList();
+            var lCategory0 = result.Where(p => p.Type == (int)MenuType.Html).ToList();
             if(lCategory0.Any())
                 foreach (var item0 in lCategory0)
                 {
@@ -367,7 +368,7 @@ namespace www.Admin
                 }
                 var lConfideDataContracts = (List<RelaxStoryDataContract>)_cache["News"];
                 var iactive = chkactive.Checked ? 1 : 0;
-                var str = "Images/News/";
+                var path = "Images/News/";
                 var file = fuUpload.PostedFile;
                 if (file != null)
                 {
@@ -381,9 +382,9 @@ namespace www.Admin
                     if (lConfideDataContracts == null) return;
                 var lConfideDataContract =lConfideDataContracts.FirstOrDefault(p => p.Id == _id && p.Languagecode == iLanguageCode);
                     if (lConfideDataContract == null) return;
-                    var files = lConfideDataContract.Image;
-                if (string.IsNullOrEmpty(filename)) str = lConfideDataContract.Image;
-                else str += filename;
+                    var oldImage = lConfideDataContract.Image;
+                if (string.IsNullOrEmpty(filename)) path = lConfideDataContract.Image;
+                else path += filename;
                 var lConfideDataContract1 =
                     new RelaxStoryDataContract
                     {
@@ -397,7 +398,7 @@ namespace www.Admin
                         Languagecode = iLanguageCode,
                         Detail = HttpUtility.HtmlEncode(txtDetail.Value),
                         IsDefault = 0,
-                        Image = str,
+                        Image = path,
                         CategoryId = Convert.ToInt32(ddlCategory.Value),
                         Userid = lConfideDataContract.Userid,
                         Date = lConfideDataContract.Date,
@@ -412,8 +413,8 @@ namespace www.Admin
                 {
                     if (!(string.IsNullOrEmpty(filename)))
                     {
-                            Utilities.DeleteFile(Server.MapPath("~/" + files));
-                            file.SaveAs(Server.MapPath("~/" + str));
+                            Utilities.DeleteFile(Server.MapPath("~/" + oldImage));
+                            file.SaveAs(Server.MapPath("~/" + path));
                     }
                         foreach (var item in lstConfideDataContracts)
                         {
@@ -494,8 +495,8 @@ namespace www.Admin
                 var ids = new List<long>();
                 for (int i = 0; i < grid_PostConfide.Rows.Count; i++)
                 {
-                    var blck = ((System.Web.UI.WebControls.CheckBox)grid_PostConfide.Rows[i].FindControl("chkselect")).Checked;
-                    if (!blck) continue;
+                    var isChecked = ((System.Web.UI.WebControls.CheckBox)grid_PostConfide.Rows[i].FindControl("chkselect")).Checked;
+                    if (!isChecked) continue;
                     var sId = ((System.Web.UI.WebControls.Label)grid_PostConfide.Rows[i].FindControl("lblId")).Text;
                     ids.Add(Convert.ToInt32(sId));
                 }
@@ -507,11 +508,11 @@ namespace www.Admin
                     {
                         foreach (var id in ids)
                         {
-                            var resutl = lConfideDataContracts.FirstOrDefault(p => p.Id == id && p.Languagecode == languageCode);
-                            if (resutl != null)
+                            var story = lConfideDataContracts.FirstOrDefault(p => p.Id == id && p.Languagecode == languageCode);
+                            if (story != null)
                             {
-                                lConfideDataContracts.Remove(resutl);
-                                if (!lConfideDataContracts.Any(p => p.Id == id)) Utilities.DeleteFile(Server.MapPath("~/" + resutl.Image));
+                                lConfideDataContracts.Remove(story);
+                                if (!lConfideDataContracts.Any(p => p.Id == id)) Utilities.DeleteFile(Server.MapPath("~/" + story.Image));
                             }
                             Count++;
                         }
