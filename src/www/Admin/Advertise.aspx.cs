@@ -418,8 +418,7 @@ namespace www.Admin
                 {
                     foreach (long id in l)
                     {
-                        long id1 = id;
-                        RelaxAdvertiseDataContract item = advertise.FirstOrDefault(p => p.Id == id1 && p.Languagecode == Convert.ToInt32(ddlLanguage1.SelectedValue));
+                        RelaxAdvertiseDataContract item = advertise.FirstOrDefault(p => p.Id == id && p.Languagecode == Convert.ToInt32(ddlLanguage1.SelectedValue));
                         if (item != null) advertise.Remove(item);
                         dem++;
                     }

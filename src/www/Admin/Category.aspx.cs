@@ -43,7 +43,7 @@ namespace www.Admin
         /// Translation rows (Languagecode other than 1) for the category being edited or added.
         /// They are kept here, in the user's session, until Save sends them with the primary row.
         /// </summary>
-        private static List<RelaxCategoryDataContract> _lAdvertiseValue
+        private static List<RelaxCategoryDataContract> _translations
         {
             get { return HttpContext.Current.Session["Category._lAdvertiseValue"] as List<RelaxCategoryDataContract>; }
             set { HttpContext.Current.Session["Category._lAdvertiseValue"] = value; }
@@ -123,7 +123,7 @@ namespace www.Admin
             // _insert is what makes Save add a new category instead of updating _id.
             Donew(); _insert = true;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
             grvNgonngu.DataSource = null;
             grvNgonngu.DataBind();
         }
@@ -179,11 +179,11 @@ namespace www.Admin
                 // _id is set before the command branches. It stays set when a branch returns
                 // early, and later saves or deletes use it.
                 _id = Convert.ToInt32(e.CommandArgument.ToString());
-                var lAdvertiseValue = (List<RelaxCategoryDataContract>)_cache["Category"];
-                if (lAdvertiseValue == null) return;
+                var lCategories = (List<RelaxCategoryDataContract>)_cache["Category"];
+                if (lCategories == null) return;
                 // Every category is one cached row per language with the same Id. The row with
                 // Languagecode 1 is the primary one that the grid shows.
-                var dataContract = lAdvertiseValue.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                var dataContract = lCategories.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
                 if (dataContract == null) return;
                 if (e.CommandName == "cmd_edit")
                 {
@@ -193,23 +193,11 @@ namespace www.Admin
                     txtord.Value = dataContract.Ord.ToString();
                     chkactive.Checked = dataContract.Active == 1;
                     ddlType.Value = dataContract.Type.ToString();
-                    var model1 = lAdvertiseValue.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => p.Copy()).ToList();
+                    var translations = lCategories.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => p.Copy()).ToList();
                     // Only the translation rows are kept for the language tab, as copies, so edits
                     // reach the cache only when saved. The primary row is edited through the main fields.
-                    _lAdvertiseValue = model1;
-                    var dataList = from c in model1
-                                   select new
-                                   {
-                                       c.Active,
-                                       c.Decription,
-                                       c.Id,
-                                       c.Keyword,
-                                       c.Languagecode,
-                                       c.Name,
-                                       c.Ord,
-                                       c.Tag
-                                   };
-                    grvNgonngu.DataSource = model1;
+                    _translations = translations;
+                    grvNgonngu.DataSource = translations;
                     grvNgonngu.DataBind();
                     pncontrols.Visible = true;
                     pnviews.Visible = false;
@@ -219,12 +207,12 @@ namespace www.Admin
                 {
                     // The category goes with every language (0) and its CATEGORY_REF row.
                     _categoryController.Delete(new List<long> { _id }, 0);
-                    lAdvertiseValue.RemoveAll(p => p.Id == _id);
-                    _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                    lCategories.RemoveAll(p => p.Id == _id);
+                    _cache.Set("Category", lCategories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     LoadData();
                     Message("Xóa Thành Công");
                     _id = 0;
-                    _lAdvertiseValue = null;
+                    _translations = null;
                 }
                 else if (e.CommandName == "cmd_active")
                 {
@@ -233,11 +221,11 @@ namespace www.Admin
                     dataContract.Active = dataContract.Active == 1 ? 0 : 1;
                     if (_categoryController.Update(new List<RelaxCategoryDataContract> { dataContract }))
                     {
-                        _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                        _cache.Set("Category", lCategories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         LoadData();
                         Message("Cập nhật Thành Công");
                         _id = 0;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                     }
                 }
             }
@@ -290,8 +278,8 @@ namespace www.Admin
         {
             try
             {
-                var lAdvertiseValue = (List<RelaxCategoryDataContract>)_cache["Category"];
-                InsertLanguageCode(lAdvertiseValue, _id);
+                var lCategories = (List<RelaxCategoryDataContract>)_cache["Category"];
+                InsertLanguageCode(lCategories, _id);
                 // _insertNew is reset after each add, so a second add for the same language is
                 // rejected again.
                 txtName_Value.Value = txtDecription_Value.Value = txtKeywordValue.Value = string.Empty;
@@ -346,17 +334,17 @@ namespace www.Admin
             {
                 if (iD > 0)
                 {
-                    if (_lAdvertiseValue == null)
+                    if (_translations == null)
                     {
                         // Lazily built from copies of the cached rows when the translation list was never
                         // loaded. It excludes the primary language (1).
-                        if (lData != null) _lAdvertiseValue = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => p.Copy()).ToList();
-                        else _lAdvertiseValue = new List<RelaxCategoryDataContract>();
+                        if (lData != null) _translations = lData.Where(p => p.Id == iD && p.Languagecode != 1).Select(p => p.Copy()).ToList();
+                        else _translations = new List<RelaxCategoryDataContract>();
                     }
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
                     // At most one row per language is expected. A match is a duplicate unless
                     // _insertNew was set by an edit.
-                    var itemValue = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+                    var itemValue = _translations.Where(p => p.Languagecode == languageCode).ToList();
                     if (itemValue.Any())
                     {
                         if (_insertNew)
@@ -390,16 +378,16 @@ namespace www.Admin
                             Decription = txtDecription_Value.Value,
                             Keyword = txtKeywordValue.Value
                         };
-                        _lAdvertiseValue.Add(item);
+                        _translations.Add(item);
                     }
                 }
                 else
                 {
                     // When adding a category (iD 0), the translations are collected only in memory
                     // until Save.
-                    if (_lAdvertiseValue == null) _lAdvertiseValue = new List<RelaxCategoryDataContract>();
+                    if (_translations == null) _translations = new List<RelaxCategoryDataContract>();
                     var languageCode = Convert.ToInt32(ddlLanguage.Value);
-                    var itemValue = _lAdvertiseValue.Where(p => p.Languagecode == languageCode).ToList();
+                    var itemValue = _translations.Where(p => p.Languagecode == languageCode).ToList();
                     if (itemValue.Any())
                     {
                         if (_insertNew)
@@ -431,11 +419,11 @@ namespace www.Admin
                             Decription = txtDecription_Value.Value,
                             Keyword = txtKeywordValue.Value
                         };
-                        _lAdvertiseValue.Add(item);
+                        _translations.Add(item);
                     }
                 }
 
-                grvNgonngu.DataSource = _lAdvertiseValue;
+                grvNgonngu.DataSource = _translations;
                 grvNgonngu.DataBind();
             }
             else
@@ -447,9 +435,9 @@ namespace www.Admin
         {
             if (iLanguageCode > 0)
             {
-                // This assumes _lAdvertiseValue has been loaded by an edit or an add. EditLanguage
+                // This assumes _translations has been loaded by an edit or an add. EditLanguage
                 // itself does not create it.
-                var item = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                var item = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
                 if (item != null)
                 {
                     txtName_Value.Value = item.Name;
@@ -472,21 +460,21 @@ namespace www.Admin
                     _categoryController.Delete(new List<long> { _id }, iLanguageCode);
                     var lCache = (List<RelaxCategoryDataContract>)_cache["Category"];
                     if (lCache != null) lCache.RemoveAll(p => p.Id == _id && p.Languagecode == iLanguageCode);
-                    if (_lAdvertiseValue != null)
+                    if (_translations != null)
                     {
-                        var disPlayAdvertiseLanguage = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-                        _lAdvertiseValue.Remove(disPlayAdvertiseLanguage);
+                        var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                        _translations.Remove(translation);
                     }
                 }
                 else
                 {
-                    if (_lAdvertiseValue != null)
+                    if (_translations != null)
                     {
-                        var disPlayAdvertiseLanguage = _lAdvertiseValue.FirstOrDefault(p => p.Languagecode == iLanguageCode);
-                        _lAdvertiseValue.Remove(disPlayAdvertiseLanguage);
+                        var translation = _translations.FirstOrDefault(p => p.Languagecode == iLanguageCode);
+                        _translations.Remove(translation);
                     }
                 }
-                grvNgonngu.DataSource = _lAdvertiseValue;
+                grvNgonngu.DataSource = _translations;
                 grvNgonngu.DataBind();
             }
         }
@@ -501,16 +489,16 @@ namespace www.Admin
                     Message("Bạn phải nhập đầy đủ thông tin gợi ý trên");
                     return;
                 }
-                var lAdvertiseValue = (List<RelaxCategoryDataContract>)_cache["Category"];
+                var lCategories = (List<RelaxCategoryDataContract>)_cache["Category"];
                 int iActive = chkactive.Checked ? 1 : 0;
                 if (!_insert)
                 {
                     var lData = new List<RelaxCategoryDataContract>();
-                    if (lAdvertiseValue == null) return;
+                    if (lCategories == null) return;
                     // An update needs the cached primary row. When the cache has expired or lacks
                     // the id, Save returns without a message.
-                    var transaction = lAdvertiseValue.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
-                    if (transaction == null) return;
+                    var primary = lCategories.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                    if (primary == null) return;
                     {
                         // The primary row is rebuilt from the form rather than changed in place.
                         // The cache is only updated after the controller accepts it.
@@ -530,17 +518,17 @@ namespace www.Admin
                             item.Type = Convert.ToInt32(ddlType.Value);
                         lData.Add(item);
                     }
-                    if (_lAdvertiseValue.Count > 0)
+                    if (_translations.Count > 0)
                     {
                         // Translation rows are sent together with the primary row, which must stay
                         // at index 0 because the loops below read it.
-                        lData.AddRange(_lAdvertiseValue);
+                        lData.AddRange(_translations);
                     }
                     if (_categoryController.Update(lData))
                     {
                         foreach (RelaxCategoryDataContract item in lData)
                         {
-                            var itemCache = lAdvertiseValue.FirstOrDefault(p => p.Id == item.Id && p.Languagecode == item.Languagecode);
+                            var itemCache = lCategories.FirstOrDefault(p => p.Id == item.Id && p.Languagecode == item.Languagecode);
                             if (itemCache != null)
                             {
                                 itemCache.Name = item.Name;
@@ -554,7 +542,7 @@ namespace www.Admin
                                 itemCache.Active = lData[0].Active;
                                 // The type is written to the cached primary row, whichever
                                 // language row matched.
-                                transaction.Type = lData[0].Type;
+                                primary.Type = lData[0].Type;
                             }
                             else
                             {
@@ -564,13 +552,13 @@ namespace www.Admin
                                 item.Ord = lData[0].Ord;
                                 item.Active = lData[0].Active;
                                 item.Type = lData[0].Type;
-                                lAdvertiseValue.Add(item);
+                                lCategories.Add(item);
                             }
                         }
-                        _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                        _cache.Set("Category", lCategories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("Sửa Thành Công !");
                         _id = 0;
-                        _lAdvertiseValue = null;
+                        _translations = null;
                         pncontrols.Visible = false; pnviews.Visible = true;
                         // The drop-downs are rebuilt because a changed name or type can change the
                         // list of top-level types.
@@ -594,25 +582,25 @@ namespace www.Admin
                     if (!string.IsNullOrEmpty(ddlType.Value) && Convert.ToInt32(ddlType.Value) > 0)
                         item.Type = Convert.ToInt32(ddlType.Value);
                     lData.Add(item);
-                    if (_lAdvertiseValue != null && _lAdvertiseValue.Count > 0){lData.AddRange(_lAdvertiseValue);}
+                    if (_translations != null && _translations.Count > 0){lData.AddRange(_translations);}
                     // Add returns a single id, and that id is applied to the primary row and to
                     // all of its translations.
-                    var advertiseId = _categoryController.Add(lData);
+                    var categoryId = _categoryController.Add(lData);
                     foreach (RelaxCategoryDataContract dataItem in lData)
                     {
-                        dataItem.Id = advertiseId;
+                        dataItem.Id = categoryId;
                         dataItem.Ord = lData[0].Ord;
                         dataItem.Active = lData[0].Active;
                         dataItem.Type = lData[0].Type;
                     }
-                    if (lAdvertiseValue == null) lAdvertiseValue = new List<RelaxCategoryDataContract>();
+                    if (lCategories == null) lCategories = new List<RelaxCategoryDataContract>();
                     // The new rows are appended to the cached list (or to a new list when the
                     // cache was empty) instead of reloading everything from the controller.
-                    lAdvertiseValue.AddRange(lData);
-                    _cache.Set("Category", lAdvertiseValue, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                    lCategories.AddRange(lData);
+                    _cache.Set("Category", lCategories, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                     Message("Thêm Thành Công !");
                     _insert = false;
-                    _lAdvertiseValue = null;
+                    _translations = null;
                     grvNgonngu.DataSource = null;
                     grvNgonngu.DataBind();
                     pncontrols.Visible = false; pnviews.Visible = true;
@@ -620,11 +608,11 @@ namespace www.Admin
                     LoadData();
                 }
             }
-            catch (Exception ct)
+            catch (Exception ex)
             {
                 // Errors from Save are shown to the user instead of being swallowed like in the
                 // click handlers.
-                Message(ct.Message);
+                Message(ex.Message);
             }
         }
         private void Back()
@@ -633,7 +621,7 @@ namespace www.Admin
             pncontrols.Visible = false;
             _insert = false;
             _id = 0;
-            _lAdvertiseValue = null;
+            _translations = null;
             _insertNew = false;
             LoadData();
         }
@@ -645,7 +633,7 @@ namespace www.Admin
                 // controller.
                 if (grid_Category.Rows.Count <= 0) return;
                 int num = 0;
-                var lAdd = new List<long>();
+                var ids = new List<long>();
                 for (int i = 0; i < grid_Category.Rows.Count; i++)
                 {
                     // "chkselect" and "lblid" are controls in the grid's item template. A row
@@ -654,18 +642,18 @@ namespace www.Admin
                     if (isCheck)
                     {
                         string sid = ((Label)grid_Category.Rows[i].FindControl("lblid")).Text;
-                        lAdd.Add(Convert.ToInt32(sid));
+                        ids.Add(Convert.ToInt32(sid));
                     }
                 }
                 // The checked categories go with every language (0).
-                _categoryController.Delete(lAdd, 0);
-                var lAdvertiseValue = (List<RelaxCategoryDataContract>)_cache["Category"];
-                if (lAdvertiseValue.Any())
+                _categoryController.Delete(ids, 0);
+                var lCategories = (List<RelaxCategoryDataContract>)_cache["Category"];
+                if (lCategories.Any())
                 {
-                    foreach (var iId in lAdd)
+                    foreach (var iId in ids)
                     {
                         // The deleted category's rows, in every language, are removed from the cache.
-                        lAdvertiseValue.RemoveAll(p => p.Id == iId);
+                        lCategories.RemoveAll(p => p.Id == iId);
                         // num counts every selected id once the cached list is non-empty, whether
                         // or not a row for it was found.
                         num++;
@@ -690,12 +678,12 @@ namespace www.Admin
             // DataSourceID must be cleared before DataSource is set, because a GridView does not
             // accept both.
             grid_Category.DataSourceID = null;
-            var lAdvertiseValue = (List<RelaxCategoryDataContract>)_cache["Category"];
-            if (lAdvertiseValue != null)
+            var lCategories = (List<RelaxCategoryDataContract>)_cache["Category"];
+            if (lCategories != null)
             {
                 // Only primary-language rows whose Type equals the chosen filter are listed. With
                 // "---Chọn---" (0) the top-level rows with Type 0 are shown.
-                var dataList = (from c in lAdvertiseValue.Where(p => p.Languagecode == 1 && p.Type == Convert.ToInt32(ddlType1.SelectedValue))
+                var dataList = (from c in lCategories.Where(p => p.Languagecode == 1 && p.Type == Convert.ToInt32(ddlType1.SelectedValue))
                                 select new
                                 {
                                     c.Active,

@@ -103,8 +103,8 @@ namespace www.Admin
                 var listUser = _loginController.GetAllUser();
                 if (listUser.Any())
                 {
-                    var configSetting = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
-                    _cache.Set("Staff", listUser.ToList(), configSetting);
+                    var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
+                    _cache.Set("Staff", listUser.ToList(), policy);
                 }
             }
         }

@@ -42,9 +42,9 @@ namespace www.Admin
             try
             {
                 var user = Request.QueryString["user"];
-                var pass = Request.QueryString["code"];
+                var resetCode = Request.QueryString["code"];
 
-                if (string.IsNullOrEmpty(user) || string.IsNullOrEmpty(pass))
+                if (string.IsNullOrEmpty(user) || string.IsNullOrEmpty(resetCode))
                 {
                     Message("đường dẫn yêu cầu lấy lại mật khẩu không hợp lệ.");
                     Response.Redirect("LoginAdmin.aspx");
@@ -55,7 +55,7 @@ namespace www.Admin
                 if (listCache != null)
                 {
                     // the code is the one Forget mailed to this user, until it expires or is used
-                    var data = listCache.FirstOrDefault(p => p.UserName == user && Equals(_cache["PasswordReset." + pass], user));
+                    var data = listCache.FirstOrDefault(p => p.UserName == user && Equals(_cache["PasswordReset." + resetCode], user));
                     if (data != null)
                     {
                         if (string.IsNullOrEmpty(txtpassword.Value) || string.IsNullOrEmpty(txtRePassword.Value))
@@ -77,7 +77,7 @@ namespace www.Admin
                         var update = _loginController.UpdateLogin(data);
                         if (update)
                         {
-                            _cache.Remove("PasswordReset." + pass);
+                            _cache.Remove("PasswordReset." + resetCode);
                             _cache.Set("Staff", listCache, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                             Message("Thay đổi mật khẩu thành công.");
                             Response.Redirect("LoginAdmin.aspx");
@@ -103,8 +103,8 @@ namespace www.Admin
                 var listUser = _loginController.GetAllUser();
                 if (listUser.Any())
                 {
-                    var configSetting = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
-                    _cache.Set("Staff", listUser.ToList(), configSetting);
+                    var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
+                    _cache.Set("Staff", listUser.ToList(), policy);
                 }
             }
         }

@@ -21,7 +21,7 @@ namespace www.Admin
             get { return Convert.ToInt64(HttpContext.Current.Session["Contact._id"]); }
             set { HttpContext.Current.Session["Contact._id"] = value; }
         }
-        private static long _isanswer
+        private static long _answerId
         {
             get { return Convert.ToInt64(HttpContext.Current.Session["Contact._isanswer"]); }
             set { HttpContext.Current.Session["Contact._isanswer"] = value; }
@@ -62,9 +62,9 @@ namespace www.Admin
                 if (e.CommandName == "cmd_answer")
                 {
 
-                    _isanswer = Convert.ToInt32(e.CommandArgument);
+                    _answerId = Convert.ToInt32(e.CommandArgument);
                     Insert();
-                    var item = list.FirstOrDefault(p => p.Id == _isanswer);
+                    var item = list.FirstOrDefault(p => p.Id == _answerId);
                     if (item != null)
                     {
                         txtmailto.Value = item.Email;
@@ -76,10 +76,10 @@ namespace www.Admin
                 {
                     if (_contactControllers.Delete(new List<long>() { Convert.ToInt32(e.CommandArgument) }))
                     {
-                        var cate = list.FirstOrDefault(p => p.Id == Convert.ToInt32(e.CommandArgument));
-                        if (cate != null)
+                        var contact = list.FirstOrDefault(p => p.Id == Convert.ToInt32(e.CommandArgument));
+                        if (contact != null)
                         {
-                            list.Remove(cate);
+                            list.Remove(contact);
                             _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         }
                         Loaddata();
@@ -210,10 +210,10 @@ namespace www.Admin
                 {
                     if (_contactControllers.Delete(new List<long>() { Convert.ToInt32(e.CommandArgument) }))
                     {
-                        var cate = list.FirstOrDefault(p => p.Id == Convert.ToInt32(e.CommandArgument));
-                        if (cate != null)
+                        var contact = list.FirstOrDefault(p => p.Id == Convert.ToInt32(e.CommandArgument));
+                        if (contact != null)
                         {
-                            list.Remove(cate);
+                            list.Remove(contact);
                             _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         }
                         Loaddatainfo();
@@ -283,7 +283,7 @@ namespace www.Admin
                 var dataContracts = _contactControllers.GetContactDataContracts();
                 if (dataContracts.Any())
                 {
-                    var policy = new CacheItemPolicy(); { policy.AbsoluteExpiration = DateTimeOffset.Now.AddHours(27); }
+                    var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
                     _cache.Set("Contact", dataContracts.ToList(), policy);
                 }
             }
@@ -314,7 +314,7 @@ namespace www.Admin
                 var dataContracts = _contactControllers.GetContactDataContracts();
                 if (dataContracts.Any())
                 {
-                    var policy = new CacheItemPolicy(); { policy.AbsoluteExpiration = DateTimeOffset.Now.AddHours(27); }
+                    var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
                     _cache.Set("Contact", dataContracts.ToList(), policy);
                 }
             }
@@ -365,13 +365,12 @@ namespace www.Admin
                         if (_contactControllers.Delete(listid))
                         {
                             var list = (List<RelaxContactDataContract>)_cache["Contact"] ?? new List<RelaxContactDataContract>();
-                            foreach (var list1 in listid)
+                            foreach (var id in listid)
                             {
-                                var id = list1;
-                                var cate = list.FirstOrDefault(p => p.Id == id);
-                                if (cate != null)
+                                var contact = list.FirstOrDefault(p => p.Id == id);
+                                if (contact != null)
                                 {
-                                    list.Remove(cate);
+                                    list.Remove(contact);
                                 }
                             }
                             _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
@@ -399,13 +398,13 @@ namespace www.Admin
             pnfeedback.Visible = false;
             pnview.Visible = true;
             pnMessage.Visible = false;
-            _isanswer = 0;
+            _answerId = 0;
             Loaddata();
 
         }
         private void Send()
         {
-            var id = _isanswer;
+            var id = _answerId;
             var nameto = txtname.Value ;
             var maito = txtmailto.Value ;
             var detail = txtdetail1.Value;
@@ -479,13 +478,12 @@ namespace www.Admin
                         if (_contactControllers.Delete(listid))
                         {
                             var list = (List<RelaxContactDataContract>)_cache["Contact"] ?? new List<RelaxContactDataContract>();
-                            foreach (var list1 in listid)
+                            foreach (var id in listid)
                             {
-                                var id = list1;
-                                var cate = list.FirstOrDefault(p => p.Id == id);
-                                if (cate != null)
+                                var contact = list.FirstOrDefault(p => p.Id == id);
+                                if (contact != null)
                                 {
-                                    list.Remove(cate);
+                                    list.Remove(contact);
                                 }
                             }
                             _cache.Set("Contact", list, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });

@@ -27,10 +27,10 @@ namespace www.Admin
         {
             try
             {
-                string pass;
-                if (CheckExists(out pass))
+                string resetCode;
+                if (CheckExists(out resetCode))
                 {
-                    var link = ConfigurationManager.AppSettings["SiteUrl"] + "/Admin/ChangePassword.aspx?user=" + HttpUtility.UrlEncode(txtUsername.Value) + "&code=" + HttpUtility.UrlEncode(pass);
+                    var link = ConfigurationManager.AppSettings["SiteUrl"] + "/Admin/ChangePassword.aspx?user=" + HttpUtility.UrlEncode(txtUsername.Value) + "&code=" + HttpUtility.UrlEncode(resetCode);
                     var body = "Welcome '" + txtUsername.Value + "' <br /> <br /> You are using the password retrieval function on sample-site.example <br /> <a href='" + link + "' > Click here password reset</a> <br /> Or copy paste the link into your browser <br /> " + link;
                     var subject = "Re: Support required to retrieve your password";
 
@@ -56,13 +56,13 @@ namespace www.Admin
             var lstData = _loginController.GetAllUser();
 
             if (!lstData.Any()) return;
-            var cachde = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
-            _cache.Set("Staff", lstData.ToList(), cachde);
+            var policy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) };
+            _cache.Set("Staff", lstData.ToList(), policy);
         }
 
-        private bool CheckExists(out string pass)
+        private bool CheckExists(out string resetCode)
         {
-            pass = "";
+            resetCode = "";
 
             if (string.IsNullOrEmpty(txtUsername.Value))
             {
@@ -96,8 +96,8 @@ namespace www.Admin
             // a random code for ChangePassword, good for one change within the hour
             var code = new byte[32];
             using (var random = RandomNumberGenerator.Create()) random.GetBytes(code);
-            pass = HttpServerUtility.UrlTokenEncode(code);
-            _cache.Set("PasswordReset." + pass, user.UserName, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
+            resetCode = HttpServerUtility.UrlTokenEncode(code);
+            _cache.Set("PasswordReset." + resetCode, user.UserName, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(1) });
             return true;
         }
 

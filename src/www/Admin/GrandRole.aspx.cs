@@ -41,7 +41,7 @@ namespace www.Admin
                 }
                 if (!String.IsNullOrEmpty(Request.QueryString["id"]))
                 {
-                    var stafId = Convert.ToInt32(Request.QueryString["id"]);
+                    var staffId = Convert.ToInt32(Request.QueryString["id"]);
                     if (_cache["Staff"] == null)
                     {
                         var users = _loginController.GetAllUser();
@@ -56,7 +56,7 @@ namespace www.Admin
                     }
                     var lstUser = (List<RelaxLoginsDataContract>) _cache["Staff"];
                     if (lstUser == null) lstUser = new List<RelaxLoginsDataContract>();
-                    var userEntity = lstUser.FirstOrDefault(p => p.StaffId == stafId);
+                    var userEntity = lstUser.FirstOrDefault(p => p.StaffId == staffId);
                     if (userEntity != null) StaffId = userEntity.Id;
                     else StaffId = 0;
                 }
@@ -140,9 +140,9 @@ namespace www.Admin
                         grvExists.SelectedRow.CssClass = "forcolor";
                         break;
                     case "cmd_Delete":
-                        var ids = Convert.ToInt32(e.CommandArgument);
+                        var menuMemberId = Convert.ToInt32(e.CommandArgument);
                         var lstmenu = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
-                        var menu = lstmenu.FirstOrDefault(p => p.Id == ids);
+                        var menu = lstmenu.FirstOrDefault(p => p.Id == menuMemberId);
                         if (menu != null)
                         {
                             _menuMemberController.Delete(new List<long>() { menu.Id });
@@ -153,15 +153,14 @@ namespace www.Admin
                         break;
                     case "cmd_Active":
                         var id = Convert.ToInt32(e.CommandArgument);
-                        var mode = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
-                        var menuMemberEntity = mode.FirstOrDefault(p => p.Id == id);
+                        var staffMenus = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
+                        var menuMemberEntity = staffMenus.FirstOrDefault(p => p.Id == id);
                         if (menuMemberEntity != null)
                         {
-                            var temp = menuMemberEntity;
-                            temp.Active = menuMemberEntity.Active == 1 ? 0 : 1;
+                            menuMemberEntity.Active = menuMemberEntity.Active == 1 ? 0 : 1;
                             if (_menuMemberController.Update(menuMemberEntity))
                             {
-                                _cache.Set("StaffMenu", mode, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
+                                _cache.Set("StaffMenu", staffMenus, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                                 LoadGrandRole(StaffId);
                             }
                         }
@@ -186,9 +185,9 @@ namespace www.Admin
                 switch (e.CommandName)
                 {
                     case "cmd_DeleteSub":
-                        var ids = Convert.ToInt32(e.CommandArgument);
+                        var id = Convert.ToInt32(e.CommandArgument);
                         var lstmenu = (List<RelaxMenuMemberDataContract>)_cache["StaffMenu"];
-                        var menu = lstmenu.FirstOrDefault(p => p.Id == ids);
+                        var menu = lstmenu.FirstOrDefault(p => p.Id == id);
                         if (menu != null)
                         {
                             if (_menuMemberController.Delete(new List<long>() { menu.Id }))

@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using Core.Contract.DataContract;
 using www.Core.Contract.DataContract;
 using www.Controllerss;
+using www.Core.Entity.Data;
 using System.Runtime.Caching;
 
 namespace www.Admin
@@ -23,7 +24,7 @@ namespace www.Admin
             get { return HttpContext.Current.Session["Admin.Menu.LanguageItems"] as List<RelaxMenuDataContract>; }
             set { HttpContext.Current.Session["Admin.Menu.LanguageItems"] = value; }
         }
-        private static bool _insertNew
+        private static bool _insert
         {
             get
             {
@@ -41,7 +42,7 @@ namespace www.Admin
             }
             set { HttpContext.Current.Session["Admin.Menu.Id"] = value; }
         }
-        private static bool insertNew
+        private static bool _editLanguage
         {
             get
             {
@@ -135,8 +136,8 @@ namespace www.Admin
                 pnview.Visible = false;
                 pnposition.Visible = false;
                 pnControl.Visible = true;
-                _insertNew = true;
-                insertNew = false;
+                _insert = true;
+                _editLanguage = false;
                 Donew();
                 _lmMenuDataContracts = null;
                 grvNgonngu.DataSource = null;
@@ -236,26 +237,26 @@ namespace www.Admin
                         break;
                     case "cmd_edit":
                         _id = Convert.ToInt32(e.CommandArgument);
-                        var liMenuDataContractss = (List<RelaxMenuDataContract>)_cache["Menu"];
-                        if (liMenuDataContractss == null) return;
-                        var iItemOne = liMenuDataContractss.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
-                        if (iItemOne == null) return;
-                        txtDecription.Value = iItemOne.Decription;
-                        txtKeyword.Value = iItemOne.Keyword;
-                        txtLink.Value = iItemOne.Link;
-                        txtName.Value = iItemOne.Name;
-                        txtOrd.Value = iItemOne.Ord.ToString();
+                        var lMenus = (List<RelaxMenuDataContract>)_cache["Menu"];
+                        if (lMenus == null) return;
+                        var menu = lMenus.FirstOrDefault(p => p.Id == _id && p.Languagecode == 1);
+                        if (menu == null) return;
+                        txtDecription.Value = menu.Decription;
+                        txtKeyword.Value = menu.Keyword;
+                        txtLink.Value = menu.Link;
+                        txtName.Value = menu.Name;
+                        txtOrd.Value = menu.Ord.ToString();
                         // a category or parent missing from the lists (inactive, or another type's) leaves "---Chọn---"
-                        ddlCategory.SelectedIndex = ddlCategory.Items.IndexOf(ddlCategory.Items.FindByValue(iItemOne.CategoryId.ToString()));
-                        ddlType.SelectedValue = iItemOne.Type.ToString();
-                        AddListMenu(liMenuDataContractss);
-                        ddlParent.SelectedIndex = ddlParent.Items.IndexOf(ddlParent.Items.FindByValue(iItemOne.Parent ?? "0"));
-                        ddlParent.Enabled = (iItemOne.Type != 2);
-                        ddlTarget.SelectedValue = iItemOne.Target;
-                        chkActive.Checked = (iItemOne.Active == 1);
+                        ddlCategory.SelectedIndex = ddlCategory.Items.IndexOf(ddlCategory.Items.FindByValue(menu.CategoryId.ToString()));
+                        ddlType.SelectedValue = menu.Type.ToString();
+                        AddListMenu(lMenus);
+                        ddlParent.SelectedIndex = ddlParent.Items.IndexOf(ddlParent.Items.FindByValue(menu.Parent ?? "0"));
+                        ddlParent.Enabled = (menu.Type != 2);
+                        ddlTarget.SelectedValue = menu.Target;
+                        chkActive.Checked = (menu.Active == 1);
 
                         // copies, so that translation edits reach the cache only when saved
-                        var liMenuDataContracts = liMenuDataContractss.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => p.Copy()).ToList();
+                        var liMenuDataContracts = lMenus.Where(p => p.Id == _id && p.Languagecode != 1).Select(p => p.Copy()).ToList();
                         _lmMenuDataContracts = liMenuDataContracts;
                         grvNgonngu.DataSource = _lmMenuDataContracts;
                         grvNgonngu.DataBind();
@@ -324,7 +325,7 @@ namespace www.Admin
                 var lMenu = (List<RelaxMenuDataContract>) _cache["Menu"];
                 InsertLanguageCode(lMenu, _id);
                 txtKeywordValue.Value = txtNameValue.Value = txtDecriptionValue.Value = string.Empty;
-                insertNew = false;
+                _editLanguage = false;
             }
             catch (Exception)
             {
@@ -340,7 +341,7 @@ namespace www.Admin
                 if (e.CommandName == "cmd_edit")
                 {
                     EditLanguage(Convert.ToInt32(e.CommandArgument));
-                    insertNew = true;
+                    _editLanguage = true;
                 }
                 else if (e.CommandName == "cmd_delete")
                 {
@@ -404,14 +405,14 @@ namespace www.Admin
             }
             ddlCategory.Items.Clear();
             ddlCategory.Items.Add(new ListItem("---Chọn---", "0"));
-            var liMenuDataContracts = (List<RelaxCategoryDataContract>)_cache["Category"];
-            if (liMenuDataContracts != null)
+            var lCategories = (List<RelaxCategoryDataContract>)_cache["Category"];
+            if (lCategories != null)
             {
-                List<RelaxCategoryDataContract> lPage = liMenuDataContracts.Where(p => p.Languagecode == 1 && p.Active == 1).ToList();
-                foreach (var item in lPage.Where(p => p.Type <= 0).ToList())
+                List<RelaxCategoryDataContract> lActiveCategories = lCategories.Where(p => p.Languagecode == 1 && p.Active == (int)ActiveType.Actived).ToList();
+                foreach (var item in lActiveCategories.Where(p => p.Type <= 0).ToList())
                 {
                     ddlCategory.Items.Add(new ListItem(item.Name, item.Id.ToString()));
-                    var lCat = lPage.Where(p => p.Type == item.Id).ToList();
+                    var lCat = lActiveCategories.Where(p => p.Type == item.Id).ToList();
                     if (lCat.Any())
                     {
                         foreach (var item1 in lCat)
@@ -491,7 +492,7 @@ namespace www.Admin
                 else
                 {
                     var lstMenu = (List<RelaxMenuDataContract>)_cache["Menu"];
-                    if (_insertNew)
+                    if (_insert)
                     {
                         var lDataContracts = new List<RelaxMenuDataContract>();
                         var item = new RelaxMenuDataContract
@@ -530,7 +531,7 @@ namespace www.Admin
                         lstMenu.AddRange(lDataContracts);
                         _cache.Set("Menu", lstMenu, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddHours(27) });
                         Message("Thêm thành công !");
-                        _insertNew = false;
+                        _insert = false;
                         LoadData();
                         _lmMenuDataContracts = null;
                         grvNgonngu.DataSource = null;
@@ -633,7 +634,7 @@ namespace www.Admin
                     var liDataContracts = _lmMenuDataContracts.Where(p => p.Languagecode == languageCode).ToList();
                     if (liDataContracts.Any())
                     {
-                        if (insertNew)
+                        if (_editLanguage)
                         {
                             var item = liDataContracts.FirstOrDefault();
                             if (item != null)
@@ -672,7 +673,7 @@ namespace www.Admin
                     var liDataContracts = _lmMenuDataContracts.Where(p => p.Languagecode == languageCode).ToList();
                     if (liDataContracts.Any())
                     {
-                        if (insertNew)
+                        if (_editLanguage)
                         {
                             var item = liDataContracts.FirstOrDefault();
                             if (item != null)
@@ -834,8 +835,8 @@ namespace www.Admin
             pnposition.Visible = false;
             pnwrapView.Visible = true;
             pnControl.Visible = false;
-            _insertNew = false;
-            insertNew = false;
+            _insert = false;
+            _editLanguage = false;
             _lmMenuDataContracts = null;
             _id = 0;
             LoadData();

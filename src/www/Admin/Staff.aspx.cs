@@ -289,8 +289,8 @@ namespace www.Admin
                                     DisplayName = txtusername.Value
                                 };
 
-                                var login = _loginController.AddLogin(loginStaff);
-                                loginStaff.Id = login;
+                                var loginId = _loginController.AddLogin(loginStaff);
+                                loginStaff.Id = loginId;
 
                                 list.Add(loginStaff);
                                 _cache.Set("Staff", list, new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
@@ -501,8 +501,8 @@ namespace www.Admin
                 var ls = new List<long>();
                 for (var i = 0; i < grid_staff.Rows.Count; i++)
                 {
-                    var exit = ((System.Web.UI.WebControls.CheckBox)(grid_staff.Rows[i].FindControl("chkselect"))).Checked;
-                    if (!exit) continue;
+                    var isChecked = ((System.Web.UI.WebControls.CheckBox)(grid_staff.Rows[i].FindControl("chkselect"))).Checked;
+                    if (!isChecked) continue;
                     var id = ((System.Web.UI.WebControls.Label)(grid_staff.Rows[i].FindControl("lblid"))).Text;
                     ls.Add(Convert.ToInt32(id));
                 }
@@ -521,16 +521,16 @@ namespace www.Admin
                         _cache.Set("Staff", list, new CacheItemPolicy { SlidingExpiration = TimeSpan.FromDays(30) });
                     }
 
-                    var lsCouresRegistration = (List<RelaxStaffDataContract>)_cache["Employee"];
-                    if (lsCouresRegistration.Any())
+                    var staffs = (List<RelaxStaffDataContract>)_cache["Employee"];
+                    if (staffs.Any())
                     {
                         foreach (var id in ls)
                         {
-                            var item = lsCouresRegistration.FirstOrDefault(p => p.Id == id);
+                            var item = staffs.FirstOrDefault(p => p.Id == id);
                             if (item == null)
                                 continue;
 
-                            lsCouresRegistration.Remove(item);
+                            staffs.Remove(item);
                             dem += 1;
                         }
                     }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.Caching;
 using Core.Contract.DataContract;
 using Controllerss;
+using www.Core.Entity.Data;
 
 namespace www.Admin.ucControl
 {
@@ -64,12 +65,12 @@ namespace www.Admin.ucControl
                 return null;
             // Only active items in language code 1 are listed.
             var cachemenu = (from m in menu
-                             where m.Active == 1 && m.Languagecode == 1
+                             where m.Active == (int)ActiveType.Actived && m.Languagecode == 1
                              select m).ToList();
             // Rights come from Session["StaffId"]; a missing value converts to 0 and so matches
             // rights only for member id 0.
             var cacheUserType = (from m in userType
-                                 where m.MemberId == Convert.ToInt32(Session["StaffId"]) && m.Active == 1
+                                 where m.MemberId == Convert.ToInt32(Session["StaffId"]) && m.Active == (int)ActiveType.Actived
                                  select m).ToList();
 
             // The join emits one item per matching right row, so a duplicate right for the same
