@@ -31,7 +31,11 @@ namespace www.Tests
 
         public string Get(string path)
         {
-            return Read(_http.GetAsync(Url + path).Result);
+            Read(_http.GetAsync(Url + path).Result);
+            // A page that fails to open fails the test with the site's own exception, not with a later assertion.
+            var error = Regex.Match(Html, "<h1>([^<]*)</h1>\\s*<h2 class=\"exceptionMessage\">([^<]*)");
+            if (error.Success) throw new InvalidOperationException(path + ": " + error.Groups[1].Value + ": " + WebUtility.HtmlDecode(error.Groups[2].Value));
+            return Html;
         }
 
         public string Post(string path, IDictionary<string, string> fields)
