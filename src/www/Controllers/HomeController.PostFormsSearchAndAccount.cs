@@ -163,7 +163,9 @@ namespace www.Controllers
                     Response.AddHeader("Content-Length", file.Length.ToString());
                     Response.ContentType = "application/octet-stream";
                     Response.WriteFile(filePath);
-                    Response.End();
+                    // After the await this may run on a pool thread, where Response.End would abort that
+                    // thread under Mono; CompleteRequest ends the response as Response.End does there on .NET.
+                    HttpContext.ApplicationInstance.CompleteRequest();
                     return new EmptyResult();
                 }
             }
