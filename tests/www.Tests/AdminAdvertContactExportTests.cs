@@ -35,12 +35,9 @@ namespace www.Tests
             Assert.Equal(new object[] { 4, 3L, 1500d, 1 }, new object[] { ad.Type, ad.Languagecode, ad.Price, ad.Active });
             Assert.Equal(Site.Png, new HttpClient().GetByteArrayAsync(Site.Url + "/" + ad.Image).Result);
 
-            site.PostBack("__EVENTTARGET", P + "lbtback1");
-            site.PostBack("__EVENTTARGET", P + "ddlLanguage1", P + "ddlgroups", "4", P + "ddlLanguage1", "3");
-            Assert.Contains(name, site.Html);
-
-            // the row's delete reaches the database (it passed Session["LanguageCode"], 0 here) and removes the image
-            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + ad.Id + "<"), "lbtdelete"));
+            // listed in its group and language, where the row's delete reaches the database (it passed
+            // Session["LanguageCode"], 0 here) and removes the image
+            AdvertRow(site, ad.Id, "lbtdelete");
             Assert.Contains("Xóa Thành Công", site.Html);
             Assert.DoesNotContain(name, site.Html);
             Assert.DoesNotContain(new AdvertiseController().GetAdvertiseDataContracts().ToList(), a => a.Id == ad.Id);
@@ -74,7 +71,7 @@ namespace www.Tests
         {
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlLanguage1", P + "ddlgroups", "4", P + "ddlLanguage1", "3");
-            site.PostBack("__EVENTTARGET", Site.Target(site.Row("_lblid\">" + id + "<"), button));
+            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_advertise", "_lblid\">" + id + "<", P + "ddlgroups", "4", P + "ddlLanguage1", "3"), button));
         }
 
         [Fact]
