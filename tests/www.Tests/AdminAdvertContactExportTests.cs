@@ -37,7 +37,7 @@ namespace www.Tests
 
             // listed in its group and language, where the row's delete reaches the database (it passed
             // Session["LanguageCode"], 0 here) and removes the image
-            AdvertRow(site, ad.Id, "lbtdelete");
+            Assert.Contains(name, AdvertRow(site, ad.Id, "lbtdelete"));
             Assert.Contains("Xóa Thành Công", site.Html);
             Assert.DoesNotContain(name, site.Html);
             Assert.DoesNotContain(new AdvertiseController().GetAdvertiseDataContracts().ToList(), a => a.Id == ad.Id);
@@ -66,12 +66,14 @@ namespace www.Tests
             return ad == null ? 0 : ad.Id;
         }
 
-        // Lists group 4 in language 3 (where AdvertFields puts an advert) and opens the advert's row command.
-        static void AdvertRow(Site site, long id, string button)
+        // Lists group 4 in language 3 (where AdvertFields puts an advert), opens the advert's row command and returns the row.
+        static string AdvertRow(Site site, long id, string button)
         {
             site.PostBack("__EVENTTARGET", P + "lbtback1");
             site.PostBack("__EVENTTARGET", P + "ddlLanguage1", P + "ddlgroups", "4", P + "ddlLanguage1", "3");
-            site.PostBack("__EVENTTARGET", Site.Target(site.FindRow("grid_advertise", "_lblid\">" + id + "<", P + "ddlgroups", "4", P + "ddlLanguage1", "3"), button));
+            string row = site.FindRow("grid_advertise", "_lblid\">" + id + "<", P + "ddlgroups", "4", P + "ddlLanguage1", "3");
+            site.PostBack("__EVENTTARGET", Site.Target(row, button));
+            return row;
         }
 
         [Fact]
